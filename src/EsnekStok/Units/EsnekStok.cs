@@ -1,0 +1,26 @@
+namespace EsnekStok.Units
+{
+	using System.Web;
+	using ENetsisLib;
+	using Borland.Delphi;
+
+	public sealed class EsnekStok
+	{
+		public static void InitializeUnit()
+		{
+		}
+		private static class UnitTypes
+		{
+			private static TYapKod TYapKod;
+			private static TEsnekStok TEsnekStok;
+		}
+
+		static EsnekStok()
+		{
+			// System and ENetsisLib are initialized before this unit's own initialization.
+			System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(Borland.Delphi.Units.System).TypeHandle);
+			System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(ENetsisLib.Units.ENetsisLib).TypeHandle);
+			EsnekStok.InitializeUnit();
+		}
+	}
+}

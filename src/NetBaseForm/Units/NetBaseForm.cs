@@ -1,0 +1,31 @@
+namespace NetBaseForm.Units
+{
+	using PortalManager;
+	using System.Web;
+	using System.Web.UI;
+	using System.Web.UI.HtmlControls;
+	using System.Web.UI.WebControls;
+	using Borland.Delphi;
+	using Borland.Vcl;
+	using Borland.Vcl.Units;
+
+	public sealed class NetBaseForm
+	{
+		public static void InitializeUnit()
+		{
+		}
+		private static class UnitTypes
+		{
+			private static TNetBaseForm TNetBaseForm;
+		}
+
+		static NetBaseForm()
+		{
+			// System, SysUtils and ENetsisLib are initialized before this unit.
+			System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(Borland.Delphi.Units.System).TypeHandle);
+			System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(Borland.Vcl.Units.SysUtils).TypeHandle);
+			System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(ENetsisLib.Units.ENetsisLib).TypeHandle);
+			NetBaseForm.InitializeUnit();
+		}
+	}
+}

@@ -1,0 +1,211 @@
+using System;
+using System.Web.UI.WebControls;
+using Borland.Delphi;
+
+namespace NetCariKosulRapor {
+    [Borland.Delphi.TUnitNameAttribute("NetCariKosulRapor")]
+    public partial class TNetCariKosulRapor : NetMainForm.TNetMainForm
+    {
+        // Declaration of visual form components
+        protected System.Web.UI.WebControls.Table tblCariKosulOnSorgu;
+        protected System.Web.UI.WebControls.Panel pnlCariKosulOnSorgu;
+        protected System.Web.UI.WebControls.Label lblRaporTipi;
+        protected System.Web.UI.WebControls.DropDownList cmbRaporTipi;
+        protected System.Web.UI.WebControls.Label lblCariKodu;
+        protected System.Web.UI.WebControls.TextBox txtBasCariKodu;
+        protected System.Web.UI.WebControls.TextBox txtBitCariKodu;
+        protected System.Web.UI.WebControls.Label lblKosulKodu;
+        protected System.Web.UI.WebControls.TextBox txtBasKosulKodu;
+        protected System.Web.UI.WebControls.TextBox txtBitKosulKodu;
+        protected System.Web.UI.WebControls.Label lblTarih;
+        protected DevExpress.Web.ASPxDataControls.ASPxDateEdit xdeBasTar;
+        protected DevExpress.Web.ASPxDataControls.ASPxDateEdit xdeBitTar;
+        protected System.Web.UI.WebControls.Label lblVadeTarih;
+        protected DevExpress.Web.ASPxDataControls.ASPxDateEdit xdeBasVadeTar;
+        protected DevExpress.Web.ASPxDataControls.ASPxDateEdit xdeBitVadeTar;
+        protected System.Web.UI.HtmlControls.HtmlForm NetForm;
+        protected UNT_NetGuide.TNetGuide nrBasCari;
+        protected UNT_NetGuide.TNetGuide nrBitCari;
+        protected UNT_NetGuide.TNetGuide nrBasKosulKodu;
+        protected UNT_NetGuide.TNetGuide nrBitKosulKodu;
+        protected System.Web.UI.HtmlControls.HtmlInputHidden data;
+        protected System.Web.UI.HtmlControls.HtmlInputHidden format;
+        internal NetRaporOnsorgu.TNetRaporOnSorgu nroCariHareket;
+        internal NetOpenX.NetRS rsReport;
+        internal string FSQL;
+        internal RaporKolonlar.TRapor FCariHareketRapor;
+        internal short FTutarOndalik;
+        internal System.Data.DataTable DT;
+        internal System.Data.DataRow DR;
+        private void InitializeComponent() {
+
+        }
+        protected override void OnInit(EventArgs e) {
+            this.InitializeComponent();
+            base.OnInit(e);
+            if (this.Menu.Visible) {
+                if (DalraRoLib.Units.DalraRoLib.FormKontrol(this.Application["Users"] as System.Collections.Hashtable, this.Session.SessionID, NetWebStruc.KullaniciAdi) && (this.Session["KulSirket"] as NetOpenX.Sirket).HakKontrol((Int32)DalraRoLib.Units.DalraRoLib.DALRARO_MODULNO, 4, NetOpenX.TNXHakTipi._TN_OKU))
+                {
+                    this.WorkAreaCell.Controls.Add(this.FindControl("NetForm"));
+                    InternetLib.Units.InternetLib.createTable(ref this.tblCariKosulOnSorgu, 100, 0, System.Web.UI.WebControls.HorizontalAlign.Center, 1, 1);
+                    InternetLib.Units.InternetLib.addTableRowWithComponents(tblCariKosulOnSorgu, this.lblRaporTipi, this.cmbRaporTipi);
+                    System.Web.UI.WebControls.TableRow r = InternetLib.Units.InternetLib.addTableRowWithComponents(tblCariKosulOnSorgu, this.lblCariKodu, this.txtBasCariKodu, this.txtBitCariKodu);
+                    r.Cells[1].Controls.Add(this.nrBasCari);
+                    r.Cells[2].Controls.Add(this.nrBitCari);
+                    r = InternetLib.Units.InternetLib.addTableRowWithComponents(tblCariKosulOnSorgu, this.lblKosulKodu, this.txtBasKosulKodu, this.txtBitKosulKodu);
+                    r.Cells[1].Controls.Add(this.nrBasKosulKodu);
+                    r.Cells[2].Controls.Add(this.nrBitKosulKodu);
+                    InternetLib.Units.InternetLib.addTableRowWithComponents(tblCariKosulOnSorgu, this.lblTarih, this.xdeBasTar, this.xdeBitTar);
+                    InternetLib.Units.InternetLib.addTableRowWithComponents(tblCariKosulOnSorgu, this.lblVadeTarih, this.xdeBasVadeTar, this.xdeBitVadeTar);
+                    InternetLib.Units.InternetLib.DateEditCss(this.xdeBasTar);
+                    InternetLib.Units.InternetLib.DateEditCss(this.xdeBitTar);
+                    xdeBasTar.SelectedDate = new DateTime(DateTime.Today.Year, 1, 1);
+                    xdeBitTar.SelectedDate = new DateTime(DateTime.Today.Year, 12, 31);
+                    InternetLib.Units.InternetLib.DateEditCss(this.xdeBasVadeTar);
+                    InternetLib.Units.InternetLib.DateEditCss(this.xdeBitVadeTar);
+                    xdeBasVadeTar.SelectedDate = new DateTime(DateTime.Today.Year, 1, 1);
+                    xdeBitVadeTar.SelectedDate = new DateTime(DateTime.Today.Year, 12, 31);
+                    nroCariHareket = LoadControl("..\\UserControl\\NetRaporOnsorgu.ascx") as NetRaporOnsorgu.TNetRaporOnSorgu;
+                   	nroCariHareket.QueryCaption.Text = "<h2>Cari Koşul Raporu</h2>";
+                    nroCariHareket.ID = "nroCariHareket";
+                    nroCariHareket.ShowExcelOpt = true;
+                    pnlCariKosulOnSorgu.Controls.Add(nroCariHareket);
+                    nroCariHareket.WorkAreaPanel.Controls.Add(tblCariKosulOnSorgu);
+                    nroCariHareket.set_BeforeReportInit(new NetRaporOnsorgu.BeforeReportType(this.CariHareketReportInit));
+                    NetWebStruc.AdminKontrol(ref this.txtBasCariKodu);
+                    if (!this.txtBasCariKodu.Enabled)
+                    {
+                        this.nrBasCari.Visible = false;
+                    }
+                    NetWebStruc.AdminKontrol(ref this.txtBitCariKodu);
+                    if (!this.txtBitCariKodu.Enabled)
+                    {
+                        this.nrBitCari.Visible = false;
+                    }
+                }
+                else Response.Redirect("../giris/NetAnaForm.aspx");
+            }
+        }
+
+        protected void CariHareketReportInit() {
+            bool Icmal = cmbRaporTipi.SelectedValue == "Icmal";
+            rsReport = Krnl.yeniNetRS(Srkt);
+            FTutarOndalik = NetWebStruc.TutarOndalik;
+            DT = new System.Data.DataTable();
+            if (Icmal)
+                this.Icmal();
+            else
+                this.Ekstre();
+            nroCariHareket.ReportFormat = FCariHareketRapor;
+        }
+        internal void Icmal()
+        {
+            FSQL = "SELECT BELSALOR_CARIEXTRE.CARI_KOD, CASABIT.CARI_ISIM, " +
+                "BELSALOR_CARIEXTRE.KOSUL_KODU, BELSALOR_CARIICMAL.BORCTOPLAM, " +
+                "BELSALOR_CARIICMAL.BORCVADE, BELSALOR_CARIICMAL.ALACAKTOPLAM, " +
+                "BELSALOR_CARIICMAL.ALACAKVADE, BELSALOR_CARIICMAL.BAKIYE, " +
+                "BELSALOR_CARIICMAL.BAKIYEVADE FROM BELSALOR_CARIEXTRE INNER JOIN " +
+                "BELSALOR_CARIICMAL ON (BELSALOR_CARIEXTRE.CARI_KOD=BELSALOR_CARIICMAL.CARI_KOD AND " +
+                "BELSALOR_CARIEXTRE.KOSUL_KODU=BELSALOR_CARIICMAL.KOSUL_KODU) INNER JOIN " +
+                "CASABIT ON (CASABIT.CARI_KOD=BELSALOR_CARIEXTRE.CARI_KOD) " +
+                Kisitlar() + " GROUP BY BELSALOR_CARIEXTRE.CARI_KOD, BELSALOR_CARIEXTRE.KOSUL_KODU, " +
+                "BELSALOR_CARIICMAL.BORCTOPLAM, BELSALOR_CARIICMAL.BORCVADE, " +
+                "BELSALOR_CARIICMAL.ALACAKTOPLAM, BELSALOR_CARIICMAL.ALACAKVADE, " +
+                "BELSALOR_CARIICMAL.BAKIYE, BELSALOR_CARIICMAL.BAKIYEVADE,CASABIT.CARI_ISIM";
+
+            NetOpenX.NetRS RS = (NetOpenX.NetRS)rsReport;
+            RS.ReportQuery = true;
+            RS.OpenByUniDirectional(FSQL);
+            DT.Columns.Add("Cari Açıklama", System.Type.GetType("System.String"));
+            DT.Columns.Add("Koşul Kodu", System.Type.GetType("System.String"));
+            DT.Columns.Add("Borç Toplam", System.Type.GetType("System.Double"));
+            DT.Columns.Add("Borç Vade", System.Type.GetType("System.String"));
+            DT.Columns.Add("Alacak Toplam", System.Type.GetType("System.Double"));
+            DT.Columns.Add("Alacak Vade", System.Type.GetType("System.String"));
+            DT.Columns.Add("Bakiye", System.Type.GetType("System.Double"));
+            DT.Columns.Add("Bakiye Vade", System.Type.GetType("System.String"));
+            DT.Columns.Add("Durumu",System.Type.GetType("System.String"));
+            while (!RS.EOF)
+            {
+                DR = DT.NewRow();
+                DR[0] = RS.FieldByName("CARI_KOD").AsString + " - " + RS.FieldByName("CARI_ISIM").AsString;
+                DR[1] = RS.FieldByName("KOSUL_KODU").AsString;
+                DR[2] = RS.FieldByName("BORCTOPLAM").AsFloat;
+                DR[3] = RS.FieldByName("BORCVADE").AsDateTime.ToShortDateString();
+                DR[4] = RS.FieldByName("ALACAKTOPLAM").AsFloat;
+                DR[5] = RS.FieldByName("ALACAKVADE").AsDateTime.ToShortDateString();
+                DR[6] = RS.FieldByName("BAKIYE").AsFloat;
+                DR[7] = RS.FieldByName("BAKIYEVADE").AsDateTime.ToShortDateString();
+                if (RS.FieldByName("BAKIYE").AsFloat>0)
+                    DR[8] = 'B';
+                else
+                    DR[8] = 'A';
+                DT.Rows.Add(DR);
+                RS.SonrakiK();
+            }
+            RS.Kapat();
+            nroCariHareket.DataSource = DT;
+            FCariHareketRapor.RaporKolonIsimleri = new string[9];
+            FCariHareketRapor.RaporKolonIsimleri[0] = "Cari Açıklama";
+            FCariHareketRapor.RaporKolonIsimleri[1] = "Koşul Kodu";
+            FCariHareketRapor.RaporKolonIsimleri[2] = "Borç Toplam";
+            FCariHareketRapor.RaporKolonIsimleri[3] = "Borç Vade";
+            FCariHareketRapor.RaporKolonIsimleri[4] = "Alacak Toplam";
+            FCariHareketRapor.RaporKolonIsimleri[5] = "Alacak Vade";
+            FCariHareketRapor.RaporKolonIsimleri[6] = "Bakiye";
+            FCariHareketRapor.RaporKolonIsimleri[7] = "Bakiye Vade";
+            FCariHareketRapor.RaporKolonIsimleri[8] = "Durumu";
+            FCariHareketRapor.RaporKolonFormati = new Int32[10];
+            FCariHareketRapor.RaporKolonFormati[0] = -1;
+            FCariHareketRapor.RaporKolonFormati[1] = -1;
+            FCariHareketRapor.RaporKolonFormati[2] = FTutarOndalik;
+            FCariHareketRapor.RaporKolonFormati[3] = -1;
+            FCariHareketRapor.RaporKolonFormati[4] = FTutarOndalik;
+            FCariHareketRapor.RaporKolonFormati[5] = -1;
+            FCariHareketRapor.RaporKolonFormati[6] = FTutarOndalik;
+            FCariHareketRapor.RaporKolonFormati[7] = -1;
+            FCariHareketRapor.RaporKolonFormati[8] = -1;
+            FCariHareketRapor.GruplanacakKolonIsimleri = new string[1];
+            FCariHareketRapor.GruplanacakKolonIsimleri[0] = "Cari Açıklama";
+            FCariHareketRapor.KirilimdaGosterilecekKolonIsimleri = new string[2];
+            FCariHareketRapor.KirilimdaGosterilecekKolonIsimleri[0] = "Bakiye";
+            FCariHareketRapor.KirilimdaGosterilecekKolonIsimleri[1] = "Durumu";
+            FCariHareketRapor.KirilimdaGosterilecekKolonFormati = new Int32[2];
+            FCariHareketRapor.KirilimdaGosterilecekKolonFormati[0] = FTutarOndalik;
+            FCariHareketRapor.KirilimdaGosterilecekKolonFormati[1] = -1;
+            FCariHareketRapor.SiralanacakKolonIsimleri = new string[2];
+            FCariHareketRapor.SiralanacakKolonIsimleri[0] = "Cari Açıklama";
+            FCariHareketRapor.SiralanacakKolonIsimleri[1] = "Koşul Kodu";
+            FCariHareketRapor.ToplanacakKolonIsimleri = new string[2];
+            FCariHareketRapor.ToplanacakKolonIsimleri[0] = "Borç Toplam";
+            FCariHareketRapor.ToplanacakKolonIsimleri[1] = "Alacak Toplam";
+            FCariHareketRapor.ToplanacakKolonFormati = new Int32[2];
+            FCariHareketRapor.ToplanacakKolonFormati[0] = FTutarOndalik;
+            FCariHareketRapor.ToplanacakKolonFormati[1] = FTutarOndalik;
+            FCariHareketRapor.RaporBaslik = "Cari İcmali";
+            FCariHareketRapor.SiralamaYapilmasin = true;
+            if (DT.Rows.Count > 0)
+                FCariHareketRapor.KayitVarMi = true;
+        }
+        internal string Kisitlar() {
+            string Result = " WHERE 1=1 ";
+            if (!string.IsNullOrEmpty(xdeBasTar.DisplayText))
+                Result = Result + " AND BELSALOR_CARIEXTRE.TARIH >= " + DalraRoLib.Units.DalraRoLib.Trnk(Srkt.DateToDBStr(xdeBasTar.SelectedDate));
+            if (!string.IsNullOrEmpty(xdeBitTar.DisplayText))
+                Result = Result + " AND BELSALOR_CARIEXTRE.TARIH <= " + DalraRoLib.Units.DalraRoLib.Trnk(Srkt.DateToDBStr(xdeBitTar.SelectedDate));
+            if (!string.IsNullOrEmpty(txtBasCariKodu.Text))
+                Result = Result + " AND BELSALOR_CARIEXTRE.CARI_KOD >= " + DalraRoLib.Units.DalraRoLib.Trnk(txtBasCariKodu.Text);
+            if (!string.IsNullOrEmpty(txtBitCariKodu.Text))
+                Result = Result + " AND BELSALOR_CARIEXTRE.CARI_KOD <= " + DalraRoLib.Units.DalraRoLib.Trnk(txtBitCariKodu.Text);
+            if (!string.IsNullOrEmpty(txtBasKosulKodu.Text))
+                Result = Result + " AND BELSALOR_CARIEXTRE.KOSUL_KODU >= " + DalraRoLib.Units.DalraRoLib.Trnk(txtBasKosulKodu.Text);
+            if (!string.IsNullOrEmpty(txtBitKosulKodu.Text))
+                Result = Result + " AND BELSALOR_CARIEXTRE.KOSUL_KODU <= " + DalraRoLib.Units.DalraRoLib.Trnk(txtBitKosulKodu.Text);
+            if (!string.IsNullOrEmpty(xdeBasVadeTar.DisplayText))
+                Result = Result + " AND BELSALOR_CARIEXTRE.VADE_TARIHI >= " + DalraRoLib.Units.DalraRoLib.Trnk(Srkt.DateToDBStr(xdeBasVadeTar.SelectedDate));
+            if (!string.IsNullOrEmpty(xdeBitVadeTar.DisplayText))
+                Result = Result + " AND BELSALOR_CARIEXTRE.VADE_TARIHI <= " + DalraRoLib.Units.DalraRoLib.Trnk(Srkt.DateToDBStr(xdeBitVadeTar.SelectedDate));
+            return Result;
+        }
+    }
+}

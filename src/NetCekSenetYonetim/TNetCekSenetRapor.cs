@@ -1,0 +1,165 @@
+using System;
+using Borland.Delphi;
+using Borland.Vcl;
+namespace NetCekSenetYonetim
+{
+    using System;
+    using NetMainForm;
+    using Borland.Delphi;
+    using System.Web.UI;
+    using System.Web.UI.WebControls;
+    using System.Web.UI.HtmlControls;
+    using System.Collections;
+    using DevExpress.Web.ASPxDataControls;
+    using EDorlevelLib;
+    using InternetLib;
+    using NetOpenX;
+    using NetWebStruc;
+    using NetCekSenetYonetim;
+    using Borland.Vcl;
+    using NrpDataLib;
+    using NetRaporOnsorgu;
+
+	[Borland.Delphi.TUnitNameAttribute("NetCekSenetYonetim")]
+	public class TNetCekSenetRapor : TNetMainForm
+	{
+		#region Web Form Designer generated code
+		protected Table tblStokOnSorgu;
+		protected Panel pnlStokOnSorgu;
+		protected Label lblTipi;
+		protected DropDownList cmbTipi;
+		protected Label lblTarih;
+		protected ASPxDateEdit xdeBasTar;
+		protected ASPxDateEdit xdeBitTar;
+		protected HtmlForm NetForm;
+		protected HtmlInputHidden data;
+		protected HtmlInputHidden format;
+		internal TNetRaporOnSorgu nroCekSenet;
+		internal NetRS rsReport;
+
+		private void InitializeComponent()
+		{    
+			this.Load += new System.EventHandler(this.Page_Load);
+
+		}
+		#endregion
+
+		private void Page_Load(System.Object sender, System.EventArgs e)
+		{
+			        if(!IsPostBack)
+			        {
+			            InternetLib.Units.InternetLib.DateEditCss(xdeBasTar);
+			            InternetLib.Units.InternetLib.DateEditCss(xdeBitTar);
+			            xdeBasTar.SelectedDate = new DateTime(DateTime.Today.Year,1,1);
+			            xdeBitTar.SelectedDate = DateTime.Today;
+			        }
+		}
+
+		protected override void OnInit(System.EventArgs e)
+		{
+			this.InitializeComponent();
+			base.OnInit(e);
+			if (EDorlevelLib.Units.EDorlevelLib.FormKontrol(Application["Users"] as System.Collections.Hashtable, Session.SessionID, NetWebStruc.KullaniciAdi) && ((System.Web.UI.Control)Menu).Visible && ((ISirket)(Session["KulSirket"] as NetOpenX.Sirket)).HakKontrol((int)EDorlevelLib.Units.EDorlevelLib.ENETSIS_MODULNO, 9, TNXHakTipi.haGoster) && NetWebStruc.AdminMi == "E")
+			{      
+				WorkAreaCell.Controls.Add(this.FindControl("NetForm"));
+				InternetLib.Units.InternetLib.createTable(ref this.tblStokOnSorgu, 100, 0, HorizontalAlign.Center, 1, 1);
+				InternetLib.Units.InternetLib.addTableRowWithComponents(this.tblStokOnSorgu, this.lblTipi, this.cmbTipi, null, null, null, null, null);
+				InternetLib.Units.InternetLib.addTableRowWithComponents(this.tblStokOnSorgu, this.lblTarih, this.xdeBasTar, this.xdeBitTar, null, null, null, null);
+				this.nroCekSenet = LoadControl("..\\UserControl\\NetRaporOnsorgu.ascx") as TNetRaporOnSorgu;
+				this.nroCekSenet.QueryCaption.Text = "<h2>Çek Senet Grafik Raporu</h2>";
+				this.nroCekSenet.ID = "nroCekSenet";
+				pnlStokOnSorgu.Controls.Add(nroCekSenet);
+				nroCekSenet.WorkAreaPanel.Controls.Add(tblStokOnSorgu);
+				this.nroCekSenet.BeforeReportInit = new BeforeReportType(CekSenetReportInit);
+			}
+			else
+			{
+				Response.Redirect("../giris/NetAnaForm.aspx");
+			}
+		}
+		protected void CekSenetReportInit()
+		{
+			string Kategori,Fld=cmbTipi.SelectedValue, KisitCumle, TarihCumle;
+				SortedList Dgrl;
+				KisitCumle = EDorlevelLib.Units.EDorlevelLib.KulKisitCumle(Fld, "SC_VERENK", 1, Session["StokCariKisit"] as Hashtable);
+				TarihCumle = " AND SC_ODETRH" + " >= " + EDorlevelLib.Units.EDorlevelLib.Trnk(((ISirket)(Application["Sirket"] as Sirket)).DateToDBStr(xdeBasTar.SelectedDate)) 
+					+ " AND SC_ODETRH" + " <= " + EDorlevelLib.Units.EDorlevelLib.Trnk(((ISirket)(Application["Sirket"] as Sirket)).DateToDBStr(xdeBitTar.SelectedDate));
+				rsReport = ((IKernel)Krnl).yeniNetRS(Srkt);
+				Kategori = "SELECT " + EDorlevelLib.Units.EDorlevelLib.Month("SC_ODETRH") + " AY"+", SUM(TUTAR) TUTAR"
+					+ " FROM " + Fld +" "+ "WHERE SC_SONDUR=" + EDorlevelLib.Units.EDorlevelLib.Trnk("B")+TarihCumle+" "+KisitCumle
+					+ " "+"GROUP BY " + EDorlevelLib.Units.EDorlevelLib.Month("SC_ODETRH")+" ORDER BY " + EDorlevelLib.Units.EDorlevelLib.Month("SC_ODETRH");
+				Session.Add("TutarBarDegerler",EDorlevelLib.Units.EDorlevelLib.GrafikDegerDoldur(rsReport, Kategori, "AY", "TUTAR", "Aylık Tutar", true));
+				Kategori = "SELECT SC_YERI"
+					+ ", SUM(TUTAR) TUTAR"
+					+ " FROM " + Fld +" "+ "WHERE SC_SONDUR=" + EDorlevelLib.Units.EDorlevelLib.Trnk("B")+TarihCumle+" " + KisitCumle+" "+"GROUP BY SC_YERI" + " ORDER BY SC_YERI";
+				Dgrl = EDorlevelLib.Units.EDorlevelLib.GrafikDegerDoldur(rsReport, Kategori, "SC_YERI", "TUTAR", "Yerine Göre Tutar", false);
+				YerKodlariniCevir(ref Dgrl);
+				Session.Add("TutarPieDegerler",Dgrl);
+				Kategori = "SELECT " + EDorlevelLib.Units.EDorlevelLib.Month("SC_ODETRH") + " AY"+", COUNT(*) MIKTAR"
+					+ " FROM " + Fld +" "+ "WHERE SC_SONDUR=" + EDorlevelLib.Units.EDorlevelLib.Trnk("B")+TarihCumle+" "+KisitCumle+" "
+					+"GROUP BY " + EDorlevelLib.Units.EDorlevelLib.Month("SC_ODETRH")
+					+ " ORDER BY " + EDorlevelLib.Units.EDorlevelLib.Month("SC_ODETRH");
+				Session.Add("MiktarBarDegerler",EDorlevelLib.Units.EDorlevelLib.GrafikDegerDoldur(rsReport, Kategori, "AY", "MIKTAR", "Aylık Çek/Senet Sayısı", true));
+				Kategori = "SELECT SC_YERI"
+					+ ", COUNT(*) MIKTAR"
+					+ " FROM " + Fld +" "+ "WHERE SC_SONDUR=" + EDorlevelLib.Units.EDorlevelLib.Trnk("B")+TarihCumle+" "+KisitCumle+" " 
+					+ "GROUP BY SC_YERI"
+					+ " ORDER BY SC_YERI";
+				Dgrl = EDorlevelLib.Units.EDorlevelLib.GrafikDegerDoldur(rsReport, Kategori, "SC_YERI", "MIKTAR", "Yerine Göre Çek/Senet Sayısı", false);
+				YerKodlariniCevir(ref Dgrl);
+				Session.Add("MiktarPieDegerler",Dgrl);
+				nroCekSenet.TargetPage = "NetGrafikGoster.aspx";
+		}
+		private static void YerKodlariniCevir(ref SortedList e)
+		{
+			        int i;
+			string Kod, Ad = (string)null;
+			System.Collections.SortedList YeniListe = null;
+			try
+			{
+				YeniListe = new System.Collections.SortedList();
+				for (i = 0; i <= e.Count - 1; i++)			
+				{
+					Kod = e.GetKey((int)(i)).ToString().Trim();
+					if (Kod == EDorlevelLib.Units.EDorlevelLib.GRAFIK_BASLIK_DEGER)
+					{
+					}
+					else
+					{
+						if (Kod == "C")
+						{
+							Ad = "Ciro";
+						}
+						else if (Kod == "T")
+						{
+							Ad = "Tahsil";
+						}
+						else if (Kod == "E")
+						{
+							Ad = "Teminat";
+						}
+						else if (Kod == "P")
+						{
+							Ad = "Portföy";
+						}
+						else if (Kod == "I")
+						{
+							Ad = "İade";
+						}
+						else
+						{
+							Ad = "";
+						}
+						YeniListe.Add(Ad, e[Kod]);
+					}
+				}
+				e = YeniListe;
+			}
+			finally
+			{
+				if (YeniListe != null)
+					TObjectHelper.Free(YeniListe);
+			}
+		}
+	}
+}

@@ -1,0 +1,89 @@
+using System;
+using Borland.Delphi;
+using Borland.Vcl;
+namespace NetGrafik
+{
+	using System;
+	using System.Collections;
+	using System.Web;
+	using System.Web.SessionState;
+	using System.Web.UI;
+	using System.Web.UI.WebControls;
+	using System.Web.UI.HtmlControls;
+	using Borland.Delphi;
+	using Borland.Vcl;
+	using EDorlevelLib;
+	using InternetLib;
+	using NetWebStruc;
+	using NrpDataLib;
+	using NetOpenX;
+
+	[Borland.Delphi.TUnitNameAttribute("NetGrafik")]
+	public class TNetGrafik : System.Web.UI.Page
+	{
+		internal SortedList Degerler;
+		internal NetTeeChartClass NetChart;
+		internal ENetChartSeries ChartType;
+		private void InitializeComponent()
+		{    
+			this.Load += new System.EventHandler(this.Page_Load);
+
+		}
+
+		private void Page_Load(System.Object sender, System.EventArgs e)
+		{
+			        int Kok,Taban;
+			if (Request["VK"]=="TutarPieDegerler" || Request["VK"]=="TutarBarDegerler" || Request["VK"]=="MiktarPieDegerler" || Request["VK"]=="MiktarBarDegerler" || Request["VK"]=="TutarPieDegerlerOut" || Request["VK"]=="MiktarPieDegerlerOut"||Request["VK"]=="FirmaDovTutPieDegerler" || Request["VK"]=="FirmaDovTutPieDegerlerOut")
+			{
+				Response.ClearContent();
+				Response.ContentType = "image/bmp";
+				Degerler = Session[Request["VK"]] as SortedList;
+				if (Degerler!=null)
+				{
+					NetChart = new NetTeeChartClass();
+					NetChart.BackColor = 16777215u;
+					NetChart.ClearAll();
+					((INetChartAxis)NetChart.BottomAxis).Automatic=true;
+					if (Borland.Delphi.Units.System.Pos("Pie", Request["VK"])>0)
+					{
+						ChartType = ENetChartSeries.ncCircle;
+					}
+					else
+					{
+						ChartType = ENetChartSeries.ncBar;
+					}
+					NetChart.AddSeries(ChartType);
+					foreach(DictionaryEntry di in Degerler)
+					{
+						if (EDorlevelLib.Units.EDorlevelLib.GRAFIK_BASLIK_DEGER == di.Key.ToString())
+						{
+							NetChart.TitleText=di.Value.ToString();
+						}
+						else
+						{
+							NetChart.AddY(0,Convert.ToDouble(di.Value),di.Key.ToString(),0u);
+						}
+					}
+				}
+			}
+			try 
+			{
+				Kok = Borland.Vcl.Units.SysUtils.StrToInt(Request["P_Width"]);
+				Taban = Borland.Vcl.Units.SysUtils.StrToInt(Request["P_Height"]);
+			} 
+			catch (System.Exception) 
+			{
+				Kok = 400;
+				Taban = 300;
+			}
+			if (NetChart != null)
+				Response.BinaryWrite(NetChart.GetBitmap(Kok, Taban) as byte[]);
+		}
+
+		protected override void OnInit(System.EventArgs e)
+		{
+			this.InitializeComponent();
+			base.OnInit(e);
+		}
+	}
+}

@@ -1,0 +1,5 @@
+using Borland.Delphi;
+namespace NetRaporOnsorgu
+{
+	public delegate BeforeReportType BeforeReportType();
+}

@@ -1,0 +1,189 @@
+using Borland.Delphi;
+using Borland.Vcl;
+using ENetsisLib;
+using InternetLib;
+using System;
+using System.Collections;
+using System.ComponentModel;
+using System.Runtime.CompilerServices;
+using System.Web;
+using System.Web.SessionState;
+using System.Web.UI;
+using System.Web.UI.HtmlControls;
+using System.Web.UI.WebControls;
+
+namespace NetRaporOnsorgu
+{
+	public class TNetRaporOnSorgu : UserControl
+	{
+		private string pageName;
+
+		protected System.Web.UI.WebControls.Label lblBaslik;
+
+		protected System.Web.UI.WebControls.Panel pnlOnSorgu;
+
+		protected System.Web.UI.WebControls.Button btnRapor;
+
+		protected HtmlInputHidden data;
+
+		protected HtmlInputHidden format;
+
+		protected CheckBox cbExcel;
+
+		protected System.Web.UI.WebControls.Label lblExcel;
+
+		internal BeforeReportType FBeforeReportInit;
+
+		internal object FDataSource;
+
+		internal RaporKolonlar.TRapor FReportFormat;
+
+		public bool ShowExcelOpt;
+
+		[MethodImpl(MethodImplOptions.Synchronized)]
+		public BeforeReportType get_BeforeReportInit()
+		{
+			BeforeReportType result = this.FBeforeReportInit;
+			return result;
+		}
+
+		[MethodImpl(MethodImplOptions.Synchronized)]
+		public void set_BeforeReportInit(BeforeReportType Value)
+		{
+			this.FBeforeReportInit = Value;
+		}
+
+		[Browsable(false)]
+		public object DataSource
+		{
+			get
+			{
+				object result = this.FDataSource;
+				return result;
+			}
+			set
+			{
+				this.FDataSource = value;
+			}
+		}
+
+		[Browsable(false)]
+		public RaporKolonlar.TRapor ReportFormat
+		{
+			get
+			{
+				RaporKolonlar.TRapor result = this.FReportFormat;
+				return result;
+			}
+			set
+			{
+				this.FReportFormat = value;
+			}
+		}
+
+		[Browsable(false)]
+		public System.Web.UI.WebControls.Panel WorkAreaPanel
+		{
+			get
+			{
+				System.Web.UI.WebControls.Panel result = this.pnlOnSorgu;
+				return result;
+			}
+		}
+
+		[Browsable(false)]
+		public string TargetPage
+		{
+			get
+			{
+				string result = this.pageName;
+				return result;
+			}
+			set
+			{
+				this.pageName = value;
+			}
+		}
+
+		[Browsable(false)]
+		public System.Web.UI.WebControls.Label QueryCaption
+		{
+			get
+			{
+				System.Web.UI.WebControls.Label result = this.lblBaslik;
+				return result;
+			}
+			set
+			{
+				this.lblBaslik = value;
+			}
+		}
+
+		[Browsable(false)]
+		public event BeforeReportType BeforeReportInit
+		{
+			[MethodImpl(MethodImplOptions.Synchronized)]
+			add
+			{
+				this.set_BeforeReportInit(value);
+			}
+			[MethodImpl(MethodImplOptions.Synchronized)]
+			remove
+			{
+				if ((object)this.get_BeforeReportInit() == (object)value)
+				{
+					this.set_BeforeReportInit(null);
+				}
+			}
+		}
+
+		private void InitializeComponent()
+		{
+			this.btnRapor.Click += new System.EventHandler(this.btnRapor_Click);
+			this.Load += new System.EventHandler(this.Page_Load);
+		}
+
+		private void btnRapor_Click(object sender, System.EventArgs e)
+		{
+			this.FBeforeReportInit.Invoke();
+			if (string.IsNullOrEmpty(this.pageName))
+			{
+				this.pageName = "NetRapor.aspx";
+			}
+			this.FReportFormat.ExcelMi = this.cbExcel.Checked;
+			string value = ENetsisLib.Units.ENetsisLib.SaveObjectToViewState(this.FDataSource);
+			string value2 = ENetsisLib.Units.ENetsisLib.SaveObjectToViewState(this.FReportFormat);
+			this.data = (this.Page.FindControl("data") as HtmlInputHidden);
+			this.format = (this.Page.FindControl("format") as HtmlInputHidden);
+			this.data.Value = value;
+			this.format.Value = value2;
+			string script = "<SCRIPT>ReportForm.submit();ReportForm.data.value='';ReportForm.format.value='';pnlWait.style.display=" + ENetsisLib.Units.ENetsisLib.Trnk("none") + ";" + "pnlGenel.style.display=" + ENetsisLib.Units.ENetsisLib.Trnk("block") + ";</SCRIPT>";
+			this.Page.RegisterStartupScript("OpenChild", script);
+		}
+
+		private void Page_Load(object sender, System.EventArgs e)
+		{
+			if (this.ShowExcelOpt)
+			{
+				if (!this.IsPostBack)
+				{
+					Hashtable parametreler = this.Application["ENetsisParams"] as Hashtable;
+					this.cbExcel.Checked = parametreler["TEMELICERIK"] != null && parametreler["TEMELICERIK"].ToString() != "1";
+				}
+				InternetLib.Units.InternetLib.addTableRowWithComponents(this.WorkAreaPanel.Controls[0] as System.Web.UI.WebControls.Table, this.lblExcel, this.cbExcel, null, null, null, null, null);
+			}
+			else
+			{
+				this.cbExcel.Visible = false;
+			}
+			this.pnlOnSorgu.Attributes.Remove("onClick");
+			this.btnRapor.Attributes.Add("onClick", "pnlGenel.style.display=" + ENetsisLib.Units.ENetsisLib.Trnk("none") + ";" + "pnlWait.style.display=" + ENetsisLib.Units.ENetsisLib.Trnk("block") + ";");
+		}
+
+		protected override void OnInit(System.EventArgs e)
+		{
+			this.InitializeComponent();
+			base.OnInit(e);
+		}
+	}
+}

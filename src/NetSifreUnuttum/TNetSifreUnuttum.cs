@@ -1,0 +1,122 @@
+using Borland.Delphi;
+using Borland.Delphi.System;
+using Borland.Vcl.Classes;
+using Borland.Vcl.Design.DesignEditors;
+using Borland.Vcl.SysUtils;
+using Borland.Vcl.Variants;
+using Borland.Delphi.Units;
+using DalraRoLib.Units;
+using System;
+using System.Collections;
+using System.Text;
+using System.Web;
+using System.Web.UI;
+using System.Web.UI.WebControls;
+using System.Web.UI.HtmlControls;
+using NetEditorTypes;
+using NetOpenX;
+namespace NetSifreUnuttum
+{
+	[Borland.Delphi.TUnitName("NetSifreUnuttum")]
+	public partial class TNetSifreUnuttum : NetBaseForm.TNetBaseForm
+	{
+		protected Label lblGizliSoru;
+		protected Label lblGizliCevap;
+		protected TextBox txtGizliCevap;
+		protected Button btnGonder;
+		protected Literal ltrGizliSoru;
+		protected Panel pnlSoruCevap;
+		void btnGonder_Click(object sender, EventArgs e)
+		{
+		}
+		protected Label lblKullaniciAdi;
+		protected Literal ltrKullaniciAdi;
+		protected Panel pnlKullaniciAdi;
+		protected Label lblBulKullaniciAdi;
+		protected TextBox txtKullaniciAdi;
+		protected Button btnBul;
+		protected Literal ltrLogo;
+		void Page_Load(object sender, System.EventArgs e)
+		{
+			if (IsPostBack)
+			{
+				if (pnlKullaniciAdi.Visible)
+				{
+					KullaniciKontrol();
+				}
+				else
+				{
+					SifreYolla();
+				}
+			}
+			else
+			{
+				pnlKullaniciAdi.Visible = true;
+				pnlSoruCevap.Visible = false;
+			}
+		}
+		void SifreYolla()
+		{
+			if (string.CompareOrdinal(txtGizliCevap.Text, Session["SIFRE_CVP"].ToString()) == 0)
+			{
+				StringBuilder sbMailBody = new StringBuilder();
+				
+				
+				sbMailBody.Append("<html><body> <table align=\"center\" width=\"50%\" border=\"1\" bordercolor=\"steelBlue\"> <tr> <td colspan=\"2\"><center><h3><font color=red> E-NETSİS</font></h3></center></td> </tr> <tr> <td width=\"50%\" bgColor=\"AliceBlue\"><b>Kullanıcı Adı : </b></td> <td width=\"50%\">"+ltrKullaniciAdi.Text+"</td> ");
+				
+				sbMailBody.Append("</tr> ");
+				
+				sbMailBody.Append("<tr> ");
+				
+				sbMailBody.Append("<td bgColor=\"AliceBlue\"><b>Şifre : </b></td> ");
+				
+				sbMailBody.Append("<td>"+Session["SIFRE"].ToString()+"</td> ");
+				
+				sbMailBody.Append("</tr> ");
+				
+				sbMailBody.Append("</table> ");
+				
+				sbMailBody.Append("</body></html>");
+				
+				if ((Session["SIFRE_EMAIL"] != null))
+				{
+					if ( Srkt.EPostaGonder(Session["SIFRE_EMAIL"].ToString(), "", "E-Netsis Şifreniz", "", sbMailBody.ToString()))
+					{
+						DalraRoLib.Units.DalraRoLib.showNetMesaj(this.Page, "Þifreniz e-posta adresinize gönderilmiştir.");
+						Response.Redirect("..\\giris\\NetAnaForm.aspx");
+					}
+					else
+					{
+						DalraRoLib.Units.DalraRoLib.showNetMesaj(this.Page, "Şifreniz e-posta adresinize gönderilirken bir problem oluştu.");
+					}
+				}
+				else
+				{
+					DalraRoLib.Units.DalraRoLib.showNetMesaj(this.Page, "E-Posta adresiniz tanımlanmamış. /n Lütfen sistem yöneticisi ile görüşünüz.");
+				}
+			}
+		}
+		void Hata()
+		{
+			DalraRoLib.Units.DalraRoLib.showNetMesaj(this.Page, "Tanımsız Kullanıcı.");
+			txtKullaniciAdi.Text = "";
+		}
+		protected HtmlGenericControl Baslik;
+		protected override void OnInit(EventArgs e)
+		{
+			// CODEGEN: Bu çaðrý ASP.NET Web Form Tasarýmcý için gereklidir.
+			InitializeComponent();
+			base.OnInit(e);
+			if (((Application["DalraRoParams"] as Hashtable)["FLOGO"]) != null)
+			{
+				DalraRoLib.Units.DalraRoLib.ResimGoster(ref ltrLogo, (Application["DalraRoParams"] as Hashtable)["FLOGO"].ToString());
+			}
+		}
+		
+		void InitializeComponent()
+		{
+			this.btnGonder.Click += new EventHandler( this.btnGonder_Click);
+			this.Load += new EventHandler( this.Page_Load);
+		}
+	}
+}

@@ -1,0 +1,133 @@
+namespace NetSiparisKalemDeger {
+    using System;
+    using System.Web;
+    using System.Web.UI;
+    using System.Web.UI.WebControls;
+    using System.Web.UI.HtmlControls;
+    using Borland.Vcl;
+    using Borland.Delphi;
+    using NetMainForm;
+    using NetOpenX;
+
+    [TUnitNameAttribute("NetSiparisKalemDeger")]
+    public partial class TNetSiparisKalemDeger : TNetMainForm {
+        protected System.Web.UI.WebControls.Label lblRisk;
+        protected System.Web.UI.WebControls.Label lblTesTar;
+        protected System.Web.UI.WebControls.Label lblTesCari;
+        protected System.Web.UI.WebControls.TextBox txtTesCari;
+        protected System.Web.UI.WebControls.Label lblYapKod;
+        private Table SumTable;
+        private Table DetailTable;
+        protected DevExpress.Web.ASPxDataControls.ASPxDateEdit trhTesTar;
+        protected System.Web.UI.HtmlControls.HtmlForm KalemDegerForm;
+        protected UNT_NetGuide.TNetGuide nrTesCari;
+        protected System.Web.UI.WebControls.TextBox txtBrutToplam;
+        protected System.Web.UI.WebControls.TextBox txtMalFazlasiIsk;
+        protected System.Web.UI.WebControls.TextBox txtSatirIsk;
+        protected System.Web.UI.WebControls.TextBox txtFatAltIsk1;
+        protected System.Web.UI.WebControls.TextBox txtFatAltIsk2;
+        protected System.Web.UI.WebControls.TextBox txtFatAltIsk3;
+        protected System.Web.UI.WebControls.TextBox txtAraToplam;
+        protected System.Web.UI.WebControls.TextBox txtToplamKDV;
+        protected System.Web.UI.WebControls.TextBox txtGenelToplam;
+        protected System.Web.UI.WebControls.TextBox txtVadeGun;
+        protected System.Web.UI.WebControls.TextBox txtVadeTarih;
+        protected System.Web.UI.WebControls.Label lblBrutToplam;
+        protected System.Web.UI.WebControls.Label lblMalFazlasiIsk;
+        protected System.Web.UI.WebControls.Label lblSatirIsk;
+        protected System.Web.UI.WebControls.Label lblFatAltIsk1;
+        protected System.Web.UI.WebControls.Label lblFatAltIsk2;
+        protected System.Web.UI.WebControls.Label lblFatAltIsk3;
+        protected System.Web.UI.WebControls.Label lblAraToplam;
+        protected System.Web.UI.WebControls.Label lblToplamKDV;
+        protected System.Web.UI.WebControls.Label lblGenelToplam;
+        protected System.Web.UI.WebControls.Label lblVadeGun;
+        protected System.Web.UI.WebControls.Label lblVadeTarih;
+        protected System.Web.UI.WebControls.Button BtnYenidenHesapla;
+        protected System.Web.UI.WebControls.Button btnGeri;
+        protected System.Web.UI.WebControls.Button btnIleri;
+        protected System.Web.UI.WebControls.Panel pnlKalem;
+
+        private int FMaxCellCount;
+        private System.Collections.ArrayList FGuncelOlcuBirimleri;
+        private NetRS RS;
+        private NetRS RS2;
+
+        private void InitializeComponent() {    
+            this.Load += new System.EventHandler(this.Page_Load);
+            this.BtnYenidenHesapla.Click += new System.EventHandler(this.BtnYenidenHesapla_Click);
+            this.btnIleri.Click += new System.EventHandler(this.btnIleri_Click);
+            this.btnGeri.Click += new System.EventHandler(this.btnGeri_Click);
+        }
+
+        private void btnIleri_Click(object sender, System.EventArgs e) {
+            // Values are saved first, because the redirect ends the request.
+            SaveValues();
+            Response.Redirect("NetSiparisOzelDurum.aspx");
+        }
+
+        private void btnGeri_Click(object sender, System.EventArgs e) {
+            // Clears the EsnStok session entry before going back to line selection.
+            Session["EsnStok"] = null;
+            Response.Redirect("NetSiparisKalemSecim.aspx");
+        }
+
+        private void BtnYenidenHesapla_Click(object sender, System.EventArgs e) {
+            // Writes the edited values into the order, then redraws the lines and totals from it.
+            SaveValues();
+            ShowValues();
+        }
+
+        private void Page_Load(object sender, System.EventArgs e) {
+            // A request with ?Sil=n removes line n. The page then redirects to itself without the
+            // parameter, so a refresh does not delete again and ShowValues is not reached.
+            // Convert.ToInt16 throws on text that is not a number and on values above 32767.
+            if (!string.IsNullOrEmpty(Request["Sil"])) {
+                ((NetOpenX.IFatura) (Session["Siparis"] as NetOpenX.Fatura)).kalemSil(Convert.ToInt16(Request["Sil"]));
+                Response.Redirect("NetSiparisKalemDeger.aspx");
+            }
+            // Runs on every request, postbacks included, and always before any button handler.
+            ShowValues();
+        }
+
+        /// <summary>
+        /// Layout: a heading row, then three rows pairing left and right totals, then one row per
+        /// single pair. The recalculate button comes last.
+        /// </summary>
+        private void DrawSumTable() {
+            Literal LText = new Literal();
+            LText.Text = "<br><i>Toplam Bilgileri</i>";
+            InternetLib.Units.InternetLib.createTable(ref SumTable, 100, 0, HorizontalAlign.Center, 0, 0);
+            InternetLib.Units.InternetLib.addTableRowWithComponents(SumTable, LText);
+            InternetLib.Units.InternetLib.addTableRowWithComponents(SumTable, lblBrutToplam, txtBrutToplam, lblAraToplam, txtAraToplam);
+            InternetLib.Units.InternetLib.addTableRowWithComponents(SumTable, lblMalFazlasiIsk, txtMalFazlasiIsk, lblToplamKDV, txtToplamKDV);
+            InternetLib.Units.InternetLib.addTableRowWithComponents(SumTable, lblSatirIsk, txtSatirIsk, lblGenelToplam, txtGenelToplam);
+            InternetLib.Units.InternetLib.addTableRowWithComponents(SumTable, lblFatAltIsk1, txtFatAltIsk1);
+            InternetLib.Units.InternetLib.addTableRowWithComponents(SumTable, lblFatAltIsk2, txtFatAltIsk2);
+            InternetLib.Units.InternetLib.addTableRowWithComponents(SumTable, lblFatAltIsk3, txtFatAltIsk3);
+            InternetLib.Units.InternetLib.addTableRowWithComponents(SumTable, lblVadeGun, txtVadeGun);
+            InternetLib.Units.InternetLib.addTableRowWithComponents(SumTable, lblVadeTarih, txtVadeTarih);
+            InternetLib.Units.InternetLib.addTableRowWithComponents(SumTable, BtnYenidenHesapla);
+            pnlKalem.Controls.Add(SumTable);
+        }
+
+        protected override void OnInit(EventArgs e) {
+            base.OnInit(e);
+            if (Menu.Visible) {
+                if (DalraRoLib.Units.DalraRoLib.FormKontrol(Application["Users"] as System.Collections.Hashtable, Session.SessionID, NetWebStruc.KullaniciAdi) && ((Session["KulSirket"] as NetOpenX.Sirket)).HakKontrol((int)DalraRoLib.Units.DalraRoLib.DALRARO_MODULNO, 1, NetOpenX.TNXHakTipi.htBasic)) {
+                    InitializeComponent();
+                    // Appends to the guide's SQL_From the text Trnk builds from the order's
+                    // customer code. The order must already be in session, or this line throws.
+                    nrTesCari.SQL_From += DalraRoLib.Units.DalraRoLib.Trnk((Session["Siparis"] as NetOpenX.Fatura).Ust().CariKod);
+                    WorkAreaCell.Controls.Add(this.FindControl("NetForm"));
+                    // The detail table is drawn before the totals table, and DrawSumTable adds its
+                    // table to pnlKalem after it.
+                    DrawDetailTable();
+                    DrawSumTable();
+                }
+                else
+                    Response.Redirect("../giris/NetAnaForm.aspx");
+            }
+        }
+    }
+}

@@ -1,0 +1,298 @@
+#pragma warning disable 1591
+
+namespace NetSiparisToplam
+{
+	using System;
+	using System.Web;
+	using System.Web.SessionState;
+	using System.Web.UI;
+	using System.Web.UI.WebControls;
+	using System.Web.UI.HtmlControls;
+	using DalraRoLib.Units;
+	using NetMainForm;
+	using Borland.Delphi;
+	[Borland.Delphi.TUnitName("NetSiparisToplam")]
+	public partial class TNetSiparisToplam : NetMainForm.TNetMainForm
+	{
+		System.Web.UI.WebControls.Table MasterTable;
+		System.Web.UI.WebControls.Table DetailTable;
+		System.Web.UI.WebControls.Table SumTable;
+		System.Web.UI.WebControls.Table TemplateTable;
+		System.Web.UI.WebControls.Literal Baslik;
+		short MiktarOndalik;
+		short TutarOndalik;
+		protected System.Web.UI.WebControls.Button btnIleri;
+		protected System.Web.UI.WebControls.Button btnGeri;
+		protected System.Web.UI.WebControls.TextBox txtBrutToplam;
+		protected System.Web.UI.WebControls.TextBox txtMalFazlasiIsk;
+		protected System.Web.UI.WebControls.TextBox txtSatirIsk;
+		protected System.Web.UI.WebControls.TextBox txtFatAltIsk1;
+		protected System.Web.UI.WebControls.TextBox txtFatAltIsk2;
+		protected System.Web.UI.WebControls.TextBox txtFatAltIsk3;
+		protected System.Web.UI.WebControls.TextBox txtAraToplam;
+		protected System.Web.UI.WebControls.TextBox txtToplamKDV;
+		protected System.Web.UI.WebControls.TextBox txtGenelToplam;
+		protected System.Web.UI.WebControls.TextBox txtVadeGun;
+		protected System.Web.UI.WebControls.TextBox txtVadeTarih;
+		protected System.Web.UI.WebControls.Label lblBrutToplam;
+		protected System.Web.UI.WebControls.Label lblMalFazlasiIsk;
+		protected System.Web.UI.WebControls.Label lblSatirIsk;
+		protected System.Web.UI.WebControls.Label lblFatAltIsk1;
+		protected System.Web.UI.WebControls.Label lblFatAltIsk2;
+		protected System.Web.UI.WebControls.Label lblFatAltIsk3;
+		protected System.Web.UI.WebControls.Label lblAraToplam;
+		protected System.Web.UI.WebControls.Label lblToplamKDV;
+		protected System.Web.UI.WebControls.Label lblGenelToplam;
+		protected System.Web.UI.WebControls.Label lblVadeGun;
+		protected System.Web.UI.WebControls.Label lblVadeTarih;
+		protected System.Web.UI.WebControls.Panel pnlToplamlar;
+		protected System.Web.UI.HtmlControls.HtmlForm NetForm;
+		protected System.Web.UI.WebControls.DropDownList cmbSablonlar;
+		protected System.Web.UI.WebControls.TextBox txtYeniSablon;
+		protected System.Web.UI.WebControls.Label lblMevcutSablonlar;
+		protected System.Web.UI.WebControls.Label lblYeniSablon;
+		
+		private void InitializeComponent()
+		{
+			btnGeri.Click += new System.EventHandler(btnGeri_Click);
+			btnIleri.Click += new System.EventHandler(btnIleri_Click);
+			Load += new System.EventHandler(Page_Load);
+		}
+		
+		private void btnIleri_Click(object sender, System.EventArgs e)
+		{
+			// The original KosulluHesapla is captured first so the finally block can restore it on
+			// the session order whatever happens below.
+			bool TmpKosulluHSPLA = ((NetOpenX.IFatura) (Session["Siparis"] as NetOpenX.Fatura)).KosulluHesapla;
+			try
+			{
+				// With EsnekYapilandirma on or BelsalorMi true, conditional calculation is turned
+				// off only for this save. The finally block turns it back on.
+				if (((NetOpenX.ISirketParametreler) (Application["SirketParams"] as NetOpenX.SirketParametreler)).EsnekYapilandirma || DalraRoLib.Units.DalraRoLib.BelsalorMi(Srkt))
+				{
+					((NetOpenX.IFatura) (Session["Siparis"] as NetOpenX.Fatura)).KosulluHesapla = false;
+				}
+				string Mesaj;
+				// The design script runs before kayitYeni, so it sees the order as it is before
+				// saving.
+				string Kod = GetScriptDizaynKodu();
+				((NetOpenX.IFatura) (Session["Siparis"] as NetOpenX.Fatura)).kayitYeni();
+				SablonIslemleri();
+				// The cart is emptied only when the SEPETUYG parameter exists and its check
+				// against "E" gives 0.
+				if ((Application["DalraRoParams"] as System.Collections.Hashtable)[(object) "SEPETUYG"] != null && Borland.Delphi.Units.System.__n5c13c701d68c16d38d30a747((Application["DalraRoParams"] as System.Collections.Hashtable)[(object) "SEPETUYG"].ToString(), "E") == 0)
+				{
+					SepetIslemleri();
+				}
+				DalraRoLib.Units.DalraRoLib.showNetMesaj((System.Web.UI.Page) (this), "Siparişiniz kabul edildi. Numarası : " + ((NetOpenX.IFatUst) ((NetOpenX.IFatura) (Session["Siparis"] as NetOpenX.Fatura)).Ust()).FATIRS_NO);
+				// A print form opens when DIZAYNID is configured or the script returned a code. A
+				// script code takes precedence over DIZAYNID.
+				if ((Application["DalraRoParams"] as System.Collections.Hashtable)[(object) "DIZAYNID"] != null || Borland.Delphi.Units.System.__n5c13c701d68c16d38d30a747(Kod, "") != 0)
+				{
+					if (Borland.Delphi.Units.System.__n5c13c701d68c16d38d30a747(Kod, "") == 0)
+					{
+						Kod = (Application["DalraRoParams"] as System.Collections.Hashtable)[(object) "DIZAYNID"].ToString();
+					}
+					// In this branch Siparis and RISKBILGISI stay in the session. Only the other
+					// branch removes them.
+					Mesaj = "<SCRIPT>window.open(" + DalraRoLib.Units.DalraRoLib.Trnk("NetSiparisBasim.aspx?DizaynId=" + Kod) + "," + DalraRoLib.Units.DalraRoLib.Trnk("ChildForm") + "," + DalraRoLib.Units.DalraRoLib.Trnk("status=yes,toolbar=no,menubar=yes,titlebar=yes,location=no,resizable=yes,scrollbars=yes") + ");window.location.href=" + DalraRoLib.Units.DalraRoLib.Trnk("../Portal/untPortalMain.aspx") + ";</SCRIPT>";
+					Page.RegisterClientScriptBlock("OpenChild", Mesaj);
+				}
+				else
+				{
+					// With no print form, the order and risk data are dropped from the session
+					// before the redirect to the portal.
+					Session.Remove("Siparis");
+					Session.Remove("RISKBILGISI");
+					Mesaj = "<SCRIPT>window.location.href=" + DalraRoLib.Units.DalraRoLib.Trnk("../Portal/untPortalMain.aspx") + ";</SCRIPT>";
+					Page.RegisterClientScriptBlock("Redirect", Mesaj);
+				}
+			}
+			finally
+			{
+				// Siparis may have been removed above, so the setting is restored only if the
+				// order is still in the session.
+				if (Session["Siparis"] != null)
+				{
+					((NetOpenX.IFatura) (Session["Siparis"] as NetOpenX.Fatura)).KosulluHesapla = TmpKosulluHSPLA;
+				}
+			}
+		}
+		
+		private void btnGeri_Click(object sender, System.EventArgs e)
+		{
+			Response.Redirect("NetSiparisKalemDeger.aspx");
+		}
+		
+		private void Page_Load(object sender, System.EventArgs e)
+		{
+			// Same capture-and-restore of KosulluHesapla as in btnIleri_Click. Totals are shown
+			// with the same calculation mode the save uses.
+			bool TmpKosulluHSPLA = ((NetOpenX.IFatura) (Session["Siparis"] as NetOpenX.Fatura)).KosulluHesapla;
+			try
+			{
+				NetOpenX.FatUst MasterFat;
+				NetOpenX.Fatura Siparis = Session["Siparis"] as NetOpenX.Fatura;
+				MasterFat = ((NetOpenX.IFatura) (Session["Siparis"] as NetOpenX.Fatura)).Ust();
+				if (((NetOpenX.ISirketParametreler) (Application["SirketParams"] as NetOpenX.SirketParametreler)).EsnekYapilandirma || DalraRoLib.Units.DalraRoLib.BelsalorMi(Srkt))
+				{
+					((NetOpenX.IFatura) (Siparis)).KosulluHesapla = false;
+				}
+				((NetOpenX.IFatura) (Siparis)).HesaplamalariYap();
+				txtBrutToplam.Text = ((NetOpenX.ISirket) (Srkt)).NetsisFloatToStr(((NetOpenX.IFatUst) (MasterFat)).BRUTTUTAR, TutarOndalik, 0);
+				txtMalFazlasiIsk.Text = ((NetOpenX.ISirket) (Srkt)).NetsisFloatToStr(((NetOpenX.IFatUst) (MasterFat)).MFAZ_ISKT, TutarOndalik, 0);
+				txtSatirIsk.Text = ((NetOpenX.ISirket) (Srkt)).NetsisFloatToStr(((NetOpenX.IFatUst) (MasterFat)).SAT_ISKT, TutarOndalik, 0);
+				txtFatAltIsk1.Text = ((NetOpenX.ISirket) (Srkt)).NetsisFloatToStr(((NetOpenX.IFatUst) (MasterFat)).GEN_ISK1T, TutarOndalik, 0);
+				txtFatAltIsk2.Text = ((NetOpenX.ISirket) (Srkt)).NetsisFloatToStr(((NetOpenX.IFatUst) (MasterFat)).GEN_ISK2T, TutarOndalik, 0);
+				txtFatAltIsk3.Text = ((NetOpenX.ISirket) (Srkt)).NetsisFloatToStr(((NetOpenX.IFatUst) (MasterFat)).GEN_ISK3T, TutarOndalik, 0);
+				// The due-day count is formatted with TutarOndalik, the amount decimal count, not
+				// a day-specific one.
+				txtVadeGun.Text = ((NetOpenX.ISirket) (Srkt)).NetsisFloatToStr(((NetOpenX.IFatUst) (MasterFat)).ODEMEGUNU, TutarOndalik, 0);
+				txtVadeTarih.Text = Borland.Delphi.Units.System.__n96faef23f3f411bd0cf79c45((((NetOpenX.IFatUst) (MasterFat)).ODEMETARIHI.ToString()), 1, 10);
+				txtToplamKDV.Text = ((NetOpenX.ISirket) (Srkt)).NetsisFloatToStr(((NetOpenX.IFatUst) (MasterFat)).KDV, TutarOndalik, 0);
+				txtGenelToplam.Text = ((NetOpenX.ISirket) (Srkt)).NetsisFloatToStr(((NetOpenX.IFatUst) (MasterFat)).GENELTOPLAM, TutarOndalik, 0);
+				// The subtotal is derived here rather than read from the header: BRUTTUTAR minus
+				// the goods-surplus, line and three footer discounts. For example, 1000 - 50 - 100
+				// - 20 - 0 - 0 = 830.
+				txtAraToplam.Text = ((NetOpenX.ISirket) (Srkt)).NetsisFloatToStr(((NetOpenX.IFatUst) (MasterFat)).BRUTTUTAR - ((NetOpenX.IFatUst) (MasterFat)).MFAZ_ISKT - ((NetOpenX.IFatUst) (MasterFat)).SAT_ISKT - ((NetOpenX.IFatUst) (MasterFat)).GEN_ISK1T - ((NetOpenX.IFatUst) (MasterFat)).GEN_ISK2T - ((NetOpenX.IFatUst) (MasterFat)).GEN_ISK3T, TutarOndalik, 0);
+			}
+			finally
+			{
+				// An "is" test is used, so a removed or non-Fatura session entry is simply
+				// skipped.
+				if (Session["Siparis"] is NetOpenX.Fatura)
+				{
+					((NetOpenX.IFatura) (Session["Siparis"] as NetOpenX.Fatura)).KosulluHesapla = TmpKosulluHSPLA;
+				}
+			}
+		}
+		
+		/// <summary>
+		/// Builds the totals grid as label/value pairs. The left column holds gross and discounts;
+		/// the right holds subtotal, VAT and grand total. The grid is added to pnlToplamlar.
+		/// </summary>
+		private void DrawSumTable()
+		{
+			InternetLib.Units.InternetLib.createTable(ref SumTable, 100, 0, System.Web.UI.WebControls.HorizontalAlign.Center, 0, 0);
+			Baslik = new System.Web.UI.WebControls.Literal();
+			Baslik.Text = "<br><h4>Toplam Bilgileri</h4>";
+			InternetLib.Units.InternetLib.addTableRowWithComponents(SumTable, Baslik, null, null, null, null, null, null);
+			InternetLib.Units.InternetLib.addTableRowWithComponents(SumTable, lblBrutToplam, txtBrutToplam, lblAraToplam, txtAraToplam, null, null, null);
+			InternetLib.Units.InternetLib.addTableRowWithComponents(SumTable, lblMalFazlasiIsk, txtMalFazlasiIsk, lblToplamKDV, txtToplamKDV, null, null, null);
+			InternetLib.Units.InternetLib.addTableRowWithComponents(SumTable, lblSatirIsk, txtSatirIsk, lblGenelToplam, txtGenelToplam, null, null, null);
+			InternetLib.Units.InternetLib.addTableRowWithComponents(SumTable, lblFatAltIsk1, txtFatAltIsk1, null, null, null, null, null);
+			InternetLib.Units.InternetLib.addTableRowWithComponents(SumTable, lblFatAltIsk2, txtFatAltIsk2, null, null, null, null, null);
+			InternetLib.Units.InternetLib.addTableRowWithComponents(SumTable, lblFatAltIsk3, txtFatAltIsk3, null, null, null, null, null);
+			InternetLib.Units.InternetLib.addTableRowWithComponents(SumTable, lblVadeGun, txtVadeGun, null, null, null, null, null);
+			InternetLib.Units.InternetLib.addTableRowWithComponents(SumTable, lblVadeTarih, txtVadeTarih, null, null, null, null, null);
+			pnlToplamlar.Controls.Add(SumTable);
+		}
+		
+		/// <summary>
+		/// Builds the save-as-template section, filling cmbSablonlar from SablonlariListeyeEkle for
+		/// DuzKullaniciAdi.
+		/// </summary>
+		private void DrawTemplateTable()
+		{
+			InternetLib.Units.InternetLib.createTable(ref TemplateTable, 100, 0, System.Web.UI.WebControls.HorizontalAlign.Center, 0, 0);
+			Baslik = new System.Web.UI.WebControls.Literal();
+			Baslik.Text = "<br><h4>Siparişi Şablon Olarak Saklama</h4>";
+			InternetLib.Units.InternetLib.addTableRowWithComponents(TemplateTable, Baslik, null, null, null, null, null, null);
+			DalraRoLib.Units.DalraRoLib.SablonlariListeyeEkle(((NetOpenX.IKernel) (Krnl)).yeniNetRS(Srkt), ((NetWebStruc.DuzKullaniciAdi)), ref cmbSablonlar, true);
+			InternetLib.Units.InternetLib.addTableRowWithComponents(TemplateTable, lblMevcutSablonlar, cmbSablonlar, null, null, null, null, null);
+			InternetLib.Units.InternetLib.addTableRowWithComponents(TemplateTable, lblYeniSablon, txtYeniSablon, null, null, null, null, null);
+			pnlToplamlar.Controls.Add(TemplateTable);
+		}
+		
+		protected override void OnInit(System.EventArgs e)
+		{
+			base.OnInit(e);
+			// When Menu is hidden, nothing is built and no handlers are wired, so Page_Load and
+			// the buttons do nothing.
+			if (Menu.Visible)
+			{
+				// Both FormKontrol for this session and HakKontrol on the session's KulSirket must
+				// pass. Otherwise the user is sent to the login page.
+				if (DalraRoLib.Units.DalraRoLib.FormKontrol((Application["Users"] as System.Collections.Hashtable), ((string) (Session.SessionID)), ((NetWebStruc.KullaniciAdi))) && ((NetOpenX.ISirket) (Session["KulSirket"] as NetOpenX.Sirket)).HakKontrol((int) DalraRoLib.Units.DalraRoLib.DALRARO_MODULNO, 1, 0))
+				{
+					InitializeComponent();
+					WorkAreaCell.Controls.Add(((System.Web.UI.Page) (this)).FindControl("NetForm"));
+					// TutarOndalik must be set here because Page_Load formats every amount with
+					// it.
+					TutarOndalik = NetWebStruc.TutarOndalik;
+					MiktarOndalik = NetWebStruc.MiktarOndalik;
+					DrawMasterTable();
+					DrawDetailTable();
+					DrawSumTable();
+					DrawTemplateTable();
+				}
+				else
+				{
+					Response.Redirect("../giris/NetAnaForm.aspx");
+				}
+			}
+		}
+		
+		public TNetSiparisToplam()
+		{
+		}
+		
+		/// <summary>
+		/// Deletes every ENETSEPET row for this branch and user. A missing SubeKodu setting
+		/// converts to 0; a non-numeric one throws.
+		/// </summary>
+		internal void SepetIslemleri()
+		{
+			NetOpenX.NetRS SQLRecSet = ((NetOpenX.IKernel) (Krnl)).yeniNetRS(Srkt);
+			try
+			{
+				((NetOpenX.INetRS) (SQLRecSet)).Calistir("DELETE FROM ENETSEPET WHERE SUBE_KODU=" + System.Convert.ToInt32(System.Configuration.ConfigurationSettings.AppSettings["SubeKodu"]).ToString() + " AND KULLANICI_NO=" + ((NetWebStruc.KullaniciNo).ToString()));
+				((NetOpenX.INetRS) (SQLRecSet)).Kapat();
+			}
+			finally
+			{
+				if ((object)SQLRecSet != null)
+				{
+					SQLRecSet = null;
+				}
+			}
+		}
+		
+		/// <summary>
+		/// Runs the KOSUL script of the ENETOZELDURUM row with SIRA = -1, with the order exposed as
+		/// "Siparis", and returns DALRARODIZAYNNO. Returns null when that query gives no row.
+		/// </summary>
+		internal string GetScriptDizaynKodu()
+		{
+			string Result = null;
+			NetsisCOMLibrary.ICoreScript Script = (Application["NetsisCore"] as NetsisCOMLibrary.ICore).NetLibScript();
+			CommonQuery.INetCommonQuery Query = (Application["NetsisCore"] as NetsisCOMLibrary.ICore).NetLibDB().GetNewQuery();
+			try
+			{
+				if (Query.RecSQL("SELECT * FROM ENETOZELDURUM WHERE SIRA = -1"))
+				{
+					// The script runs inside a server request, so it is kept from showing UI.
+					Script.AllowUI = false;
+					Script.AddObject("Siparis", (object) (Session["Siparis"] as NetOpenX.Fatura), false);
+					// DALRARODIZAYNNO is assigned before KOSUL runs, so the variable exists even
+					// if the script never sets it.
+					Script.ExecuteStatement("DALRARODIZAYNNO=\"\"\r\n" + ((CommonQuery.INetField) (Query.FieldByName("KOSUL"))).AsString);
+					Result = ((object) (Script.Eval("DALRARODIZAYNNO"))).ToString();
+				}
+			}
+			finally
+			{
+				Script = null;
+				Query = null;
+			}
+			return Result;
+		}
+		
+		static TNetSiparisToplam()
+		{
+			System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(NetSiparisToplam.Units.NetSiparisToplam).TypeHandle);
+		}
+	}
+}
+
+#pragma warning restore 1591
