@@ -3,9 +3,8 @@ using System.Collections;
 using System.Configuration;
 using System.Web;
 using Borland.Delphi;
-using ENetsisLib.Units;
+using DalraRoLib.Units;
 using NetOpenX;
-using NetsisVCL_3_0;
 using Windows = Borland.Vcl.Units.Windows;
 
 namespace Global
@@ -16,9 +15,9 @@ namespace Global
     internal Kernel FNetKernel;
     internal Sirket FNetSirket;
     internal Sirket FFatPrmSrkt;
-    internal ENetsisLib.TNetParameterLoader FNetParamLoader;
+    internal DalraRoLib.TNetParameterLoader FNetParamLoader;
     internal Hashtable FUsers;
-    internal ENetsisLib.TNetWebStructure FNetWebStruc;
+    internal DalraRoLib.TNetWebStructure FNetWebStruc;
     internal int FSemHandle;
     internal Dorlevel.App.TNetAppIdentifier FNetAppId;
 
@@ -36,7 +35,7 @@ namespace Global
       FNetKernel = new KernelClass();
       // Startup throws unless extra module 49 is licensed and the user count is positive, so the
       // application never runs unlicensed.
-      if (FNetKernel.EkModulVar[49] == false)
+      if (FNetKernel.get_EkModulVar(49) == false)
       {
         throw new Exception("ENetsis.Net lisansınız yok.");
       }
@@ -75,10 +74,10 @@ namespace Global
         // For a non-MDB database the company setting is the database name and the credentials come
         // from the kernel registry. For MDB, VTAdi is the database and Sirket is passed as both
         // user and password.
-        if (ENetsisLib.Units.ENetsisLib.VTTipi() !=
+        if (DalraRoLib.Units.DalraRoLib.VTTipi() !=
           NetOpenX.TVTTipi.vtMDB)
         {
-          FNetSirket = FNetKernel.yeniSirketEx(ENetsisLib.Units.ENetsisLib.
+          FNetSirket = FNetKernel.yeniSirketEx(DalraRoLib.Units.DalraRoLib.
             VTTipi(), System.Configuration.ConfigurationSettings.AppSettings["Sirket"],
             FNetKernel.RegistryDBUser, FNetKernel.RegistryDBPassword,
             "ENETSIS", "SISTENE",
@@ -87,7 +86,7 @@ namespace Global
         }
         else
         {
-          FNetSirket = FNetKernel.yeniSirketEx(ENetsisLib.Units.ENetsisLib.
+          FNetSirket = FNetKernel.yeniSirketEx(DalraRoLib.Units.DalraRoLib.
             VTTipi(), System.Configuration.ConfigurationSettings.AppSettings["VTAdi"],
             System.Configuration.ConfigurationSettings.AppSettings["Sirket"],
             System.Configuration.ConfigurationSettings.AppSettings["Sirket"],
@@ -98,12 +97,12 @@ namespace Global
         FNetSirket.AdminNetsisKullanici = true;
         Application.Add("Sirket", FNetSirket);
 
-        if (ENetsisLib.Units.ENetsisLib.VTTipi() !=
+        if (DalraRoLib.Units.DalraRoLib.VTTipi() !=
           NetOpenX.TVTTipi.vtMDB)
         {
           // This must follow the main session, because it passes FNetSirket.DBSessionId together
           // with false, where the main session passes true and 0.
-          FFatPrmSrkt = FNetKernel.yeniSirketEx(ENetsisLib.Units.ENetsisLib.
+          FFatPrmSrkt = FNetKernel.yeniSirketEx(DalraRoLib.Units.DalraRoLib.
             VTTipi(), System.Configuration.ConfigurationSettings.AppSettings["Sirket"],
             FNetKernel.RegistryDBUser, FNetKernel.RegistryDBPassword,
             "ENETSIS", "SISTENE",
@@ -112,7 +111,7 @@ namespace Global
         }
         else
         {
-          FFatPrmSrkt = FNetKernel.yeniSirketEx(ENetsisLib.Units.ENetsisLib.
+          FFatPrmSrkt = FNetKernel.yeniSirketEx(DalraRoLib.Units.DalraRoLib.
             VTTipi(), System.Configuration.ConfigurationSettings.AppSettings["VTAdi"],
             System.Configuration.ConfigurationSettings.AppSettings["Sirket"],
             System.Configuration.ConfigurationSettings.AppSettings["Sirket"],
@@ -123,7 +122,7 @@ namespace Global
         FFatPrmSrkt.AdminNetsisKullanici = true;
         Application.Add("FatPrmSrkt", FFatPrmSrkt);
 
-        FNetParamLoader = new ENetsisLib.TNetParameterLoader();
+        FNetParamLoader = new DalraRoLib.TNetParameterLoader();
         if (FNetParamLoader != null)
         {
           FNetParamLoader.App = Application;
@@ -133,10 +132,10 @@ namespace Global
       }
       else
       {
-        if (ENetsisLib.Units.ENetsisLib.VTTipi() !=
+        if (DalraRoLib.Units.DalraRoLib.VTTipi() !=
           NetOpenX.TVTTipi.vtMDB)
         {
-          FNetSirket = FNetKernel.yeniSirketEx(ENetsisLib.Units.ENetsisLib.
+          FNetSirket = FNetKernel.yeniSirketEx(DalraRoLib.Units.DalraRoLib.
             VTTipi(), System.Configuration.ConfigurationSettings.AppSettings["Sirket"],
             FNetKernel.RegistryDBUser, FNetKernel.RegistryDBPassword,
             "ENETSIS", "SISTENE",
@@ -145,7 +144,7 @@ namespace Global
         }
         else
         {
-          FNetSirket = FNetKernel.yeniSirketEx(ENetsisLib.Units.ENetsisLib.
+          FNetSirket = FNetKernel.yeniSirketEx(DalraRoLib.Units.DalraRoLib.
             VTTipi(), System.Configuration.ConfigurationSettings.AppSettings["VTAdi"],
             System.Configuration.ConfigurationSettings.AppSettings["Sirket"],
             System.Configuration.ConfigurationSettings.AppSettings["Sirket"],
@@ -158,7 +157,7 @@ namespace Global
         // With no separate branch, both keys point to the same Sirket, so pages reading
         // "FatPrmSrkt" keep working.
         Application.Add("FatPrmSrkt", FNetSirket);
-        FNetParamLoader = new ENetsisLib.TNetParameterLoader();
+        FNetParamLoader = new DalraRoLib.TNetParameterLoader();
         if (FNetParamLoader != null)
         {
           FNetParamLoader.App = Application;
@@ -173,7 +172,7 @@ namespace Global
     protected void Session_Start(Object sender, EventArgs e)
     {
       FNetAppId = new Dorlevel.App.TNetAppIdentifier();
-      FNetWebStruc = new ENetsisLib.TNetWebStructure();
+      FNetWebStruc = new DalraRoLib.TNetWebStructure();
       Session.Add("WebStruc", FNetWebStruc);
       Hashtable ENetsisParams;      
       Sirket FirmaNesnesi;
@@ -183,7 +182,7 @@ namespace Global
       FirmaNesnesi = Application["Sirket"] as Sirket;
       // Requires "ENetsisParams" in application state; the lookups below index it without a null
       // check.
-      ENetsisParams = Application["ENetsisParams"] as Hashtable;
+      ENetsisParams = Application["DalraRoParams"] as Hashtable;
       FNetWebStruc.CariIsimGosterilsin = false;
       // The customer name is shown only when CARIGOSTER trims to exactly "E"; a missing key or any
       // other value leaves it hidden.

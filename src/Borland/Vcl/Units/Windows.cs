@@ -9,6 +9,8 @@ namespace Borland.Vcl.Units
 
 	internal sealed class Windows
 	{
+		internal const uint WAIT_TIMEOUT = 0x102;
+
 		/// <summary>
 		/// SetLastError lets callers read the Win32 error through Marshal.GetLastWin32Error.
 		/// SuppressUnmanagedCodeSecurity skips the per-call permission stack walk.

@@ -8,8 +8,6 @@ namespace Dorlevel.App.Units
 	using Borland.Vcl;
 	using Borland.Delphi;
 	using Borland.Vcl.Units;
-	using PortalManager;
-	using NetGuideLib;
 
 	public sealed class Identifier
 	{

@@ -1,0 +1,115 @@
+// Stand-in for the ERP's .NET API (NetOpenX): recordsets over the company's PostgreSQL database.
+// Ac reads the whole result; column names are handed on in upper case, as the callers read them.
+using System;
+using System.Data;
+using System.Globalization;
+
+namespace NetOpenX
+{
+  public class INetRS
+  {
+    private readonly Sirket sirket;
+    private readonly DataTable tablo = new DataTable();
+    private int kayit;
+
+    internal INetRS(Sirket srkt)
+    {
+      sirket = srkt;
+    }
+
+    public bool ReportQuery { get; set; }
+
+    public void Ac(string sql)
+    {
+      Kapat();
+      using (var baglanti = sirket.Baglan())
+      using (var komut = new Npgsql.NpgsqlCommand(sql, baglanti))
+      using (var okuyucu = komut.ExecuteReader())
+        tablo.Load(okuyucu);
+      foreach (DataColumn kolon in tablo.Columns)
+        kolon.ColumnName = kolon.ColumnName.ToUpperInvariant();
+      kayit = 0;
+    }
+
+    public void OpenByUniDirectional(string sql) => Ac(sql);
+
+    /// <summary>Runs a statement that returns no rows.</summary>
+    public void Calistir(string sql)
+    {
+      using (var baglanti = sirket.Baglan())
+      using (var komut = new Npgsql.NpgsqlCommand(sql, baglanti))
+        komut.ExecuteNonQuery();
+    }
+
+    public void Kapat()
+    {
+      tablo.Clear();
+      tablo.Columns.Clear();
+      kayit = 0;
+    }
+
+    public bool EOF => kayit >= tablo.Rows.Count;
+    public void IlkK() => kayit = 0;
+    public void SonrakiK() { if (!EOF) kayit++; }
+    public int FieldCount => tablo.Columns.Count;
+    public int KayitSayisi => tablo.Rows.Count;
+
+    public NetField Fields(int i) => new NetField(this, tablo.Columns[i]);
+
+    public NetField FieldByName(string ad)
+    {
+      DataColumn kolon = tablo.Columns[ad.ToUpperInvariant()];
+      if (kolon == null)
+        throw new ArgumentException(ad + " alanı bulunamadı.");
+      return new NetField(this, kolon);
+    }
+
+    internal object Deger(DataColumn kolon)
+    {
+      if (EOF)
+        throw new InvalidOperationException("Okunacak kayıt yok.");
+      return tablo.Rows[kayit][kolon];
+    }
+  }
+
+  public class NetRS : INetRS
+  {
+    internal NetRS(Sirket srkt) : base(srkt) { }
+  }
+
+  public class INetField
+  {
+    private readonly INetRS rs;
+    private readonly DataColumn kolon;
+
+    internal INetField(INetRS rs, DataColumn kolon)
+    {
+      this.rs = rs;
+      this.kolon = kolon;
+    }
+
+    public string FieldName => kolon.ColumnName;
+    private object Deger => rs.Deger(kolon);
+    public bool IsNull => Deger is DBNull;
+
+    public string AsString
+    {
+      get
+      {
+        object d = Deger;
+        if (d is DBNull) return "";
+        if (d is DateTime t) return t.ToString(t.TimeOfDay == TimeSpan.Zero ? "d" : "G");
+        return Convert.ToString(d, CultureInfo.CurrentCulture);
+      }
+    }
+
+    public int AsInteger => Deger is DBNull ? 0 : Convert.ToInt32(Deger, CultureInfo.InvariantCulture);
+    public double AsFloat => Deger is DBNull ? 0 : Convert.ToDouble(Deger, CultureInfo.InvariantCulture);
+    public DateTime AsDateTime => Deger is DBNull ? DateTime.MinValue : Convert.ToDateTime(Deger, CultureInfo.InvariantCulture);
+  }
+
+  public class NetField : INetField
+  {
+    internal NetField(INetRS rs, DataColumn kolon) : base(rs, kolon) { }
+  }
+}
