@@ -3,6 +3,7 @@
 // here they are one class chain, so each member is written once. The licence answers refuse.
 using System;
 using System.Configuration;
+using System.Net.Mail;
 using System.Threading;
 
 namespace NetOpenX
@@ -11,10 +12,25 @@ namespace NetOpenX
 
   public enum TIntNetsisAppEnv { naeWEBLocal }
 
+  /// <summary>The kinds of a user's right: to use a program, or to see (run) it.</summary>
+  public enum TNXHakTipi { haNormal, haKararli }
+
+  /// <summary>The kernel's last error.</summary>
+  public class TNetsisHata
+  {
+    public string Hata = "";
+    public string Detay = "";
+  }
+
   public class IKernel
   {
     private static int sonSessionId;
-    internal string sonHata = "";
+
+    public TNetsisHata SonNetsisHata { get; } = new TNetsisHata();
+
+    public string Version => "3.0.8";
+    public string OnayliVersion() => "3.0.8";
+    public int DBSessionId() => sonSessionId;
 
     public TIntNetsisAppEnv NetsisAppEnv { get; set; }
 
@@ -54,9 +70,20 @@ namespace NetOpenX
 
     public NetRS yeniNetRS(Sirket srkt) => new NetRS(srkt);
 
-    public Fatura yeniFatura(Sirket srkt, TFaturaTip tip) => new Fatura(srkt, tip);
+    /// <summary>The first column of the first row of a query with parameters @p0, @p1, ...;
+    /// null when there is no row.</summary>
+    internal object DegerOku(ISirket srkt, string sql, params object[] degerler)
+    {
+      using (var baglanti = srkt.Baglan())
+      using (var komut = new Npgsql.NpgsqlCommand(sql, baglanti))
+      {
+        for (int i = 0; i < degerler.Length; i++)
+          komut.Parameters.AddWithValue("p" + i, degerler[i]);
+        return komut.ExecuteScalar();
+      }
+    }
 
-    public string SonNetsisHata() => sonHata;
+    public Fatura yeniFatura(Sirket srkt, TFaturaTip tip) => new Fatura(srkt, tip);
 
     public void FreeNetsisLibrary()
     {
@@ -89,6 +116,50 @@ namespace NetOpenX
     public int SubeKodu { get; }
     public int DBSessionId { get; }
     public bool AdminNetsisKullanici { get; set; }
+
+    /// <summary>Whether the company's ERP user holds the right: rows of NETSIS.KULHAK. The ERP's
+    /// admin user holds every right.</summary>
+    public bool HakKontrol(int modul, int hak, TNXHakTipi tip)
+    {
+      if (AdminNetsisKullanici) return true;
+      return Kernel.DegerOku(this, "SELECT 1 FROM NETSIS.KULHAK WHERE KULLANICI = @p0 AND MODUL = @p1 AND HAK = @p2 AND HAKTIPI = @p3",
+        KullaniciAdi, modul, hak, (int) tip) != null;
+    }
+
+    /// <summary>A message text of NETSIS.MESAJ, or "" when there is none.</summary>
+    public string MesajGetir(int modul, int mesajNo)
+    {
+      return Convert.ToString(Kernel.DegerOku(this, "SELECT MESAJ FROM NETSIS.MESAJ WHERE MODUL = @p0 AND MESAJNO = @p1", modul, mesajNo));
+    }
+
+    /// <summary>Whether the kernel's approved version lies between a.b.c and d.e.f.</summary>
+    public bool OnayliSurumKontrol(int a, int b, int c, int d, int e, int f)
+    {
+      var surum = new Version(Kernel.OnayliVersion());
+      return surum >= new Version(a, b, c) && surum <= new Version(d, e, f);
+    }
+
+    /// <summary>Sends an e-mail: it is written to the pickup folder that the setting
+    /// NetOpenX.PostaDizini names, from the address of the setting NetOpenX.PostaAdresi.</summary>
+    public bool EPostaGonder(string kime, string bilgi, string konu, string ek, string govde)
+    {
+      try
+      {
+        var posta = new MailMessage(ConfigurationManager.AppSettings["NetOpenX.PostaAdresi"], kime, konu, govde);
+        if (bilgi != "") posta.CC.Add(bilgi);
+        if (ek != "") posta.Attachments.Add(new Attachment(ek));
+        var smtp = new SmtpClient { DeliveryMethod = SmtpDeliveryMethod.SpecifiedPickupDirectory,
+          PickupDirectoryLocation = ConfigurationManager.AppSettings["NetOpenX.PostaDizini"] };
+        System.IO.Directory.CreateDirectory(smtp.PickupDirectoryLocation);
+        smtp.Send(posta);
+        return true;
+      }
+      catch (Exception ex)
+      {
+        Kernel.SonNetsisHata.Hata = ex.Message;
+        return false;
+      }
+    }
 
     internal Npgsql.NpgsqlConnection Baglan()
     {

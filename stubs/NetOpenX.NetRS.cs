@@ -22,10 +22,18 @@ namespace NetOpenX
     public void Ac(string sql)
     {
       Kapat();
-      using (var baglanti = sirket.Baglan())
-      using (var komut = new Npgsql.NpgsqlCommand(sql, baglanti))
-      using (var okuyucu = komut.ExecuteReader())
-        tablo.Load(okuyucu);
+      try
+      {
+        using (var baglanti = sirket.Baglan())
+        using (var komut = new Npgsql.NpgsqlCommand(sql, baglanti))
+        using (var okuyucu = komut.ExecuteReader())
+          tablo.Load(okuyucu);
+      }
+      catch (Exception ex)
+      {
+        HataKaydet(ex, sql);
+        throw;
+      }
       foreach (DataColumn kolon in tablo.Columns)
         kolon.ColumnName = kolon.ColumnName.ToUpperInvariant();
       kayit = 0;
@@ -36,9 +44,24 @@ namespace NetOpenX
     /// <summary>Runs a statement that returns no rows.</summary>
     public void Calistir(string sql)
     {
-      using (var baglanti = sirket.Baglan())
-      using (var komut = new Npgsql.NpgsqlCommand(sql, baglanti))
-        komut.ExecuteNonQuery();
+      try
+      {
+        using (var baglanti = sirket.Baglan())
+        using (var komut = new Npgsql.NpgsqlCommand(sql, baglanti))
+          komut.ExecuteNonQuery();
+      }
+      catch (Exception ex)
+      {
+        HataKaydet(ex, sql);
+        throw;
+      }
+    }
+
+    /// <summary>Keeps the error as the kernel's last one.</summary>
+    private void HataKaydet(Exception ex, string sql)
+    {
+      sirket.Kernel.SonNetsisHata.Hata = ex.Message;
+      sirket.Kernel.SonNetsisHata.Detay = sql;
     }
 
     public void Kapat()

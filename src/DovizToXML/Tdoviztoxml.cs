@@ -112,7 +112,7 @@ namespace DovizToXML
                 Cols.Add("EFF_ALIS", System.Type.GetType("System.Double"));
                 Cols.Add("EFF_SATIS", System.Type.GetType("System.Double"));
                 Veri.FSQL = (" SELECT ");
-                if (Bilgi.VT == NetOpenX.TVTTipi.vtMSSQl) {
+                if (Bilgi.VT == NetOpenX.TVTTipi.vtMSSQL) {
                     Veri.FSQL = (Veri.FSQL + " TOP " + RekKaySay + " ");
                 }
                 Veri.FSQL = (Veri.FSQL + " ISIM DOVIZ_TIPI, TARIH, DOV_ALIS, DOV_SATIS, EFF_ALIS, EFF_SATIS" + " FROM " + sbTabloAdiDondur(ref Bilgi, "DOVIZ", "") + ", " + sbTabloAdiDondur(ref Bilgi, "KUR", "KUR") + " WHERE DOVIZ.SIRA = KUR.SIRA");
@@ -149,7 +149,7 @@ namespace DovizToXML
 		
         private static string sbTabloAdiDondur(ref TVTBilgi Bilgi, string Gelen, string Alias) {
             string Result;
-            if (Bilgi.VT == NetOpenX.TVTTipi.vtMSSQl) {
+            if (Bilgi.VT == NetOpenX.TVTTipi.vtMSSQL) {
                 Result = "NETSIS..";
             } else {
                 Result = "NETSIS.";

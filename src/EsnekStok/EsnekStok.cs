@@ -140,7 +140,7 @@ namespace EsnekStok
 			while (!rsOzellik.EOF) {
 				string SQL = default;
 				
-				if (DalraRoLib.Units.DalraRoLib.VTTipi(  ) == NetOpenX.TVTTipi.trVTMSSql) {
+				if (DalraRoLib.Units.DalraRoLib.VTTipi(  ) == NetOpenX.TVTTipi.vtMSSQL) {
 					SQL = "Select dbo.NSP_EnsFiyatGetir(" + DalraRoLib.Units.DalraRoLib.Trnk(StokKodu) + "," + DalraRoLib.Units.DalraRoLib.Trnk("S") + "," + DalraRoLib.Units.DalraRoLib.Trnk(Tarih) + "," + DalraRoLib.Units.DalraRoLib.Trnk(((NetOpenX.NetField)rsOzellik.FieldByName("Ozkod")).AsString) + "," + DalraRoLib.Units.DalraRoLib.Trnk(((NetOpenX.NetField)rsOzellik.FieldByName("DegerKod")).AsString) + "," + DalraRoLib.Units.DalraRoLib.Trnk("1") + "," + DalraRoLib.Units.DalraRoLib.Trnk("0") + "," + DalraRoLib.Units.DalraRoLib.Trnk(fiyatGrubu) + ")";
 				}
 				else {

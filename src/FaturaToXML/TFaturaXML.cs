@@ -224,7 +224,7 @@ namespace FaturaToXML
             } else {
                 RekKaySay = "250";
             }
-            if (VT == NetOpenX.TVTTipi.vtMSSQl) {
+            if (VT == NetOpenX.TVTTipi.vtMSSQL) {
                 SQL = (SQL + " TOP " + RekKaySay + " ");
             }
             SQL = SQL + "FTIRSIP, FATIRS_NO, TARIH, CARI_KODU, CARI_ISIM, BRUTTUTAR, " +

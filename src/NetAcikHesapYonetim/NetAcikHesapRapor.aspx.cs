@@ -113,7 +113,7 @@ namespace NetAcikHesapYonetim
             base.OnInit(e);
             if (EDorlevelLib.Units.EDorlevelLib.FormKontrol(Application["Users"] as Hashtable, this.Session.SessionID,  NetWebStruc.KullaniciAdi)
                 && (((NetMainForm.TNetMainForm)this).Menu).Visible
-                && (((ISirket)(Session["KulSirket"] as Sirket))).HakKontrol((int)EDorlevelLib.Units.EDorlevelLib.ENETSIS_MODULNO, 12, TNXHakTipi.haktip_Goruntuleme))
+                && (((ISirket)(Session["KulSirket"] as Sirket))).HakKontrol((int)EDorlevelLib.Units.EDorlevelLib.ENETSIS_MODULNO, 12, TNXHakTipi.haKararli))
             {
 
                 ((Control)(((NetMainForm.TNetMainForm)this).WorkAreaCell)).Controls.Add(FindControl("NetForm"));

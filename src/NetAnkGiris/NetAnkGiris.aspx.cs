@@ -173,7 +173,7 @@ namespace NetAnkGiris
         protected override void OnInit(System.EventArgs e)
         {
             base.OnInit(e);
-            if ((Menu.Visible == true) && DalraRoLib.Units.DalraRoLib.FormKontrol(Application["Users"] as Hashtable, Session.SessionID, NetWebStruc.KullaniciAdi) && (Session["KulSirket"] as global::NetOpenX.Sirket).HakKontrol((int)DalraRoLib.Units.DalraRoLib.DALRARO_MODULNO, 19, TNXHakTipi.htmAccess))
+            if ((Menu.Visible == true) && DalraRoLib.Units.DalraRoLib.FormKontrol(Application["Users"] as Hashtable, Session.SessionID, NetWebStruc.KullaniciAdi) && (Session["KulSirket"] as global::NetOpenX.Sirket).HakKontrol((int)DalraRoLib.Units.DalraRoLib.DALRARO_MODULNO, 19, TNXHakTipi.haNormal))
             {
                 InitializeComponent();
                 WorkAreaCell.Controls.Add(FindControl("NetForm"));

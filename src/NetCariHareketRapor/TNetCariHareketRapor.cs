@@ -44,7 +44,7 @@ namespace NetCariHareketRapor
             base.OnInit(e);
             if (Menu.Visible)
             {
-                if (DalraRoLib.Units.DalraRoLib.FormKontrol(Application["Users"] as System.Collections.Hashtable, Session.SessionID, NetWebStruc.KullaniciAdi) && (Session["KulSirket"] as Sirket).HakKontrol((int)(DalraRoLib.Units.DalraRoLib.DALRARO_MODULNO), 4, TNXHakTipi.ntRead))
+                if (DalraRoLib.Units.DalraRoLib.FormKontrol(Application["Users"] as System.Collections.Hashtable, Session.SessionID, NetWebStruc.KullaniciAdi) && (Session["KulSirket"] as Sirket).HakKontrol((int)(DalraRoLib.Units.DalraRoLib.DALRARO_MODULNO), 4, TNXHakTipi.haKararli))
                 {
                     WorkAreaCell.Controls.Add(FindControl("NetForm"));
                     InternetLib.Units.InternetLib.createTable(ref tblStokOnSorgu, 100.0, 0, HorizontalAlign.Center, 1, 1);

@@ -44,7 +44,7 @@ namespace NetCariKosulRapor {
             this.InitializeComponent();
             base.OnInit(e);
             if (this.Menu.Visible) {
-                if (DalraRoLib.Units.DalraRoLib.FormKontrol(this.Application["Users"] as System.Collections.Hashtable, this.Session.SessionID, NetWebStruc.KullaniciAdi) && (this.Session["KulSirket"] as NetOpenX.Sirket).HakKontrol((Int32)DalraRoLib.Units.DalraRoLib.DALRARO_MODULNO, 4, NetOpenX.TNXHakTipi._TN_OKU))
+                if (DalraRoLib.Units.DalraRoLib.FormKontrol(this.Application["Users"] as System.Collections.Hashtable, this.Session.SessionID, NetWebStruc.KullaniciAdi) && (this.Session["KulSirket"] as NetOpenX.Sirket).HakKontrol((Int32)DalraRoLib.Units.DalraRoLib.DALRARO_MODULNO, 4, NetOpenX.TNXHakTipi.haKararli))
                 {
                     this.WorkAreaCell.Controls.Add(this.FindControl("NetForm"));
                     InternetLib.Units.InternetLib.createTable(ref this.tblCariKosulOnSorgu, 100, 0, System.Web.UI.WebControls.HorizontalAlign.Center, 1, 1);

@@ -67,7 +67,7 @@ namespace NetCariSabitRapor
 			if (Menu.Visible)
 			{
                 if (DalraRoLib.Units.DalraRoLib.FormKontrol(Application["Users"] as Hashtable, Session.SessionID, NetWebStruc.KullaniciAdi) &&
-                    ((NetOpenX.ISirket)Session["KulSirket"]).HakKontrol(DalraRoLib.Units.DalraRoLib.DALRARO_MODULNO, 3, NetOpenX.TNXHakTipi.NX_BAKMA))
+                    ((NetOpenX.ISirket)Session["KulSirket"]).HakKontrol(DalraRoLib.Units.DalraRoLib.DALRARO_MODULNO, 3, NetOpenX.TNXHakTipi.haKararli))
 				{
 					WorkAreaCell.Controls.Add(FindControl("NetForm"));
 					InternetLib.Units.InternetLib.createTable(ref tblStokOnSorgu, 100, 0, HorizontalAlign.Center, 1, 1);

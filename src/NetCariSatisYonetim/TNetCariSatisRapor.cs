@@ -100,7 +100,7 @@ namespace NetCariSatisYonetim
 		{
 			InitializeComponent();
 			base.OnInit(e);
-			if (DalraRoLib.Units.DalraRoLib.FormKontrol(Application["Users"] as Hashtable, Session.SessionID, NetWebStruc.KullaniciAdi) && Menu.Visible == true && ((NetOpenX.ISirket) ( Session["KulSirket"]  as NetOpenX.Sirket)).HakKontrol((int) DalraRoLib.Units.DalraRoLib.DALRARO_MODULNO, 11, NetOpenX.TNXHakTipi.Sorgulama) == true)
+			if (DalraRoLib.Units.DalraRoLib.FormKontrol(Application["Users"] as Hashtable, Session.SessionID, NetWebStruc.KullaniciAdi) && Menu.Visible == true && ((NetOpenX.ISirket) ( Session["KulSirket"]  as NetOpenX.Sirket)).HakKontrol((int) DalraRoLib.Units.DalraRoLib.DALRARO_MODULNO, 11, NetOpenX.TNXHakTipi.haKararli) == true)
 			{
 				WorkAreaCell.Controls.Add((System.Web.UI.Control) FindControl("NetForm"));
 				InternetLib.Units.InternetLib.createTable(ref tblCariOnSorgu, 100, 0, HorizontalAlign.Center, 1, 1);
@@ -184,7 +184,7 @@ namespace NetCariSatisYonetim
 				"GROUP BY "  + Month("STHAR_TARIH")+" ORDER BY "  + Month("STHAR_TARIH");
 			Session.Add("TutarBarDegerler",DalraRoLib.Units.DalraRoLib.GrafikDegerDoldur(rsReport,SQL,"AY","TUTAR","Aylık Satış Tutarları",true));
 
-			if (DalraRoLib.Units.DalraRoLib.VTTipi() == NetOpenX.TVTTipi.ntMSSQL)
+			if (DalraRoLib.Units.DalraRoLib.VTTipi() == NetOpenX.TVTTipi.vtMSSQL)
 				{
 				SQL =	"SELECT TOP 10 CASABIT."+cmbGosterimKriter.SelectedValue+" KRITER, ";
 					}
@@ -201,7 +201,7 @@ namespace NetCariSatisYonetim
 				" AND CASABIT."+cmbGosterimKriter.SelectedValue+" IS NOT NULL " +
 				" AND CASABIT."+cmbGosterimKriter.SelectedValue+" <> '' ";
 
-				if (DalraRoLib.Units.DalraRoLib.VTTipi() == TVTTipi.ntORACLE)
+				if (DalraRoLib.Units.DalraRoLib.VTTipi() == TVTTipi.vtOracle)
 				{
 					SQL = SQL +" AND ROWNUM<=10";
 				}
@@ -219,7 +219,7 @@ namespace NetCariSatisYonetim
 			Session.Add("MiktarBarDegerler",DalraRoLib.Units.DalraRoLib.GrafikDegerDoldur(rsReport,SQL,"AY","MIKTAR","Aylık Satış Miktarları",true));
 
 
-			if (DalraRoLib.Units.DalraRoLib.VTTipi() == NetOpenX.TVTTipi.ntMSSQL)
+			if (DalraRoLib.Units.DalraRoLib.VTTipi() == NetOpenX.TVTTipi.vtMSSQL)
 				{                                       
 				SQL =	"SELECT TOP 10 CASABIT."+cmbGosterimKriter.SelectedValue+" KRITER, ";
 					}
@@ -235,7 +235,7 @@ namespace NetCariSatisYonetim
 				"WHERE STHAR_HTUR IN (" + Trnk("I") + "," + Trnk("J") + "," + Trnk("K") + "," + Trnk("L") + "," + Trnk("M") + ") " + WhereStr + " " + StokHarCum +
 				" AND CASABIT."+cmbGosterimKriter.SelectedValue+" IS NOT NULL " +
 				" AND CASABIT."+cmbGosterimKriter.SelectedValue+" <> '' ";
-				if (DalraRoLib.Units.DalraRoLib.VTTipi() == TVTTipi.ntORACLE)
+				if (DalraRoLib.Units.DalraRoLib.VTTipi() == TVTTipi.vtOracle)
 				{
 					SQL = SQL +" AND ROWNUM<=10";
 				}

@@ -59,7 +59,7 @@ namespace NetCekSenetYonetim
 		{
 			this.InitializeComponent();
 			base.OnInit(e);
-			if (EDorlevelLib.Units.EDorlevelLib.FormKontrol(Application["Users"] as System.Collections.Hashtable, Session.SessionID, NetWebStruc.KullaniciAdi) && ((System.Web.UI.Control)Menu).Visible && ((ISirket)(Session["KulSirket"] as NetOpenX.Sirket)).HakKontrol((int)EDorlevelLib.Units.EDorlevelLib.ENETSIS_MODULNO, 9, TNXHakTipi.haGoster) && NetWebStruc.AdminMi == "E")
+			if (EDorlevelLib.Units.EDorlevelLib.FormKontrol(Application["Users"] as System.Collections.Hashtable, Session.SessionID, NetWebStruc.KullaniciAdi) && ((System.Web.UI.Control)Menu).Visible && ((ISirket)(Session["KulSirket"] as NetOpenX.Sirket)).HakKontrol((int)EDorlevelLib.Units.EDorlevelLib.ENETSIS_MODULNO, 9, TNXHakTipi.haKararli) && NetWebStruc.AdminMi == "E")
 			{      
 				WorkAreaCell.Controls.Add(this.FindControl("NetForm"));
 				InternetLib.Units.InternetLib.createTable(ref this.tblStokOnSorgu, 100, 0, HorizontalAlign.Center, 1, 1);

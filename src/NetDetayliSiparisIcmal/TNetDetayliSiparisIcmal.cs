@@ -81,7 +81,7 @@ namespace NetDetayliSiparisIcmal
 			if (Menu.Visible)
 			{
 				if ( DalraRoLib.Units.DalraRoLib.FormKontrol(Application["Users"] as System.Collections.Hashtable, Session.SessionID, NetWebStruc.KullaniciAdi) &&
-					( (NetOpenX.ISirket)(Session["KulSirket"] as NetOpenX.Sirket) ).HakKontrol((int)DalraRoLib.Units.DalraRoLib.DALRARO_MODULNO,16,NetOpenX.TNXHakTipi.haktipi_Goruntuleme) )
+					( (NetOpenX.ISirket)(Session["KulSirket"] as NetOpenX.Sirket) ).HakKontrol((int)DalraRoLib.Units.DalraRoLib.DALRARO_MODULNO,16,NetOpenX.TNXHakTipi.haKararli) )
 				{
 					WorkAreaCell.Controls.Add(this.FindControl("NetForm"));
 

@@ -130,7 +130,7 @@ namespace NetGirisForm
                             "INNER JOIN SIPATRA ON (SIPAMAS.FATIRS_NO = SIPATRA.FISNO AND    SIPAMAS.FTIRSIP = SIPATRA.STHAR_FTIRSIP AND SIPAMAS.TARIH = SIPATRA.STHAR_TARIH AND    SIPAMAS.CARI_KODU = SIPATRA.STHAR_ACIKLAMA AND SIPAMAS.FTIRSIP=6) " +
                             "INNER JOIN CASABIT ON (SIPAMAS.CARI_KODU = CASABIT.CARI_KOD) " + 
                             "INNER JOIN STSABIT ON (SIPATRA.STOK_KODU = STSABIT.STOK_KODU) ";
-			if (DalraRoLib.Units.DalraRoLib.VTTipi() == NetOpenX.TVTTipi.vtSQLServer)
+			if (DalraRoLib.Units.DalraRoLib.VTTipi() == NetOpenX.TVTTipi.vtMSSQL)
 			{
                 Result = Result + "WHERE SIPAMAS.FATIRS_NO IN (SELECT TOP " + SonSayi + " SIPAMAS.FATIRS_NO FROM SIPAMAS ";
             }
@@ -143,7 +143,7 @@ namespace NetGirisForm
 			{
 				Result = Result + " AND SIPAMAS.CARI_KODU = " + DalraRoLib.Units.DalraRoLib.Trnk(this.NetWebStruc.CariKodu);
 			}//if 
-			if (DalraRoLib.Units.DalraRoLib.VTTipi() == NetOpenX.TVTTipi.vtSQLServer)
+			if (DalraRoLib.Units.DalraRoLib.VTTipi() == NetOpenX.TVTTipi.vtMSSQL)
 			{
 				Result = Result + " ORDER BY SIPAMAS.TARIH DESC) ";
 			}
@@ -171,7 +171,7 @@ namespace NetGirisForm
 		
 		private void CliparisOnayBekleyen()
 		{
-			if ((this.Session["KulSirket"] as NetOpenX.Sirket).HakKontrol(DalraRoLib.Units.DalraRoLib.DALRARO_MODULNO, 16, NetOpenX.TNXHakTipi.htGoruntu))
+			if ((this.Session["KulSirket"] as NetOpenX.Sirket).HakKontrol(DalraRoLib.Units.DalraRoLib.DALRARO_MODULNO, 16, NetOpenX.TNXHakTipi.haKararli))
 			{
 				this.xqTemp.Ac(untWFLib.Units.untWFLib.WFSQL((this.Session["WebStruc"] as DalraRoLib.TNetWebStructure).KullaniciNo, true));
 				this.xqTemp.IlkK();

@@ -201,7 +201,7 @@ namespace NetGirisFormforPortal {
                 "SIPATRA.FISNO AND" + "    SIPAMAS.FTIRSIP = SIPATRA.STHAR_FTIRSIP AND SIPAMAS.TARIH = SIPATRA.STHAR_TARIH AND" +
                 "    SIPAMAS.CARI_KODU = SIPATRA.STHAR_ACIKLAMA AND SIPAMAS.FTIRSIP=6) INNER JOIN CASABIT ON (SIPAMAS.CARI_KODU = " +
                 "CASABIT.CARI_KOD) INNER JOIN STSABIT ON (SIPATRA.STOK_KODU = STSABIT.STOK_KODU) ";
-            if (DalraRoLib.Units.DalraRoLib.VTTipi() == NetOpenX.TVTTipi._ntMSSQL) { 
+            if (DalraRoLib.Units.DalraRoLib.VTTipi() == NetOpenX.TVTTipi.vtMSSQL) { 
                 // MSSQL limits with TOP n ordered by date descending. Other databases use ROWNUM
                 // below.
                 result = result + "WHERE SIPAMAS.FATIRS_NO IN (SELECT TOP " + Siparis
@@ -215,7 +215,7 @@ namespace NetGirisFormforPortal {
             if (!NetWebStruc.IcKullaniciMi()) {
                 result = result + " AND SIPAMAS.CARI_KODU = " + DalraRoLib.Units.DalraRoLib.Trnk(NetWebStruc.CariKodu);
             }
-            if (DalraRoLib.Units.DalraRoLib.VTTipi() == NetOpenX.TVTTipi._ntMSSQL) { 
+            if (DalraRoLib.Units.DalraRoLib.VTTipi() == NetOpenX.TVTTipi.vtMSSQL) { 
                 result = result + " ORDER BY SIPAMAS.TARIH DESC) ";
             } else {
                 result = result + " AND ROWNUM<=" + Siparis + ")";

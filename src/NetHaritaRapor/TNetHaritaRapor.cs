@@ -89,7 +89,7 @@ namespace NetHaritaRapor {
         protected override void OnInit(EventArgs e) {
             InitializeComponent();
             base.OnInit(e);
-            if (NetsisLibUnit.FormKontrol(Application["Users"] as Hashtable, Session.SessionID, NetWebStruc.KullaniciAdi) && Menu.Visible && ((ISirket)(Session["KulSirket"] as Sirket)).HakKontrol((int)NetsisLibUnit.DALRARO_MODULNO, 8, TNXHakTipi.HakAcik) && string.CompareOrdinal(NetWebStruc.AdminMi, "E") == 0)
+            if (NetsisLibUnit.FormKontrol(Application["Users"] as Hashtable, Session.SessionID, NetWebStruc.KullaniciAdi) && Menu.Visible && ((ISirket)(Session["KulSirket"] as Sirket)).HakKontrol((int)NetsisLibUnit.DALRARO_MODULNO, 8, TNXHakTipi.haKararli) && string.CompareOrdinal(NetWebStruc.AdminMi, "E") == 0)
 			{
                 WorkAreaCell.Controls.Add(FindControl("NetForm"));
                 nroHarita = LoadControl("..\\UserControl\\NetRaporOnsorgu.ascx") as TNetRaporOnSorgu;

@@ -105,7 +105,7 @@ namespace NetSatisYonetim
             // visible, the company grants right 10 of the module, and the user is an admin ("E").
             // Every other case redirects to the main form. Because && short-circuits,
             // Session["KulSirket"] is only read after the first two checks pass.
-            if(DalraRoLib.Units.DalraRoLib.FormKontrol(Application["Users"] as System.Collections.Hashtable,Session.SessionID,NetWebStruc.KullaniciAdi) && (Menu.Visible) && (Session["KulSirket"] as Sirket).HakKontrol(DalraRoLib.Units.DalraRoLib.DALRARO_MODULNO,10,TNXHakTipi.htFormul) && (NetWebStruc.AdminMi == "E"))
+            if(DalraRoLib.Units.DalraRoLib.FormKontrol(Application["Users"] as System.Collections.Hashtable,Session.SessionID,NetWebStruc.KullaniciAdi) && (Menu.Visible) && (Session["KulSirket"] as Sirket).HakKontrol(DalraRoLib.Units.DalraRoLib.DALRARO_MODULNO,10,TNXHakTipi.haKararli) && (NetWebStruc.AdminMi == "E"))
             {
                 // This moves the form into the master layout's work-area cell so that it renders
                 // inside the shared frame.
@@ -195,7 +195,7 @@ namespace NetSatisYonetim
 
             // Only MSSQL gets TOP 10 and only Oracle gets the ROWNUM condition below. Any other
             // database type returns every group.
-            if(DalraRoLib.Units.DalraRoLib.VTTipi() == TVTTipi.vtipMSSQL)
+            if(DalraRoLib.Units.DalraRoLib.VTTipi() == TVTTipi.vtMSSQL)
             {
                 txt = "SELECT " + "TOP 10" + " STSABIT." + kriter + " KRITER, ";
             }
@@ -213,7 +213,7 @@ namespace NetSatisYonetim
                 " AND STSABIT." + kriter + " <> '' ";
             // On Oracle the ten-row cap is written as a WHERE condition, so it has to be appended
             // before GROUP BY and ORDER BY are added.
-            if(DalraRoLib.Units.DalraRoLib.VTTipi() == TVTTipi.vtipOrcl)
+            if(DalraRoLib.Units.DalraRoLib.VTTipi() == TVTTipi.vtOracle)
             {
                 txt = txt + " AND ROWNUM<=10 ";
             }
@@ -234,7 +234,7 @@ namespace NetSatisYonetim
 
             Session.Add("MiktarBarDegerler", DalraRoLib.Units.DalraRoLib.GrafikDegerDoldur(rsReport, txt,"AY", "MIKTAR", "Aylýk Satýþ Miktarlarý", true));
 
-            if(DalraRoLib.Units.DalraRoLib.VTTipi() == TVTTipi.vtipMSSQL)
+            if(DalraRoLib.Units.DalraRoLib.VTTipi() == TVTTipi.vtMSSQL)
             {
                 txt = "SELECT " + "TOP 10" + " STSABIT." + kriter + " KRITER, ";
             }
@@ -250,7 +250,7 @@ namespace NetSatisYonetim
                 "WHERE STHAR_HTUR IN (" + DalraRoLib.Units.DalraRoLib.Trnk("I") + "," + DalraRoLib.Units.DalraRoLib.Trnk("J") + "," + DalraRoLib.Units.DalraRoLib.Trnk("K") + "," + DalraRoLib.Units.DalraRoLib.Trnk("L") + "," + DalraRoLib.Units.DalraRoLib.Trnk("M") + ") " + txt2 + " " + txtTarih + " " +
                 "AND STSABIT." + kriter + " IS NOT NULL " +
                 " AND STSABIT." + kriter + " <> '' ";
-            if(DalraRoLib.Units.DalraRoLib.VTTipi() == TVTTipi.vtipOrcl)
+            if(DalraRoLib.Units.DalraRoLib.VTTipi() == TVTTipi.vtOracle)
             {
                 txt = txt + " AND ROWNUM<=10 ";
             }

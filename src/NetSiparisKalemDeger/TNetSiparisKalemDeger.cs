@@ -114,7 +114,7 @@ namespace NetSiparisKalemDeger {
         protected override void OnInit(EventArgs e) {
             base.OnInit(e);
             if (Menu.Visible) {
-                if (DalraRoLib.Units.DalraRoLib.FormKontrol(Application["Users"] as System.Collections.Hashtable, Session.SessionID, NetWebStruc.KullaniciAdi) && ((Session["KulSirket"] as NetOpenX.Sirket)).HakKontrol((int)DalraRoLib.Units.DalraRoLib.DALRARO_MODULNO, 1, NetOpenX.TNXHakTipi.htBasic)) {
+                if (DalraRoLib.Units.DalraRoLib.FormKontrol(Application["Users"] as System.Collections.Hashtable, Session.SessionID, NetWebStruc.KullaniciAdi) && ((Session["KulSirket"] as NetOpenX.Sirket)).HakKontrol((int)DalraRoLib.Units.DalraRoLib.DALRARO_MODULNO, 1, NetOpenX.TNXHakTipi.haNormal)) {
                     InitializeComponent();
                     // Appends to the guide's SQL_From the text Trnk builds from the order's
                     // customer code. The order must already be in session, or this line throws.

@@ -67,7 +67,7 @@ namespace NetSiparisKalemSecim {
         protected override void OnInit(EventArgs e) {
             base.OnInit(e);
             if (Menu.Visible) {
-                if (DalraRoLib.Units.DalraRoLib.FormKontrol(Application["Users"] as Hashtable, Session.SessionID, NetWebStruc.KullaniciAdi) && (Session["KulSirket"] as NetOpenX.Sirket).HakKontrol((int)DalraRoLib.Units.DalraRoLib.DALRARO_MODULNO, 1, NetOpenX.TNXHakTipi.htBasic)) {
+                if (DalraRoLib.Units.DalraRoLib.FormKontrol(Application["Users"] as Hashtable, Session.SessionID, NetWebStruc.KullaniciAdi) && (Session["KulSirket"] as NetOpenX.Sirket).HakKontrol((int)DalraRoLib.Units.DalraRoLib.DALRARO_MODULNO, 1, NetOpenX.TNXHakTipi.haNormal)) {
                     InitializeComponent();
                     // Moves NetForm into the work area cell of the base page layout.
                     WorkAreaCell.Controls.Add(this.FindControl("NetForm"));

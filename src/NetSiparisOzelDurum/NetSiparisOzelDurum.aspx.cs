@@ -71,7 +71,7 @@ namespace NetSiparisOzelDurum
                 }
 
                 if (!(Session["KulSirket"] as NetOpenX.Sirket).HakKontrol(DalraRoLib.DalraRoLib.DALRARO_MODULNO, 1,
-                    NetOpenX.TNXHakTipi.HTYetki))
+                    NetOpenX.TNXHakTipi.haNormal))
                 {
                     Response.Redirect("../giris/NetAnaForm.aspx");
                     return;

@@ -88,7 +88,7 @@ namespace NetSiparisRapor
 
 			if (Menu.Visible)
 			{
-				if (DalraRoLib.Units.DalraRoLib.FormKontrol(Application["Users"] as Hashtable, Session.SessionID, NetWebStruc.KullaniciAdi) && ((ISirket)(Session["KulSirket"] as Sirket)).HakKontrol((int)DalraRoLib.Units.DalraRoLib.DALRARO_MODULNO, 6, TNXHakTipi.htRapor))
+				if (DalraRoLib.Units.DalraRoLib.FormKontrol(Application["Users"] as Hashtable, Session.SessionID, NetWebStruc.KullaniciAdi) && ((ISirket)(Session["KulSirket"] as Sirket)).HakKontrol((int)DalraRoLib.Units.DalraRoLib.DALRARO_MODULNO, 6, TNXHakTipi.haKararli))
 				{
 					WorkAreaCell.Controls.Add(this.FindControl("NetForm"));
 					InternetLib.Units.InternetLib.createTable(ref this.tblAlimSatimOnSorgu, 100, 0, HorizontalAlign.Center, 1, 1);

@@ -198,7 +198,7 @@ namespace NetSiparisUst
                     (Session["KulSirket"] as NetOpenX.Sirket).HakKontrol(
                         DalraRoLib.Units.DalraRoLib.DALRARO_MODULNO,
                         1,
-                        TNXHakTipi._KalHak)
+                        TNXHakTipi.haNormal)
                         ) {
                     InitializeComponent();
                     // Moves the page's form into the shared layout's work area.
@@ -282,7 +282,7 @@ namespace NetSiparisUst
             {
                 // On MSSQL the scalar function has to be called with its DBO schema prefix. Other
                 // databases call it without one.
-                if (DalraRoLib.Units.DalraRoLib.VTTipi() == NetOpenX.TVTTipi._ntMSSQL)
+                if (DalraRoLib.Units.DalraRoLib.VTTipi() == NetOpenX.TVTTipi.vtMSSQL)
                 {
                     NR.Ac("SELECT DBO.CARISKBUL(" + DalraRoLib.Units.DalraRoLib.Trnk("E") + "," + DalraRoLib.Units.DalraRoLib.Trnk("TOP") + "," + DalraRoLib.Units.DalraRoLib.Trnk((Session["Siparis"] as Fatura).Ust().CariKod) + "," + DalraRoLib.Units.DalraRoLib.Trnk(((NetOpenX.Sirket)Srkt).DateToDBStr((DateTime)SysUtils.Date())) + "," + "NULL" + "," + "NULL" + ") RISK");
                 }

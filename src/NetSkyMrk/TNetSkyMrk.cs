@@ -163,7 +163,7 @@ namespace NetSkyMrk
 			String result = "";
 			NetOpenX.TVTTipi VTTip = EDorlevelLib.Units.EDorlevelLib.VTTipi();
 			
-			if (VTTip == NetOpenX.TVTTipi._ORACLE)
+			if (VTTip == NetOpenX.TVTTipi.vtOracle)
 			{
 				result = "TO_DATE(" + EDorlevelLib.Units.EDorlevelLib.Trnk(this.Doldur_Chr(Borland.Vcl.Units.SysUtils.IntToStr(this.Day(Borland.Vcl.Units.SysUtils.Date())), 2, '0') + '-' + this.Doldur_Chr(Borland.Vcl.Units.SysUtils.IntToStr(this.Month(Borland.Vcl.Units.SysUtils.Date())), 2, '0') + '-' + this.Doldur_Chr(Borland.Vcl.Units.SysUtils.IntToStr(this.Year(Borland.Vcl.Units.SysUtils.Date())), 4, '0')) + ',' + EDorlevelLib.Units.EDorlevelLib.Trnk("DD-MM-YYYY") + ')';
 			}

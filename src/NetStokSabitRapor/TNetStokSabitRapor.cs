@@ -75,7 +75,7 @@ namespace NetStokSabitRapor
 				{
 				// The session must be among the signed-in users and hold view rights; otherwise
 				// the user is sent to the main page.
-				if (DalraRoLib.Units.DalraRoLib.FormKontrol(Application["Users"] as Hashtable, Session.SessionID, NetWebStruc.KullaniciAdi) && (Session["KulSirket"] as Sirket).HakKontrol((int)DalraRoLib.Units.DalraRoLib.DALRARO_MODULNO,(int)Ebitki.EBDialogs, TNXHakTipi.htmView))
+				if (DalraRoLib.Units.DalraRoLib.FormKontrol(Application["Users"] as Hashtable, Session.SessionID, NetWebStruc.KullaniciAdi) && (Session["KulSirket"] as Sirket).HakKontrol((int)DalraRoLib.Units.DalraRoLib.DALRARO_MODULNO,(int)Ebitki.EBDialogs, TNXHakTipi.haKararli))
 				{
 					// NetForm is moved into the layout's work area cell.
 					WorkAreaCell.Controls.Add(this.FindControl("NetForm"));

@@ -218,7 +218,7 @@ namespace NetUrunler
 
             // "1=1" lets every later condition start with AND.
             s = s + " WHERE 1=1 ";
-            if (DalraRoLib.Units.DalraRoLib.VTTipi() == NetOpenX.TVTTipi.vtOrcl)
+            if (DalraRoLib.Units.DalraRoLib.VTTipi() == NetOpenX.TVTTipi.vtOracle)
             {
                 // ROWNUM is applied before GROUP BY, so the limit counts joined rows.
                 s = s + " AND ROWNUM<=" + RehberKayitSayisi(this);
