@@ -2,6 +2,7 @@
 // project calls, with the behaviour its callers expect.
 using System;
 using System.Reflection;
+using Borland.Vcl;
 
 namespace Borland.Delphi
 {
@@ -49,11 +50,53 @@ namespace Borland.Delphi.Units
   /// <summary>The System unit: string routines with Delphi's 1-based positions, null as "".</summary>
   public sealed class System
   {
+    /// <summary>The 1-based position of Sub in S, 0 when it is not there.</summary>
+    public static int Pos(string Sub, string S) => (S ?? "").IndexOf(Sub ?? "", StringComparison.Ordinal) + 1;
+
+    /// <summary>Count characters of S from the 1-based Index, as far as S goes.</summary>
+    public static string Copy(string S, int Index, int Count)
+    {
+      S = S ?? "";
+      int Bas = Math.Max(Index, 1) - 1;
+      if (Bas >= S.Length || Count <= 0) return "";
+      return S.Substring(Bas, Math.Min(Count, S.Length - Bas));
+    }
+
+    public static string __n96faef23f3f411bd0cf79c45(string S, int Index, int Count) => Copy(S, Index, Count);
+
+    /// <summary>Ordinal comparison of two strings: 0 when equal.</summary>
+    public static int StrCompare(string S1, string S2) => string.CompareOrdinal(S1 ?? "", S2 ?? "");
+
+    public static int __n5c13c701d68c16d38d30a747(string S1, string S2) => StrCompare(S1, S2);
+
+    public static int AnsiCompareStr(string S1, string S2) => string.Compare(S1 ?? "", S2 ?? "", StringComparison.CurrentCulture);
+
+    public static bool AnsiStringsEqual(string S1, string S2) => AnsiCompareStr(S1, S2) == 0;
   }
+}
+
+namespace Borland.Vcl
+{
+  public enum TReplaceFlags { rfReplaceAll }
 }
 
 namespace Borland.Vcl.Units
 {
+  public sealed class SysUtils
+  {
+    public static int StrToInt(string S) => int.Parse(S.Trim());
+    public static string IntToStr(int I) => I.ToString();
+    public static string Trim(string S) => (S ?? "").Trim();
+    public static string UpperCase(string S) => (S ?? "").ToUpperInvariant();
+
+    public static string StringReplace(string S, string Eski, string Yeni, TReplaceFlags Flags) => (S ?? "").Replace(Eski, Yeni);
+  }
+
+  public sealed class StrUtils
+  {
+    public static string DupeString(string S, int Count) => Count <= 0 ? "" : new global::System.Text.StringBuilder().Insert(0, S, Count).ToString();
+  }
+
   /// <summary>The Types unit; it has no state of its own to initialize.</summary>
   public sealed class Types
   {

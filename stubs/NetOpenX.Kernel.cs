@@ -72,15 +72,11 @@ namespace NetOpenX
 
     /// <summary>The first column of the first row of a query with parameters @p0, @p1, ...;
     /// null when there is no row.</summary>
-    internal object DegerOku(ISirket srkt, string sql, params object[] degerler)
+    internal string DegerOku(ISirket srkt, string sql, params object[] degerler)
     {
-      using (var baglanti = srkt.Baglan())
-      using (var komut = new Npgsql.NpgsqlCommand(sql, baglanti))
-      {
-        for (int i = 0; i < degerler.Length; i++)
-          komut.Parameters.AddWithValue("p" + i, degerler[i]);
-        return komut.ExecuteScalar();
-      }
+      var rs = new NetRS((Sirket) srkt);
+      rs.Ac(sql, degerler);
+      return rs.EOF ? null : rs.Fields(0).AsString;
     }
 
     public Fatura yeniFatura(Sirket srkt, TFaturaTip tip) => new Fatura(srkt, tip);

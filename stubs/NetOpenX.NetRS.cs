@@ -19,35 +19,43 @@ namespace NetOpenX
 
     public bool ReportQuery { get; set; }
 
-    public void Ac(string sql)
+    /// <summary>Runs a query; values, if given, are its parameters @p0, @p1, ...</summary>
+    public void Ac(string sql, params object[] degerler)
     {
       Kapat();
       try
       {
         using (var baglanti = sirket.Baglan())
-        using (var komut = new Npgsql.NpgsqlCommand(sql, baglanti))
+        using (var komut = Komut(sql, baglanti, degerler))
         using (var okuyucu = komut.ExecuteReader())
-          tablo.Load(okuyucu);
+        {
+          for (int i = 0; i < okuyucu.FieldCount; i++)
+            tablo.Columns.Add(okuyucu.GetName(i).ToUpperInvariant(), okuyucu.GetFieldType(i));
+          var satir = new object[okuyucu.FieldCount];
+          while (okuyucu.Read())
+          {
+            okuyucu.GetValues(satir);
+            tablo.Rows.Add(satir);
+          }
+        }
       }
       catch (Exception ex)
       {
         HataKaydet(ex, sql);
         throw;
       }
-      foreach (DataColumn kolon in tablo.Columns)
-        kolon.ColumnName = kolon.ColumnName.ToUpperInvariant();
       kayit = 0;
     }
 
     public void OpenByUniDirectional(string sql) => Ac(sql);
 
     /// <summary>Runs a statement that returns no rows.</summary>
-    public void Calistir(string sql)
+    public void Calistir(string sql, params object[] degerler)
     {
       try
       {
         using (var baglanti = sirket.Baglan())
-        using (var komut = new Npgsql.NpgsqlCommand(sql, baglanti))
+        using (var komut = Komut(sql, baglanti, degerler))
           komut.ExecuteNonQuery();
       }
       catch (Exception ex)
@@ -57,11 +65,20 @@ namespace NetOpenX
       }
     }
 
-    /// <summary>Keeps the error as the kernel's last one.</summary>
+    private static Npgsql.NpgsqlCommand Komut(string sql, Npgsql.NpgsqlConnection baglanti, object[] degerler)
+    {
+      var komut = new Npgsql.NpgsqlCommand(sql, baglanti);
+      for (int i = 0; i < degerler.Length; i++)
+        komut.Parameters.AddWithValue("p" + i, degerler[i] ?? DBNull.Value);
+      return komut;
+    }
+
+    /// <summary>Keeps the error as the kernel's last one; it is raised as the ERP's own.</summary>
     private void HataKaydet(Exception ex, string sql)
     {
       sirket.Kernel.SonNetsisHata.Hata = ex.Message;
       sirket.Kernel.SonNetsisHata.Detay = sql;
+      ex.Source = "NetOpenX";
     }
 
     public void Kapat()

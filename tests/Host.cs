@@ -6,6 +6,9 @@ using System.Text.RegularExpressions;
 using System.Threading;
 using System.Web;
 using System.Web.Hosting;
+using System.Xml.Linq;
+
+[assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
 
 namespace Tests
 {
@@ -17,6 +20,8 @@ namespace Tests
     public string Govde = "";
     public string Yer;
     public List<string> Cerezler = new List<string>();
+    /// <summary>The body with its HTML entities decoded.</summary>
+    public string Metin => HttpUtility.HtmlDecode(Govde);
   }
 
   /// <summary>Runs requests through ASP.NET inside the web root's application domain.</summary>
@@ -38,7 +43,7 @@ namespace Tests
   /// <summary>A request with its method, form body and cookies.</summary>
   class TIstek : SimpleWorkerRequest
   {
-    private readonly string yontem, cerez;
+    private readonly string yontem, cerez, sayfa;
     private readonly byte[] govde;
     private readonly TYanit yanit;
     private readonly MemoryStream cikti = new MemoryStream();
@@ -49,6 +54,7 @@ namespace Tests
       : base(sayfa, sorgu, TextWriter.Null)
     {
       this.yontem = yontem;
+      this.sayfa = sayfa;
       this.govde = govde == null ? null : Encoding.UTF8.GetBytes(govde);
       this.cerez = cerez;
       this.yanit = yanit;
@@ -56,6 +62,10 @@ namespace Tests
     }
 
     public override string GetHttpVerbName() => yontem;
+    public override string GetUriPath() => "/" + sayfa;
+    public override string GetFilePath() => "/" + sayfa;
+    public override string GetPathInfo() => "";
+    public override string GetFilePathTranslated() => Path.Combine(HttpRuntime.AppDomainAppPath, sayfa);
 
     public override string GetKnownRequestHeader(int index)
     {
@@ -101,22 +111,47 @@ namespace Tests
     public override void CloseConnection() => Bitti.Set();
   }
 
+  /// <summary>The test data, in the database that web/Web.config names.</summary>
+  public static class TVeri
+  {
+    public static void Calistir(string sql, params object[] degerler)
+    {
+      var ayar = new Dictionary<string, string>();
+      foreach (var e in XDocument.Load(Path.Combine(TTarayici.ProjeKoku(), "web", "Web.config"))
+        .Descendants("appSettings").Elements("add"))
+        ayar[(string) e.Attribute("key")] = (string) e.Attribute("value");
+      using (var baglanti = new Npgsql.NpgsqlConnection("Host=" + ayar["NetOpenX.Sunucu"] + ";Port=" + ayar["NetOpenX.Port"] +
+        ";Database=" + ayar["Sirket"] + ";Username=" + ayar["NetOpenX.VTKullanici"] + ";Password=" + ayar["NetOpenX.VTSifre"]))
+      {
+        baglanti.Open();
+        using (var komut = new Npgsql.NpgsqlCommand(sql, baglanti))
+        {
+          for (int i = 0; i < degerler.Length; i++)
+            komut.Parameters.AddWithValue("p" + i, degerler[i]);
+          komut.ExecuteNonQuery();
+        }
+      }
+    }
+  }
+
   /// <summary>
   /// A copy of the web root with the test assemblies in its bin/ and the given Global.asax, and a
   /// browser on it that keeps its cookies and posts forms back with their hidden fields.
   /// </summary>
   public class TTarayici
   {
-    private static readonly Dictionary<string, TSunucu> sunucular = new Dictionary<string, TSunucu>();
+    private static readonly Dictionary<bool, TSunucu> sunucular = new Dictionary<bool, TSunucu>();
     private readonly TSunucu sunucu;
     private readonly Dictionary<string, string> cerezler = new Dictionary<string, string>();
     public TYanit Son;
 
-    public TTarayici(string asax = "TestGlobal.asax")
+    /// <summary>A browser on the web root copy with the test files of tests/TestWeb laid over it, or
+    /// on the plain copy (the program's own Global.asax) when testWeb is false.</summary>
+    public TTarayici(bool testWeb = true)
     {
       lock (sunucular)
-        if (!sunucular.TryGetValue(asax, out sunucu))
-          sunucular[asax] = sunucu = SunucuAc(asax);
+        if (!sunucular.TryGetValue(testWeb, out sunucu))
+          sunucular[testWeb] = sunucu = SunucuAc(testWeb);
     }
 
     public static string ProjeKoku()
@@ -127,21 +162,28 @@ namespace Tests
       return dizin;
     }
 
-    private static TSunucu SunucuAc(string asax)
+    private static TSunucu SunucuAc(bool testWeb)
     {
-      string web = Path.Combine(ProjeKoku(), "web");
       string kok = Path.Combine(Path.GetTempPath(), "dalraro-test-" + Guid.NewGuid().ToString("N"));
-      foreach (string dosya in Directory.GetFiles(web, "*", SearchOption.AllDirectories))
+      Kopyala(Path.Combine(ProjeKoku(), "web"), kok);
+      if (testWeb)
       {
-        string hedef = Path.Combine(kok, dosya.Substring(web.Length + 1));
-        Directory.CreateDirectory(Path.GetDirectoryName(hedef));
-        File.Copy(dosya, hedef);
+        Kopyala(Path.Combine(ProjeKoku(), "tests", "TestWeb"), kok);
+        TVeri.Calistir(File.ReadAllText(Path.Combine(ProjeKoku(), "tests", "veri.sql")));
       }
       foreach (string dll in Directory.GetFiles(AppDomain.CurrentDomain.BaseDirectory, "*.dll"))
         File.Copy(dll, Path.Combine(kok, "bin", Path.GetFileName(dll)), true);
-      if (asax != "Global.asax")
-        File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, asax), Path.Combine(kok, "Global.asax"), true);
       return (TSunucu) ApplicationHost.CreateApplicationHost(typeof(TSunucu), "/", kok);
+    }
+
+    private static void Kopyala(string kaynak, string hedef)
+    {
+      foreach (string dosya in Directory.GetFiles(kaynak, "*", SearchOption.AllDirectories))
+      {
+        string yeni = Path.Combine(hedef, dosya.Substring(kaynak.Length + 1));
+        Directory.CreateDirectory(Path.GetDirectoryName(yeni));
+        File.Copy(dosya, yeni, true);
+      }
     }
 
     public TYanit Git(string adres, string govde = null)
@@ -158,6 +200,16 @@ namespace Tests
         cerezler[ad[0].Trim()] = ad.Length > 1 ? ad[1] : "";
       }
       return Son;
+    }
+
+    public void Cerez(string ad, string deger) => cerezler[ad] = deger;
+
+    /// <summary>Signs the user in through test/Giris.aspx, as the sign-in page's button does.</summary>
+    public static TTarayici GirisYap(string ad, string sifre)
+    {
+      var t = new TTarayici();
+      t.Git("/test/Giris.aspx?ad=" + HttpUtility.UrlEncode(ad) + "&sifre=" + HttpUtility.UrlEncode(sifre));
+      return t;
     }
 
     /// <summary>Posts the last page's form back with its hidden fields and the given values.</summary>

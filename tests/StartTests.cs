@@ -15,7 +15,7 @@ namespace Tests
     [Fact]
     public void ApplicationStartRefusesWithoutLicence()
     {
-      TYanit Yanit = new TTarayici("Global.asax").Git("/Default.aspx");
+      TYanit Yanit = new TTarayici(false).Git("/Default.aspx");
       // Mono writes an application's start-up error in ASCII: "lisansınız" comes as "lisans?n?z".
       Assert.Equal(500, Yanit.Durum);
       Assert.Contains("ENetsis.Net lisans?n?z yok.", Yanit.Govde);

@@ -23,10 +23,20 @@ namespace Tests
         "ENETSIS", "SISTENE", Convert.ToInt32(ConfigurationManager.AppSettings["SubeKodu"]), true, 0);
       Srkt.AdminNetsisKullanici = true;
       Application.Add("Sirket", Srkt);
-      Application.Add("FatPrmSrkt", Srkt);
+      Sirket FatPrmSrkt = Srkt;
+      string FatPrmSubeKodu = ConfigurationManager.AppSettings["FatPrmSubeKodu"];
+      if (String.CompareOrdinal(FatPrmSubeKodu, "") > 0 &&
+        String.CompareOrdinal(FatPrmSubeKodu, ConfigurationManager.AppSettings["SubeKodu"]) != 0)
+      {
+        FatPrmSrkt = Krnl.yeniSirketEx(DalraRoLib.Units.DalraRoLib.VTTipi(),
+          ConfigurationManager.AppSettings["Sirket"], Krnl.RegistryDBUser, Krnl.RegistryDBPassword,
+          "ENETSIS", "SISTENE", Convert.ToInt32(FatPrmSubeKodu), false, Srkt.DBSessionId);
+        FatPrmSrkt.AdminNetsisKullanici = true;
+      }
+      Application.Add("FatPrmSrkt", FatPrmSrkt);
       var Loader = new DalraRoLib.TNetParameterLoader();
       Loader.App = Application;
-      Loader.ParametreleriYukle(Krnl, Srkt, Srkt);
+      Loader.ParametreleriYukle(Krnl, FatPrmSrkt, FatPrmSrkt);
       Application.Add("Users", new Hashtable());
     }
 
@@ -45,6 +55,14 @@ namespace Tests
         StFat.SeriliHesapla = false;
         Session.Add("StBilgiFat", StFat);
       }
+    }
+
+    protected void Application_Error(object sender, EventArgs e)
+    {
+      Exception ex = Server.GetLastError().GetBaseException();
+      if (ex != null)
+        Session.Add("Hata", ex);
+      Server.Transfer("~/hata/NetsisHata.aspx");
     }
   }
 }

@@ -10,7 +10,6 @@ using DalraRoLib.Units;
 using NetBaseForm;
 using NetOpenX;
 using NetsisCOMLibrary;
-using PortalManager;
 using UNT_NetGuide;
 
 namespace FaturaToXML

@@ -180,7 +180,7 @@ namespace Global
 
       KernelNesnesi = Application["Kernel"] as Kernel;
       FirmaNesnesi = Application["Sirket"] as Sirket;
-      // Requires "ENetsisParams" in application state; the lookups below index it without a null
+      // Requires "DalraRoParams" in application state; the lookups below index it without a null
       // check.
       ENetsisParams = Application["DalraRoParams"] as Hashtable;
       FNetWebStruc.CariIsimGosterilsin = false;
@@ -246,7 +246,7 @@ namespace Global
         Session.Add("Hata", ex);
       }
 
-      Server.Transfer("hata/NetsisHata.aspx");
+      Server.Transfer("~/hata/NetsisHata.aspx");
     }
 
     protected void Session_End(Object sender, EventArgs e)

@@ -10,7 +10,7 @@ using Borland.Delphi;
 using InternetLib.Units;
 using DevExpress.Web.ASPxDataControls;
 using NetOpenX;
-using EDorlevelLib;
+using DalraRoLib;
 using NetRaporOnsorgu;
 
 namespace NetAcikHesapYonetim
@@ -111,9 +111,9 @@ namespace NetAcikHesapYonetim
             */
             InitializeComponent();
             base.OnInit(e);
-            if (EDorlevelLib.Units.EDorlevelLib.FormKontrol(Application["Users"] as Hashtable, this.Session.SessionID,  NetWebStruc.KullaniciAdi)
+            if (DalraRoLib.Units.DalraRoLib.FormKontrol(Application["Users"] as Hashtable, this.Session.SessionID,  NetWebStruc.KullaniciAdi)
                 && (((NetMainForm.TNetMainForm)this).Menu).Visible
-                && (((ISirket)(Session["KulSirket"] as Sirket))).HakKontrol((int)EDorlevelLib.Units.EDorlevelLib.ENETSIS_MODULNO, 12, TNXHakTipi.haKararli))
+                && (((ISirket)(Session["KulSirket"] as Sirket))).HakKontrol((int)DalraRoLib.Units.DalraRoLib.DALRARO_MODULNO, 12, TNXHakTipi.haKararli))
             {
 
                 ((Control)(((NetMainForm.TNetMainForm)this).WorkAreaCell)).Controls.Add(FindControl("NetForm"));
@@ -185,8 +185,8 @@ namespace NetAcikHesapYonetim
                         " SUM(BORC) BORC, -SUM(ALACAK) ALACAK " +
                         "FROM CAHAR " +
                         "LEFT OUTER JOIN CASABIT ON (CASABIT.CARI_KOD=CAHAR.CARI_KOD) " +
-                        "WHERE (CASE WHEN VADE_TARIHI IS NULL THEN TARIH ELSE VADE_TARIHI END) >= " + EDorlevelLib.Units.EDorlevelLib.Trnk(Srkt.DateToDBStr(xdeBasTar.SelectedDate)) + " " +
-                        "AND (CASE WHEN VADE_TARIHI IS NULL THEN TARIH ELSE VADE_TARIHI END) <= " + EDorlevelLib.Units.EDorlevelLib.Trnk(Srkt.DateToDBStr(xdeBitTar.SelectedDate)) + " " +
+                        "WHERE (CASE WHEN VADE_TARIHI IS NULL THEN TARIH ELSE VADE_TARIHI END) >= " + DalraRoLib.Units.DalraRoLib.Trnk(Srkt.DateToDBStr(xdeBasTar.SelectedDate)) + " " +
+                        "AND (CASE WHEN VADE_TARIHI IS NULL THEN TARIH ELSE VADE_TARIHI END) <= " + DalraRoLib.Units.DalraRoLib.Trnk(Srkt.DateToDBStr(xdeBitTar.SelectedDate)) + " " +
                          AlanKriterCumle() +
                         " GROUP BY CASABIT." + cmbGosterimKriter.SelectedValue;
 
@@ -216,11 +216,11 @@ namespace NetAcikHesapYonetim
             string kriter = "";
             if (!string.IsNullOrEmpty(BasDeger))
             {
-                kriter += " AND " + AlanAdi + " >=" + EDorlevelLib.Units.EDorlevelLib.Trnk(BasDeger);
+                kriter += " AND " + AlanAdi + " >=" + DalraRoLib.Units.DalraRoLib.Trnk(BasDeger);
             }
             if (!string.IsNullOrEmpty(BitDeger))
             {
-                kriter += " AND " + AlanAdi + " <=" + EDorlevelLib.Units.EDorlevelLib.Trnk(BitDeger);
+                kriter += " AND " + AlanAdi + " <=" + DalraRoLib.Units.DalraRoLib.Trnk(BitDeger);
             }
             return kriter;
         }
@@ -235,7 +235,7 @@ namespace NetAcikHesapYonetim
             kriter += AralikKriter(txtBasKod3.Text, txtBitKod3.Text, "CASABIT.RAPOR_KODU3");
             kriter += AralikKriter(txtBasKod4.Text, txtBitKod4.Text, "CASABIT.RAPOR_KODU4");
             kriter += AralikKriter(txtBasKod5.Text, txtBitKod5.Text, "CASABIT.RAPOR_KODU5");
-            kriter += EDorlevelLib.Units.EDorlevelLib.KulKisitCumle("CAHAR", "CARI_KOD", (byte)1, Session["StokCariKisit"] as Hashtable);
+            kriter += DalraRoLib.Units.DalraRoLib.KulKisitCumle("CAHAR", "CARI_KOD", (byte)1, Session["StokCariKisit"] as Hashtable);
             return kriter;
         }
 	}

@@ -10,7 +10,6 @@ namespace NetAnaForm
 	using System.Web.UI.HtmlControls;
 	using DevExpress.Web.NavBar;
 	using System.Runtime.InteropServices;
-	using DalraRoLib.Units;
 	using NetBaseForm;
 	using Borland.Delphi;
 	[Borland.Delphi.TUnitName("NetAnaForm")]
@@ -194,7 +193,7 @@ namespace NetAnaForm
 			{
 				throw new System.Exception("DalraRo.Net lisansınız yok.");
 			}
-			if (((NetOpenX.IKernel) (Application["Kernel"] as NetOpenX.Kernel)).DalraRoKulSay <= 0)
+			if (((NetOpenX.IKernel) (Application["Kernel"] as NetOpenX.Kernel)).ENetsisKulSay <= 0)
 			{
 				throw new System.Exception("DalraRo.Net kullanıcı lisansınız yok.");
 			}

@@ -24,7 +24,6 @@ using DalraRoLib;
 
 using System.Net.Mail;
 
-using NrpData;
 
 using Bitmap = System.Drawing.Bitmap;
 
@@ -44,7 +43,7 @@ namespace NetAyarYukle
         protected override void OnInit(EventArgs e)
         {
             base.OnInit(e);
-            if (!DalraRoLib.DalraRoLib.FormKontrol(Application["Users"] as Hashtable, Session.SessionID, NetWebStruc.KullaniciAdi))
+            if (!DalraRoLib.Units.DalraRoLib.FormKontrol(Application["Users"] as Hashtable, Session.SessionID, NetWebStruc.KullaniciAdi))
             {
                 Response.Redirect("../giris/NetAnaForm.aspx");
                 return;
@@ -59,7 +58,7 @@ namespace NetAyarYukle
                 loader = new DalraRoLib.TNetParameterLoader();
                 loader.App = Application;
                 loader.ParametreleriYukle(Krnl, Srkt, FatPrmSrkt);
-                DalraRoLib.DalraRoLib.showNetMesaj(this, "Gerekli parametreler başarıyla tekrar yüklendi.");
+                DalraRoLib.Units.DalraRoLib.showNetMesaj(this, "Gerekli parametreler başarıyla tekrar yüklendi.");
                 Response.Redirect("../Portal/untPortalMain.aspx");
             }
             finally

@@ -9,14 +9,14 @@ using DevExpress.Web.ASPxDataControls;
 using System.Collections;
 using Borland.Vcl.Units;
 using Borland.Delphi.Units;
-using EDorlevelLib.Units;
+using DalraRoLib.Units;
 using NetOpenX;
 using System.Text.RegularExpressions;
 namespace NetBaseForm
 {
 	[global::Borland.Delphi.TUnitNameAttribute("NetBaseForm")] 
 	public class TNetBaseForm : global::System.Web.UI.Page {
-		protected internal global::EDorlevelLib.TNetWebStructure NetWebStruc;
+		protected internal global::DalraRoLib.TNetWebStructure NetWebStruc;
 		
 		protected internal global::NetOpenX.Kernel Krnl;
 		protected internal global::NetOpenX.Sirket Srkt;
@@ -38,7 +38,7 @@ namespace NetBaseForm
 		}
 
 		protected override void OnInit(EventArgs e) {
-			this.NetWebStruc = Session["WebStruc"] as global::EDorlevelLib.TNetWebStructure;
+			this.NetWebStruc = Session["WebStruc"] as global::DalraRoLib.TNetWebStructure;
 			this.Krnl = Application["Kernel"] as global::NetOpenX.Kernel;
 			// A company stored in the session takes precedence over the application-wide one.
 			if ( Session["KulSirket"] != null ) 
@@ -51,15 +51,15 @@ namespace NetBaseForm
 			}
 			this.FatPrmSrkt = Application["FatPrmSrkt"] as global::NetOpenX.Sirket;
 			this.CSSLink = new global::System.Web.UI.WebControls.Literal();
-			this.CSSLink.Text = global::EDorlevelLib.Units.EDorlevelLib.ENETSIS_CSS;
+			this.CSSLink.Text = global::DalraRoLib.Units.DalraRoLib.DALRARO_CSS;
 			this.Controls.Add(this.CSSLink);
 			
 			this.CustomCSSLink = new global::System.Web.UI.WebControls.Literal();
-			this.CustomCSSLink.Text = global::EDorlevelLib.Units.EDorlevelLib.CUSTOM_CSS;
+			this.CustomCSSLink.Text = global::DalraRoLib.Units.DalraRoLib.CUSTOM_CSS;
 			this.Controls.Add(this.CustomCSSLink);
 			
 			this.DorlevelTag = new global::System.Web.UI.WebControls.Literal();
-			this.DorlevelTag.Text = ("<span class=beyazYazi style=\"font-size: 0;\">" + global::EDorlevelLib.Units.EDorlevelLib.DORLEVEL_TAG) + "</span>";
+			this.DorlevelTag.Text = ("<span class=beyazYazi style=\"font-size: 0;\">" + global::DalraRoLib.Units.DalraRoLib.DORLEVEL_TAG) + "</span>";
 			this.Controls.Add(this.DorlevelTag);
 			
 			// The three literals are added before translation runs, so they are in the walked
@@ -71,15 +71,15 @@ namespace NetBaseForm
 		protected override void OnPreRender(EventArgs e) {
 			base.OnPreRender(e);
 			global::System.Web.UI.HtmlControls.HtmlGenericControl PageTitle = this.Page.FindControl("PageTitle") as global::System.Web.UI.HtmlControls.HtmlGenericControl;
-			// Reaching the parameter lookup requires Application["EDorlevelParams"] to hold a
+			// Reaching the parameter lookup requires Application["DalraRoParams"] to hold a
 			// Hashtable. A missing or empty UYGBASLIK falls back to the fixed title.
 			if ( PageTitle != null ) 
 			{
-				if ( ((Hashtable) Application["EDorlevelParams"])["UYGBASLIK"] != null ) 
+				if ( ((Hashtable) Application["DalraRoParams"])["UYGBASLIK"] != null ) 
 				{
-					if ( !(global::Borland.Delphi.Units.System.AnsiStringsEqual(Convert.ToString(((Hashtable) Application["EDorlevelParams"])["UYGBASLIK"]), "")) ) 
+					if ( !(global::Borland.Delphi.Units.System.AnsiStringsEqual(Convert.ToString(((Hashtable) Application["DalraRoParams"])["UYGBASLIK"]), "")) ) 
 					{
-						(PageTitle as global::System.Web.UI.HtmlControls.HtmlContainerControl).InnerText = Convert.ToString(((Hashtable) Application["EDorlevelParams"])["UYGBASLIK"]);
+						(PageTitle as global::System.Web.UI.HtmlControls.HtmlContainerControl).InnerText = Convert.ToString(((Hashtable) Application["DalraRoParams"])["UYGBASLIK"]);
 					}
 					else 
 					{
@@ -134,7 +134,7 @@ namespace NetBaseForm
 					}
 					if ( MsjKod > -1 ) 
 					{
-						C.GetType().GetProperty("Text").SetValue(C, this.Srkt.MesajGetir(global::EDorlevelLib.Units.EDorlevelLib.ENETSIS_MODULNO, MsjKod), null);
+						C.GetType().GetProperty("Text").SetValue(C, this.Srkt.MesajGetir(global::DalraRoLib.Units.DalraRoLib.DALRARO_MODULNO, MsjKod), null);
 					}
 				}
 				if ( C.Controls.Count > 0 ) 

@@ -8,7 +8,6 @@ using System.Web.UI.WebControls;
 using InternetLib.Units;
 using DalraRoLib.Units;
 using static DalraRoLib.Units.DalraRoLib;
-using NetCariSatisYonetim.Units;
 
 namespace NetCariSatisYonetim
 {

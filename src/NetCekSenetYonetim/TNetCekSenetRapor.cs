@@ -11,10 +11,9 @@ namespace NetCekSenetYonetim
     using System.Web.UI.HtmlControls;
     using System.Collections;
     using DevExpress.Web.ASPxDataControls;
-    using EDorlevelLib;
+    using DalraRoLib;
     using InternetLib;
     using NetOpenX;
-    using NetWebStruc;
     using NetCekSenetYonetim;
     using Borland.Vcl;
     using NrpDataLib;
@@ -59,7 +58,7 @@ namespace NetCekSenetYonetim
 		{
 			this.InitializeComponent();
 			base.OnInit(e);
-			if (EDorlevelLib.Units.EDorlevelLib.FormKontrol(Application["Users"] as System.Collections.Hashtable, Session.SessionID, NetWebStruc.KullaniciAdi) && ((System.Web.UI.Control)Menu).Visible && ((ISirket)(Session["KulSirket"] as NetOpenX.Sirket)).HakKontrol((int)EDorlevelLib.Units.EDorlevelLib.ENETSIS_MODULNO, 9, TNXHakTipi.haKararli) && NetWebStruc.AdminMi == "E")
+			if (DalraRoLib.Units.DalraRoLib.FormKontrol(Application["Users"] as System.Collections.Hashtable, Session.SessionID, NetWebStruc.KullaniciAdi) && ((System.Web.UI.Control)Menu).Visible && ((ISirket)(Session["KulSirket"] as NetOpenX.Sirket)).HakKontrol((int)DalraRoLib.Units.DalraRoLib.DALRARO_MODULNO, 9, TNXHakTipi.haKararli) && NetWebStruc.AdminMi == "E")
 			{      
 				WorkAreaCell.Controls.Add(this.FindControl("NetForm"));
 				InternetLib.Units.InternetLib.createTable(ref this.tblStokOnSorgu, 100, 0, HorizontalAlign.Center, 1, 1);
@@ -81,31 +80,31 @@ namespace NetCekSenetYonetim
 		{
 			string Kategori,Fld=cmbTipi.SelectedValue, KisitCumle, TarihCumle;
 				SortedList Dgrl;
-				KisitCumle = EDorlevelLib.Units.EDorlevelLib.KulKisitCumle(Fld, "SC_VERENK", 1, Session["StokCariKisit"] as Hashtable);
-				TarihCumle = " AND SC_ODETRH" + " >= " + EDorlevelLib.Units.EDorlevelLib.Trnk(((ISirket)(Application["Sirket"] as Sirket)).DateToDBStr(xdeBasTar.SelectedDate)) 
-					+ " AND SC_ODETRH" + " <= " + EDorlevelLib.Units.EDorlevelLib.Trnk(((ISirket)(Application["Sirket"] as Sirket)).DateToDBStr(xdeBitTar.SelectedDate));
+				KisitCumle = DalraRoLib.Units.DalraRoLib.KulKisitCumle(Fld, "SC_VERENK", 1, Session["StokCariKisit"] as Hashtable);
+				TarihCumle = " AND SC_ODETRH" + " >= " + DalraRoLib.Units.DalraRoLib.Trnk(((ISirket)(Application["Sirket"] as Sirket)).DateToDBStr(xdeBasTar.SelectedDate)) 
+					+ " AND SC_ODETRH" + " <= " + DalraRoLib.Units.DalraRoLib.Trnk(((ISirket)(Application["Sirket"] as Sirket)).DateToDBStr(xdeBitTar.SelectedDate));
 				rsReport = ((IKernel)Krnl).yeniNetRS(Srkt);
-				Kategori = "SELECT " + EDorlevelLib.Units.EDorlevelLib.Month("SC_ODETRH") + " AY"+", SUM(TUTAR) TUTAR"
-					+ " FROM " + Fld +" "+ "WHERE SC_SONDUR=" + EDorlevelLib.Units.EDorlevelLib.Trnk("B")+TarihCumle+" "+KisitCumle
-					+ " "+"GROUP BY " + EDorlevelLib.Units.EDorlevelLib.Month("SC_ODETRH")+" ORDER BY " + EDorlevelLib.Units.EDorlevelLib.Month("SC_ODETRH");
-				Session.Add("TutarBarDegerler",EDorlevelLib.Units.EDorlevelLib.GrafikDegerDoldur(rsReport, Kategori, "AY", "TUTAR", "Aylık Tutar", true));
+				Kategori = "SELECT " + DalraRoLib.Units.DalraRoLib.Month("SC_ODETRH") + " AY"+", SUM(TUTAR) TUTAR"
+					+ " FROM " + Fld +" "+ "WHERE SC_SONDUR=" + DalraRoLib.Units.DalraRoLib.Trnk("B")+TarihCumle+" "+KisitCumle
+					+ " "+"GROUP BY " + DalraRoLib.Units.DalraRoLib.Month("SC_ODETRH")+" ORDER BY " + DalraRoLib.Units.DalraRoLib.Month("SC_ODETRH");
+				Session.Add("TutarBarDegerler",DalraRoLib.Units.DalraRoLib.GrafikDegerDoldur(rsReport, Kategori, "AY", "TUTAR", "Aylık Tutar", true));
 				Kategori = "SELECT SC_YERI"
 					+ ", SUM(TUTAR) TUTAR"
-					+ " FROM " + Fld +" "+ "WHERE SC_SONDUR=" + EDorlevelLib.Units.EDorlevelLib.Trnk("B")+TarihCumle+" " + KisitCumle+" "+"GROUP BY SC_YERI" + " ORDER BY SC_YERI";
-				Dgrl = EDorlevelLib.Units.EDorlevelLib.GrafikDegerDoldur(rsReport, Kategori, "SC_YERI", "TUTAR", "Yerine Göre Tutar", false);
+					+ " FROM " + Fld +" "+ "WHERE SC_SONDUR=" + DalraRoLib.Units.DalraRoLib.Trnk("B")+TarihCumle+" " + KisitCumle+" "+"GROUP BY SC_YERI" + " ORDER BY SC_YERI";
+				Dgrl = DalraRoLib.Units.DalraRoLib.GrafikDegerDoldur(rsReport, Kategori, "SC_YERI", "TUTAR", "Yerine Göre Tutar", false);
 				YerKodlariniCevir(ref Dgrl);
 				Session.Add("TutarPieDegerler",Dgrl);
-				Kategori = "SELECT " + EDorlevelLib.Units.EDorlevelLib.Month("SC_ODETRH") + " AY"+", COUNT(*) MIKTAR"
-					+ " FROM " + Fld +" "+ "WHERE SC_SONDUR=" + EDorlevelLib.Units.EDorlevelLib.Trnk("B")+TarihCumle+" "+KisitCumle+" "
-					+"GROUP BY " + EDorlevelLib.Units.EDorlevelLib.Month("SC_ODETRH")
-					+ " ORDER BY " + EDorlevelLib.Units.EDorlevelLib.Month("SC_ODETRH");
-				Session.Add("MiktarBarDegerler",EDorlevelLib.Units.EDorlevelLib.GrafikDegerDoldur(rsReport, Kategori, "AY", "MIKTAR", "Aylık Çek/Senet Sayısı", true));
+				Kategori = "SELECT " + DalraRoLib.Units.DalraRoLib.Month("SC_ODETRH") + " AY"+", COUNT(*) MIKTAR"
+					+ " FROM " + Fld +" "+ "WHERE SC_SONDUR=" + DalraRoLib.Units.DalraRoLib.Trnk("B")+TarihCumle+" "+KisitCumle+" "
+					+"GROUP BY " + DalraRoLib.Units.DalraRoLib.Month("SC_ODETRH")
+					+ " ORDER BY " + DalraRoLib.Units.DalraRoLib.Month("SC_ODETRH");
+				Session.Add("MiktarBarDegerler",DalraRoLib.Units.DalraRoLib.GrafikDegerDoldur(rsReport, Kategori, "AY", "MIKTAR", "Aylık Çek/Senet Sayısı", true));
 				Kategori = "SELECT SC_YERI"
 					+ ", COUNT(*) MIKTAR"
-					+ " FROM " + Fld +" "+ "WHERE SC_SONDUR=" + EDorlevelLib.Units.EDorlevelLib.Trnk("B")+TarihCumle+" "+KisitCumle+" " 
+					+ " FROM " + Fld +" "+ "WHERE SC_SONDUR=" + DalraRoLib.Units.DalraRoLib.Trnk("B")+TarihCumle+" "+KisitCumle+" " 
 					+ "GROUP BY SC_YERI"
 					+ " ORDER BY SC_YERI";
-				Dgrl = EDorlevelLib.Units.EDorlevelLib.GrafikDegerDoldur(rsReport, Kategori, "SC_YERI", "MIKTAR", "Yerine Göre Çek/Senet Sayısı", false);
+				Dgrl = DalraRoLib.Units.DalraRoLib.GrafikDegerDoldur(rsReport, Kategori, "SC_YERI", "MIKTAR", "Yerine Göre Çek/Senet Sayısı", false);
 				YerKodlariniCevir(ref Dgrl);
 				Session.Add("MiktarPieDegerler",Dgrl);
 				nroCekSenet.TargetPage = "NetGrafikGoster.aspx";
@@ -121,7 +120,7 @@ namespace NetCekSenetYonetim
 				for (i = 0; i <= e.Count - 1; i++)			
 				{
 					Kod = e.GetKey((int)(i)).ToString().Trim();
-					if (Kod == EDorlevelLib.Units.EDorlevelLib.GRAFIK_BASLIK_DEGER)
+					if (Kod == DalraRoLib.Units.DalraRoLib.GRAFIK_BASLIK_DEGER)
 					{
 					}
 					else

@@ -24,7 +24,6 @@ using DalraRoLib;
 
 using System.Net.Mail;
 
-using NrpData;
 
 using Bitmap = System.Drawing.Bitmap;
 
@@ -81,7 +80,7 @@ namespace NetDizaynGoster
                     Convert.ToString(Prms["STBILGIDIZAYN"]) != "")
                 {
                     string Script = "<script defer> if (window.dialogArguments!=null) { __doPostBack(" + "" +
-                    DalraRoLib.DalraRoLib.Trnk("") + ",window.dialogArguments);  } </script>";
+                    DalraRoLib.Units.DalraRoLib.Trnk("") + ",window.dialogArguments);  } </script>";
 
                     if (!IsClientScriptBlockRegistered("GetArgumentScript"))
                         Page.RegisterStartupScript("GetArgumentScript", Script);
@@ -118,9 +117,9 @@ namespace NetDizaynGoster
 
                 NetOpenX.NetRS nRs = Krnl.yeniNetRS(Srkt);
 
-                ltrBaslik.Text = Request["__EVENTARGUMENT"] + " - " + DalraRoLib.DalraRoLib.StokAdiAl(nRs, Request["__EVENTARGUMENT"]);
+                ltrBaslik.Text = Request["__EVENTARGUMENT"] + " - " + DalraRoLib.Units.DalraRoLib.StokAdiAl(nRs, Request["__EVENTARGUMENT"]);
 
-                int DovTip = DalraRoLib.DalraRoLib.StokFiatBirimiAl(nRs, FaturaKalem.StokKodu);
+                int DovTip = DalraRoLib.Units.DalraRoLib.StokFiatBirimiAl(nRs, FaturaKalem.StokKodu);
 
                 if (DovTip > 0)
                 {
@@ -145,7 +144,7 @@ namespace NetDizaynGoster
                     NetOpenX.Kur KurX = Kur;
 
                     KurX.kayitOku(NetOpenX.TOkumaTipi.otGenis, "((SIRA=" + FaturaKalem.STra_DOVTIP.ToString() +
-                    ") AND (Tarih<=" + DalraRoLib.DalraRoLib.Trnk(Srkt.DateToDBStr(DateTime.Today)) +
+                    ") AND (Tarih<=" + DalraRoLib.Units.DalraRoLib.Trnk(Srkt.DateToDBStr(DateTime.Today)) +
                     ")) ORDER BY TARIH DESC");
 
                     Kur.kayitOku();

@@ -8,7 +8,6 @@ namespace NetGirisForm
     using Borland.Delphi;
     using Borland.Vcl;
     using NetOpenX;
-    using CommonQuery;
     using DevExpress.Web.ASPxGrid;
     using Borland.Vcl.Units;
     using System.Data;
@@ -76,7 +75,7 @@ namespace NetGirisForm
 			xGrid.ClearSelection();
 			xGrid.SelectedBackColor = System.Drawing.Color.Transparent;
 			xGrid.SelectedForeColor = System.Drawing.Color.Black;
-			xDataTable = this.fillDataTable(this.SipSQLOlustur());
+			xDataTable = NetGirisFormforPortal.TNetGirisForm.fillDataTable(this.xqTemp, this.NetWebStruc, this.SipSQLOlustur());
 			xGrid.DataSource = xDataTable;
 			int LastCol = (xDataTable.Columns.Count - 1);
 			for (N = 0; N <= LastCol; N++)
@@ -87,7 +86,7 @@ namespace NetGirisForm
 				if (object.Equals(xDataTable.Columns[N].DataType, System.Type.GetType("System.Double")))
 				{
 					xCol.ItemStyle.HorizontalAlign = System.Web.UI.WebControls.HorizontalAlign.Right;
-					if (N == 4)
+					if (xDataTable.Columns[N].ColumnName == "Sipariş Tutarı")
 					{
 						xCol.DataFormatString = "{0:0." + this.OndalikBul('0', this.NetWebStruc.TutarOndalik) + "}";
 					}
@@ -146,6 +145,10 @@ namespace NetGirisForm
 			if (DalraRoLib.Units.DalraRoLib.VTTipi() == NetOpenX.TVTTipi.vtMSSQL)
 			{
 				Result = Result + " ORDER BY SIPAMAS.TARIH DESC) ";
+			}
+			else if (DalraRoLib.Units.DalraRoLib.VTTipi() == NetOpenX.TVTTipi.vtPostgres)
+			{
+				Result = Result + " ORDER BY SIPAMAS.TARIH DESC LIMIT " + SonSayi + ") ";
 			}
 			else
 			{

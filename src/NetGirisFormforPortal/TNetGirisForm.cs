@@ -13,13 +13,10 @@ namespace NetGirisFormforPortal {
 
     using Borland.Vcl.Units;
     using Borland.Delphi;
-    using Borland.Delphi.Units;
     using DevExpress.Web.ASPxGrid;
     using DevExpress.Web.ASPxDataControls;
     using NetOpenX;
     using NetBaseForm;
-    using DalraRoLib.Units;
-    using NetGirisFormforPortal.Units;
 
     /// <summary>
     /// Start page listing the user's most recent orders in a read-only grid, one group per order
@@ -58,7 +55,7 @@ namespace NetGirisFormforPortal {
         private void GridDuzenle()
         {
             ASPxGrid xg;
-            BoundColumn K;
+            DevExpress.Web.ASPxGrid.BoundColumn K;
             int i;
             DataTable dt;
             AppearanceOptions Opt;
@@ -79,11 +76,11 @@ namespace NetGirisFormforPortal {
             // Selected rows keep the normal colours, so nothing looks highlighted.
             xg.SelectedBackColor = Color.Transparent;
             xg.SelectedForeColor = Color.Black;
-            dt = fillDataTable(SipSQLOlustur());
+            dt = fillDataTable(xqTemp, NetWebStruc, SipSQLOlustur());
             xg.DataSource = dt;
             for (i = 0; i <= dt.Columns.Count - 1; i++)
             {
-                K = new BoundColumn();
+                K = new DevExpress.Web.ASPxGrid.BoundColumn();
                 K.DataField = dt.Columns[i].ColumnName;
                 if (object.Equals(dt.Columns[i].DataType, System.Type.GetType("System.Double"))) {
                     K.ItemStyle.HorizontalAlign = HorizontalAlign.Right;
@@ -121,7 +118,7 @@ namespace NetGirisFormforPortal {
         /// "Müşteri İsmi" exists only for admins ("E"), and both places test the same condition so
         /// the indexes stay aligned. Uses xqTemp, which is created in OnInit.
         /// </summary>
-        private DataTable fillDataTable(string SQL)
+        internal static DataTable fillDataTable(NetRS xqTemp, global::DalraRoLib.TNetWebStructure NetWebStruc, string SQL)
         {
             short I;
             DataRow DR;
@@ -202,8 +199,8 @@ namespace NetGirisFormforPortal {
                 "    SIPAMAS.CARI_KODU = SIPATRA.STHAR_ACIKLAMA AND SIPAMAS.FTIRSIP=6) INNER JOIN CASABIT ON (SIPAMAS.CARI_KODU = " +
                 "CASABIT.CARI_KOD) INNER JOIN STSABIT ON (SIPATRA.STOK_KODU = STSABIT.STOK_KODU) ";
             if (DalraRoLib.Units.DalraRoLib.VTTipi() == NetOpenX.TVTTipi.vtMSSQL) { 
-                // MSSQL limits with TOP n ordered by date descending. Other databases use ROWNUM
-                // below.
+                // MSSQL limits with TOP n ordered by date descending, PostgreSQL with LIMIT and
+                // the others with ROWNUM below.
                 result = result + "WHERE SIPAMAS.FATIRS_NO IN (SELECT TOP " + Siparis
                     + " SIPAMAS.FATIRS_NO FROM SIPAMAS ";
             } else { 
@@ -217,6 +214,8 @@ namespace NetGirisFormforPortal {
             }
             if (DalraRoLib.Units.DalraRoLib.VTTipi() == NetOpenX.TVTTipi.vtMSSQL) { 
                 result = result + " ORDER BY SIPAMAS.TARIH DESC) ";
+            } else if (DalraRoLib.Units.DalraRoLib.VTTipi() == NetOpenX.TVTTipi.vtPostgres) {
+                result = result + " ORDER BY SIPAMAS.TARIH DESC LIMIT " + Siparis + ") ";
             } else {
                 result = result + " AND ROWNUM<=" + Siparis + ")";
             }

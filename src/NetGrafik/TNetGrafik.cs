@@ -12,9 +12,8 @@ namespace NetGrafik
 	using System.Web.UI.HtmlControls;
 	using Borland.Delphi;
 	using Borland.Vcl;
-	using EDorlevelLib;
+	using DalraRoLib;
 	using InternetLib;
-	using NetWebStruc;
 	using NrpDataLib;
 	using NetOpenX;
 
@@ -55,7 +54,7 @@ namespace NetGrafik
 					NetChart.AddSeries(ChartType);
 					foreach(DictionaryEntry di in Degerler)
 					{
-						if (EDorlevelLib.Units.EDorlevelLib.GRAFIK_BASLIK_DEGER == di.Key.ToString())
+						if (DalraRoLib.Units.DalraRoLib.GRAFIK_BASLIK_DEGER == di.Key.ToString())
 						{
 							NetChart.TitleText=di.Value.ToString();
 						}

@@ -12,7 +12,6 @@ namespace NetGrafikGoster
     using System.Web.UI.WebControls;
     using DevExpress.Web.ASPxDataControls;
     using NetOpenX;
-    using NetWebStruc;    
     
     	[Borland.Delphi.TUnitNameAttribute("NetGrafikGoster")]
 	public class TNetGrafikGoster : System.Web.UI.Page

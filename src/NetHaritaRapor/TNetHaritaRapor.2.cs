@@ -6,7 +6,6 @@ using System.Security;
 using System.Runtime.InteropServices;
 using DalraRoLib;
 using NetMainForm;
-using NetWebInterface;
 using System.Web.Caching;
 using System.Web.SessionState;
 using System.Web.UI;

@@ -9,7 +9,6 @@ using System.Web.UI.WebControls;
 using System.Web.UI.HtmlControls;
 using DalraRoLib;
 using NetMainForm;
-using NetWebInterface;
 using NetOpenX;
 using Borland.Delphi;
 using UNT_NetGuide;

@@ -23,7 +23,6 @@ using DalraRoLib;
 
 using System.Net.Mail;
 
-using NrpData;
 
 using Bitmap = System.Drawing.Bitmap;
 

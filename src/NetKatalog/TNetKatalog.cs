@@ -33,7 +33,7 @@ namespace NetKatalog
 				
 				// The join gives one row per column definition, and each row repeats the master
 				// fields.
-				String Sqlstr = " SELECT REHMAS.KISITLAMA, REHMAS.BASLIK, REHMAS.TABLOADI, REHMAS.SIRALAMA, REHMAS.HAKSQL, REHMAS.HAKTIP, " + " REHTRA.SUTUNBASLIGI, REHTRA.SAHAADI " + " FROM " + EDorlevelLib.Units.EDorlevelLib.DBTableName("DORLEVEL", "OZELREHBER") + " REHMAS " + " INNER JOIN " + EDorlevelLib.Units.EDorlevelLib.DBTableName("DORLEVEL", "OZELREHBERDETAY") + " REHTRA " + " ON (REHMAS.TUS=REHTRA.TUS AND REHMAS.YEDEK4=REHTRA.YEDEK4) " + " WHERE REHMAS.TUS = 255 AND REHMAS.YEDEK4=" + Sira.ToString();
+				String Sqlstr = " SELECT REHMAS.KISITLAMA, REHMAS.BASLIK, REHMAS.TABLOADI, REHMAS.SIRALAMA, REHMAS.HAKSQL, REHMAS.HAKTIP, " + " REHTRA.SUTUNBASLIGI, REHTRA.SAHAADI " + " FROM " + DalraRoLib.Units.DalraRoLib.DBTableName("DORLEVEL", "OZELREHBER") + " REHMAS " + " INNER JOIN " + DalraRoLib.Units.DalraRoLib.DBTableName("DORLEVEL", "OZELREHBERDETAY") + " REHTRA " + " ON (REHMAS.TUS=REHTRA.TUS AND REHMAS.YEDEK4=REHTRA.YEDEK4) " + " WHERE REHMAS.TUS = 255 AND REHMAS.YEDEK4=" + Sira.ToString();
 				
 				rsKatalog = null;
 				try
@@ -48,7 +48,7 @@ namespace NetKatalog
 					if (!(rsKatalog.EOF))
 					{
 						Int32 HakTip = rsKatalog.FieldByName("HAKTIP").AsInteger;
-						if (EDorlevelLib.Units.EDorlevelLib.HakKontrol(NetWebStruc, Krnl.yeniNetRS(Srkt), checked((short) HakTip), rsKatalog.FieldByName("HAKSQL").AsString))
+						if (DalraRoLib.Units.DalraRoLib.HakKontrol(NetWebStruc, Krnl.yeniNetRS(Srkt), checked((short) HakTip), rsKatalog.FieldByName("HAKSQL").AsString))
 						{
 							rhbKatalog = new UNT_NetGuide.TNetGuide();
 							this.rhbKatalog.ID = "rhbKatalog";
@@ -108,7 +108,7 @@ namespace NetKatalog
 				// closes the host window. This is registered whether or not the lookup was added.
 				if (!(Page.IsStartupScriptRegistered("RehberAc")))
 				{
-					Page.RegisterStartupScript("RehberAc", "<script language=javascript>window.resizeTo(0,0);" + "document.getElementById(" + EDorlevelLib.Units.EDorlevelLib.Trnk("rhbKatalog") + ").click();" + "top.window.close();" + "</script>");
+					Page.RegisterStartupScript("RehberAc", "<script language=javascript>window.resizeTo(0,0);" + "document.getElementById(" + DalraRoLib.Units.DalraRoLib.Trnk("rhbKatalog") + ").click();" + "top.window.close();" + "</script>");
 				}
 			}
 		}

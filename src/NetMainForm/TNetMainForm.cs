@@ -8,14 +8,12 @@ using System.Web.UI;
 using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
 using System.Web.UI.HtmlControls;
-using Borland.Vcl.Classes;
 using Borland.Vcl.Units;
 using Borland.Delphi.Units;
-using NetGuideLib.Units;
 using DevExpress.Web.ASPxDataControls;
-using EDorlevelLib.Units;
+using DalraRoLib.Units;
 using System.Resources;
-using EDorlevelLib;
+using DalraRoLib;
 namespace NetMainForm
 {
 	[global::Borland.Delphi.TUnitNameAttribute("NetMainForm")] 
@@ -41,9 +39,9 @@ namespace NetMainForm
 			this.InitializeComponent();
 			
 			global::System.Web.UI.WebControls.Literal FLogoLit = new global::System.Web.UI.WebControls.Literal();
-			if ( ((Hashtable) Application["EDorlevelParams"])["FLOGO"] != null ) 
+			if ( ((Hashtable) Application["DalraRoParams"])["FLOGO"] != null ) 
 			{
-				global::EDorlevelLib.Units.EDorlevelLib.ResimGoster(ref FLogoLit, ((Hashtable) Application["EDorlevelParams"])["FLOGO"].ToString());
+				global::DalraRoLib.Units.DalraRoLib.ResimGoster(ref FLogoLit, ((Hashtable) Application["DalraRoParams"])["FLOGO"].ToString());
 			}
 			else 
 			{
@@ -52,9 +50,9 @@ namespace NetMainForm
 			}
 			
 			global::System.Web.UI.WebControls.Literal FReklamLit = new global::System.Web.UI.WebControls.Literal();
-			if ( ((Hashtable) Application["EDorlevelParams"])["FREKLAM"] != null ) 
+			if ( ((Hashtable) Application["DalraRoParams"])["FREKLAM"] != null ) 
 			{
-				global::EDorlevelLib.Units.EDorlevelLib.ResimGoster(ref FReklamLit, ((Hashtable) Application["EDorlevelParams"])["FREKLAM"].ToString());
+				global::DalraRoLib.Units.DalraRoLib.ResimGoster(ref FReklamLit, ((Hashtable) Application["DalraRoParams"])["FREKLAM"].ToString());
 			}
 			else 
 			{
@@ -131,7 +129,7 @@ namespace NetMainForm
 			int SonIndeks = this.Menu.Menu.Groups.Count-1;
 			for (int i = IlkIndeks; i <= SonIndeks; i ++){
 				global::System.Web.HttpCookie Info = new global::System.Web.HttpCookie(this.Menu.Menu.Groups[i].Text);
-				Info.Expires = global::System.DateTime.Today;
+				Info.Expires = global::System.DateTime.Today.AddYears(1);
 				if ( this.Menu.Menu.Groups[i].Expanded ) 
 				{
 					Info.Value = "1";

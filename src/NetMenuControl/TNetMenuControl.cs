@@ -1,13 +1,13 @@
 using System;
 using System.Web;
 using System.Web.UI;
-using EDorlevelLib.Units;
+using DalraRoLib.Units;
 using System.IO;
 using System.Collections;
 using Borland.Vcl.Units;
 using Borland.Delphi.Units;
 using DevExpress.Web.NavBar;
-using EDorlevelLib;
+using DalraRoLib;
 using NetOpenX;
 namespace NetMenuControl
 {
@@ -47,43 +47,43 @@ namespace NetMenuControl
 					}
 				} 
 				global::NetOpenX.Sirket Sirkt = Page.Session["KulSirket"] as global::NetOpenX.Sirket;
-				( (this.nbMenu.Groups[ ((int)(0))].Items[0]) ).Visible = Sirkt.HakKontrol(global::EDorlevelLib.Units.EDorlevelLib.ENETSIS_MODULNO, 1, global::NetOpenX.TNXHakTipi.haNormal);
+				( (this.nbMenu.Groups[ ((int)(0))].Items[0]) ).Visible = Sirkt.HakKontrol(global::DalraRoLib.Units.DalraRoLib.DALRARO_MODULNO, 1, global::NetOpenX.TNXHakTipi.haNormal);
 				// This item needs both right 13 and SIPONERI equal to "E". A missing parameter
 				// hides it.
-				if ( ((global::System.Collections.Hashtable) Application["EDorlevelParams"])["SIPONERI"] != null ) 
+				if ( ((global::System.Collections.Hashtable) Application["DalraRoParams"])["SIPONERI"] != null ) 
 				{
-					( (this.nbMenu.Groups[0].Items[1]) ).Visible = ((Sirkt.HakKontrol(global::EDorlevelLib.Units.EDorlevelLib.ENETSIS_MODULNO, 13, global::NetOpenX.TNXHakTipi.haNormal)) && (global::Borland.Delphi.Units.System.AnsiStringsEqual(((global::System.Collections.Hashtable)Application["EDorlevelParams"])["SIPONERI"].ToString(), "E")));
+					( (this.nbMenu.Groups[0].Items[1]) ).Visible = ((Sirkt.HakKontrol(global::DalraRoLib.Units.DalraRoLib.DALRARO_MODULNO, 13, global::NetOpenX.TNXHakTipi.haNormal)) && (global::Borland.Delphi.Units.System.AnsiStringsEqual(((global::System.Collections.Hashtable)Application["DalraRoParams"])["SIPONERI"].ToString(), "E")));
 				}
 				else 
 				{
 					this.nbMenu.Groups[0].Items[1].Visible = false;
 				}
-				this.nbMenu.Groups[1].Items[0].Visible = Sirkt.HakKontrol(global::EDorlevelLib.Units.EDorlevelLib.ENETSIS_MODULNO, 2, global::NetOpenX.TNXHakTipi.haKararli);
-				this.nbMenu.Groups[1].Items[1].Visible = Sirkt.HakKontrol(global::EDorlevelLib.Units.EDorlevelLib.ENETSIS_MODULNO, 3, global::NetOpenX.TNXHakTipi.haKararli);
-				this.nbMenu.Groups[1].Items[2].Visible = Sirkt.HakKontrol(global::EDorlevelLib.Units.EDorlevelLib.ENETSIS_MODULNO, 4, global::NetOpenX.TNXHakTipi.haKararli);
-				this.nbMenu.Groups[1].Items[3].Visible = Sirkt.HakKontrol(global::EDorlevelLib.Units.EDorlevelLib.ENETSIS_MODULNO, 5, global::NetOpenX.TNXHakTipi.haKararli);
-				this.nbMenu.Groups[1].Items[4].Visible = Sirkt.HakKontrol(global::EDorlevelLib.Units.EDorlevelLib.ENETSIS_MODULNO, 6, global::NetOpenX.TNXHakTipi.haKararli);
-				this.nbMenu.Groups[1].Items[5].Visible = Sirkt.HakKontrol(global::EDorlevelLib.Units.EDorlevelLib.ENETSIS_MODULNO, 7, global::NetOpenX.TNXHakTipi.haKararli);
-				( (this.nbMenu.Groups[1].Items[6]) ).Visible = Sirkt.HakKontrol(global::EDorlevelLib.Units.EDorlevelLib.ENETSIS_MODULNO, 16, global::NetOpenX.TNXHakTipi.haKararli);
-				( (this.nbMenu.Groups[1].Items[7]) ).Visible = (Sirkt.HakKontrol(global::EDorlevelLib.Units.EDorlevelLib.ENETSIS_MODULNO, 4, global::NetOpenX.TNXHakTipi.haKararli) && global::EDorlevelLib.Units.EDorlevelLib.BelsalorMi(Application["Sirket"] as global::NetOpenX.Sirket));
+				this.nbMenu.Groups[1].Items[0].Visible = Sirkt.HakKontrol(global::DalraRoLib.Units.DalraRoLib.DALRARO_MODULNO, 2, global::NetOpenX.TNXHakTipi.haKararli);
+				this.nbMenu.Groups[1].Items[1].Visible = Sirkt.HakKontrol(global::DalraRoLib.Units.DalraRoLib.DALRARO_MODULNO, 3, global::NetOpenX.TNXHakTipi.haKararli);
+				this.nbMenu.Groups[1].Items[2].Visible = Sirkt.HakKontrol(global::DalraRoLib.Units.DalraRoLib.DALRARO_MODULNO, 4, global::NetOpenX.TNXHakTipi.haKararli);
+				this.nbMenu.Groups[1].Items[3].Visible = Sirkt.HakKontrol(global::DalraRoLib.Units.DalraRoLib.DALRARO_MODULNO, 5, global::NetOpenX.TNXHakTipi.haKararli);
+				this.nbMenu.Groups[1].Items[4].Visible = Sirkt.HakKontrol(global::DalraRoLib.Units.DalraRoLib.DALRARO_MODULNO, 6, global::NetOpenX.TNXHakTipi.haKararli);
+				this.nbMenu.Groups[1].Items[5].Visible = Sirkt.HakKontrol(global::DalraRoLib.Units.DalraRoLib.DALRARO_MODULNO, 7, global::NetOpenX.TNXHakTipi.haKararli);
+				( (this.nbMenu.Groups[1].Items[6]) ).Visible = Sirkt.HakKontrol(global::DalraRoLib.Units.DalraRoLib.DALRARO_MODULNO, 16, global::NetOpenX.TNXHakTipi.haKararli);
+				( (this.nbMenu.Groups[1].Items[7]) ).Visible = (Sirkt.HakKontrol(global::DalraRoLib.Units.DalraRoLib.DALRARO_MODULNO, 4, global::NetOpenX.TNXHakTipi.haKararli) && global::DalraRoLib.Units.DalraRoLib.BelsalorMi(Application["Sirket"] as global::NetOpenX.Sirket));
 				RaporlariEkle(this);
-				this.nbMenu.Groups[3].Items[0].Visible = Sirkt.HakKontrol(global::EDorlevelLib.Units.EDorlevelLib.ENETSIS_MODULNO, 8, global::NetOpenX.TNXHakTipi.haKararli);
-				this.nbMenu.Groups[3].Items[1].Visible = Sirkt.HakKontrol(global::EDorlevelLib.Units.EDorlevelLib.ENETSIS_MODULNO, 9, global::NetOpenX.TNXHakTipi.haKararli);
-				this.nbMenu.Groups[3].Items[2].Visible = Sirkt.HakKontrol(global::EDorlevelLib.Units.EDorlevelLib.ENETSIS_MODULNO, 10, global::NetOpenX.TNXHakTipi.haKararli);
-				this.nbMenu.Groups[3].Items[3].Visible = Sirkt.HakKontrol(global::EDorlevelLib.Units.EDorlevelLib.ENETSIS_MODULNO, 11, global::NetOpenX.TNXHakTipi.haKararli);
-				this.nbMenu.Groups[3].Items[4].Visible = Sirkt.HakKontrol(global::EDorlevelLib.Units.EDorlevelLib.ENETSIS_MODULNO, 12, global::NetOpenX.TNXHakTipi.haKararli);
-				// This item is shown only to users whose AdminMi is not "E". It requires
+				this.nbMenu.Groups[3].Items[0].Visible = Sirkt.HakKontrol(global::DalraRoLib.Units.DalraRoLib.DALRARO_MODULNO, 8, global::NetOpenX.TNXHakTipi.haKararli);
+				this.nbMenu.Groups[3].Items[1].Visible = Sirkt.HakKontrol(global::DalraRoLib.Units.DalraRoLib.DALRARO_MODULNO, 9, global::NetOpenX.TNXHakTipi.haKararli);
+				this.nbMenu.Groups[3].Items[2].Visible = Sirkt.HakKontrol(global::DalraRoLib.Units.DalraRoLib.DALRARO_MODULNO, 10, global::NetOpenX.TNXHakTipi.haKararli);
+				this.nbMenu.Groups[3].Items[3].Visible = Sirkt.HakKontrol(global::DalraRoLib.Units.DalraRoLib.DALRARO_MODULNO, 11, global::NetOpenX.TNXHakTipi.haKararli);
+				this.nbMenu.Groups[3].Items[4].Visible = Sirkt.HakKontrol(global::DalraRoLib.Units.DalraRoLib.DALRARO_MODULNO, 12, global::NetOpenX.TNXHakTipi.haKararli);
+				// This item is shown only to users whose AdminMi is "E". It requires
 				// Session["WebStruc"].
-				this.nbMenu.Groups[4].Items[3].Visible = !(global::Borland.Delphi.Units.System.AnsiStringsEqual((Session["WebStruc"] as global::EDorlevelLib.TNetWebStructure).AdminMi, "E"));
-				this.nbMenu.Groups[5].Items[0].Visible = Sirkt.HakKontrol(global::EDorlevelLib.Units.EDorlevelLib.ENETSIS_MODULNO, 14, global::NetOpenX.TNXHakTipi.haKararli);
-				this.nbMenu.Groups[5].Items[1].Visible = Sirkt.HakKontrol(global::EDorlevelLib.Units.EDorlevelLib.ENETSIS_MODULNO, 15, global::NetOpenX.TNXHakTipi.haKararli);
+				this.nbMenu.Groups[4].Items[3].Visible = (global::Borland.Delphi.Units.System.AnsiStringsEqual((Session["WebStruc"] as global::DalraRoLib.TNetWebStructure).AdminMi, "E"));
+				this.nbMenu.Groups[5].Items[0].Visible = Sirkt.HakKontrol(global::DalraRoLib.Units.DalraRoLib.DALRARO_MODULNO, 14, global::NetOpenX.TNXHakTipi.haKararli);
+				this.nbMenu.Groups[5].Items[1].Visible = Sirkt.HakKontrol(global::DalraRoLib.Units.DalraRoLib.DALRARO_MODULNO, 15, global::NetOpenX.TNXHakTipi.haKararli);
 				// Group 6 depends on extension module 27. Without it, a negative VisibleIndex
 				// keeps the group out of display.
 				if ( (Application["Kernel"] as global::NetOpenX.Kernel).get_EkModulVar(27) ) 
 				{
-					this.nbMenu.Groups[6].Items[0].Visible = Sirkt.HakKontrol(global::EDorlevelLib.Units.EDorlevelLib.ENETSIS_MODULNO, 17, global::NetOpenX.TNXHakTipi.haNormal);
-					this.nbMenu.Groups[6].Items[1].Visible = Sirkt.HakKontrol(global::EDorlevelLib.Units.EDorlevelLib.ENETSIS_MODULNO, 18, global::NetOpenX.TNXHakTipi.haKararli);
-					this.nbMenu.Groups[6].Items[2].Visible = Sirkt.HakKontrol(global::EDorlevelLib.Units.EDorlevelLib.ENETSIS_MODULNO, 19, global::NetOpenX.TNXHakTipi.haNormal);
+					this.nbMenu.Groups[6].Items[0].Visible = Sirkt.HakKontrol(global::DalraRoLib.Units.DalraRoLib.DALRARO_MODULNO, 17, global::NetOpenX.TNXHakTipi.haNormal);
+					this.nbMenu.Groups[6].Items[1].Visible = Sirkt.HakKontrol(global::DalraRoLib.Units.DalraRoLib.DALRARO_MODULNO, 18, global::NetOpenX.TNXHakTipi.haKararli);
+					this.nbMenu.Groups[6].Items[2].Visible = Sirkt.HakKontrol(global::DalraRoLib.Units.DalraRoLib.DALRARO_MODULNO, 19, global::NetOpenX.TNXHakTipi.haNormal);
 				}
 				else 
 				{
@@ -113,7 +113,7 @@ namespace NetMenuControl
 		/// whenever the directory holds files.
 		/// </summary>
 		private static void RaporlariEkle([global::System.Runtime.InteropServices.In] global::NetMenuControl.TNetMenuControl Self) {
-			string mask = Self.Server.MapPath(global::EDorlevelLib.Units.EDorlevelLib.NRP_DIZIN);
+			string mask = Self.Server.MapPath(global::DalraRoLib.Units.DalraRoLib.NRP_DIZIN);
 			global::System.Collections.Hashtable NRPArray = Self.Session["NRPHaklari"] as global::System.Collections.Hashtable;
 			string[] rDosyalar;
 			rDosyalar = global::System.IO.Directory.GetFiles((string)(mask));
@@ -152,10 +152,10 @@ namespace NetMenuControl
 				// The rights check runs its query on this separate recordset so that NetQ's cursor
 				// is not disturbed.
 				global::NetOpenX.NetRS NetRS = (Self.Page.Application["Kernel"] as global::NetOpenX.Kernel).yeniNetRS(Self.Page.Session["KulSirket"] as global::NetOpenX.Sirket);
-				NetQ.Ac(("SELECT * FROM " + global::EDorlevelLib.Units.EDorlevelLib.DBTableName("DORLEVEL", "OZELREHBER") + " WHERE TUS = 255"));
+				NetQ.Ac(("SELECT * FROM " + global::DalraRoLib.Units.DalraRoLib.DBTableName("DORLEVEL", "OZELREHBER") + " WHERE TUS = 255"));
 				while ( ! (NetQ.EOF) ) 
 				{
-					if ( global::EDorlevelLib.Units.EDorlevelLib.HakKontrol(Self.Page.Session["WebStruc"] as global::EDorlevelLib.TNetWebStructure, NetRS, Convert.ToInt16(NetQ.FieldByName("HAKTIP").AsInteger), NetQ.FieldByName("HAKSQL").AsString) ) 
+					if ( global::DalraRoLib.Units.DalraRoLib.HakKontrol(Self.Page.Session["WebStruc"] as global::DalraRoLib.TNetWebStructure, NetRS, Convert.ToInt16(NetQ.FieldByName("HAKTIP").AsInteger), NetQ.FieldByName("HAKSQL").AsString) ) 
 					{
 						global::DevExpress.Web.NavBar.GroupItem GItem = new global::DevExpress.Web.NavBar.GroupItem(NetQ.FieldByName("BASLIK").AsString, ("../katalog/NetKatalog.aspx?Sira=" + NetQ.FieldByName("YEDEK4").AsString));
 						GItem.Target = "_blank";

@@ -3,7 +3,7 @@ using Borland.Vcl;
 using DevExpress.Web.ASPxDataControls;
 using DevExpress.Web.ASPxGrid;
 using NetBaseForm;
-using ENetsisLib;
+using DalraRoLib;
 using System;
 using System.Collections;
 using System.ComponentModel;
@@ -64,8 +64,8 @@ namespace NetRapor
 		{
 			if (this.Request["Data"] != null)
 			{
-				this.FRaporDataSource = ENetsisLib.Units.ENetsisLib.RetrieveObjectFromViewState(this.Request["Data"]);
-				this.ViewState["RaporDataSource"] = ENetsisLib.Units.ENetsisLib.RetrieveObjectFromViewState(this.Request["Data"]);
+				this.FRaporDataSource = DalraRoLib.Units.DalraRoLib.RetrieveObjectFromViewState(this.Request["Data"]);
+				this.ViewState["RaporDataSource"] = DalraRoLib.Units.DalraRoLib.RetrieveObjectFromViewState(this.Request["Data"]);
 			}
 			else
 			{
@@ -74,8 +74,8 @@ namespace NetRapor
 			this.xgNetRapor.DataSource = this.FRaporDataSource;
 			if (this.Request["Format"] != null)
 			{
-				this.FRapor = (RaporKolonlar.TRapor)ENetsisLib.Units.ENetsisLib.RetrieveObjectFromViewState(this.Request["Format"]);
-				this.ViewState["Rapor"] = ENetsisLib.Units.ENetsisLib.RetrieveObjectFromViewState(this.Request["Format"]);
+				this.FRapor = (RaporKolonlar.TRapor)DalraRoLib.Units.DalraRoLib.RetrieveObjectFromViewState(this.Request["Format"]);
+				this.ViewState["Rapor"] = DalraRoLib.Units.DalraRoLib.RetrieveObjectFromViewState(this.Request["Format"]);
 			}
 			else
 			{

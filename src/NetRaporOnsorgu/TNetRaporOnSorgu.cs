@@ -1,6 +1,6 @@
 using Borland.Delphi;
 using Borland.Vcl;
-using ENetsisLib;
+using DalraRoLib;
 using InternetLib;
 using System;
 using System.Collections;
@@ -151,13 +151,13 @@ namespace NetRaporOnsorgu
 				this.pageName = "NetRapor.aspx";
 			}
 			this.FReportFormat.ExcelMi = this.cbExcel.Checked;
-			string value = ENetsisLib.Units.ENetsisLib.SaveObjectToViewState(this.FDataSource);
-			string value2 = ENetsisLib.Units.ENetsisLib.SaveObjectToViewState(this.FReportFormat);
+			string value = DalraRoLib.Units.DalraRoLib.SaveObjectToViewState(this.FDataSource);
+			string value2 = DalraRoLib.Units.DalraRoLib.SaveObjectToViewState(this.FReportFormat);
 			this.data = (this.Page.FindControl("data") as HtmlInputHidden);
 			this.format = (this.Page.FindControl("format") as HtmlInputHidden);
 			this.data.Value = value;
 			this.format.Value = value2;
-			string script = "<SCRIPT>ReportForm.submit();ReportForm.data.value='';ReportForm.format.value='';pnlWait.style.display=" + ENetsisLib.Units.ENetsisLib.Trnk("none") + ";" + "pnlGenel.style.display=" + ENetsisLib.Units.ENetsisLib.Trnk("block") + ";</SCRIPT>";
+			string script = "<SCRIPT>ReportForm.submit();ReportForm.data.value='';ReportForm.format.value='';pnlWait.style.display=" + DalraRoLib.Units.DalraRoLib.Trnk("none") + ";" + "pnlGenel.style.display=" + DalraRoLib.Units.DalraRoLib.Trnk("block") + ";</SCRIPT>";
 			this.Page.RegisterStartupScript("OpenChild", script);
 		}
 
@@ -167,7 +167,7 @@ namespace NetRaporOnsorgu
 			{
 				if (!this.IsPostBack)
 				{
-					Hashtable parametreler = this.Application["ENetsisParams"] as Hashtable;
+					Hashtable parametreler = this.Application["DalraRoParams"] as Hashtable;
 					this.cbExcel.Checked = parametreler["TEMELICERIK"] != null && parametreler["TEMELICERIK"].ToString() != "1";
 				}
 				InternetLib.Units.InternetLib.addTableRowWithComponents(this.WorkAreaPanel.Controls[0] as System.Web.UI.WebControls.Table, this.lblExcel, this.cbExcel, null, null, null, null, null);
@@ -177,7 +177,7 @@ namespace NetRaporOnsorgu
 				this.cbExcel.Visible = false;
 			}
 			this.pnlOnSorgu.Attributes.Remove("onClick");
-			this.btnRapor.Attributes.Add("onClick", "pnlGenel.style.display=" + ENetsisLib.Units.ENetsisLib.Trnk("none") + ";" + "pnlWait.style.display=" + ENetsisLib.Units.ENetsisLib.Trnk("block") + ";");
+			this.btnRapor.Attributes.Add("onClick", "pnlGenel.style.display=" + DalraRoLib.Units.DalraRoLib.Trnk("none") + ";" + "pnlWait.style.display=" + DalraRoLib.Units.DalraRoLib.Trnk("block") + ";");
 		}
 
 		protected override void OnInit(System.EventArgs e)

@@ -1,9 +1,4 @@
 using Borland.Delphi;
-using Borland.Delphi.System;
-using Borland.Vcl.Classes;
-using Borland.Vcl.Design.DesignEditors;
-using Borland.Vcl.SysUtils;
-using Borland.Vcl.Variants;
 using NetOpenX;
 using System;
 using System.Collections;

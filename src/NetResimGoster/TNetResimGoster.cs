@@ -1,10 +1,4 @@
 using Borland.Delphi;
-using Borland.Delphi.System;
-using Borland.Vcl.Classes;
-using Borland.Vcl.Design.DesignEditors;
-using Borland.Vcl.SysUtils;
-using Borland.Vcl.Variants;
-using NetEditorTypes;
 using NetOpenX;
 using Borland.Delphi.Units;
 using DalraRoLib.Units;
@@ -14,7 +8,6 @@ using System.Web;
 using System.Web.UI;
 using System.Web.UI.WebControls;
 using System.Web.UI.HtmlControls;
-using CommonComponents;
 namespace NetResimGoster
 {
 	[Borland.Delphi.TUnitName("NetResimGoster")]

@@ -10,9 +10,6 @@ namespace NetSablonSil
     using Netsis.Portal;
     using NetOpenX;
     using CommonQuery;
-    using PortalManager.Units;
-    using PortalManager.UI.Portlets;
-    using Dalraro.Wf.Business;
     using NetsisCOMLibrary;
     using System.Runtime.CompilerServices;
     using NetBaseForm;

@@ -1,9 +1,4 @@
 using Borland.Delphi;
-using Borland.Delphi.System;
-using Borland.Vcl.Classes;
-using Borland.Vcl.Design.DesignEditors;
-using Borland.Vcl.SysUtils;
-using Borland.Vcl.Variants;
 using NetOpenX;
 using System;
 using System.Collections;
@@ -11,7 +6,6 @@ using System.Web;
 using System.Web.UI;
 using System.Web.UI.WebControls;
 using System.Web.UI.HtmlControls;
-using NetEditorTypes;
 using DalraRoLib.Units;
 using Borland.Delphi.Units;
 namespace NetSiparisBasim

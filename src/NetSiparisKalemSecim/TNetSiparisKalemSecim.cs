@@ -7,7 +7,6 @@ namespace NetSiparisKalemSecim {
     using Borland.Vcl;
     using Borland.Delphi;
     using NetMainForm;
-    using CommonQuery.Units;
 
     [TUnitNameAttribute("NetSiparisKalemSecim")]
     public partial class TNetSiparisKalemSecim : TNetMainForm {

@@ -24,7 +24,6 @@ using DalraRoLib;
 
 using System.Net.Mail;
 
-using NrpData;
 
 using Bitmap = System.Drawing.Bitmap;
 
@@ -64,13 +63,13 @@ namespace NetSiparisOzelDurum
             base.OnInit(e);
             if (Menu.Visible)
             {
-                if (DalraRoLib.DalraRoLib.FormKontrol(Application["Users"] as Hashtable, Session.SessionID, NetWebStruc.KullaniciAdi) == false)
+                if (DalraRoLib.Units.DalraRoLib.FormKontrol(Application["Users"] as Hashtable, Session.SessionID, NetWebStruc.KullaniciAdi) == false)
                 {
                     Response.Redirect("../giris/NetAnaForm.aspx");
                     return;
                 }
 
-                if (!(Session["KulSirket"] as NetOpenX.Sirket).HakKontrol(DalraRoLib.DalraRoLib.DALRARO_MODULNO, 1,
+                if (!(Session["KulSirket"] as NetOpenX.Sirket).HakKontrol(DalraRoLib.Units.DalraRoLib.DALRARO_MODULNO, 1,
                     NetOpenX.TNXHakTipi.haNormal))
                 {
                     Response.Redirect("../giris/NetAnaForm.aspx");

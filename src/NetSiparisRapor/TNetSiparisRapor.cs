@@ -6,17 +6,13 @@ namespace NetSiparisRapor
 	using Borland.Delphi;
 	using Borland.Vcl;
 	using Borland.Vcl.Units;
-	using CommonQuery.Units;
 	using CommonQuery;
-	using MessagesLib.Units;
 	using RaporKolonlar;
 	using System.Web;
 	using System.Web.UI;
 	using System.Web.UI.WebControls;
 	using System.Web.UI.HtmlControls;
-	using PortalManager;
 	using DevExpress.Web.ASPxDataControls;
-	using DevExpress.Web.ASPxGridView;
 	using System.Web.UI.WebControls.WebParts;
 	using InternetLib.Units;
 	using DalraRoLib.Units;

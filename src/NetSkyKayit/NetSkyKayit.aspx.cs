@@ -9,13 +9,10 @@ using System.Web.UI.WebControls.WebParts;
 using NetOpenX;
 using DalraRoLib;
 using NetBaseForm;
-using NetTutusForm;
 using InternetLib;
-using NetWebLogin;
 using Borland.Delphi;
 using Borland.Vcl;
 using NetMainForm;
-using NetWebFirma;
 using Netsis;
 
 

@@ -73,7 +73,7 @@ namespace NetSkyMrk
 			skyCevapGercekGun = 0;
 			SortedList chartValues = new SortedList();
 			//port boyut ayarlarını çek
-			SqlStr = " SELECT * FROM ENETPORTLETTRA WHERE PORTLETGUID = " + EDorlevelLib.Units.EDorlevelLib.Trnk("1D9DA8AE-0FA5-41D3-B8B0-AA8E4DBD6133");
+			SqlStr = " SELECT * FROM ENETPORTLETTRA WHERE PORTLETGUID = " + DalraRoLib.Units.DalraRoLib.Trnk("1D9DA8AE-0FA5-41D3-B8B0-AA8E4DBD6133");
 			try
 			{
 				rs.Ac(SqlStr);
@@ -110,7 +110,7 @@ namespace NetSkyMrk
 			// An open complaint is overdue once its date plus the period is before today. With a
 			// period of 5, a complaint from the 1st is still within the period on the 6th and
 			// overdue from the 7th. Sum(1) counts every row whatever its status.
-			SqlStr = "Select " + "Sum(Case When (Durumu = " + EDorlevelLib.Units.EDorlevelLib.Trnk("A") + " ) And " + "(Sikayet_Tarihi + " + Borland.Vcl.Units.SysUtils.IntToStr(skyCevapGercekGun) + " <" + this.GetToday() + ") Then 1 Else 0 End) GunuGecmisASkySay" + ",Sum(Case When (Durumu = " + EDorlevelLib.Units.EDorlevelLib.Trnk("A") + " ) And " + "(Sikayet_Tarihi + " + Borland.Vcl.Units.SysUtils.IntToStr(skyCevapGercekGun) + " >=" + this.GetToday() + ") Then 1 Else 0 End) GunuGecmemisASkySay" + ",Sum(Case When Durumu = " + EDorlevelLib.Units.EDorlevelLib.Trnk("A") + " Then 1 Else 0 End) TopASkySay" + ",Sum(Case When Durumu = " + EDorlevelLib.Units.EDorlevelLib.Trnk("K") + " Then 1 Else 0 End) TopKSkySay" + ",Sum(1) TopSkySay" + " From CrmSkySabit";
+			SqlStr = "Select " + "Sum(Case When (Durumu = " + DalraRoLib.Units.DalraRoLib.Trnk("A") + " ) And " + "(Sikayet_Tarihi + " + Borland.Vcl.Units.SysUtils.IntToStr(skyCevapGercekGun) + " <" + this.GetToday() + ") Then 1 Else 0 End) GunuGecmisASkySay" + ",Sum(Case When (Durumu = " + DalraRoLib.Units.DalraRoLib.Trnk("A") + " ) And " + "(Sikayet_Tarihi + " + Borland.Vcl.Units.SysUtils.IntToStr(skyCevapGercekGun) + " >=" + this.GetToday() + ") Then 1 Else 0 End) GunuGecmemisASkySay" + ",Sum(Case When Durumu = " + DalraRoLib.Units.DalraRoLib.Trnk("A") + " Then 1 Else 0 End) TopASkySay" + ",Sum(Case When Durumu = " + DalraRoLib.Units.DalraRoLib.Trnk("K") + " Then 1 Else 0 End) TopKSkySay" + ",Sum(1) TopSkySay" + " From CrmSkySabit";
 			
 			// The aggregate has no GROUP BY and returns a single row, so the loop body runs once
 			// and the fixed chart keys are added only once.
@@ -161,15 +161,15 @@ namespace NetSkyMrk
 		internal String GetToday()
 		{
 			String result = "";
-			NetOpenX.TVTTipi VTTip = EDorlevelLib.Units.EDorlevelLib.VTTipi();
+			NetOpenX.TVTTipi VTTip = DalraRoLib.Units.DalraRoLib.VTTipi();
 			
 			if (VTTip == NetOpenX.TVTTipi.vtOracle)
 			{
-				result = "TO_DATE(" + EDorlevelLib.Units.EDorlevelLib.Trnk(this.Doldur_Chr(Borland.Vcl.Units.SysUtils.IntToStr(this.Day(Borland.Vcl.Units.SysUtils.Date())), 2, '0') + '-' + this.Doldur_Chr(Borland.Vcl.Units.SysUtils.IntToStr(this.Month(Borland.Vcl.Units.SysUtils.Date())), 2, '0') + '-' + this.Doldur_Chr(Borland.Vcl.Units.SysUtils.IntToStr(this.Year(Borland.Vcl.Units.SysUtils.Date())), 4, '0')) + ',' + EDorlevelLib.Units.EDorlevelLib.Trnk("DD-MM-YYYY") + ')';
+				result = "TO_DATE(" + DalraRoLib.Units.DalraRoLib.Trnk(this.Doldur_Chr(Borland.Vcl.Units.SysUtils.IntToStr(this.Day(Borland.Vcl.Units.SysUtils.Date())), 2, '0') + '-' + this.Doldur_Chr(Borland.Vcl.Units.SysUtils.IntToStr(this.Month(Borland.Vcl.Units.SysUtils.Date())), 2, '0') + '-' + this.Doldur_Chr(Borland.Vcl.Units.SysUtils.IntToStr(this.Year(Borland.Vcl.Units.SysUtils.Date())), 4, '0')) + ',' + DalraRoLib.Units.DalraRoLib.Trnk("DD-MM-YYYY") + ')';
 			}
 			else
 			{
-				result = EDorlevelLib.Units.EDorlevelLib.Trnk(Srkt.DateToDBStr((DateTime) Borland.Vcl.Units.SysUtils.Date()));
+				result = DalraRoLib.Units.DalraRoLib.Trnk(Srkt.DateToDBStr((DateTime) Borland.Vcl.Units.SysUtils.Date()));
 			}
 			return result;
 		}
@@ -243,7 +243,7 @@ namespace NetSkyMrk
 		/// </summary>
 		private SortedList GrafikDeger(SortedList Liste, String Baslik)
 		{
-			Liste.Add(EDorlevelLib.Units.EDorlevelLib.GRAFIK_BASLIK_DEGER, Baslik);
+			Liste.Add(DalraRoLib.Units.DalraRoLib.GRAFIK_BASLIK_DEGER, Baslik);
 			
 			return Liste;
 		}

@@ -6,15 +6,12 @@ using System.Web.UI;
 using System.Web.UI.WebControls;
 using System.Web.UI.HtmlControls;
 using DevExpress;
-using NetGuideLib;
 using NetRaporOnsorgu;
 using DalraRoLib.Units;
-using NetsisConnectLib.Units;
 using NetMainForm;
 using InternetLib.Units;
 using NetOpenX;
 using UNT_NetGuide;
-using NetStokSabitRapor.Units;
 
 namespace NetStokSabitRapor
 {

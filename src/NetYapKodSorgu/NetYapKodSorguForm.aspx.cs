@@ -24,7 +24,6 @@ using DalraRoLib;
 
 using System.Net.Mail;
 
-using NrpData;
 
 using Bitmap = System.Drawing.Bitmap;
 
@@ -108,7 +107,7 @@ namespace NetYapKodSorgu
                     if (!string.IsNullOrEmpty(Request[Convert.ToString(EsnStk.Ozellikler[(int)j]) + ":" + Convert.ToString(i)]))
                     {
                         Kisit.Ozellik = Convert.ToString(EsnStk.Ozellikler[(int)j]);
-                        Kisit.Kisit = "(" + Consts.OzKol + "=" + DalraRoLib.DalraRoLib.Trnk(Convert.ToString(EsnStk.Ozellikler[(int)j])) + " AND " + Consts.DegerKol + "=" + DalraRoLib.DalraRoLib.Trnk(Convert.ToString(EsnStk.OzellikDegerleri[Kisit.Ozellik + Convert.ToString(i)])) + ")";
+                        Kisit.Kisit = "(" + Consts.OzKol + "=" + DalraRoLib.Units.DalraRoLib.Trnk(Convert.ToString(EsnStk.Ozellikler[(int)j])) + " AND " + Consts.DegerKol + "=" + DalraRoLib.Units.DalraRoLib.Trnk(Convert.ToString(EsnStk.OzellikDegerleri[Kisit.Ozellik + Convert.ToString(i)])) + ")";
                         KisitlarListesi.Add(Kisit);
                         bulundu = true;
                     }
@@ -126,7 +125,7 @@ namespace NetYapKodSorgu
 
 
             string s = "<script language=javascript>" +
-                "parent.Secim.location.href = " + DalraRoLib.DalraRoLib.Trnk("NetYapKodSecim.aspx") + ";</script>";
+                "parent.Secim.location.href = " + DalraRoLib.Units.DalraRoLib.Trnk("NetYapKodSecim.aspx") + ";</script>";
             Page.RegisterClientScriptBlock("SecimGuncelle", s);
         }
 

@@ -7,7 +7,6 @@ using System.Web.UI.WebControls.WebParts;
 using NetOpenX;
 using InternetLib;
 using NetBaseForm;
-using NetTutusForm;
 
 
 namespace UntBscRapor

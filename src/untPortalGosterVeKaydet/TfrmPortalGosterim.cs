@@ -9,9 +9,6 @@ namespace untPortalGosterVeKaydet
     using Netsis.Portal;
     using NetOpenX;
     using CommonQuery;
-    using PortalManager.Units;
-    using PortalManager.UI.Portlets;
-    using Dalraro.Wf.Business;
     using Borland.Vcl.Units;
     using NetsisCOMLibrary;
     using System.Runtime.CompilerServices;

@@ -11,9 +11,6 @@ namespace untPortalMain
     using Netsis.Portal;
     using NetOpenX;
     using CommonQuery;
-    using PortalManager.Units;
-    using PortalManager.UI.Portlets;
-    using Dalraro.Wf.Business;
     using NetsisCOMLibrary;
     using Borland.Vcl.Units;
     using System.Runtime.CompilerServices;

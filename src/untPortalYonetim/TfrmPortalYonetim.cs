@@ -10,10 +10,7 @@ namespace untPortalYonetim
     using Netsis.Portal;
     using NetOpenX;
     using CommonQuery;
-    using PortalManager.Units;
-    using PortalManager.UI.Portlets;
     using NetsisCOMLibrary;
-    using Dalraro.Wf.Business;
     using Borland.Vcl.Units;
     using System.Runtime.CompilerServices;
     using DevExpress.Web;

@@ -137,7 +137,7 @@ namespace Dorlevel.Portlet
                              + " INNER JOIN PRJKUMULETRA ON( "
                              + " (TMPPRJKUMULE.RAPORKOD = PRJKUMULETRA.RAPORKOD ) AND "
                              + " ( TMPPRJKUMULE.SIRANO = PRJKUMULETRA.SIRANO ) " + " ) "
-                             + " WHERE TMPPRJKUMULE.RAPORKOD =" + EDorlevelLib.Units.EDorlevelLib.Trnk(RapKod)
+                             + " WHERE TMPPRJKUMULE.RAPORKOD =" + DalraRoLib.Units.DalraRoLib.Trnk(RapKod)
                              + " ORDER BY PRJKUMULETRA.INOUT ASC";
 
 
@@ -176,13 +176,13 @@ namespace Dorlevel.Portlet
 
                 // Each title goes into its own list under the GRAFIK_BASLIK_DEGER key, after the
                 // data rows. A row whose IOACIKLAMA equals that key makes this Add throw.
-                TutarPieDegerler.Add(EDorlevelLib.Units.EDorlevelLib.GRAFIK_BASLIK_DEGER, "GİRİŞ TUTAR");
-                MiktarPieDegerler.Add(EDorlevelLib.Units.EDorlevelLib.GRAFIK_BASLIK_DEGER, "GİRİŞ MİKTAR");
-                FirmaDovTutPieDegerler.Add(EDorlevelLib.Units.EDorlevelLib.GRAFIK_BASLIK_DEGER, "GİRİŞ FİRMA DÖVİZ TUTARI");
+                TutarPieDegerler.Add(DalraRoLib.Units.DalraRoLib.GRAFIK_BASLIK_DEGER, "GİRİŞ TUTAR");
+                MiktarPieDegerler.Add(DalraRoLib.Units.DalraRoLib.GRAFIK_BASLIK_DEGER, "GİRİŞ MİKTAR");
+                FirmaDovTutPieDegerler.Add(DalraRoLib.Units.DalraRoLib.GRAFIK_BASLIK_DEGER, "GİRİŞ FİRMA DÖVİZ TUTARI");
 
-                TutarPieDegerlerOut.Add(EDorlevelLib.Units.EDorlevelLib.GRAFIK_BASLIK_DEGER, "ÇIKIŞ TUTAR");
-                MiktarPieDegerlerOut.Add(EDorlevelLib.Units.EDorlevelLib.GRAFIK_BASLIK_DEGER, "ÇIKIŞ MİKTAR");
-                FirmaDovTutPieDegerlerOut.Add(EDorlevelLib.Units.EDorlevelLib.GRAFIK_BASLIK_DEGER, "ÇIKIŞ FİRMA DÖVİZ TUTARI");
+                TutarPieDegerlerOut.Add(DalraRoLib.Units.DalraRoLib.GRAFIK_BASLIK_DEGER, "ÇIKIŞ TUTAR");
+                MiktarPieDegerlerOut.Add(DalraRoLib.Units.DalraRoLib.GRAFIK_BASLIK_DEGER, "ÇIKIŞ MİKTAR");
+                FirmaDovTutPieDegerlerOut.Add(DalraRoLib.Units.DalraRoLib.GRAFIK_BASLIK_DEGER, "ÇIKIŞ FİRMA DÖVİZ TUTARI");
 
                 #endregion
                 // Each VK value is the session key of the list added below.

@@ -1,7 +1,7 @@
 namespace EsnekStok.Units
 {
 	using System.Web;
-	using ENetsisLib;
+	using DalraRoLib;
 	using Borland.Delphi;
 
 	public sealed class EsnekStok
@@ -19,7 +19,7 @@ namespace EsnekStok.Units
 		{
 			// System and ENetsisLib are initialized before this unit's own initialization.
 			System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(Borland.Delphi.Units.System).TypeHandle);
-			System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(ENetsisLib.Units.ENetsisLib).TypeHandle);
+			System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(DalraRoLib.Units.DalraRoLib).TypeHandle);
 			EsnekStok.InitializeUnit();
 		}
 	}

@@ -14,7 +14,7 @@ namespace InternetLib.Units
 		{
 			// System and ENetsisLib must be initialized before any helper here runs.
 			System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(Borland.Delphi.Units.System).TypeHandle);
-			System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(ENetsisLib.Units.ENetsisLib).TypeHandle);
+			System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(DalraRoLib.Units.DalraRoLib).TypeHandle);
 			InternetLib.InitializeUnit();
 		}
 
@@ -138,7 +138,7 @@ namespace InternetLib.Units
 			DropDownList addComboResult = default;
 			DropDownList drpDown = default;
 			System.UInt16 I = 0;
-			ENetsisLib.TIsimKod K = default;
+			DalraRoLib.TIsimKod K = default;
 
 			// Every call builds a new list and also hands it back through combo. An empty
 			// ItemsList gives an empty list without the style.
@@ -161,7 +161,7 @@ namespace InternetLib.Units
 						StopIndex++;
 						do
 						{
-							K = ((ENetsisLib.TIsimKod) ItemsList[I]);
+							K = ((DalraRoLib.TIsimKod) ItemsList[I]);
 							drpDown.Items.Add(K.Kod + "-" + K.Ad);
 							// The list was empty before the loop, so Items[I] is the item just
 							// added. Its text is "Kod-Ad" and its value is Kod.
@@ -238,7 +238,7 @@ namespace InternetLib.Units
 		public static void fillCombo(System.Collections.ArrayList ItemsList, ref HtmlSelect combo, string SecilecekDeger = "", bool optYapi = true, bool KodYaz = true)
 		{
 			System.Int32 I = 0;
-			ENetsisLib.TIsimKod K = default;
+			DalraRoLib.TIsimKod K = default;
 
 			combo.Items.Clear();
 			if (ItemsList.Count > 0)
@@ -255,7 +255,7 @@ namespace InternetLib.Units
 							// entries are strings and each value is the item's position as text.
 							if (optYapi)
 							{
-								K = ((ENetsisLib.TIsimKod) ItemsList[I]);
+								K = ((DalraRoLib.TIsimKod) ItemsList[I]);
 								if (KodYaz)
 								{
 									combo.Items.Add(K.Kod + "-" + K.Ad);

@@ -7,7 +7,7 @@ namespace MagazaLib.Units
 	using System.Web.UI;
 	using Borland.Vcl;
 	using NetOpenX;
-	using ENetsisLib;
+	using DalraRoLib;
 	using Borland.Delphi;
 	using Borland.Vcl.Units;
 
@@ -21,7 +21,7 @@ namespace MagazaLib.Units
 				// WITH(NOLOCK) reads without shared locks, so uncommitted price changes can be
 				// seen. A row applies to FiyatGrubu or to no group, and only when it is valid on
 				// BasTar.
-				string Str = "SELECT STOKFIAT.* FROM STOKFIAT WITH(NOLOCK)" + "WHERE STOKFIAT.STOKKODU = " + ENetsisLib.Units.ENetsisLib.Trnk(StokKodu) + "AND STOKFIAT.A_S=" + ENetsisLib.Units.ENetsisLib.Trnk(System.Convert.ToString(A_S)) + "AND ((STOKFIAT.FIYATGRUBU = " + ENetsisLib.Units.ENetsisLib.Trnk(FiyatGrubu) + ") OR (STOKFIAT.FIYATGRUBU IS NULL))" + "AND STOKFIAT.BASTAR <= " + ENetsisLib.Units.ENetsisLib.Trnk(BasTar) + "AND ((STOKFIAT.BITTAR Is Null) Or (STOKFIAT.BITTAR >= " + ENetsisLib.Units.ENetsisLib.Trnk(BasTar) + "))";
+				string Str = "SELECT STOKFIAT.* FROM STOKFIAT WITH(NOLOCK)" + "WHERE STOKFIAT.STOKKODU = " + DalraRoLib.Units.DalraRoLib.Trnk(StokKodu) + "AND STOKFIAT.A_S=" + DalraRoLib.Units.DalraRoLib.Trnk(System.Convert.ToString(A_S)) + "AND ((STOKFIAT.FIYATGRUBU = " + DalraRoLib.Units.DalraRoLib.Trnk(FiyatGrubu) + ") OR (STOKFIAT.FIYATGRUBU IS NULL))" + "AND STOKFIAT.BASTAR <= " + DalraRoLib.Units.DalraRoLib.Trnk(BasTar) + "AND ((STOKFIAT.BITTAR Is Null) Or (STOKFIAT.BITTAR >= " + DalraRoLib.Units.DalraRoLib.Trnk(BasTar) + "))";
 
 				((INetRS) RS).Ac(Str);
 				// Only the first returned row is read. FIYAT2 to FIYAT4 fill the three discounts.
@@ -64,14 +64,14 @@ namespace MagazaLib.Units
 			string SubeKod = default;
 			// Finds the store by the order's customer code. If none matches, SubeKod keeps its
 			// default and the suggestion query uses that.
-			string SQLSTR = "SELECT * FROM MAGAZALAR WHERE CARIKOD=" + ENetsisLib.Units.ENetsisLib.Trnk(((IFatUst) ((IFatura) Sip).Ust()).CariKod) + "";
+			string SQLSTR = "SELECT * FROM MAGAZALAR WHERE CARIKOD=" + DalraRoLib.Units.DalraRoLib.Trnk(((IFatUst) ((IFatura) Sip).Ust()).CariKod) + "";
 			((INetRS) RS0).Ac(SQLSTR);
 			if (!((INetRS) RS0).EOF)
 			{
 				SubeKod = ((INetField) ((INetRS) RS0).FieldByName("SUBEKODU")).AsString;
 			}
 			((IFatUst) ((IFatura) Sip).Ust()).SIPARIS_TEST = DateTime.Today.AddDays(1);
-			SQLSTR = "SELECT * FROM MAGSIPONERI WHERE SUBE_KODU=" + ENetsisLib.Units.ENetsisLib.Trnk(SubeKod) + "";
+			SQLSTR = "SELECT * FROM MAGSIPONERI WHERE SUBE_KODU=" + DalraRoLib.Units.DalraRoLib.Trnk(SubeKod) + "";
 			((INetRS) RS0).Ac(SQLSTR);
 			while (!((INetRS) RS0).EOF)
 			{
@@ -99,7 +99,7 @@ namespace MagazaLib.Units
 		{
 			System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(Borland.Delphi.Units.System).TypeHandle);
 			System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(Borland.Vcl.Units.Classes).TypeHandle);
-			System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(ENetsisLib.Units.ENetsisLib).TypeHandle);
+			System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(DalraRoLib.Units.DalraRoLib).TypeHandle);
 			MagazaLib.InitializeUnit();
 		}
 	}

@@ -1,6 +1,5 @@
 namespace NetBaseForm.Units
 {
-	using PortalManager;
 	using System.Web;
 	using System.Web.UI;
 	using System.Web.UI.HtmlControls;
@@ -24,7 +23,7 @@ namespace NetBaseForm.Units
 			// System, SysUtils and ENetsisLib are initialized before this unit.
 			System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(Borland.Delphi.Units.System).TypeHandle);
 			System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(Borland.Vcl.Units.SysUtils).TypeHandle);
-			System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(ENetsisLib.Units.ENetsisLib).TypeHandle);
+			System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(DalraRoLib.Units.DalraRoLib).TypeHandle);
 			NetBaseForm.InitializeUnit();
 		}
 	}

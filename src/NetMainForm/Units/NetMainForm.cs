@@ -1,6 +1,5 @@
 namespace NetMainForm.Units
 {
-	using PortalManager;
 	using System.Web;
 	using System.Web.SessionState;
 	using System.Web.UI;
@@ -23,7 +22,7 @@ namespace NetMainForm.Units
 			// NetMenuControl and NetMainForm reference each other. Whichever starts first sees the
 			// other partly initialized.
 			System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(Borland.Delphi.Units.System).TypeHandle);
-			System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(ENetsisLib.Units.ENetsisLib).TypeHandle);
+			System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(DalraRoLib.Units.DalraRoLib).TypeHandle);
 			System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(NetMenuControl.Units.NetMenuControl).TypeHandle);
 			System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(NetBaseForm.Units.NetBaseForm).TypeHandle);
 			NetMainForm.InitializeUnit();

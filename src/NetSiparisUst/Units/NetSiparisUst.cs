@@ -6,7 +6,7 @@ namespace NetSiparisUst.Units
 	using System.Web.UI.HtmlControls;
 	using System.Web.UI.WebControls;
 	using NetOpenX;
-	using ENetsisLib;
+	using DalraRoLib;
 	using Borland.Delphi;
 	using Borland.Vcl;
 	using Netsis.Siparis.Units;
@@ -32,7 +32,7 @@ namespace NetSiparisUst.Units
 			System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(NetMainForm.Units.NetMainForm).TypeHandle);
 			System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(UNT_NetGuide.Units.UNT_NetGuide).TypeHandle);
 			System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(InternetLib.Units.InternetLib).TypeHandle);
-			System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(ENetsisLib.Units.ENetsisLib).TypeHandle);
+			System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(DalraRoLib.Units.DalraRoLib).TypeHandle);
 			System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(MagazaLib.Units.MagazaLib).TypeHandle);
 			System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(Netsis.Siparis.Units.Sablon).TypeHandle);
 			System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(untBelsalorLib.Units.untBelsalorLib).TypeHandle);

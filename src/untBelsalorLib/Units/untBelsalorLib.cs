@@ -2,7 +2,7 @@ namespace untBelsalorLib.Units
 {
 	using Global.Units;
 	using System;
-	using ENetsisLib;
+	using DalraRoLib;
 	using System.Web.UI;
 	using System.Web.UI.WebControls;
 	using NetOpenX;
@@ -19,7 +19,7 @@ namespace untBelsalorLib.Units
 			System.Collections.ArrayList KosulTipleriniAlResult = default;
 			System.Collections.ArrayList List = new System.Collections.ArrayList();
 
-			ENetsisLib.TIsimKod Kdt = default;
+			DalraRoLib.TIsimKod Kdt = default;
             NetRS Q = ((IKernel) Krnl).yeniNetRS(Srkt);
 			((INetRS) Q).Ac("SELECT KOSTIPKODU, ACIKLAMA FROM KOSTIPMAS ORDER BY ACIKLAMA");
 			while (!((INetRS) Q).EOF)
@@ -38,7 +38,7 @@ namespace untBelsalorLib.Units
 		public static void FillComboItemsAndValues(System.Collections.ArrayList ItemsList, ref DropDownList Combo)
 		{
 			System.UInt16 I = 0;
-			ENetsisLib.TIsimKod Kdt = default;
+			DalraRoLib.TIsimKod Kdt = default;
 
 			// This uses the same "Kod-Ad" text and Kod value as addCombo, but it clears and fills
 			// the existing list in place.
@@ -52,7 +52,7 @@ namespace untBelsalorLib.Units
                     StopIndex++;
 					do
 					{
-						Kdt = ((ENetsisLib.TIsimKod) ItemsList[I]);
+						Kdt = ((DalraRoLib.TIsimKod) ItemsList[I]);
 						Combo.Items.Add(Kdt.Kod + "-" + Kdt.Ad);
 						Combo.Items[I].Value = Kdt.Kod;
 						I++;
@@ -70,7 +70,7 @@ namespace untBelsalorLib.Units
 			// no end date or ends today or later, and is not closed (KAPATILMIS 'H'). It must also
 			// either match STSABIT on the field that KOSRAPORKODU 1 to 7 picks, or name the stock
 			// code directly.
-			BelsalorSQLKisitResult = " AND ( (SELECT COUNT(*) FROM KOSULMAS KMAS, KOSDETAY KDET " + " WHERE KMAS.KOSUL_KOD = KDET.KOSUL_KOD " + " AND KMAS.KOSUL_KOD = " + ENetsisLib.Units.ENetsisLib.Trnk(KosKod) + " " + " AND BASLANGICTARIHI <= " + ENetsisLib.Units.ENetsisLib.dbToday() + " " + " AND ((BITISTARIHI IS NULL) OR (BITISTARIHI >= " + ENetsisLib.Units.ENetsisLib.dbToday() + ")) " + "  AND KAPATILMIS=" + ENetsisLib.Units.ENetsisLib.Trnk("H") + " " + " AND (" + "       ((KOSRAPORKODU = 1) AND (RAPORKODU = STSABIT.GRUP_KODU))" + "       OR" + "       ((KOSRAPORKODU = 2) AND (RAPORKODU = STSABIT.KOD_1))" + "       OR" + "       ((KOSRAPORKODU = 3) AND (RAPORKODU = STSABIT.KOD_2))" + "       OR" + "       ((KOSRAPORKODU = 4) AND (RAPORKODU = STSABIT.FIYATKODU))" + "       OR" + "       ((KOSRAPORKODU = 5) AND (RAPORKODU = STSABIT.KOD_3))" + "       OR" + "       ((KOSRAPORKODU = 6) AND (RAPORKODU = STSABIT.KOD_4))" + "       OR" + "       ((KOSRAPORKODU = 7) AND (RAPORKODU = STSABIT.KOD_5))" + "       OR" + "       ((STOKKODU IS NOT NULL) AND (STOKKODU = STSABIT.STOK_KODU))" + "      )" + " ) > 0" + ")";
+			BelsalorSQLKisitResult = " AND ( (SELECT COUNT(*) FROM KOSULMAS KMAS, KOSDETAY KDET " + " WHERE KMAS.KOSUL_KOD = KDET.KOSUL_KOD " + " AND KMAS.KOSUL_KOD = " + DalraRoLib.Units.DalraRoLib.Trnk(KosKod) + " " + " AND BASLANGICTARIHI <= " + DalraRoLib.Units.DalraRoLib.dbToday() + " " + " AND ((BITISTARIHI IS NULL) OR (BITISTARIHI >= " + DalraRoLib.Units.DalraRoLib.dbToday() + ")) " + "  AND KAPATILMIS=" + DalraRoLib.Units.DalraRoLib.Trnk("H") + " " + " AND (" + "       ((KOSRAPORKODU = 1) AND (RAPORKODU = STSABIT.GRUP_KODU))" + "       OR" + "       ((KOSRAPORKODU = 2) AND (RAPORKODU = STSABIT.KOD_1))" + "       OR" + "       ((KOSRAPORKODU = 3) AND (RAPORKODU = STSABIT.KOD_2))" + "       OR" + "       ((KOSRAPORKODU = 4) AND (RAPORKODU = STSABIT.FIYATKODU))" + "       OR" + "       ((KOSRAPORKODU = 5) AND (RAPORKODU = STSABIT.KOD_3))" + "       OR" + "       ((KOSRAPORKODU = 6) AND (RAPORKODU = STSABIT.KOD_4))" + "       OR" + "       ((KOSRAPORKODU = 7) AND (RAPORKODU = STSABIT.KOD_5))" + "       OR" + "       ((STOKKODU IS NOT NULL) AND (STOKKODU = STSABIT.STOK_KODU))" + "      )" + " ) > 0" + ")";
 			return BelsalorSQLKisitResult;
 		}
 
@@ -81,7 +81,7 @@ namespace untBelsalorLib.Units
 		static untBelsalorLib()
 		{
 			System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(Borland.Delphi.Units.System).TypeHandle);
-			System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(ENetsisLib.Units.ENetsisLib).TypeHandle);
+			System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(DalraRoLib.Units.DalraRoLib).TypeHandle);
 			untBelsalorLib.InitializeUnit();
 		}
 	}

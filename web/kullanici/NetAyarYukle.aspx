@@ -1,0 +1,2 @@
+<%@ Page Language="C#" Inherits="NetAyarYukle.TNetAyarYukle" %>
+<form id="NetForm" runat="server"></form>
