@@ -141,7 +141,8 @@ namespace NetOpenX
     {
       try
       {
-        var posta = new MailMessage(ConfigurationManager.AppSettings["NetOpenX.PostaAdresi"], kime, konu, govde);
+        var posta = new MailMessage(ConfigurationManager.AppSettings["NetOpenX.PostaAdresi"], kime, konu, govde)
+          { IsBodyHtml = govde.TrimStart().StartsWith("<") };
         if (bilgi != "") posta.CC.Add(bilgi);
         if (ek != "") posta.Attachments.Add(new Attachment(ek));
         var smtp = new SmtpClient { DeliveryMethod = SmtpDeliveryMethod.SpecifiedPickupDirectory,

@@ -1,1 +1,1 @@
-<%@ Page Language="C#" Inherits="Default.TDefault" %>
+<%@ Page Language="C#" AutoEventWireup="false" Inherits="Default.TDefault" %>

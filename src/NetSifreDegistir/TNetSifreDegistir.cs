@@ -8,8 +8,6 @@ namespace NetSifreDegistir
 	using System.Web.UI;
 	using System.Web.UI.WebControls;
 	using System.Web.UI.HtmlControls;
-	using CommonQuery;
-	using DalraRoLib.Units;
 	using NetMainForm;
 	using NetsisCOMLibrary;
 	using Borland.Delphi;
@@ -51,6 +49,35 @@ namespace NetSifreDegistir
 			{
 				Response.Redirect("../giris/NetAnaForm.aspx");
 			}
+		}
+
+		/// <summary>
+		/// The old password must be the user's and the new one must be typed the same twice; then
+		/// the new password, the secret question and its answer are saved and the must-change flag
+		/// is cleared, so the menu shows again.
+		/// </summary>
+		private void btnDegistir_Click(object sender, System.EventArgs e)
+		{
+			NetOpenX.NetRS RS = Krnl.yeniNetRS(Application["Sirket"] as NetOpenX.Sirket);
+			RS.Ac("SELECT 1 FROM ENETKULLANICI WHERE KULLANICINO = @p0 AND SIFRE = @p1", NetWebStruc.KullaniciNo, txtEskiSifre.Text);
+			if (RS.EOF)
+			{
+				DalraRoLib.Units.DalraRoLib.showNetMesaj(this, "Eski şifreniz hatalı.");
+			}
+			else if (txtYeniSifre.Text == "" || txtYeniSifre.Text != txtYeniSifreTekrar.Text)
+			{
+				DalraRoLib.Units.DalraRoLib.showNetMesaj(this, "Yeni şifre ile tekrarı aynı değil.");
+			}
+			else
+			{
+				RS.Calistir("UPDATE ENETKULLANICI SET SIFRE = @p0, GIZLISORU = @p1, GIZLICEVAP = @p2, SIFREDEGISTIR = '0' WHERE KULLANICINO = @p3",
+					txtYeniSifre.Text, txtGizliSoru.Text, txtGizliCevap.Text, NetWebStruc.KullaniciNo);
+				NetWebStruc.DuzSifre = txtYeniSifre.Text;
+				NetWebStruc.SifreDegistirmeli = "0";
+				Menu.Visible = true;
+				DalraRoLib.Units.DalraRoLib.showNetMesaj(this, "Şifreniz değiştirildi.");
+			}
+			RS.Kapat();
 		}
 
 		static TNetSifreDegistir()

@@ -76,8 +76,8 @@ namespace NetSifreUnuttum
 				{
 					if ( Srkt.EPostaGonder(Session["SIFRE_EMAIL"].ToString(), "", "E-Netsis Şifreniz", "", sbMailBody.ToString()))
 					{
-						DalraRoLib.Units.DalraRoLib.showNetMesaj(this.Page, "Þifreniz e-posta adresinize gönderilmiştir.");
-						Response.Redirect("..\\giris\\NetAnaForm.aspx");
+						DalraRoLib.Units.DalraRoLib.showNetMesaj(this.Page, "Şifreniz e-posta adresinize gönderilmiştir.");
+						ClientScript.RegisterStartupScript(GetType(), "Giris", "<script>window.location.href='../giris/NetAnaForm.aspx';</script>");
 					}
 					else
 					{
@@ -86,9 +86,31 @@ namespace NetSifreUnuttum
 				}
 				else
 				{
-					DalraRoLib.Units.DalraRoLib.showNetMesaj(this.Page, "E-Posta adresiniz tanımlanmamış. /n Lütfen sistem yöneticisi ile görüşünüz.");
+					DalraRoLib.Units.DalraRoLib.showNetMesaj(this.Page, "E-Posta adresiniz tanımlanmamış. \n Lütfen sistem yöneticisi ile görüşünüz.");
 				}
 			}
+		}
+		/// <summary>
+		/// Finds the user by name and asks the secret question, keeping the password, the answer
+		/// and the e-mail address in the session; an unknown user gets Hata.
+		/// </summary>
+		void KullaniciKontrol()
+		{
+			NetOpenX.NetRS RS = Krnl.yeniNetRS(Srkt);
+			RS.Ac("SELECT KULLANICIADI, SIFRE, GIZLISORU, GIZLICEVAP, EPOSTA FROM ENETKULLANICI WHERE UPPER(KULLANICIADI) = UPPER(@p0)", txtKullaniciAdi.Text.Trim());
+			if (RS.EOF)
+			{
+				Hata();
+				return;
+			}
+			Session["SIFRE"] = RS.FieldByName("SIFRE").AsString;
+			Session["SIFRE_CVP"] = RS.FieldByName("GIZLICEVAP").AsString;
+			Session["SIFRE_EMAIL"] = RS.FieldByName("EPOSTA").AsString == "" ? null : RS.FieldByName("EPOSTA").AsString;
+			ltrKullaniciAdi.Text = RS.FieldByName("KULLANICIADI").AsString;
+			ltrGizliSoru.Text = HttpUtility.HtmlEncode(RS.FieldByName("GIZLISORU").AsString);
+			RS.Kapat();
+			pnlKullaniciAdi.Visible = false;
+			pnlSoruCevap.Visible = true;
 		}
 		void Hata()
 		{

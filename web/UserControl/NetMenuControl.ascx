@@ -1,4 +1,4 @@
-<%@ Control Language="C#" Inherits="NetMenuControl.TNetMenuControl" %>
+<%@ Control Language="C#" AutoEventWireup="false" Inherits="NetMenuControl.TNetMenuControl" %>
 <%@ Register TagPrefix="dxnb" Namespace="DevExpress.Web.NavBar" Assembly="stubs" %>
 <%-- The code addresses groups and items by position: keep their order. --%>
 <dxnb:NavBar id="nbMenu" runat="server">

@@ -1,4 +1,4 @@
-<%@ Page Language="C#" Inherits="NetAnaForm.TNetAnaForm" %>
+<%@ Page Language="C#" AutoEventWireup="false" Inherits="NetAnaForm.TNetAnaForm" %>
 <%@ Register TagPrefix="dxnb" Namespace="DevExpress.Web.NavBar" Assembly="stubs" %>
 <html>
 <head><title>Dorlevel E-Ticaret Uygulamaları</title></head>

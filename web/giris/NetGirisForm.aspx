@@ -1,4 +1,4 @@
-<%@ Page Language="C#" Inherits="NetGirisForm.TNetGirisFrm" %>
+<%@ Page Language="C#" AutoEventWireup="false" Inherits="NetGirisForm.TNetGirisFrm" %>
 <%@ Register TagPrefix="dxg" Namespace="DevExpress.Web.ASPxGrid" Assembly="stubs" %>
 <form id="NetForm" runat="server">
   <asp:Panel id="pnlMain" runat="server">

@@ -1,4 +1,4 @@
-<%@ Page Language="C#" Inherits="NetGirisFormforPortal.TNetGirisForm" %>
+<%@ Page Language="C#" AutoEventWireup="false" Inherits="NetGirisFormforPortal.TNetGirisForm" %>
 <%@ Register TagPrefix="dxg" Namespace="DevExpress.Web.ASPxGrid" Assembly="stubs" %>
 <html><body>
 <form id="NetForm" runat="server">

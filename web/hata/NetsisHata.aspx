@@ -1,4 +1,4 @@
-<%@ Page Language="C#" Inherits="NetsisHata.TNetsisHata" %>
+<%@ Page Language="C#" AutoEventWireup="false" Inherits="NetsisHata.TNetsisHata" %>
 <html><body>
 <form id="NetForm" runat="server">
   <asp:Literal id="ltrLogo" runat="server" />

@@ -1,2 +1,2 @@
-<%@ Page Language="C#" Inherits="NetAyarYukle.TNetAyarYukle" %>
+<%@ Page Language="C#" AutoEventWireup="false" Inherits="NetAyarYukle.TNetAyarYukle" %>
 <form id="NetForm" runat="server"></form>

@@ -1,4 +1,4 @@
-<%@ Page Language="C#" Inherits="NetHakkinda.TNetHakkinda" %>
+<%@ Page Language="C#" AutoEventWireup="false" Inherits="NetHakkinda.TNetHakkinda" %>
 <form id="NetForm" runat="server">
   <asp:Panel id="pnlMain" runat="server">
     <table>
