@@ -65,6 +65,8 @@ namespace Tests
       string Sayfa = TTarayici.GirisYap("ali", "1234").Git("/giris/NetGirisForm.aspx").Metin;
       Assert.Contains("../rapor/NetCariHareketRapor.aspx", Sayfa);
       Assert.DoesNotContain("../rapor/NetCariSabitRapor.aspx", Sayfa);
+      Assert.Contains("../rapor/NetNRPRapor.aspx?ad=satis.nrp", Sayfa);
+      Assert.DoesNotContain("gizli.nrp", Sayfa);
       Assert.Contains("Ürün Kataloğu", Sayfa);
       Assert.DoesNotContain("Fiyat Listesi", Sayfa);
       Assert.DoesNotContain("NetSkyKayit.aspx", Sayfa);

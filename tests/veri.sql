@@ -10,6 +10,7 @@ INSERT INTO ENETKULLANICI (KULLANICINO, KULLANICIADI, SIFRE, ADISOYADI, ADMIN, S
 -- ali uses orders (1) and sees every report but 3; the admin's rights come from the ERP admin user.
 INSERT INTO NETSIS.KULHAK VALUES ('ali', 49, 1, 0), ('ali', 49, 2, 1), ('ali', 49, 4, 1), ('ali', 49, 5, 1),
   ('ali', 49, 6, 1), ('ali', 49, 7, 1), ('ali', 49, 16, 1), ('yonetici', 49, 1, 0), ('yonetici', 49, 8, 1);
+INSERT INTO ENETNRPHAK VALUES (1, 'SATIS.NRP', 'E'), (1, 'GIZLI.NRP', 'H');
 INSERT INTO OZELREHBER VALUES (255, 'Ürün Kataloğu', 0, NULL, '1'), (255, 'Fiyat Listesi', 1, NULL, '2');
 INSERT INTO CASABIT VALUES ('C001', 'Deniz Ticaret'), ('C002', 'Kara Gıda');
 INSERT INTO STSABIT VALUES ('ST1', 'Vida'), ('ST2', 'Somun');
