@@ -70,15 +70,6 @@ namespace NetOpenX
 
     public NetRS yeniNetRS(Sirket srkt) => new NetRS(srkt);
 
-    /// <summary>The first column of the first row of a query with parameters @p0, @p1, ...;
-    /// null when there is no row.</summary>
-    internal string DegerOku(ISirket srkt, string sql, params object[] degerler)
-    {
-      var rs = new NetRS((Sirket) srkt);
-      rs.Ac(sql, degerler);
-      return rs.EOF ? null : rs.Fields(0).AsString;
-    }
-
     public Fatura yeniFatura(Sirket srkt, TFaturaTip tip) => new Fatura(srkt, tip);
 
     public void FreeNetsisLibrary()
@@ -118,14 +109,14 @@ namespace NetOpenX
     public bool HakKontrol(int modul, int hak, TNXHakTipi tip)
     {
       if (AdminNetsisKullanici) return true;
-      return Kernel.DegerOku(this, "SELECT 1 FROM NETSIS.KULHAK WHERE KULLANICI = @p0 AND MODUL = @p1 AND HAK = @p2 AND HAKTIPI = @p3",
+      return DegerOku("SELECT 1 FROM NETSIS.KULHAK WHERE KULLANICI = @p0 AND MODUL = @p1 AND HAK = @p2 AND HAKTIPI = @p3",
         KullaniciAdi, modul, hak, (int) tip) != null;
     }
 
     /// <summary>A message text of NETSIS.MESAJ, or "" when there is none.</summary>
     public string MesajGetir(int modul, int mesajNo)
     {
-      return Convert.ToString(Kernel.DegerOku(this, "SELECT MESAJ FROM NETSIS.MESAJ WHERE MODUL = @p0 AND MESAJNO = @p1", modul, mesajNo));
+      return Convert.ToString(DegerOku("SELECT MESAJ FROM NETSIS.MESAJ WHERE MODUL = @p0 AND MESAJNO = @p1", modul, mesajNo));
     }
 
     /// <summary>Whether the kernel's approved version lies between a.b.c and d.e.f.</summary>
@@ -156,6 +147,15 @@ namespace NetOpenX
         Kernel.SonNetsisHata.Hata = ex.Message;
         return false;
       }
+    }
+
+    /// <summary>The first column of the first row of a query with parameters @p0, @p1, ...;
+    /// null when there is no row.</summary>
+    private string DegerOku(string sql, params object[] degerler)
+    {
+      var rs = new NetRS((Sirket) this);
+      rs.Ac(sql, degerler);
+      return rs.EOF ? null : rs.Fields(0).AsString;
     }
 
     internal Npgsql.NpgsqlConnection Baglan()

@@ -44,7 +44,6 @@ namespace NetOpenX
         HataKaydet(ex, sql);
         throw;
       }
-      kayit = 0;
     }
 
     public void OpenByUniDirectional(string sql) => Ac(sql);
@@ -92,7 +91,6 @@ namespace NetOpenX
     public void IlkK() => kayit = 0;
     public void SonrakiK() { if (!EOF) kayit++; }
     public int FieldCount => tablo.Columns.Count;
-    public int KayitSayisi => tablo.Rows.Count;
 
     public NetField Fields(int i) => new NetField(this, tablo.Columns[i]);
 
@@ -130,7 +128,6 @@ namespace NetOpenX
 
     public string FieldName => kolon.ColumnName;
     private object Deger => rs.Deger(kolon);
-    public bool IsNull => Deger is DBNull;
 
     public string AsString
     {
