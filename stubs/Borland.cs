@@ -72,12 +72,23 @@ namespace Borland.Delphi.Units
     public static int AnsiCompareStr(string S1, string S2) => string.Compare(S1 ?? "", S2 ?? "", StringComparison.CurrentCulture);
 
     public static bool AnsiStringsEqual(string S1, string S2) => AnsiCompareStr(S1, S2) == 0;
+
+    /// <summary>The exception being handled, as Delphi's ExceptObject.</summary>
+    public static object ExceptObject;
   }
 }
 
 namespace Borland.Vcl
 {
   public enum TReplaceFlags { rfReplaceAll }
+
+  /// <summary>A list of strings.</summary>
+  public class TStrings : global::System.Collections.Generic.List<string>, IDisposable
+  {
+    public void Dispose() { }
+  }
+
+  public class TStringList : TStrings { }
 }
 
 namespace Borland.Vcl.Units
@@ -89,6 +100,15 @@ namespace Borland.Vcl.Units
     public static string Trim(string S) => (S ?? "").Trim();
     public static string UpperCase(string S) => (S ?? "").ToUpperInvariant();
 
+    public static DateTime Date() => DateTime.Today;
+
+    /// <summary>Disposes the object, if it can be, and sets the reference to null.</summary>
+    public static void FreeAndNil(ref object Obj)
+    {
+      (Obj as IDisposable)?.Dispose();
+      Obj = null;
+    }
+
     public static string StringReplace(string S, string Eski, string Yeni, TReplaceFlags Flags) => (S ?? "").Replace(Eski, Yeni);
   }
 
@@ -99,6 +119,11 @@ namespace Borland.Vcl.Units
 
   /// <summary>The Types unit; it has no state of its own to initialize.</summary>
   public sealed class Types
+  {
+  }
+
+  /// <summary>The Classes unit; it has no state of its own to initialize.</summary>
+  public sealed class Classes
   {
   }
 }

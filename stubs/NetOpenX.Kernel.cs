@@ -15,6 +15,9 @@ namespace NetOpenX
   /// <summary>The kinds of a user's right: to use a program, or to see (run) it.</summary>
   public enum TNXHakTipi { haNormal, haKararli }
 
+  /// <summary>What a number is, for its decimals.</summary>
+  public enum TNXNDSOndalikTipi { _ntTutar }
+
   /// <summary>The kernel's last error.</summary>
   public class TNetsisHata
   {
@@ -71,6 +74,17 @@ namespace NetOpenX
     public NetRS yeniNetRS(Sirket srkt) => new NetRS(srkt);
 
     public Fatura yeniFatura(Sirket srkt, TFaturaTip tip) => new Fatura(srkt, tip);
+
+    /// <summary>The company's parameters, read from NETSIS.SIRKETPARAM.</summary>
+    public SirketParametreler yeniSirketParametreler(Sirket srkt)
+    {
+      NetRS rs = yeniNetRS(srkt);
+      rs.Ac("SELECT * FROM NETSIS.SIRKETPARAM");
+      return new SirketParametreler { EsnekYapilandirma = !rs.EOF && rs.FieldByName("ESNEKYAPILANDIRMA").AsString == "E",
+        OzelFiyatSistemi = !rs.EOF && rs.FieldByName("OZELFIYATSISTEMI").AsString == "E" };
+    }
+
+    public NetsisCOMLibrary.ICore yeniNetsisCore(Sirket srkt) => new NetsisCOMLibrary.ICore(srkt);
 
     public void FreeNetsisLibrary()
     {
@@ -149,6 +163,18 @@ namespace NetOpenX
       }
     }
 
+    /// <summary>Whether the company has the special parameter (NETSIS.OZELPARAM).</summary>
+    public bool OzelParametreVarmi(string grup, string ad)
+    {
+      return DegerOku("SELECT 1 FROM NETSIS.OZELPARAM WHERE GRUP = @p0 AND ADI = @p1", grup, ad) != null;
+    }
+
+    /// <summary>A date as the database takes it in a literal.</summary>
+    public string DateToDBStr(DateTime tarih) => tarih.ToString("yyyy-MM-dd", System.Globalization.CultureInfo.InvariantCulture);
+
+    /// <summary>A number with the given decimals, as the user reads it.</summary>
+    public string NetsisFloatToStr(double sayi, short ondalik, TNXNDSOndalikTipi tip) => sayi.ToString("N" + ondalik);
+
     /// <summary>The first column of the first row of a query with parameters @p0, @p1, ...;
     /// null when there is no row.</summary>
     private string DegerOku(string sql, params object[] degerler)
@@ -171,10 +197,41 @@ namespace NetOpenX
     internal Sirket(IKernel kernel, string baglanti, string kullanici, int subeKodu, int dbSessionId)
       : base(kernel, baglanti, kullanici, subeKodu, dbSessionId) { }
   }
+
+  public class ISirketParametreler
+  {
+    /// <summary>Stocks are configured by feature (ESNYAP* tables).</summary>
+    public bool EsnekYapilandirma { get; set; }
+    /// <summary>Prices come from the price list (STOKFIAT).</summary>
+    public bool OzelFiyatSistemi { get; set; }
+  }
+
+  public class SirketParametreler : ISirketParametreler
+  {
+  }
 }
 
 namespace NetsisCOMLibrary
 {
+  /// <summary>The ERP's scripting and database library of one company.</summary>
+  public class ICore
+  {
+    internal readonly NetOpenX.Sirket Sirket;
+
+    internal ICore(NetOpenX.Sirket srkt)
+    {
+      Sirket = srkt;
+    }
+
+    public INetLibDB NetLibDB() => new INetLibDB();
+  }
+
+  public class INetLibDB
+  {
+    /// <summary>A number as the database takes it in a literal.</summary>
+    public string DBFloatStr(double sayi) => sayi.ToString(System.Globalization.CultureInfo.InvariantCulture);
+  }
+
   /// <summary>What a caller hands the kernel to name itself.</summary>
   public interface INetInterOp
   {

@@ -1,19 +1,26 @@
 -- The tests' data: users, their rights, parameters and orders.
 TRUNCATE ENETPARAM, ENETKULLANICI, ENETNRPHAK, ENETKISIT, OZELREHBER, NETSIS.KULHAK, NETSIS.MESAJ, NETSIS.ISAKIS,
-  CASABIT, STSABIT, SIPAMAS, SIPATRA, KOSTIPMAS;
-INSERT INTO ENETPARAM VALUES ('SONSIPSAYISI', '2'), ('FLOGO', 'logo.gif'), ('CARIGOSTER', 'E'), ('SIPONERI', 'H');
+  CASABIT, STSABIT, SIPAMAS, SIPATRA, KOSTIPMAS, CAHAR, MAGAZALAR, MAGSIPONERI, ENETSEPET, ENETSIPSABLON;
+INSERT INTO ENETPARAM VALUES ('SONSIPSAYISI', '2'), ('FLOGO', 'logo.gif'), ('CARIGOSTER', 'E'), ('SIPONERI', 'H'),
+  ('EKACK1', 'Proje'), ('EKACK2', 'Teslim Yeri');
 INSERT INTO ENETKULLANICI (KULLANICINO, KULLANICIADI, SIFRE, ADISOYADI, ADMIN, SIFREDEGISTIR, CARIKODU, ICKULLANICI,
   TUTARONDALIK, MIKTARONDALIK, SONGIRISTARIHI, GIZLISORU, GIZLICEVAP, EPOSTA) VALUES
   (1, 'ali', '1234', 'Ali Veli', 'H', '0', 'C001', 'H', 2, 0, '2026-12-01 09:30', 'Kedinin adı?', 'Tekir', 'ali@example.com'),
   (2, 'yonetici', 'abc', 'Ayşe Yönetici', 'E', '0', NULL, 'E', 3, 1, NULL, NULL, NULL, NULL),
-  (3, 'yeni', 'ilk', 'Yeni Kullanıcı', 'H', '1', 'C002', 'H', 2, 0, NULL, 'Doğum yeri?', 'Ankara', 'yeni@example.com');
+  (3, 'yeni', 'ilk', 'Yeni Kullanıcı', 'H', '1', 'C002', 'H', 2, 0, NULL, 'Doğum yeri?', 'Ankara', 'yeni@example.com'),
+  (4, 'misafir', 'm', 'Misafir', 'H', '0', 'C002', 'H', 2, 0, NULL, NULL, NULL, NULL);
 -- ali uses orders (1) and sees every report but 3; the admin's rights come from the ERP admin user.
 INSERT INTO NETSIS.KULHAK VALUES ('ali', 49, 1, 0), ('ali', 49, 2, 1), ('ali', 49, 4, 1), ('ali', 49, 5, 1),
   ('ali', 49, 6, 1), ('ali', 49, 7, 1), ('ali', 49, 16, 1), ('yonetici', 49, 1, 0), ('yonetici', 49, 8, 1);
 INSERT INTO ENETNRPHAK VALUES (1, 'SATIS.NRP', 'E'), (1, 'GIZLI.NRP', 'H');
 INSERT INTO OZELREHBER VALUES (255, 'Ürün Kataloğu', 0, NULL, '1'), (255, 'Fiyat Listesi', 1, NULL, '2');
 INSERT INTO CASABIT VALUES ('C001', 'Deniz Ticaret'), ('C002', 'Kara Gıda');
-INSERT INTO STSABIT VALUES ('ST1', 'Vida'), ('ST2', 'Somun');
+INSERT INTO STSABIT (STOK_KODU, STOK_ADI, SATIS_FIAT1, KDV_ORANI) VALUES ('ST1', 'Vida', 2.5, 20), ('ST2', 'Somun', 1, 20),
+  ('ST3', 'Vida M8', 4, 20);
+-- C001 owes 1500; its store M1 is suggested ten ST2.
+INSERT INTO CAHAR VALUES ('C001', '2026-11-01', NULL, 1500, 0);
+INSERT INTO MAGAZALAR VALUES ('M1', 'C001');
+INSERT INTO MAGSIPONERI VALUES ('M1', 'ST2', 10, 0.9, 0, 0, 0);
 INSERT INTO SIPAMAS VALUES ('S0001', 6, '2026-11-01', 'C001', NULL), ('S0002', 6, '2026-11-20', 'C001', NULL),
   ('S0003', 6, '2026-12-05', 'C001', NULL), ('S0004', 6, '2026-12-06', 'C002', NULL);
 INSERT INTO SIPATRA VALUES

@@ -34,6 +34,30 @@ namespace DalraRoLib
       }
       RS.Kapat();
       App["DalraRoParams"] = Params;
+      App["SirketParams"] = Krnl.yeniSirketParametreler(Srkt);
+      App["NetsisCore"] = Krnl.yeniNetsisCore(Srkt);
+      // The captions of the order's extra notes 1 to 16.
+      ArrayList Basliklar = new ArrayList();
+      for (int i = 1; i <= 16; i++)
+        Basliklar.Add(Params["EKACK" + i]);
+      App["EkAcikBasliklar"] = Basliklar;
+      // The names of the stock group codes and codes 1 to 5 for the product search, under the
+      // captions their parameters hold.
+      KodlariYukle(RS, "STGRUP", "GrupKodlari", "GrupKoduBaslik", Params["STGRUPKODU"]);
+      for (int i = 1; i <= 5; i++)
+        KodlariYukle(RS, "STOKKOD" + i, "Kod" + i, "Kod" + i + "Baslik", Params["STKOD" + i]);
+    }
+
+    private void KodlariYukle(NetRS RS, string Tablo, string Anahtar, string BaslikAnahtar, object Baslik)
+    {
+      ArrayList Kodlar = new ArrayList();
+      Kodlar.Add("(Hepsi)");
+      RS.Ac("SELECT GRUP_ISIM FROM " + Tablo + " ORDER BY GRUP_ISIM");
+      for (; !RS.EOF; RS.SonrakiK())
+        Kodlar.Add(RS.FieldByName("GRUP_ISIM").AsString);
+      RS.Kapat();
+      App[Anahtar] = Kodlar;
+      App[BaslikAnahtar] = Convert.ToString(Baslik);
     }
 
     public void Free()
@@ -97,6 +121,16 @@ namespace DalraRoLib
       }
       HataMesaj = "";
       return true;
+    }
+
+    /// <summary>Only an admin chooses the customer; anyone else gets his own, locked.</summary>
+    public void AdminKontrol(ref TextBox Txt)
+    {
+      if (AdminMi != "E")
+      {
+        Txt.Text = CariKodu;
+        Txt.Enabled = false;
+      }
     }
 
     public bool CariIsimGoster()
@@ -220,6 +254,135 @@ namespace DalraRoLib.Units
           RS.Ac(HakSql, NetWebStruc.KullaniciNo);
           return !RS.EOF;
       }
+    }
+
+    /// <summary>
+    /// The user's restriction on the column as an SQL condition: kind 0 stock codes, 1 customer
+    /// codes. Empty when the user is not restricted on that kind.
+    /// </summary>
+    public static string KulKisitCumle(string Tablo, string Kolon, int Tip, Hashtable Kisitlar)
+    {
+      ArrayList Kodlar = Kisitlar == null ? null : Kisitlar[Tip] as ArrayList;
+      if (Kodlar == null || Kodlar.Count == 0)
+        return "";
+      string Liste = "";
+      foreach (string Kod in Kodlar)
+        Liste = Liste + (Liste == "" ? "" : ",") + Trnk(Kod);
+      return " AND " + (Tablo == "" ? "" : Tablo + ".") + Kolon + " IN (" + Liste + ")";
+    }
+
+    /// <summary>An object as text, for view state, a hidden field or a table.</summary>
+    public static string SaveObjectToViewState(object Obj)
+    {
+      System.IO.StringWriter Yazi = new System.IO.StringWriter();
+      new LosFormatter().Serialize(Yazi, Obj);
+      return Yazi.ToString();
+    }
+
+    public static object RetrieveObjectFromViewState(string Metin)
+    {
+      return new LosFormatter().Deserialize(Metin);
+    }
+
+    /// <summary>The first value of a query with parameters @p0, ..., or "" when there is no row.</summary>
+    private static string DegerAl(NetRS RS, string SQL, params object[] Degerler)
+    {
+      RS.Ac(SQL, Degerler);
+      string Deger = RS.EOF ? "" : RS.Fields(0).AsString;
+      RS.Kapat();
+      return Deger;
+    }
+
+    public static string StokAdiAl(NetRS RS, string StokKodu)
+    {
+      return DegerAl(RS, "SELECT STOK_ADI FROM STSABIT WHERE STOK_KODU = @p0", StokKodu);
+    }
+
+    /// <summary>The currency a stock is sold in; 0 the local one.</summary>
+    public static int StokFiatBirimiAl(NetRS RS, string StokKodu)
+    {
+      string Deger = DegerAl(RS, "SELECT SAT_DOV_TIP FROM STSABIT WHERE STOK_KODU = @p0", StokKodu);
+      return Deger == "" ? 0 : Convert.ToInt32(Deger);
+    }
+
+    public static string YapAciklamaAl(NetRS RS, string YapKod)
+    {
+      return DegerAl(RS, "SELECT YAPACIK FROM ESNYAPMAS WHERE YAPKOD = @p0", YapKod);
+    }
+
+    public static string CariIsimGetir(NetRS RS, string CariKod)
+    {
+      return DegerAl(RS, "SELECT CARI_ISIM FROM CASABIT WHERE CARI_KOD = @p0", CariKod);
+    }
+
+    /// <summary>The customer's default condition.</summary>
+    public static string CariDefaultKosul(NetRS RS, string CariKod)
+    {
+      return DegerAl(RS, "SELECT KOSULKODU FROM CASABIT WHERE CARI_KOD = @p0", CariKod);
+    }
+
+    /// <summary>
+    /// The open conditions valid today that meet the restriction (SQL starting with AND), the
+    /// default condition first.
+    /// </summary>
+    public static ArrayList KosullariAl(Kernel Krnl, Sirket Srkt, string Kisit, string Varsayilan)
+    {
+      ArrayList Liste = new ArrayList();
+      TIsimKod Kosul;
+      NetRS RS = Krnl.yeniNetRS(Srkt);
+      RS.Ac("SELECT KOSUL_KOD, ACIKLAMA FROM KOSULMAS WHERE KAPATILMIS = 'H' AND BASLANGICTARIHI <= " + dbToday() +
+        " AND (BITISTARIHI IS NULL OR BITISTARIHI >= " + dbToday() + ") " + Kisit + "\r\n" +
+        "ORDER BY CASE WHEN KOSUL_KOD = @p0 THEN 0 ELSE 1 END, KOSUL_KOD", Varsayilan);
+      for (; !RS.EOF; RS.SonrakiK())
+      {
+        Kosul.Kod = RS.FieldByName("KOSUL_KOD").AsString;
+        Kosul.Ad = RS.FieldByName("ACIKLAMA").AsString;
+        Liste.Add(Kosul);
+      }
+      RS.Kapat();
+      return Liste;
+    }
+
+    /// <summary>
+    /// Prices the order's lines: by their condition when the order has one, else from the price
+    /// list when the company uses it; then its totals.
+    /// </summary>
+    public static void FiyatHesapla(Fatura Sip, Sirket Srkt, SirketParametreler Prm)
+    {
+      for (int i = 0; i < Sip.KalemAdedi; i++)
+      {
+        if (!string.IsNullOrEmpty(Sip.Ust().KOSULKODU))
+          Sip.KosulKalemHesapla(i);
+        else if (Prm.OzelFiyatSistemi)
+          Sip.FiyatKalemHesapla(i);
+      }
+      Sip.HesaplamalariYap();
+    }
+
+    /// <summary>Keeps the order's lines as the user's basket (ENETSEPET) of this branch.</summary>
+    public static void SepeteEkle(NetRS RS, int KullaniciNo, Fatura Sip)
+    {
+      Netsis.Siparis.TNetSipSablon Sepet = new Netsis.Siparis.TNetSipSablon();
+      for (int i = 0; i < Sip.KalemAdedi; i++)
+        Sepet.KalemEkle(Sip.get_Kalem(i).StokKodu, Sip.get_Kalem(i).YapKod);
+      int SubeKodu = Convert.ToInt32(ConfigurationManager.AppSettings["SubeKodu"]);
+      RS.Calistir("DELETE FROM ENETSEPET WHERE SUBE_KODU = @p0 AND KULLANICI_NO = @p1", SubeKodu, KullaniciNo);
+      RS.Calistir("INSERT INTO ENETSEPET (SUBE_KODU, KULLANICI_NO, SABLON) VALUES (@p0, @p1, @p2)",
+        SubeKodu, KullaniciNo, SaveObjectToViewState(Sepet));
+    }
+
+    /// <summary>
+    /// Lists the user's order templates by name after a first item: an empty one when Bos, else
+    /// one asking to choose.
+    /// </summary>
+    public static void SablonlariListeyeEkle(NetRS RS, string Kullanici, ref DropDownList Combo, bool Bos)
+    {
+      Combo.Items.Clear();
+      Combo.Items.Add(Bos ? "" : "(Seçiniz)");
+      RS.Ac("SELECT ADI FROM ENETSIPSABLON WHERE KAYITYAPANKUL = @p0 ORDER BY ADI", Kullanici);
+      for (; !RS.EOF; RS.SonrakiK())
+        Combo.Items.Add(RS.FieldByName("ADI").AsString);
+      RS.Kapat();
     }
 
     /// <summary>Shows a message box when the page opens.</summary>

@@ -81,8 +81,9 @@ namespace NetKalemler {
             NetOpenX.Fatura Bsket = (Session["Siparis"] as NetOpenX.Fatura);
             E = (((NetOpenX.IFatura)(Bsket)).KalemAdedi - 1);
             for (I = 0; (I <= E); I++) {
-                ((NetOpenX.IFatura)(Bsket)).kalemSil(((int)(System.Convert.ToInt16(Request["Sil"]))));
+                ((NetOpenX.IFatura)(Bsket)).kalemSil(0);
             }
+            xgBasket.DataSource = null;
             ShowItems();
         }
         

@@ -60,6 +60,23 @@ namespace NetSiparisEkAciklama {
         }
 
         /// <summary>
+        /// As on the other order pages: wired and drawn only for the session the user last signed
+        /// in with and a user with the order right; anyone else goes to the sign-in page.
+        /// </summary>
+        protected override void OnInit(EventArgs e) {
+            base.OnInit(e);
+            if (Menu.Visible) {
+                if (DalraRoLib.Units.DalraRoLib.FormKontrol(Application["Users"] as Hashtable, Session.SessionID, NetWebStruc.KullaniciAdi) && (Session["KulSirket"] as NetOpenX.Sirket).HakKontrol(DalraRoLib.Units.DalraRoLib.DALRARO_MODULNO, 1, NetOpenX.TNXHakTipi.haNormal)) {
+                    InitializeComponent();
+                    WorkAreaCell.Controls.Add(this.FindControl("NetForm"));
+                    DrawExplanationTable();
+                }
+                else
+                    Response.Redirect("../giris/NetAnaForm.aspx");
+            }
+        }
+
+        /// <summary>
         /// Copies every text box into the order header, then moves on to line selection. The
         /// numbering must stay aligned with Page_Load, or notes will land in the wrong field.
         /// </summary>

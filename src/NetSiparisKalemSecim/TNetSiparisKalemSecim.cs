@@ -39,6 +39,13 @@ namespace NetSiparisKalemSecim {
         }
 
         /// <summary>
+        /// Shows the risk of the order's customer that the header page kept.
+        /// </summary>
+        private void Page_Load(object sender, System.EventArgs e) {
+            lblRisk.Text = Convert.ToString(Session["RISKBILGISI"]);
+        }
+
+        /// <summary>
         /// Stacks two iframes: products in a row 55% high and order lines in a row 45% high. The
         /// product frame uses the STOKARAMA URL from DalraRoParams when that value is non-empty. A
         /// missing key converts to an empty string, so the frame falls back to NetUrunler.aspx.

@@ -11,13 +11,11 @@ namespace NetSiparisUst
 
     using Borland.Vcl.Units;
     using Borland.Delphi;
-    using Borland.Delphi.Units;
     using DevExpress.Web.ASPxGrid;
     using NetOpenX;
     using UNT_NetGuide;
     using NetMainForm;
     using DevExpress.Web.ASPxDataControls;
-    using DalraRoLib.Units;
     using NetSiparisUst.Units;
 
     [TUnitName("NetSiparisUst")]
@@ -108,6 +106,121 @@ namespace NetSiparisUst
                 // adding them every time would duplicate them.
                 cmbTip.Items.Add("Yurt İçi");
                 cmbTip.Items.Add("Yurt Dışı");
+                // The menu's store-suggested order comes with Oneri=E.
+                chbOtomatikSiparis.Checked = chbOtomatikSiparis.Visible = Request["Oneri"] == "E";
+            }
+        }
+
+        /// <summary>
+        /// Creates the order from the header into Session["Siparis"], with the saved basket, the
+        /// chosen template's lines and the store's suggested lines, keeps the customer's risk and
+        /// goes on to the extra notes, or to the lines when no note has a caption. A customer code
+        /// that does not exist for the user is refused.
+        /// </summary>
+        private void btnIleri_Click(object sender, EventArgs e)
+        {
+            if (!CariKoduGecerliMi(this))
+            {
+                DalraRoLib.Units.DalraRoLib.showNetMesaj(this, "Geçerli bir cari kodu giriniz.");
+                return;
+            }
+            Fatura Siparis = Krnl.yeniFatura(Srkt, TFaturaTip.ftSSip);
+            FatUst Ust = Siparis.Ust();
+            Ust.CariKod = txtCariKodu.Text;
+            Ust.Tarih = trhSiparis.SelectedDate;
+            Ust.FIYATTARIHI = trhSiparis.SelectedDate;
+            Ust.SIPARIS_TEST = trhTeslimTarihi.SelectedDate;
+            if (cmbKosul.SelectedValue != "")
+            {
+                Ust.KOSULKODU = cmbKosul.SelectedValue;
+                Ust.KOSULTARIHI = trhSiparis.SelectedDate;
+            }
+            Ust.TeslimCariKodu = txtTesCariKodu.Text;
+            Ust.OzelKod1 = cmbOzelKod1.SelectedValue;
+            Ust.OzelKod2 = cmbOzelKod2.SelectedValue;
+            Ust.Aciklama = txtSiparisAciklama.Text;
+            Ust.Tipi = cmbTip.SelectedIndex + 1;
+            Session["Siparis"] = Siparis;
+            Session["EPosta"] = txtEPosta.Text;
+            if (Convert.ToString((Application["DalraRoParams"] as Hashtable)["SEPETUYG"]) == "E")
+            {
+                SepetObjeGetir();
+            }
+            Netsis.Siparis.TNetSipSablon Sablon = ViewState["Sablon"] as Netsis.Siparis.TNetSipSablon;
+            for (int i = 0; Sablon != null && i < Sablon.KalemSayisi; i++)
+            {
+                Siparis.kalemYeni(Sablon.KalemAl(i).StokKod).STra_GCMIK = 1;
+                Siparis.get_Kalem(Siparis.KalemAdedi - 1).YapKod = Sablon.KalemAl(i).YapKod;
+            }
+            DalraRoLib.Units.DalraRoLib.FiyatHesapla(Siparis, Srkt, Application["SirketParams"] as SirketParametreler);
+            if (chbOtomatikSiparis.Checked)
+            {
+                MagazaLib.Units.MagazaLib.OtomatikKalemEkle(Krnl, Srkt, Siparis);
+            }
+            Session["RISKBILGISI"] = CariRiskBilgisiGetir();
+            foreach (object Baslik in Application["EkAcikBasliklar"] as ArrayList)
+            {
+                if (Convert.ToString(Baslik) != "")
+                {
+                    Response.Redirect("NetSiparisEkAciklama.aspx");
+                }
+            }
+            Response.Redirect("NetSiparisKalemSecim.aspx");
+        }
+
+        /// <summary>
+        /// Keeps the user's template of that name for the order the Next button creates.
+        /// </summary>
+        private void SablonObjeGetir(string Adi)
+        {
+            NetRS NR = Krnl.yeniNetRS(Srkt);
+            NR.Ac("SELECT SABLON FROM ENETSIPSABLON WHERE ADI = @p0 AND KAYITYAPANKUL = @p1", Adi, NetWebStruc.DuzKullaniciAdi);
+            ViewState["Sablon"] = NR.EOF ? null : DalraRoLib.Units.DalraRoLib.RetrieveObjectFromViewState(NR.FieldByName("SABLON").AsString);
+            NR.Kapat();
+        }
+
+        /// <summary>
+        /// Lists the conditions the customer may use (KosulKisit), the customer's default first.
+        /// The same restriction narrows the product search's condition list.
+        /// </summary>
+        private void KosulKayitlari(object Sender)
+        {
+            Session["BELSALOR_KOSUL_KISIT"] = KosulKisit();
+            untBelsalorLib.Units.untBelsalorLib.FillComboItemsAndValues(DalraRoLib.Units.DalraRoLib.KosullariAl(Krnl, Srkt,
+                Session["BELSALOR_KOSUL_KISIT"] as string, DalraRoLib.Units.DalraRoLib.CariDefaultKosul(Krnl.yeniNetRS(Srkt), txtCariKodu.Text)), ref cmbKosul);
+        }
+
+        /// <summary>
+        /// Lays the header's fields out in pnlUst, and on the first request fills the condition
+        /// types, the special codes and the user's templates, each with an empty first choice.
+        /// </summary>
+        private void DrawMasterTable()
+        {
+            InternetLib.Units.InternetLib.createTable(ref MasterTable, 100, 0, HorizontalAlign.Center, 0, 0);
+            InternetLib.Units.InternetLib.addTableRowWithComponents(MasterTable, lblCariKodu, txtCariKodu, nrCari);
+            InternetLib.Units.InternetLib.addTableRowWithComponents(MasterTable, lblSiparisTarihi, trhSiparis, lblTeslimTarihi, trhTeslimTarihi);
+            InternetLib.Units.InternetLib.addTableRowWithComponents(MasterTable, lblKosulTip, cmbKosulTip, lblKosul, cmbKosul);
+            InternetLib.Units.InternetLib.addTableRowWithComponents(MasterTable, lblTesCariKodu, txtTesCariKodu, nrTesCari);
+            InternetLib.Units.InternetLib.addTableRowWithComponents(MasterTable, lblOzelKod1, cmbOzelKod1, lblOzelKod2, cmbOzelKod2);
+            InternetLib.Units.InternetLib.addTableRowWithComponents(MasterTable, lblSiparisAciklama, txtSiparisAciklama, lblTip, cmbTip);
+            InternetLib.Units.InternetLib.addTableRowWithComponents(MasterTable, lblEPosta, txtEPosta, chbOtomatikSiparis);
+            InternetLib.Units.InternetLib.addTableRowWithComponents(MasterTable, lblMevcutSablonlar, cmbSablonlar, btnIleri);
+            pnlUst.Controls.Add(MasterTable);
+            if (!IsPostBack)
+            {
+                untBelsalorLib.Units.untBelsalorLib.FillComboItemsAndValues(untBelsalorLib.Units.untBelsalorLib.KosulTipleriniAl(Krnl, Srkt), ref cmbKosulTip);
+                cmbKosulTip.Items.Insert(0, "");
+                NetRS NR = Krnl.yeniNetRS(Srkt);
+                foreach (DropDownList Combo in new DropDownList[] { cmbOzelKod1, cmbOzelKod2 })
+                {
+                    Combo.Items.Add("");
+                    NR.Ac("SELECT KOD, ACIKLAMA FROM OZELKOD WHERE TIP = @p0 ORDER BY KOD", Combo == cmbOzelKod1 ? 1 : 2);
+                    for (; !NR.EOF; NR.SonrakiK())
+                    {
+                        Combo.Items.Add(new ListItem(NR.FieldByName("KOD").AsString + "-" + NR.FieldByName("ACIKLAMA").AsString, NR.FieldByName("KOD").AsString));
+                    }
+                }
+                DalraRoLib.Units.DalraRoLib.SablonlariListeyeEkle(NR, NetWebStruc.DuzKullaniciAdi, ref cmbSablonlar, true);
             }
         }
 

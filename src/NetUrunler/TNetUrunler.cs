@@ -203,7 +203,7 @@ namespace NetUrunler
                 StokhPH = true;
             }
 
-            if (StokBakiyeGoster(false))
+            if (StokBakiyeGoster() && !StokhPH)
             {
                 s = s + " LEFT OUTER JOIN STOKPH ";
                 StokhPH = true;
@@ -327,7 +327,48 @@ namespace NetUrunler
             }
             // GROUP BY must come after every WHERE condition.
             s = s + groupby;
+            if (DalraRoLib.Units.DalraRoLib.VTTipi() == NetOpenX.TVTTipi.vtPostgres)
+            {
+                s = s + " LIMIT " + RehberKayitSayisi(this);
+            }
             return s;
+        }
+
+        /// <summary>
+        /// Searches and keeps the result in Session["AramaVK"] for the postbacks. Each code links
+        /// to the basket frame with the stock's configuration flag, the chosen condition and its
+        /// balance text. On the first request (Ara false) the terms of the last search come back,
+        /// and nothing is searched without them.
+        /// </summary>
+        internal // private
+        void SearchItems(bool Ara)
+        {
+            if (!Ara)
+            {
+                txtStokKodu.Text = System.Convert.ToString(Session["AranacakStokKodu"]);
+                txtStokAdi.Text = System.Convert.ToString(Session["AranacakStokAdi"]);
+                if (txtStokKodu.Text == "" && txtStokAdi.Text == "")
+                {
+                    return;
+                }
+            }
+            System.Data.DataTable VK = new System.Data.DataTable();
+            VK.Columns.Add("Ürün Kodu");
+            VK.Columns.Add("Ürün Adı");
+            VK.Columns.Add("Bakiye");
+            NetOpenX.NetRS NR = Krnl.yeniNetRS(Srkt);
+            for (NR.Ac(StokAramaSQL()); !NR.EOF; NR.SonrakiK())
+            {
+                string Kod = NR.FieldByName("STOK_KODU").AsString;
+                string Bakiye = StokBakiyeGoster() ? StokBakiyeAcikGetir(Kod, NR.FieldByName("STBAKIYE").AsFloat) : "";
+                VK.Rows.Add("<a target=\"Kalemler\" href=\"NetKalemler.aspx?Ekle=" + System.Web.HttpUtility.UrlEncode(Kod) +
+                    "&amp;Yap=" + NR.FieldByName("YAPILANDIR").AsString + "&amp;KosKod=" + System.Web.HttpUtility.UrlEncode(cmbKosulKodu.SelectedValue) +
+                    "&amp;Bak=" + System.Web.HttpUtility.UrlEncode(Bakiye) + "\">" + System.Web.HttpUtility.HtmlEncode(Kod) + "</a>",
+                    System.Web.HttpUtility.HtmlEncode(NR.FieldByName("STOK_ADI").AsString), System.Web.HttpUtility.HtmlEncode(Bakiye));
+            }
+            NR.Kapat();
+            Session["AramaVK"] = VK;
+            GridDoldur(VK, xgProduct);
         }
 
         internal // private

@@ -6,7 +6,7 @@
     <dxnb:Group Text="Siparis" Expanded="true">
       <Items>
         <dxnb:GroupItem Text="Sipariş Girişi" NavigateUrl="../siparis/NetSiparisUst.aspx" />
-        <dxnb:GroupItem Text="Mağaza Önerili Sipariş" NavigateUrl="../siparis/NetSiparisUst.aspx" />
+        <dxnb:GroupItem Text="Mağaza Önerili Sipariş" NavigateUrl="../siparis/NetSiparisUst.aspx?Oneri=E" />
       </Items>
     </dxnb:Group>
     <dxnb:Group Text="Raporlar" Expanded="true">
