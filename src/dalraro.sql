@@ -63,3 +63,12 @@ CREATE TABLE IF NOT EXISTS ENETSIPSABLON (
   SABLON TEXT,
   PRIMARY KEY (ADI, KAYITYAPANKUL)
 );
+
+-- Special situations of an order: the script KOSUL runs with the order as Siparis; the situation
+-- holds when it leaves DURUM true. The script of SIRA -1 names the print design (DALRARODIZAYNNO).
+CREATE TABLE IF NOT EXISTS ENETOZELDURUM (
+  SIRA INTEGER PRIMARY KEY,
+  KOSUL TEXT,
+  RESIM VARCHAR(100),
+  ACIKLAMA VARCHAR(200)
+);

@@ -42,11 +42,19 @@ namespace NetOpenX
     public string EKACK15 { get; set; } = "";
     public string EKACK16 { get; set; } = "";
 
-    /// <summary>The totals HesaplamalariYap computes.</summary>
+    /// <summary>The totals HesaplamalariYap computes. The order has no goods-surplus and no footer
+    /// discounts of its own, so those stay 0.</summary>
     public double BRUTTUTAR { get; internal set; }
+    public double MFAZ_ISKT { get; internal set; }
     public double SAT_ISKT { get; internal set; }
+    public double GEN_ISK1T { get; internal set; }
+    public double GEN_ISK2T { get; internal set; }
+    public double GEN_ISK3T { get; internal set; }
     public double KDV { get; internal set; }
     public double GENELTOPLAM { get; internal set; }
+    /// <summary>The customer's due days and the due date they give.</summary>
+    public int ODEMEGUNU { get; internal set; }
+    public DateTime ODEMETARIHI => Tarih.AddDays(ODEMEGUNU);
   }
 
   public class FatUst : IFatUst
@@ -98,7 +106,13 @@ namespace NetOpenX
 
     public FatUst Ust() => ust;
     public bool SeriliHesapla { get; set; }
+    /// <summary>Whether HesaplamalariYap prices the lines that have a condition by it.</summary>
     public bool KosulluHesapla { get; set; } = true;
+    /// <summary>Whether saving runs in one transaction; every save here does.</summary>
+    public bool TransactSupport { get; set; }
+
+    /// <summary>FTIRSIP of SIPAMAS/SIPATRA: 6 sales, 7 purchase orders.</summary>
+    private int SiparisTipi => Tip == TFaturaTip.ftASip ? 7 : 6;
 
     public int KalemAdedi => kalemler.Count;
     public FatKalem get_Kalem(int index) => kalemler[index];
@@ -157,9 +171,16 @@ namespace NetOpenX
       kalem.STra_SatIsk3 = rs.FieldByName("ISK3").AsFloat;
     }
 
-    /// <summary>The totals of the lines: gross, line discounts, VAT and grand total.</summary>
+    /// <summary>The totals of the lines: gross, line discounts, VAT and grand total, with conditions
+    /// applied first when KosulluHesapla.</summary>
     public void HesaplamalariYap()
     {
+      for (int i = 0; KosulluHesapla && i < kalemler.Count; i++)
+        if (!string.IsNullOrEmpty(kalemler[i].Stra_KosulK) || !string.IsNullOrEmpty(ust.KOSULKODU))
+          KosulKalemHesapla(i);
+      NetRS rs = Sirket.Kernel.yeniNetRS(Sirket);
+      rs.Ac("SELECT VADE_GUNU FROM CASABIT WHERE CARI_KOD = @p0", ust.CariKod);
+      ust.ODEMEGUNU = rs.EOF ? 0 : rs.Fields(0).AsInteger;
       double brut = 0, net = 0, kdv = 0;
       foreach (FatKalem k in kalemler)
       {
@@ -173,6 +194,120 @@ namespace NetOpenX
       ust.GENELTOPLAM = net + kdv;
     }
 
+    /// <summary>Saves the order as new: its header in SIPAMAS and its lines in SIPATRA, under the
+    /// number after the greatest of its kind.</summary>
+    public void kayitYeni()
+    {
+      HesaplamalariYap();
+      using (var baglanti = Sirket.Baglan())
+      using (var islem = baglanti.BeginTransaction())
+      {
+        var komut = new Npgsql.NpgsqlCommand("LOCK TABLE SIPAMAS IN EXCLUSIVE MODE; " +
+          "SELECT MAX(FATIRS_NO) FROM SIPAMAS WHERE FTIRSIP = @tip", baglanti, islem);
+        komut.Parameters.AddWithValue("tip", SiparisTipi);
+        ust.FATIRS_NO = SonrakiNumara(komut.ExecuteScalar() as string);
+        INetRS.Komut("INSERT INTO SIPAMAS (FATIRS_NO, FTIRSIP, TARIH, CARI_KODU, SIPARIS_TEST, TESLIM_CARIKODU, " +
+          "KOSULKODU, ACIKLAMA, OZEL_KOD1, OZEL_KOD2, TIPI, BRUTTUTAR, SAT_ISKT, KDV, GENELTOPLAM, ODEMEGUNU, EKACK1, EKACK2, " +
+          "EKACK3, EKACK4, EKACK5, EKACK6, EKACK7, EKACK8, EKACK9, EKACK10, EKACK11, EKACK12, EKACK13, EKACK14, EKACK15, EKACK16) " +
+          "VALUES (@p0, @p1, @p2, @p3, @p4, @p5, @p6, @p7, @p8, @p9, @p10, @p11, @p12, @p13, @p14, @p15, @p16, @p17, @p18, " +
+          "@p19, @p20, @p21, @p22, @p23, @p24, @p25, @p26, @p27, @p28, @p29, @p30, @p31)", baglanti, islem,
+          ust.FATIRS_NO, SiparisTipi, ust.Tarih, ust.CariKod, Tarih(ust.SIPARIS_TEST), ust.TeslimCariKodu, ust.KOSULKODU, ust.Aciklama,
+          ust.OzelKod1, ust.OzelKod2, ust.Tipi, ust.BRUTTUTAR, ust.SAT_ISKT, ust.KDV, ust.GENELTOPLAM, ust.ODEMEGUNU,
+          ust.EKACK1, ust.EKACK2, ust.EKACK3, ust.EKACK4, ust.EKACK5, ust.EKACK6, ust.EKACK7, ust.EKACK8, ust.EKACK9,
+          ust.EKACK10, ust.EKACK11, ust.EKACK12, ust.EKACK13, ust.EKACK14, ust.EKACK15, ust.EKACK16).ExecuteNonQuery();
+        for (int i = 0; i < kalemler.Count; i++)
+        {
+          FatKalem k = kalemler[i];
+          INetRS.Komut("INSERT INTO SIPATRA (FISNO, STHAR_FTIRSIP, STRA_SIPKONT, STHAR_TARIH, STHAR_ACIKLAMA, " +
+            "STHAR_CARIKOD, STOK_KODU, STHAR_GCMIK, STHAR_BF, STHAR_SATISK, STHAR_SATISK2, STHAR_SATISK3, STHAR_NF, STHAR_KDV, " +
+            "STHAR_DOVTIP, STHAR_DOVFIAT, STHAR_TESTAR, KOSULKODU, YAPKOD) VALUES (@p0, @p1, @p2, @p3, @p4, @p5, @p6, @p7, @p8, " +
+            "@p9, @p10, @p11, @p12, @p13, @p14, @p15, @p16, @p17, @p18)", baglanti, islem,
+            ust.FATIRS_NO, SiparisTipi, i + 1, ust.Tarih, ust.CariKod, ust.TeslimCariKodu, k.StokKodu, k.STra_GCMIK, k.STra_BF,
+            k.STra_SatIsk, k.STra_SatIsk2, k.STra_SatIsk3, k.STra_GCMIK == 0 ? 0 : k.Net / k.STra_GCMIK, k.STra_KDV, k.STra_DOVTIP,
+            k.STra_DOVFIAT, Tarih(ust.SIPARIS_TEST), string.IsNullOrEmpty(k.Stra_KosulK) ? ust.KOSULKODU : k.Stra_KosulK, k.YapKod).ExecuteNonQuery();
+        }
+        islem.Commit();
+      }
+    }
+
+    /// <summary>Reads the header of the saved order of that number and customer.</summary>
+    public void OkuUst(string fatirsNo, string cariKod)
+    {
+      NetRS rs = Sirket.Kernel.yeniNetRS(Sirket);
+      rs.Ac("SELECT * FROM SIPAMAS WHERE FATIRS_NO = @p0 AND CARI_KODU = @p1 AND FTIRSIP = @p2", fatirsNo, cariKod, SiparisTipi);
+      if (rs.EOF)
+      {
+        Sirket.Kernel.SonNetsisHata.Hata = fatirsNo + " numaralı sipariş bulunamadı.";
+        throw new InvalidOperationException(Sirket.Kernel.SonNetsisHata.Hata) { Source = "NetOpenX" };
+      }
+      ust.FATIRS_NO = fatirsNo;
+      ust.CariKod = cariKod;
+      ust.Tarih = rs.FieldByName("TARIH").AsDateTime;
+      ust.SIPARIS_TEST = rs.FieldByName("SIPARIS_TEST").AsDateTime;
+      ust.TeslimCariKodu = rs.FieldByName("TESLIM_CARIKODU").AsString;
+      ust.KOSULKODU = rs.FieldByName("KOSULKODU").AsString;
+      ust.Aciklama = rs.FieldByName("ACIKLAMA").AsString;
+    }
+
+    /// <summary>Reads the lines of the order whose header was read.</summary>
+    public void OkuKalem()
+    {
+      kalemler.Clear();
+      NetRS rs = Sirket.Kernel.yeniNetRS(Sirket);
+      rs.Ac("SELECT * FROM SIPATRA WHERE FISNO = @p0 AND STHAR_FTIRSIP = @p1 ORDER BY STRA_SIPKONT", ust.FATIRS_NO, SiparisTipi);
+      for (; !rs.EOF; rs.SonrakiK())
+        kalemler.Add(new FatKalem { StokKodu = rs.FieldByName("STOK_KODU").AsString, STra_GCMIK = rs.FieldByName("STHAR_GCMIK").AsFloat,
+          STra_BF = rs.FieldByName("STHAR_BF").AsFloat, STra_SatIsk = rs.FieldByName("STHAR_SATISK").AsFloat,
+          STra_SatIsk2 = rs.FieldByName("STHAR_SATISK2").AsFloat, STra_SatIsk3 = rs.FieldByName("STHAR_SATISK3").AsFloat,
+          STra_KDV = rs.FieldByName("STHAR_KDV").AsFloat, STra_DOVTIP = rs.FieldByName("STHAR_DOVTIP").AsInteger,
+          STra_DOVFIAT = rs.FieldByName("STHAR_DOVFIAT").AsFloat, Stra_KosulK = rs.FieldByName("KOSULKODU").AsString,
+          YapKod = rs.FieldByName("YAPKOD").AsString });
+    }
+
+    /// <summary>Deletes the order that was read, header and lines.</summary>
+    public void kayitSil()
+    {
+      NetRS rs = Sirket.Kernel.yeniNetRS(Sirket);
+      rs.Calistir("DELETE FROM SIPATRA WHERE FISNO = @p0 AND STHAR_FTIRSIP = @p1; DELETE FROM SIPAMAS WHERE FATIRS_NO = @p0 AND FTIRSIP = @p1",
+        ust.FATIRS_NO, SiparisTipi);
+    }
+
+    /// <summary>Prints the order through a print design: here every design shows the order's header,
+    /// lines and totals as HTML.</summary>
+    public void FaturaBasimYap(int dizaynNo, bool html, ref string metin)
+    {
+      NetRS rs = Sirket.Kernel.yeniNetRS(Sirket);
+      var b = new System.Text.StringBuilder("<table class=\"dizayn" + dizaynNo + "\"><tr><td>Numara</td><td>" + Kodla(ust.FATIRS_NO) +
+        "</td></tr><tr><td>Tarih</td><td>" + ust.Tarih.ToShortDateString() + "</td></tr><tr><td>Cari</td><td>" + Kodla(ust.CariKod) + " " +
+        Kodla(Deger(rs, "SELECT CARI_ISIM FROM CASABIT WHERE CARI_KOD = @p0", ust.CariKod)) + "</td></tr></table>" +
+        "<table><tr><th>Stok Kodu</th><th>Stok Adı</th><th>Miktar</th><th>Fiyat</th><th>Tutar</th></tr>");
+      foreach (FatKalem k in kalemler)
+        b.Append("<tr><td>" + Kodla(k.StokKodu) + "</td><td>" + Kodla(Deger(rs, "SELECT STOK_ADI FROM STSABIT WHERE STOK_KODU = @p0", k.StokKodu)) +
+          "</td><td>" + k.STra_GCMIK.ToString("N2") + "</td><td>" + k.STra_BF.ToString("N2") + "</td><td>" + k.Net.ToString("N2") + "</td></tr>");
+      b.Append("</table><table><tr><td>Brüt Toplam</td><td>" + ust.BRUTTUTAR.ToString("N2") + "</td></tr><tr><td>İskonto</td><td>" +
+        ust.SAT_ISKT.ToString("N2") + "</td></tr><tr><td>KDV</td><td>" + ust.KDV.ToString("N2") + "</td></tr><tr><td>Genel Toplam</td><td>" +
+        ust.GENELTOPLAM.ToString("N2") + "</td></tr></table>");
+      metin = b.ToString();
+    }
+
+    private static string Kodla(string s) => System.Web.HttpUtility.HtmlEncode(s);
+
+    private static string Deger(NetRS rs, string sql, object deger)
+    {
+      rs.Ac(sql, deger);
+      return rs.EOF ? "" : rs.Fields(0).AsString;
+    }
+
+    /// <summary>The number after the given one: its last digits counted up, width kept.</summary>
+    private static string SonrakiNumara(string son)
+    {
+      var m = System.Text.RegularExpressions.Regex.Match(son ?? "", "^(.*?)(\\d*)$");
+      string sayi = m.Groups[2].Value == "" ? "0" : m.Groups[2].Value;
+      return m.Groups[1].Value + (long.Parse(sayi) + 1).ToString(new string('0', Math.Max(sayi.Length, son == null ? 15 : 1)));
+    }
+
+    private static object Tarih(DateTime t) => t == DateTime.MinValue ? (object) DBNull.Value : t;
+
     private DateTime FiyatTarihi() => ust.FIYATTARIHI != DateTime.MinValue ? ust.FIYATTARIHI
       : ust.Tarih != DateTime.MinValue ? ust.Tarih : DateTime.Today;
   }
@@ -180,5 +315,32 @@ namespace NetOpenX
   public class Fatura : IFatura
   {
     internal Fatura(Sirket srkt, TFaturaTip tip) : base(srkt, tip) { }
+  }
+
+  /// <summary>Prints saved documents through their print designs.</summary>
+  public class IBasim
+  {
+    private readonly Sirket sirket;
+
+    internal IBasim(Sirket srkt)
+    {
+      sirket = srkt;
+    }
+
+    /// <summary>Prints the saved order of that kind, number and customer through the design.</summary>
+    public void NetBasimDizaynNo(TFaturaTip tip, string fatirsNo, string cariKod, int dizaynNo, ref string html)
+    {
+      Fatura fatura = sirket.Kernel.yeniFatura(sirket, tip);
+      fatura.KosulluHesapla = false;
+      fatura.OkuUst(fatirsNo, cariKod);
+      fatura.OkuKalem();
+      fatura.HesaplamalariYap();
+      fatura.FaturaBasimYap(dizaynNo, true, ref html);
+    }
+  }
+
+  public class Basim : IBasim
+  {
+    internal Basim(Sirket srkt) : base(srkt) { }
   }
 }

@@ -86,6 +86,8 @@ namespace NetOpenX
 
     public NetsisCOMLibrary.ICore yeniNetsisCore(Sirket srkt) => new NetsisCOMLibrary.ICore(srkt);
 
+    public Basim yeniBasim(Sirket srkt) => new Basim(srkt);
+
     public void FreeNetsisLibrary()
     {
     }
@@ -213,25 +215,6 @@ namespace NetOpenX
 
 namespace NetsisCOMLibrary
 {
-  /// <summary>The ERP's scripting and database library of one company.</summary>
-  public class ICore
-  {
-    internal readonly NetOpenX.Sirket Sirket;
-
-    internal ICore(NetOpenX.Sirket srkt)
-    {
-      Sirket = srkt;
-    }
-
-    public INetLibDB NetLibDB() => new INetLibDB();
-  }
-
-  public class INetLibDB
-  {
-    /// <summary>A number as the database takes it in a literal.</summary>
-    public string DBFloatStr(double sayi) => sayi.ToString(System.Globalization.CultureInfo.InvariantCulture);
-  }
-
   /// <summary>What a caller hands the kernel to name itself.</summary>
   public interface INetInterOp
   {

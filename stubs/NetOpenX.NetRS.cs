@@ -64,9 +64,12 @@ namespace NetOpenX
       }
     }
 
-    private static Npgsql.NpgsqlCommand Komut(string sql, Npgsql.NpgsqlConnection baglanti, object[] degerler)
+    internal static Npgsql.NpgsqlCommand Komut(string sql, Npgsql.NpgsqlConnection baglanti, params object[] degerler)
+      => Komut(sql, baglanti, null, degerler);
+
+    internal static Npgsql.NpgsqlCommand Komut(string sql, Npgsql.NpgsqlConnection baglanti, Npgsql.NpgsqlTransaction islem, params object[] degerler)
     {
-      var komut = new Npgsql.NpgsqlCommand(sql, baglanti);
+      var komut = new Npgsql.NpgsqlCommand(sql, baglanti, islem);
       for (int i = 0; i < degerler.Length; i++)
         komut.Parameters.AddWithValue("p" + i, degerler[i] ?? DBNull.Value);
       return komut;

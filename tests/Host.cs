@@ -114,7 +114,10 @@ namespace Tests
   /// <summary>The test data, in the database that web/Web.config names.</summary>
   public static class TVeri
   {
-    public static void Calistir(string sql, params object[] degerler)
+    public static void Calistir(string sql, params object[] degerler) => Oku(sql, degerler);
+
+    /// <summary>Runs the SQL; the first value of its first row, or null.</summary>
+    public static object Oku(string sql, params object[] degerler)
     {
       var ayar = new Dictionary<string, string>();
       foreach (var e in XDocument.Load(Path.Combine(TTarayici.ProjeKoku(), "web", "Web.config"))
@@ -128,7 +131,7 @@ namespace Tests
         {
           for (int i = 0; i < degerler.Length; i++)
             komut.Parameters.AddWithValue("p" + i, degerler[i]);
-          komut.ExecuteNonQuery();
+          return komut.ExecuteScalar();
         }
       }
     }

@@ -7,7 +7,6 @@ namespace NetSablonSil
     using System.Web.UI.HtmlControls;
     using Borland.Delphi;
     using Borland.Vcl;
-    using Netsis.Portal;
     using NetOpenX;
     using CommonQuery;
     using NetsisCOMLibrary;

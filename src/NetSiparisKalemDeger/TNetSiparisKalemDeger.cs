@@ -91,6 +91,108 @@ namespace NetSiparisKalemDeger {
         }
 
         /// <summary>
+        /// The boxes of a line: quantity, price and its three discounts, their IDs ending in the
+        /// line's index.
+        /// </summary>
+        private static readonly string[] KalemAlanlari = { "txtMiktar", "txtFiyat", "txtIsk1", "txtIsk2", "txtIsk3" };
+
+        /// <summary>
+        /// One row per line of the order: a delete link, code, name, the configuration code when
+        /// stocks are configured, the boxes of KalemAlanlari and the amount; then the order's
+        /// delivery customer and date. Built on every request, so the boxes take the posted values.
+        /// </summary>
+        private void DrawDetailTable() {
+            NetOpenX.Fatura Siparis = Session["Siparis"] as NetOpenX.Fatura;
+            bool Esnek = (Application["SirketParams"] as NetOpenX.SirketParametreler).EsnekYapilandirma;
+            RS = Krnl.yeniNetRS(Srkt);
+            InternetLib.Units.InternetLib.createTable(ref DetailTable, 100, 1, HorizontalAlign.Center, 0, 0);
+            TableRow Satir = InternetLib.Units.InternetLib.addTableRow(DetailTable);
+            foreach (string Baslik in new string[] { "", "Ürün Kodu", "Ürün Adı", Esnek ? lblYapKod.Text : null, "Miktar", "Fiyat", "İsk. 1", "İsk. 2", "İsk. 3", "Tutar" }) {
+                if (Baslik != null) {
+                    InternetLib.Units.InternetLib.addTableCell(Satir, Baslik, true);
+                }
+            }
+            FMaxCellCount = Satir.Cells.Count;
+            for (int i = 0; i < Siparis.KalemAdedi; i++) {
+                NetOpenX.FatKalem Kalem = Siparis.get_Kalem(i);
+                Satir = InternetLib.Units.InternetLib.addTableRow(DetailTable);
+                InternetLib.Units.InternetLib.addTableCell(Satir, "<a href=\"NetSiparisKalemDeger.aspx?Sil=" + i + "\">Sil</a>");
+                InternetLib.Units.InternetLib.addTableCell(Satir, HttpUtility.HtmlEncode(Kalem.StokKodu));
+                InternetLib.Units.InternetLib.addTableCell(Satir, HttpUtility.HtmlEncode(DalraRoLib.Units.DalraRoLib.StokAdiAl(RS, Kalem.StokKodu)));
+                if (Esnek) {
+                    InternetLib.Units.InternetLib.addTableCell(Satir, HttpUtility.HtmlEncode(Kalem.YapKod));
+                }
+                foreach (string Alan in KalemAlanlari) {
+                    TextBox Kutu = new TextBox();
+                    Kutu.ID = Alan + i;
+                    Kutu.Columns = 8;
+                    InternetLib.Units.InternetLib.addTableCell(Satir, Kutu);
+                }
+                InternetLib.Units.InternetLib.addTableCell(Satir, "", false, 1, HorizontalAlign.Right);
+            }
+            InternetLib.Units.InternetLib.addTableRowWithComponents(DetailTable, lblTesCari, txtTesCari, nrTesCari, lblTesTar, trhTesTar);
+            pnlKalem.Controls.Add(DetailTable);
+        }
+
+        /// <summary>
+        /// Recomputes the order and shows each line's amount, the totals and the risk. The boxes
+        /// get the order's values on the first request only: on a postback they keep what was
+        /// typed, since this runs before the buttons' handlers.
+        /// </summary>
+        private void ShowValues() {
+            NetOpenX.Fatura Siparis = Session["Siparis"] as NetOpenX.Fatura;
+            NetOpenX.FatUst Ust = Siparis.Ust();
+            Siparis.HesaplamalariYap();
+            lblRisk.Text = Convert.ToString(Session["RISKBILGISI"]);
+            for (int i = 0; i < Siparis.KalemAdedi; i++) {
+                NetOpenX.FatKalem Kalem = Siparis.get_Kalem(i);
+                double[] Degerler = { Kalem.STra_GCMIK, Kalem.STra_BF, Kalem.STra_SatIsk, Kalem.STra_SatIsk2, Kalem.STra_SatIsk3 };
+                for (int j = 0; j < KalemAlanlari.Length && !IsPostBack; j++) {
+                    (FindControl(KalemAlanlari[j] + i) as TextBox).Text = Srkt.NetsisFloatToStr(Degerler[j], j == 0 ? NetWebStruc.MiktarOndalik : NetWebStruc.TutarOndalik, 0);
+                }
+                TableRow Satir = DetailTable.Rows[i + 1];
+                Satir.Cells[Satir.Cells.Count - 1].Text = Srkt.NetsisFloatToStr(Kalem.STra_GCMIK * Kalem.STra_BF * (1 - Kalem.STra_SatIsk / 100) * (1 - Kalem.STra_SatIsk2 / 100) * (1 - Kalem.STra_SatIsk3 / 100), NetWebStruc.TutarOndalik, 0);
+            }
+            if (!IsPostBack) {
+                txtTesCari.Text = Ust.TeslimCariKodu;
+                trhTesTar.SelectedDate = Ust.SIPARIS_TEST;
+            }
+            TextBox[] Kutular = { txtBrutToplam, txtMalFazlasiIsk, txtSatirIsk, txtFatAltIsk1, txtFatAltIsk2, txtFatAltIsk3, txtAraToplam, txtToplamKDV, txtGenelToplam, txtVadeGun };
+            double[] Toplamlar = { Ust.BRUTTUTAR, Ust.MFAZ_ISKT, Ust.SAT_ISKT, Ust.GEN_ISK1T, Ust.GEN_ISK2T, Ust.GEN_ISK3T,
+                Ust.BRUTTUTAR - Ust.MFAZ_ISKT - Ust.SAT_ISKT - Ust.GEN_ISK1T - Ust.GEN_ISK2T - Ust.GEN_ISK3T, Ust.KDV, Ust.GENELTOPLAM, Ust.ODEMEGUNU };
+            for (int i = 0; i < Kutular.Length; i++) {
+                Kutular[i].Text = Srkt.NetsisFloatToStr(Toplamlar[i], NetWebStruc.TutarOndalik, 0);
+            }
+            txtVadeTarih.Text = Ust.ODEMETARIHI.ToShortDateString();
+        }
+
+        /// <summary>
+        /// Writes the typed quantities, prices and discounts into the order's lines, and the
+        /// delivery customer and date into its header. A box that is not a number leaves the
+        /// line's value as it was.
+        /// </summary>
+        private void SaveValues() {
+            NetOpenX.Fatura Siparis = Session["Siparis"] as NetOpenX.Fatura;
+            for (int i = 0; i < Siparis.KalemAdedi; i++) {
+                NetOpenX.FatKalem Kalem = Siparis.get_Kalem(i);
+                double[] Degerler = { Kalem.STra_GCMIK, Kalem.STra_BF, Kalem.STra_SatIsk, Kalem.STra_SatIsk2, Kalem.STra_SatIsk3 };
+                double Deger;
+                for (int j = 0; j < KalemAlanlari.Length; j++) {
+                    if (double.TryParse((FindControl(KalemAlanlari[j] + i) as TextBox).Text, System.Globalization.NumberStyles.Number, System.Globalization.CultureInfo.CurrentCulture, out Deger)) {
+                        Degerler[j] = Deger;
+                    }
+                }
+                Kalem.STra_GCMIK = Degerler[0];
+                Kalem.STra_BF = Degerler[1];
+                Kalem.STra_SatIsk = Degerler[2];
+                Kalem.STra_SatIsk2 = Degerler[3];
+                Kalem.STra_SatIsk3 = Degerler[4];
+            }
+            Siparis.Ust().TeslimCariKodu = txtTesCari.Text;
+            Siparis.Ust().SIPARIS_TEST = trhTesTar.SelectedDate;
+        }
+
+        /// <summary>
         /// Layout: a heading row, then three rows pairing left and right totals, then one row per
         /// single pair. The recalculate button comes last.
         /// </summary>

@@ -107,5 +107,37 @@ namespace NetSiparisOzelDurum
         {
             DrawSituations();
         }
+
+        /// <summary>
+        /// Runs the script of each special situation (ENETOZELDURUM from SIRA 0 on) with the
+        /// order as "Siparis". Each situation whose script leaves DURUM true is kept in Resimler
+        /// and Durumlar and shown with its picture and text.
+        /// </summary>
+        private void DrawSituations()
+        {
+            Resimler = new ArrayList();
+            Durumlar = new ArrayList();
+            InternetLib.Units.InternetLib.createTable(ref SpecialSituationTable, 100, 0, HorizontalAlign.Center, 0, 0);
+            NetRS RS = Krnl.yeniNetRS(Srkt);
+            for (RS.Ac("SELECT * FROM ENETOZELDURUM WHERE SIRA >= 0 ORDER BY SIRA"); !RS.EOF; RS.SonrakiK())
+            {
+                ScriptControl = (Application["NetsisCore"] as ICore).NetLibScript();
+                ScriptControl.AllowUI = false;
+                ScriptControl.AddObject("Siparis", Session["Siparis"], false);
+                ScriptControl.ExecuteStatement("DURUM=False\r\n" + RS.FieldByName("KOSUL").AsString);
+                if (Convert.ToBoolean(ScriptControl.Eval("DURUM")))
+                {
+                    Resimler.Add(RS.FieldByName("RESIM").AsString);
+                    Durumlar.Add(RS.FieldByName("ACIKLAMA").AsString);
+                    ltrResim = new Literal();
+                    DalraRoLib.Units.DalraRoLib.ResimGoster(ref ltrResim, RS.FieldByName("RESIM").AsString);
+                    ltrDurum = new Literal();
+                    ltrDurum.Text = HttpUtility.HtmlEncode(RS.FieldByName("ACIKLAMA").AsString);
+                    InternetLib.Units.InternetLib.addTableRowWithComponents(SpecialSituationTable, ltrResim, ltrDurum);
+                }
+            }
+            RS.Kapat();
+            pnlSituation.Controls.Add(SpecialSituationTable);
+        }
     }
 }

@@ -8,7 +8,6 @@ namespace NetSiparisToplam
 	using System.Web.UI;
 	using System.Web.UI.WebControls;
 	using System.Web.UI.HtmlControls;
-	using DalraRoLib.Units;
 	using NetMainForm;
 	using Borland.Delphi;
 	[Borland.Delphi.TUnitName("NetSiparisToplam")]
@@ -167,6 +166,71 @@ namespace NetSiparisToplam
 			}
 		}
 		
+		/// <summary>
+		/// The order's header: customer, dates, condition, delivery customer and description.
+		/// </summary>
+		private void DrawMasterTable()
+		{
+			NetOpenX.FatUst Ust = (Session["Siparis"] as NetOpenX.Fatura).Ust();
+			InternetLib.Units.InternetLib.createTable(ref MasterTable, 100, 0, System.Web.UI.WebControls.HorizontalAlign.Center, 0, 0);
+			string[] Basliklar = { "Cari", "Sipariş Tarihi", "Teslim Tarihi", "Koşul", "Teslim Cari", "Açıklama" };
+			string[] Degerler = { Ust.CariKod + " " + DalraRoLib.Units.DalraRoLib.CariIsimGetir(Krnl.yeniNetRS(Srkt), Ust.CariKod),
+				Ust.Tarih.ToShortDateString(), Ust.SIPARIS_TEST.ToShortDateString(), Ust.KOSULKODU, Ust.TeslimCariKodu, Ust.Aciklama };
+			for (int i = 0; i < Basliklar.Length; i++)
+			{
+				System.Web.UI.WebControls.TableRow Satir = InternetLib.Units.InternetLib.addTableRow(MasterTable);
+				InternetLib.Units.InternetLib.addTableCell(Satir, Basliklar[i], true);
+				InternetLib.Units.InternetLib.addTableCell(Satir, HttpUtility.HtmlEncode(Degerler[i]));
+			}
+			pnlToplamlar.Controls.Add(MasterTable);
+		}
+
+		/// <summary>
+		/// The order's lines: code, name, quantity, price, discounts and amount.
+		/// </summary>
+		private void DrawDetailTable()
+		{
+			NetOpenX.Fatura Siparis = Session["Siparis"] as NetOpenX.Fatura;
+			NetOpenX.NetRS RS = Krnl.yeniNetRS(Srkt);
+			InternetLib.Units.InternetLib.createTable(ref DetailTable, 100, 1, System.Web.UI.WebControls.HorizontalAlign.Center, 0, 0);
+			System.Web.UI.WebControls.TableRow Satir = InternetLib.Units.InternetLib.addTableRow(DetailTable);
+			foreach (string Baslik in new string[] { "Ürün Kodu", "Ürün Adı", "Miktar", "Fiyat", "İsk. 1", "İsk. 2", "İsk. 3", "Tutar" })
+				InternetLib.Units.InternetLib.addTableCell(Satir, Baslik, true);
+			for (int i = 0; i < Siparis.KalemAdedi; i++)
+			{
+				NetOpenX.FatKalem K = Siparis.get_Kalem(i);
+				Satir = InternetLib.Units.InternetLib.addTableRow(DetailTable);
+				InternetLib.Units.InternetLib.addTableCell(Satir, HttpUtility.HtmlEncode(K.StokKodu));
+				InternetLib.Units.InternetLib.addTableCell(Satir, HttpUtility.HtmlEncode(DalraRoLib.Units.DalraRoLib.StokAdiAl(RS, K.StokKodu)));
+				double[] Degerler = { K.STra_GCMIK, K.STra_BF, K.STra_SatIsk, K.STra_SatIsk2, K.STra_SatIsk3,
+					K.STra_GCMIK * K.STra_BF * (1 - K.STra_SatIsk / 100) * (1 - K.STra_SatIsk2 / 100) * (1 - K.STra_SatIsk3 / 100) };
+				for (int j = 0; j < Degerler.Length; j++)
+					InternetLib.Units.InternetLib.addTableCell(Satir, Srkt.NetsisFloatToStr(Degerler[j], j == 0 ? MiktarOndalik : TutarOndalik, 0), false, 1, System.Web.UI.WebControls.HorizontalAlign.Right);
+			}
+			pnlToplamlar.Controls.Add(DetailTable);
+		}
+
+		/// <summary>
+		/// Keeps the order's lines as a template of the user: under the new name typed, else over
+		/// the one chosen. Nothing is kept when neither is given.
+		/// </summary>
+		internal void SablonIslemleri()
+		{
+			string Adi = txtYeniSablon.Text.Trim() != "" ? txtYeniSablon.Text.Trim() : cmbSablonlar.SelectedItem.Text;
+			if (Adi == "")
+			{
+				return;
+			}
+			NetOpenX.Fatura Siparis = Session["Siparis"] as NetOpenX.Fatura;
+			Netsis.Siparis.TNetSipSablon Sablon = new Netsis.Siparis.TNetSipSablon();
+			for (int i = 0; i < Siparis.KalemAdedi; i++)
+				Sablon.KalemEkle(Siparis.get_Kalem(i).StokKodu, Siparis.get_Kalem(i).YapKod);
+			NetOpenX.NetRS RS = Krnl.yeniNetRS(Srkt);
+			RS.Calistir("DELETE FROM ENETSIPSABLON WHERE ADI = @p0 AND KAYITYAPANKUL = @p1", Adi, NetWebStruc.DuzKullaniciAdi);
+			RS.Calistir("INSERT INTO ENETSIPSABLON (ADI, KAYITYAPANKUL, SABLON) VALUES (@p0, @p1, @p2)", Adi, NetWebStruc.DuzKullaniciAdi,
+				DalraRoLib.Units.DalraRoLib.SaveObjectToViewState(Sablon));
+		}
+
 		/// <summary>
 		/// Builds the totals grid as label/value pairs. The left column holds gross and discounts;
 		/// the right holds subtotal, VAT and grand total. The grid is added to pnlToplamlar.
