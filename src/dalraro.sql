@@ -39,13 +39,23 @@ CREATE TABLE IF NOT EXISTS ENETKISIT (
 );
 
 -- Catalogues and guides. TUS 255 puts a catalogue in the menu; HAKTIP 0 everyone, 1 admins,
--- 2 when HAKSQL, given the user's number as @p0, returns a row.
+-- 2 when HAKSQL, given the user's number as @p0, returns a row. A catalogue lists the fields
+-- (SAHAADI) of OZELREHBERDETAY from its table, filtered by KISITLAMA.
 CREATE TABLE IF NOT EXISTS OZELREHBER (
   TUS INTEGER NOT NULL,
   BASLIK VARCHAR(100),
   HAKTIP SMALLINT DEFAULT 0,
   HAKSQL VARCHAR(2000),
-  YEDEK4 VARCHAR(30)
+  YEDEK4 INTEGER,
+  TABLOADI VARCHAR(100),
+  KISITLAMA VARCHAR(2000),
+  SIRALAMA VARCHAR(200)
+);
+CREATE TABLE IF NOT EXISTS OZELREHBERDETAY (
+  TUS INTEGER NOT NULL,
+  YEDEK4 INTEGER NOT NULL,
+  SUTUNBASLIGI VARCHAR(50),
+  SAHAADI VARCHAR(50)
 );
 
 -- A user's basket, kept between sessions: the order's lines as a serialized template.

@@ -71,6 +71,8 @@ namespace NetOpenX
     public double STra_BF { get; set; }
     public int STra_DOVTIP { get; set; }
     public double STra_DOVFIAT { get; set; }
+    /// <summary>A spare price.</summary>
+    public double Yed_Bf { get; set; }
     public double STra_SatIsk { get; set; }
     public double STra_SatIsk2 { get; set; }
     public double STra_SatIsk3 { get; set; }

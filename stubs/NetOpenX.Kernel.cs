@@ -88,6 +88,12 @@ namespace NetOpenX
 
     public Basim yeniBasim(Sirket srkt) => new Basim(srkt);
 
+    public INetResim yeniResim(Sirket srkt) => new NetResim(srkt);
+
+    public Kur yeniKur(Sirket srkt) => new Kur(srkt);
+
+    public IsAkis yeniIsAkis(Sirket srkt) => new IsAkis(srkt);
+
     public void FreeNetsisLibrary()
     {
     }
@@ -198,6 +204,116 @@ namespace NetOpenX
   {
     internal Sirket(IKernel kernel, string baglanti, string kullanici, int subeKodu, int dbSessionId)
       : base(kernel, baglanti, kullanici, subeKodu, dbSessionId) { }
+  }
+
+  /// <summary>The pictures of a record (RESIMLER), numbered from 1.</summary>
+  public class INetResim
+  {
+    private readonly NetRS rs;
+
+    internal INetResim(Sirket srkt)
+    {
+      rs = srkt.Kernel.yeniNetRS(srkt);
+    }
+
+    /// <summary>Reads the pictures of the record of that kind and code, those that meet the condition
+    /// on ACIKLAMA when one is given.</summary>
+    public void ResimleriOku(int tip, string kod, string kosul)
+    {
+      rs.Ac("SELECT ACIKLAMA, RESIM FROM RESIMLER WHERE TIP = @p0 AND KOD = @p1" + (kosul == "" ? "" : " AND " + kosul) +
+        " ORDER BY SIRA", tip, kod);
+    }
+
+    public int ResimSayisi => rs.RecordCount;
+
+    public string AciklamaGetir(int n)
+    {
+      rs.Git(n - 1);
+      return rs.FieldByName("ACIKLAMA").AsString;
+    }
+
+    public object ResimGetir(int n)
+    {
+      if (n < 1 || n > ResimSayisi) return null;
+      rs.Git(n - 1);
+      return rs.FieldByName("RESIM").Value;
+    }
+  }
+
+  public class NetResim : INetResim
+  {
+    internal NetResim(Sirket srkt) : base(srkt) { }
+  }
+
+  public enum TIsAkisDBOpType { iddInsert, iddModify, iddDelete }
+
+  /// <summary>A workflow record (NETSIS.ISAKIS): approved (DURUM O) or rejected (R) with a note.</summary>
+  public class IIsAkis
+  {
+    private readonly NetRS rs;
+
+    internal IIsAkis(Sirket srkt)
+    {
+      rs = srkt.Kernel.yeniNetRS(srkt);
+    }
+
+    public int ONAYNUMARASI { get; private set; }
+    public int ModulNo { get; private set; }
+    public int ProgramNo { get; private set; }
+
+    public void Oku(int onayNo)
+    {
+      rs.Ac("SELECT * FROM NETSIS.ISAKIS WHERE ONAYNUMARASI = @p0", onayNo);
+      ONAYNUMARASI = onayNo;
+      ModulNo = rs.FieldByName("MODUL_NO").AsInteger;
+      ProgramNo = rs.FieldByName("PROGRAM_NO").AsInteger;
+    }
+
+    public void Onayla(string aciklama) => Durum("O", aciklama);
+    public void Reddet(string aciklama) => Durum("R", aciklama);
+
+    private void Durum(string durum, string aciklama)
+    {
+      rs.Calistir("UPDATE NETSIS.ISAKIS SET DURUM = @p0, ACIKLAMA = @p1 WHERE ONAYNUMARASI = @p2", durum, aciklama ?? "", ONAYNUMARASI);
+    }
+
+    /// <summary>Takes the record out of the workflow.</summary>
+    public void IsAkistanSil() => rs.Calistir("DELETE FROM NETSIS.ISAKIS WHERE ONAYNUMARASI = @p0", ONAYNUMARASI);
+  }
+
+  public class IsAkis : IIsAkis
+  {
+    internal IsAkis(Sirket srkt) : base(srkt) { }
+  }
+
+  public enum TOkumaTipi { otGenis }
+
+  /// <summary>Currency rates (DOVIZ).</summary>
+  public class IKur
+  {
+    private readonly NetRS rs;
+
+    internal IKur(Sirket srkt)
+    {
+      rs = srkt.Kernel.yeniNetRS(srkt);
+    }
+
+    public double DOV_SATIS { get; private set; }
+
+    /// <summary>Opens the rates that meet the condition, its ORDER BY included.</summary>
+    public void kayitOku(TOkumaTipi tip, string kosul) => rs.Ac("SELECT * FROM DOVIZ WHERE " + kosul);
+
+    /// <summary>Reads the rate opened next; none gives 0.</summary>
+    public void kayitOku()
+    {
+      DOV_SATIS = rs.EOF ? 0 : rs.FieldByName("DOV_SATIS").AsFloat;
+      rs.SonrakiK();
+    }
+  }
+
+  public class Kur : IKur
+  {
+    internal Kur(Sirket srkt) : base(srkt) { }
   }
 
   public class ISirketParametreler

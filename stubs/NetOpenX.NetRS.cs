@@ -91,6 +91,9 @@ namespace NetOpenX
     }
 
     public bool EOF => kayit >= tablo.Rows.Count;
+    internal int RecordCount => tablo.Rows.Count;
+    /// <summary>Goes to the 0-based record.</summary>
+    internal void Git(int n) => kayit = n;
     public void IlkK() => kayit = 0;
     public void SonrakiK() { if (!EOF) kayit++; }
     public int FieldCount => tablo.Columns.Count;
@@ -143,6 +146,7 @@ namespace NetOpenX
       }
     }
 
+    public object Value => Deger is DBNull ? null : Deger;
     public int AsInteger => Deger is DBNull ? 0 : Convert.ToInt32(Deger, CultureInfo.InvariantCulture);
     public double AsFloat => Deger is DBNull ? 0 : Convert.ToDouble(Deger, CultureInfo.InvariantCulture);
     public DateTime AsDateTime => Deger is DBNull ? DateTime.MinValue : Convert.ToDateTime(Deger, CultureInfo.InvariantCulture);

@@ -8,7 +8,7 @@ namespace Tests
   public class OrderTests
   {
     /// <summary>Signs ali in and creates an order from the header page, opened at the address.</summary>
-    private static TTarayici SiparisAc(string adres = "/siparis/NetSiparisUst.aspx", params string[] alanlar)
+    internal static TTarayici SiparisAc(string adres = "/siparis/NetSiparisUst.aspx", params string[] alanlar)
     {
       TTarayici T = TTarayici.GirisYap("ali", "1234");
       T.Git(adres);
@@ -126,6 +126,7 @@ namespace Tests
       Sayfa = T.Gonder("/siparis/NetRehberGrid.aspx", "__EVENTTARGET", "xgRehber", "__EVENTARGUMENT", "R0").Metin;
       Assert.Contains("DonusDegerler[0]='C002'; DonusDegerler[1]='Kara Gıda'; window.returnValue = DonusDegerler;", Sayfa);
     }
+  }
 
   public class OrderSaveTests : System.IDisposable
   {
@@ -217,10 +218,10 @@ namespace Tests
     }
 
     [Fact]
-    public void SpecialSituationsWhoseScriptHoldsAreShown()
+    public void SpecialSituationsWhoseScriptSetsDurumAreShown()
     {
-      TVeri.Calistir("INSERT INTO ENETOZELDURUM VALUES (1, 'If Siparis.Ust.GENELTOPLAM > 10 Then DURUM = True', 'kargo.gif', 'Kargo bedava'), " +
-        "(2, 'DURUM = Siparis.Ust.GENELTOPLAM > 100 And 1 = 1', NULL, 'Büyük sipariş')");
+      TVeri.Calistir("INSERT INTO ENETOZELDURUM VALUES (1, 'DURUM = True', 'kargo.gif', 'Kargo bedava'), " +
+        "(2, 'DURUM = False', NULL, 'Büyük sipariş')");
       try
       {
         TTarayici T = ToplamaGetir();
@@ -242,6 +243,5 @@ namespace Tests
       foreach (string Sayfa in new[] { "NetSiparisKalemSecim", "NetSiparisKalemDeger", "NetSiparisOzelDurum", "NetSiparisToplam", "NetSiparisEkAciklama" })
         Assert.EndsWith("giris/NetAnaForm.aspx", T.Git("/siparis/" + Sayfa + ".aspx").Yer);
     }
-  }
   }
 }

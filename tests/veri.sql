@@ -1,8 +1,11 @@
 -- The tests' data: users, their rights, parameters and orders.
 TRUNCATE ENETPARAM, ENETKULLANICI, ENETNRPHAK, ENETKISIT, OZELREHBER, NETSIS.KULHAK, NETSIS.MESAJ, NETSIS.ISAKIS,
-  CASABIT, STSABIT, SIPAMAS, SIPATRA, KOSTIPMAS, CAHAR, MAGAZALAR, MAGSIPONERI, ENETSEPET, ENETSIPSABLON;
+  CASABIT, STSABIT, SIPAMAS, SIPATRA, KOSTIPMAS, CAHAR, MAGAZALAR, MAGSIPONERI, ENETSEPET, ENETSIPSABLON, NETSIS.SIRKETPARAM,
+  STOKFIAT, ESNYAPSTSABIT, ESNYAPMAS, ESNYAPTRA, ESNOZMAS, ESNOZTRA, RESIMLER, OZELREHBERDETAY;
+-- Stocks are configured by feature and priced from the price list.
+INSERT INTO NETSIS.SIRKETPARAM VALUES ('E', 'E');
 INSERT INTO ENETPARAM VALUES ('SONSIPSAYISI', '2'), ('FLOGO', 'logo.gif'), ('CARIGOSTER', 'E'), ('SIPONERI', 'H'),
-  ('EKACK1', 'Proje'), ('EKACK2', 'Teslim Yeri');
+  ('EKACK1', 'Proje'), ('EKACK2', 'Teslim Yeri'), ('STBILGIDIZAYN', '3'), ('SATIRACK1', 'Renk notu'), ('SATIRACK3', 'Paket');
 INSERT INTO ENETKULLANICI (KULLANICINO, KULLANICIADI, SIFRE, ADISOYADI, ADMIN, SIFREDEGISTIR, CARIKODU, ICKULLANICI,
   TUTARONDALIK, MIKTARONDALIK, SONGIRISTARIHI, GIZLISORU, GIZLICEVAP, EPOSTA) VALUES
   (1, 'ali', '1234', 'Ali Veli', 'H', '0', 'C001', 'H', 2, 0, '2026-12-01 09:30', 'Kedinin adı?', 'Tekir', 'ali@example.com'),
@@ -13,10 +16,22 @@ INSERT INTO ENETKULLANICI (KULLANICINO, KULLANICIADI, SIFRE, ADISOYADI, ADMIN, S
 INSERT INTO NETSIS.KULHAK VALUES ('ali', 49, 1, 0), ('ali', 49, 2, 1), ('ali', 49, 4, 1), ('ali', 49, 5, 1),
   ('ali', 49, 6, 1), ('ali', 49, 7, 1), ('ali', 49, 16, 1), ('yonetici', 49, 1, 0), ('yonetici', 49, 8, 1);
 INSERT INTO ENETNRPHAK VALUES (1, 'SATIS.NRP', 'E'), (1, 'GIZLI.NRP', 'H');
-INSERT INTO OZELREHBER VALUES (255, 'Ürün Kataloğu', 0, NULL, '1'), (255, 'Fiyat Listesi', 1, NULL, '2');
-INSERT INTO CASABIT VALUES ('C001', 'Deniz Ticaret'), ('C002', 'Kara Gıda');
+INSERT INTO OZELREHBER VALUES (255, 'Ürün Kataloğu', 0, NULL, 1, 'STSABIT', 'STOK_KODU <> ''ST4''', NULL),
+  (255, 'Fiyat Listesi', 1, NULL, 2, 'STOKFIAT', NULL, NULL);
+INSERT INTO OZELREHBERDETAY VALUES (255, 1, 'Stok Kodu', 'STOK_KODU'), (255, 1, 'Stok Adı', 'STOK_ADI'), (255, 2, 'Stok', 'STOKKODU');
+INSERT INTO CASABIT (CARI_KOD, CARI_ISIM, FIYATGRUBU) VALUES ('C001', 'Deniz Ticaret', 'B'), ('C002', 'Kara Gıda', NULL);
 INSERT INTO STSABIT (STOK_KODU, STOK_ADI, SATIS_FIAT1, KDV_ORANI) VALUES ('ST1', 'Vida', 2.5, 20), ('ST2', 'Somun', 1, 20),
   ('ST3', 'Vida M8', 4, 20);
+-- ST3 costs 3,50 in price group B; ST1 has two pictures.
+INSERT INTO STOKFIAT VALUES ('ST3', 'S', 'B', '2026-01-01', NULL, 3.5, 0, 0, 0, 0);
+INSERT INTO RESIMLER VALUES (1, 'ST1', 1, 'Ön', 'BM-birinci'), (1, 'ST1', 2, 'Arka', 'BM-ikinci');
+-- ST4 comes in three configurations of colour and size; a colour and a size cost their prices.
+INSERT INTO STSABIT (STOK_KODU, STOK_ADI, YAPILANDIR, KDV_ORANI) VALUES ('ST4', 'Tişört', 'E', 20);
+INSERT INTO ESNYAPSTSABIT VALUES ('ST4', 'Tişört');
+INSERT INTO ESNOZMAS VALUES (1, 'Renk'), (2, 'Beden');
+INSERT INTO ESNOZTRA VALUES (1, 1, 'Kırmızı', 10), (1, 2, 'Mavi', 12), (2, 1, 'M', 0), (2, 2, 'L', 2);
+INSERT INTO ESNYAPMAS VALUES ('Y1', 'ST4', 'Kırmızı M'), ('Y2', 'ST4', 'Kırmızı L'), ('Y3', 'ST4', 'Mavi L');
+INSERT INTO ESNYAPTRA VALUES ('Y1', 1, 1), ('Y1', 2, 1), ('Y2', 1, 1), ('Y2', 2, 2), ('Y3', 1, 2), ('Y3', 2, 2);
 -- C001 owes 1500; its store M1 is suggested ten ST2.
 INSERT INTO CAHAR VALUES ('C001', '2026-11-01', NULL, 1500, 0);
 INSERT INTO MAGAZALAR VALUES ('M1', 'C001');

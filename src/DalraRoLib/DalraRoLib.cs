@@ -162,6 +162,8 @@ namespace DalraRoLib.Units
     /// <summary>The NRP report files, relative to a page.</summary>
     public const string NRP_DIZIN = "../NRP/";
     public const string RESIM_DIZIN = "../Resim/";
+    /// <summary>The images of a job by its showing type: information, warning, error.</summary>
+    public static readonly string[] NETJOB_IMAGES = { "bilgi.gif", "uyari.gif", "hata.gif" };
 
     /// <summary>The database type the setting VTTipi names.</summary>
     public static TVTTipi VTTipi()
@@ -296,6 +298,18 @@ namespace DalraRoLib.Units
     public static string StokAdiAl(NetRS RS, string StokKodu)
     {
       return DegerAl(RS, "SELECT STOK_ADI FROM STSABIT WHERE STOK_KODU = @p0", StokKodu);
+    }
+
+    /// <summary>A stock's information as HTML: its name, sales price and balance.</summary>
+    public static string StokBilgiAl(NetRS RS, string StokKodu)
+    {
+      RS.Ac("SELECT S.STOK_ADI, S.SATIS_FIAT1, (SELECT SUM(P.TOP_GIRIS_MIK - P.TOP_CIKIS_MIK) FROM STOKPH P " +
+        "WHERE P.STOK_KODU = S.STOK_KODU) BAKIYE FROM STSABIT S WHERE S.STOK_KODU = @p0", StokKodu);
+      string Bilgi = RS.EOF ? "" : "<table><tr><td>Stok Adı</td><td>" + HttpUtility.HtmlEncode(RS.FieldByName("STOK_ADI").AsString) +
+        "</td></tr><tr><td>Fiyat</td><td>" + RS.FieldByName("SATIS_FIAT1").AsFloat.ToString("N2") + "</td></tr><tr><td>Bakiye</td><td>" +
+        RS.FieldByName("BAKIYE").AsFloat.ToString("N2") + "</td></tr></table>";
+      RS.Kapat();
+      return Bilgi;
     }
 
     /// <summary>The currency a stock is sold in; 0 the local one.</summary>

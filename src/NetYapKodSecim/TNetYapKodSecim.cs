@@ -42,13 +42,15 @@ namespace NetYapKodSecim
                 for (int stop = EsnDT.Rows.Count - 1; i <= stop; i++)
                 {
                     // A row is chosen when the request field named by its "Yap. Kodu" value is
-                    // "1". Each chosen row adds a new order line with quantity 1.
+                    // "1". Each chosen row adds a new order line with quantity 1, priced by its
+                    // feature values.
                     if ((Request[EsnDT.Rows[i]["Yap. Kodu"].ToString()] == "1"))
                     {
                         TekSecim = true;
                         NetOpenX.FatKalem kalem = ((NetOpenX.Fatura)Session["Siparis"]).kalemYeni(((EsnekStok.TEsnekStok)Session["EsnStok"]).StokKodu);
                         kalem.STra_GCMIK = 1;
                         kalem.YapKod = EsnDT.Rows[i]["Yap. Kodu"].ToString();
+                        kalem.STra_BF = EsnekStok.TEsnekStok.FiyatAl(Krnl.yeniNetRS(Srkt), Krnl.yeniNetRS(Srkt), kalem.StokKodu, kalem.YapKod, ((NetOpenX.Fatura)Session["Siparis"]).Ust().CariKod, Srkt.DateToDBStr(System.DateTime.Today));
                         // When SEPETUYG is "E", the whole order is passed to SepeteEkle once per
                         // chosen row.
                         if (((System.Collections.Hashtable)Application["DalraRoParams"])["SEPETUYG"] != null)

@@ -31,6 +31,8 @@ using Bitmap = System.Drawing.Bitmap;
 
 namespace NetYapKodSorgu
 {
+    using InternetLib = global::InternetLib.Units.InternetLib;
+
     [Borland.Delphi.TUnitNameAttribute("NetYapKodSorgu")]
     public class TNetYapKodSorgu : NetBaseForm.TNetBaseForm
     {
@@ -104,7 +106,7 @@ namespace NetYapKodSorgu
                 bulundu = false;
                 for (i = 0; i <= EsnStk.OzellikDegerleri.Count - 1; i++)
                 {
-                    if (!string.IsNullOrEmpty(Request[Convert.ToString(EsnStk.Ozellikler[(int)j]) + ":" + Convert.ToString(i)]))
+                    if (!string.IsNullOrEmpty(Request[Convert.ToString(EsnStk.Ozellikler[(int)j]) + "$" + Convert.ToString(i)]))
                     {
                         Kisit.Ozellik = Convert.ToString(EsnStk.Ozellikler[(int)j]);
                         Kisit.Kisit = "(" + Consts.OzKol + "=" + DalraRoLib.Units.DalraRoLib.Trnk(Convert.ToString(EsnStk.Ozellikler[(int)j])) + " AND " + Consts.DegerKol + "=" + DalraRoLib.Units.DalraRoLib.Trnk(Convert.ToString(EsnStk.OzellikDegerleri[Kisit.Ozellik + Convert.ToString(i)])) + ")";
