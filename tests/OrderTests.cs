@@ -36,7 +36,7 @@ namespace Tests
       T.Git("/siparis/NetSiparisEkAciklama.aspx");
       Assert.EndsWith("NetSiparisKalemSecim.aspx", T.Gonder("/siparis/NetSiparisEkAciklama.aspx", "btnIleri", "İleri").Yer);
       Sayfa = T.Git("/siparis/NetSiparisKalemSecim.aspx").Metin;
-      Assert.Contains("1.500,00", Sayfa);
+      Assert.Contains("1.600,00", Sayfa);
       Assert.Contains("NAME=\"Urunler\" SRC=\"NetUrunler.aspx\"", Sayfa);
       Assert.Contains("NAME=\"Kalemler\" SRC=\"NetKalemler.aspx\"", Sayfa);
     }

@@ -33,7 +33,9 @@ INSERT INTO ESNOZTRA VALUES (1, 1, 'Kırmızı', 10), (1, 2, 'Mavi', 12), (2, 1,
 INSERT INTO ESNYAPMAS VALUES ('Y1', 'ST4', 'Kırmızı M'), ('Y2', 'ST4', 'Kırmızı L'), ('Y3', 'ST4', 'Mavi L');
 INSERT INTO ESNYAPTRA VALUES ('Y1', 1, 1), ('Y1', 2, 1), ('Y2', 1, 1), ('Y2', 2, 2), ('Y3', 1, 2), ('Y3', 2, 2);
 -- C001 owes 1500; its store M1 is suggested ten ST2.
-INSERT INTO CAHAR VALUES ('C001', '2026-11-01', NULL, 1500, 0);
+INSERT INTO CAHAR (CARI_KOD, TARIH, BORC, ALACAK, BELGE_NO, ACIKLAMA) VALUES ('C001', '2026-11-01', 1500, 0, 'F001', 'Fatura'),
+  ('C001', '2026-11-15', 0, 500, 'T001', 'Tahsilat'), ('C001', '2026-11-20', 500, 0, 'F002', 'Fatura'),
+  ('C001', '2025-12-01', 100, 0, 'F000', 'Eski'), ('C002', '2026-11-02', 200, 0, 'F003', 'Fatura');
 INSERT INTO MAGAZALAR VALUES ('M1', 'C001');
 INSERT INTO MAGSIPONERI VALUES ('M1', 'ST2', 10, 0.9, 0, 0, 0);
 INSERT INTO SIPAMAS VALUES ('S0001', 6, '2026-11-01', 'C001', NULL), ('S0002', 6, '2026-11-20', 'C001', NULL),

@@ -165,7 +165,7 @@ namespace NetAcikHesapYonetim
                 nroAcikHesap.ID = "nroAcikHesap";
                 pnlStokOnSorgu.Controls.Add(nroAcikHesap);
                 nroAcikHesap.WorkAreaPanel.Controls.Add(tblCariOnSorgu);
-                nroAcikHesap.BeforeReportInit = new BeforeReportType(AcikHesapReportInit);
+                nroAcikHesap.BeforeReportInit += new BeforeReportType(AcikHesapReportInit);
             }
             else
             {

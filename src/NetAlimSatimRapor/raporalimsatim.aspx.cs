@@ -120,7 +120,7 @@ namespace NetAlimSatimRapor
                     nroAlimSatim.ShowExcelOpt = true;
                     pnlStokOnSorgu.Controls.Add(nroAlimSatim);
                     nroAlimSatim.WorkAreaPanel.Controls.Add(tblAlimSatimOnSorgu);
-                    nroAlimSatim.BeforeReportInit = AlimSatimReportInit;
+                    nroAlimSatim.BeforeReportInit += AlimSatimReportInit;
 
                 }
                 else

@@ -5,8 +5,6 @@ namespace NetCariHareketRapor
     using System.Data;
     using Borland.Delphi;
     using DevExpress.Web.ASPxDataControls;
-    using DalraRoLib.Units;
-    using InternetLib.Units;
     using UNT_NetGuide;
     using NetMainForm;
     using NetOpenX;
@@ -61,7 +59,7 @@ namespace NetCariHareketRapor
                     nroCariHareket.ShowExcelOpt = true;
                     pnlStokOnSorgu.Controls.Add(nroCariHareket);
                     nroCariHareket.WorkAreaPanel.Controls.Add(tblStokOnSorgu);
-                    nroCariHareket.BeforeReportInit = new BeforeReportType(this.CariHareketReportInit);
+                    nroCariHareket.BeforeReportInit += new BeforeReportType(this.CariHareketReportInit);
                     NetWebStruc.AdminKontrol(ref txtCariKodu);
                     if (!txtCariKodu.Enabled)
                     {
@@ -98,8 +96,8 @@ namespace NetCariHareketRapor
             DT.Columns.Add("FisNo", Type.GetType("System.String"));
             DT.Columns.Add("Aciklama", Type.GetType("System.String"));
             DT.Columns.Add("VadeTarihi", Type.GetType("System.String"));
-            DT.Columns.Add("BorcTutari", Type.GetType("System.String"));
-            DT.Columns.Add("AlacakTutari", Type.GetType("System.String"));
+            DT.Columns.Add("BorcTutari", Type.GetType("System.Double"));
+            DT.Columns.Add("AlacakTutari", Type.GetType("System.Double"));
             DT.Columns.Add("BorcBakiye", Type.GetType("System.String"));
             DT.Columns.Add("AlacakBakiye", Type.GetType("System.String"));
             RaporKolonlar.TRapor RP = new RaporKolonlar.TRapor();

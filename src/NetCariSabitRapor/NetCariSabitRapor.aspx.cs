@@ -97,7 +97,7 @@ namespace NetCariSabitRapor
 					nroCariSabit.ShowExcelOpt = true;
 					pnlStokOnSorgu.Controls.Add(nroCariSabit);
 					nroCariSabit.WorkAreaPanel.Controls.Add(tblStokOnSorgu);
-                    nroCariSabit.BeforeReportInit = new NetRaporOnsorgu.BeforeReportType(this.CariSabitReportInit);
+                    nroCariSabit.BeforeReportInit += new NetRaporOnsorgu.BeforeReportType(this.CariSabitReportInit);
 				}
 				else
 				{

@@ -131,7 +131,7 @@ namespace NetCariSatisYonetim
 				nroCariSatis.ID = "nroCariSatis";
 				pnlStokOnSorgu.Controls.Add(nroCariSatis);
 				nroCariSatis.WorkAreaPanel.Controls.Add(tblCariOnSorgu);
-				nroCariSatis.BeforeReportInit = UrunSatisReportInit;
+				nroCariSatis.BeforeReportInit += UrunSatisReportInit;
 			}
 			else
 			{

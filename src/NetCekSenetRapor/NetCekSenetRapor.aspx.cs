@@ -59,7 +59,7 @@ public class TNetCekSenetRapor : NetMainForm.TNetMainForm
 				nroCekSenet.ShowExcelOpt = true;
 				pnlStokOnSorgu.Controls.Add(nroCekSenet);
 				nroCekSenet.WorkAreaPanel.Controls.Add(tblStokOnSorgu);
-				nroCekSenet.BeforeReportInit = new NetRaporOnsorgu.BeforeReportType(CekSenetReportInit);
+				nroCekSenet.BeforeReportInit += new NetRaporOnsorgu.BeforeReportType(CekSenetReportInit);
 			}
 			else
 			{

@@ -69,7 +69,7 @@ namespace NetCekSenetYonetim
 				this.nroCekSenet.ID = "nroCekSenet";
 				pnlStokOnSorgu.Controls.Add(nroCekSenet);
 				nroCekSenet.WorkAreaPanel.Controls.Add(tblStokOnSorgu);
-				this.nroCekSenet.BeforeReportInit = new BeforeReportType(CekSenetReportInit);
+				this.nroCekSenet.BeforeReportInit += new BeforeReportType(CekSenetReportInit);
 			}
 			else
 			{

@@ -89,7 +89,7 @@ namespace NetCrmSkyList
 					this.nroSkyList.ShowExcelOpt = true;
 					this.pnlSkyOnSorgu.Controls.Add(this.nroSkyList);
 					this.nroSkyList.WorkAreaPanel.Controls.Add(this.tblSkyListOnSorgu);
-					this.nroSkyList.BeforeReportInit = new NetRaporOnsorgu.BeforeReportType(this.SkyListRaporInit);
+					this.nroSkyList.BeforeReportInit += new NetRaporOnsorgu.BeforeReportType(this.SkyListRaporInit);
 				}
 				else
 				{

@@ -132,7 +132,7 @@ namespace NetDetayliSiparisIcmal
 					pnlSipIcmalOnSorgu.Controls.Add(nroDetayliSipIcmal);
 					nroDetayliSipIcmal.WorkAreaPanel.Controls.Add(tblDetayliSipIcmal);
 
-					nroDetayliSipIcmal.BeforeReportInit = new NetRaporOnsorgu.BeforeReportType(this.DetayliSipIcmalInit);
+					nroDetayliSipIcmal.BeforeReportInit += new NetRaporOnsorgu.BeforeReportType(this.DetayliSipIcmalInit);
 					nroDetayliSipIcmal.ShowExcelOpt             = true;
 
 				}

@@ -93,7 +93,7 @@ namespace NetHaritaRapor {
                 WorkAreaCell.Controls.Add(FindControl("NetForm"));
                 nroHarita = LoadControl("..\\UserControl\\NetRaporOnsorgu.ascx") as TNetRaporOnSorgu;
                 nroHarita.ID = "nroHarita";
-                nroHarita.BeforeReportInit = new BeforeReportType(HaritaReportInit);
+                nroHarita.BeforeReportInit += new BeforeReportType(HaritaReportInit);
                 nroHarita.TargetPage = "NetHaritaGoster.aspx";
                 pnlMain.Controls.Add(nroHarita);
             } else {

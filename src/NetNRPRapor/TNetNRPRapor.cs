@@ -64,7 +64,7 @@ namespace NetNRPRapor
 			this.pnlStokOnSorgu.Controls.Add(((NetRaporOnsorgu.TNetRaporOnSorgu)this.nroNRP));
 			((NetRaporOnsorgu.TNetRaporOnSorgu)this.nroNRP).WorkAreaPanel.Controls.Add(this.tblStokOnSorgu);
 
-		    ((NetRaporOnsorgu.TNetRaporOnSorgu)this.nroNRP).BeforeReportInit = new NetRaporOnsorgu.BeforeReportType(this.NRPReportInit);
+		    ((NetRaporOnsorgu.TNetRaporOnSorgu)this.nroNRP).BeforeReportInit += new NetRaporOnsorgu.BeforeReportType(this.NRPReportInit);
 		}
 
 		protected void NRPReportInit()

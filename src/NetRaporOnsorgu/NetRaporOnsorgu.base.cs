@@ -1,5 +1,5 @@
 using Borland.Delphi;
 namespace NetRaporOnsorgu
 {
-	public delegate BeforeReportType BeforeReportType();
+	public delegate void BeforeReportType();
 }

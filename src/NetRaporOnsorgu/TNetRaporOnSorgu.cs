@@ -157,7 +157,7 @@ namespace NetRaporOnsorgu
 			this.format = (this.Page.FindControl("format") as HtmlInputHidden);
 			this.data.Value = value;
 			this.format.Value = value2;
-			string script = "<SCRIPT>ReportForm.submit();ReportForm.data.value='';ReportForm.format.value='';pnlWait.style.display=" + DalraRoLib.Units.DalraRoLib.Trnk("none") + ";" + "pnlGenel.style.display=" + DalraRoLib.Units.DalraRoLib.Trnk("block") + ";</SCRIPT>";
+			string script = "<SCRIPT>ReportForm.action=" + DalraRoLib.Units.DalraRoLib.Trnk(this.pageName) + ";ReportForm.submit();ReportForm.data.value='';ReportForm.format.value='';pnlWait.style.display=" + DalraRoLib.Units.DalraRoLib.Trnk("none") + ";" + "pnlGenel.style.display=" + DalraRoLib.Units.DalraRoLib.Trnk("block") + ";</SCRIPT>";
 			this.Page.RegisterStartupScript("OpenChild", script);
 		}
 

@@ -156,7 +156,7 @@ namespace NetSatisYonetim
 
                 // UrunSatisReportInit is not called directly here; it is handed to the user
                 // control as its BeforeReportInit callback.
-                nroUrunSatis.BeforeReportInit = UrunSatisReportInit;
+                nroUrunSatis.BeforeReportInit += UrunSatisReportInit;
             }
             else
                 Response.Redirect("../giris/NetAnaForm.aspx");

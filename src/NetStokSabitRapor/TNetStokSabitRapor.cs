@@ -126,7 +126,7 @@ namespace NetStokSabitRapor
 					// The table is added after the control joins the page.
 					nroStokSabit.WorkAreaPanel.Controls.Add(tblStokOnSorgu);
 					// Handlers are not kept across postbacks, so this hook is set again each time.
-					nroStokSabit.BeforeReportInit = new BeforeReportType(StokSabitReportInit);
+					nroStokSabit.BeforeReportInit += new BeforeReportType(StokSabitReportInit);
 
 				}
 				else Response.Redirect("../giris/NetAnaForm.aspx");

@@ -1,0 +1,23 @@
+<%@ Page Language="C#" AutoEventWireup="false" Inherits="NetCariHareketRapor.TNetCariHareketRapor" %>
+<%@ Register TagPrefix="dxe" Namespace="DevExpress.Web.ASPxDataControls" Assembly="stubs" %>
+<%@ Register TagPrefix="nr" Namespace="UNT_NetGuide" Assembly="dalraro" %>
+<form id="NetForm" runat="server">
+  <asp:Panel id="pnlStokOnSorgu" runat="server" />
+  <asp:Table id="tblStokOnSorgu" runat="server" />
+  <asp:Label id="lblCariKodu" runat="server" Text="Cari Kodu" />
+  <asp:TextBox id="txtCariKodu" runat="server" />
+  <nr:TNetGuide id="nrCari" runat="server" TargetControl="txtCariKodu" InfoColIndex="1" FormCaption="Cariler" SQL_From="FROM CASABIT">
+    <Columns>
+      <nr:TNetGuideCol FieldName="CARI_KOD" Caption="Cari Kodu" />
+      <nr:TNetGuideCol FieldName="CARI_ISIM" Caption="Cari İsmi" />
+    </Columns>
+  </nr:TNetGuide>
+  <asp:Label id="lblTarih" runat="server" Text="Tarih" />
+  <dxe:ASPxDateEdit id="xdeBasTar" runat="server" />
+  <dxe:ASPxDateEdit id="xdeBitTar" runat="server" />
+</form>
+<%-- The report control fills data and format and submits this form to the report page. --%>
+<form id="ReportForm" name="ReportForm" method="post" target="_blank" action="NetRapor.aspx">
+  <input type="hidden" id="data" runat="server" />
+  <input type="hidden" id="format" runat="server" />
+</form>
