@@ -46,3 +46,17 @@ INSERT INTO SIPATRA VALUES
   ('S0003', 6, '2026-12-05', 'C001', 'ST1', 2, 2.5, 20, 0, '2026-12-15', NULL),
   ('S0003', 6, '2026-12-05', 'C001', 'ST2', 4, 1, 20, 0, '2026-12-15', NULL),
   ('S0004', 6, '2026-12-06', 'C002', 'ST2', 7, 1, 20, 0, '2026-12-16', NULL);
+-- Stock list (rapor/NetStokSabitRapor.aspx): stocks of groups G1 and G2 with their balances over depots.
+TRUNCATE STOKPH;
+INSERT INTO STSABIT (STOK_KODU, STOK_ADI, GRUP_KODU, SATIS_FIAT1) VALUES ('SS1', 'Civata A', 'G1', 10),
+  ('SS2', 'Civata B', 'G1', 12.5), ('SS3', 'Pul', 'G2', 3);
+INSERT INTO STOKPH (STOK_KODU, DEPO_KODU, TOP_GIRIS_MIK, TOP_CIKIS_MIK) VALUES ('SS1', 0, 100, 30), ('SS1', 1, 10, 0),
+  ('SS2', 0, 5, 5), ('SS3', 0, 20, 0);
+-- Customer list (rapor/NetCariSabitRapor.aspx): buyers and a seller in groups CG1 and CG2, with debit and credit totals.
+INSERT INTO CASABIT (CARI_KOD, CARI_ISIM, CARI_TIP, CARI_ADRES, CARI_ILCE, CARI_IL, CARI_TEL, GRUP_KODU, CM_BORCT,
+  CM_ALACT) VALUES
+  ('C101', 'Akdeniz Yapı', 'A', 'Liman Cad. 1', 'Muratpaşa', 'Antalya', '0242 111 11 11', 'CG1', 1000, 250),
+  ('C102', 'Ege Market', 'A', 'Kordon 5', 'Konak', 'İzmir', '0232 222 22 22', 'CG1', 500, 800),
+  ('C103', 'Marmara Boya', 'S', 'Sanayi Sok. 9', 'Tuzla', 'İstanbul', '0216 333 33 33', 'CG2', 200, 0);
+-- The admin may see the customer list (right 3).
+INSERT INTO NETSIS.KULHAK VALUES ('yonetici', 49, 3, 1);

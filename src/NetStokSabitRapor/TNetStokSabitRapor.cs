@@ -15,6 +15,7 @@ using UNT_NetGuide;
 
 namespace NetStokSabitRapor
 {
+	internal enum Ebitki { EBDialogs = 2 } // The page's right number: the menu shows it with right 2.
 	[Borland.Delphi.TUnitName("NetStokSabitRapor")]
 	public partial class TNetStokSabitRapor : NetMainForm.TNetMainForm
 	{
