@@ -46,3 +46,23 @@ INSERT INTO SIPATRA VALUES
   ('S0003', 6, '2026-12-05', 'C001', 'ST1', 2, 2.5, 20, 0, '2026-12-15', NULL),
   ('S0003', 6, '2026-12-05', 'C001', 'ST2', 4, 1, 20, 0, '2026-12-15', NULL),
   ('S0004', 6, '2026-12-06', 'C002', 'ST2', 7, 1, 20, 0, '2026-12-16', NULL);
+-- rapor/NetSiparisRapor.aspx, rapor/NetDetayliSiparisIcmal.aspx: orders of C001 and C002 and their deliveries. Their
+-- numbers sort before S0004: a saved order takes the number after the greatest, and OrderSaveTests deletes those after S0004.
+-- R0100 line 1 is half invoiced, line 2 shipped; R0101 is shipped; R0102 line 1 is shipped and invoiced in part.
+TRUNCATE STHAR;
+INSERT INTO SIPAMAS (FATIRS_NO, FTIRSIP, TARIH, CARI_KODU) VALUES ('R0100', 6, '2026-10-01', 'C001'),
+  ('R0101', 6, '2026-10-05', 'C001'), ('R0102', 6, '2026-10-03', 'C002');
+INSERT INTO SIPATRA (FISNO, STHAR_FTIRSIP, STHAR_TARIH, STHAR_ACIKLAMA, STOK_KODU, STHAR_GCMIK, STHAR_NF, STHAR_TESTAR,
+  STRA_SIPKONT, STHAR_CARIKOD, STHAR_GCKOD, STHAR_HTUR) VALUES
+  ('R0100', 6, '2026-10-01', 'C001', 'ST1', 10, 2, '2026-10-15', 1, 'C001', 'C', 'H'),
+  ('R0100', 6, '2026-10-01', 'C001', 'ST2', 4, 1, '2026-10-15', 2, 'C001', 'C', 'H'),
+  ('R0101', 6, '2026-10-05', 'C001', 'ST1', 6, 2.5, '2026-10-20', 1, 'C001', 'C', 'K'),
+  ('R0102', 6, '2026-10-03', 'C002', 'ST2', 8, 1, '2026-10-10', 1, 'C002', 'C', 'H'),
+  ('R0102', 6, '2026-10-03', 'C002', 'ST3', 5, 4, '2026-10-10', 2, 'C002', 'C', 'H');
+INSERT INTO STHAR (FISNO, STHAR_FTIRSIP, STHAR_TARIH, STHAR_GCKOD, STHAR_ACIKLAMA, STOK_KODU, STHAR_GCMIK, STHAR_NF,
+  STHAR_SIPNUM, STRA_SIPKONT) VALUES
+  ('F0100', '1', '2026-10-10', 'C', 'C001', 'ST1', 4, 2, 'R0100', 1),
+  ('I0100', '3', '2026-10-12', 'C', 'C001', 'ST2', 4, 1, 'R0100', 2),
+  ('I0101', '3', '2026-10-22', 'C', 'C001', 'ST1', 6, 2.5, 'R0101', 1),
+  ('I0102', '3', '2026-10-08', 'C', 'C002', 'ST2', 3, 1, 'R0102', 1),
+  ('F0102', '1', '2026-10-11', 'C', 'C002', 'ST2', 2, 1, 'R0102', 1);

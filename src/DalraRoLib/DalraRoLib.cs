@@ -194,6 +194,12 @@ namespace DalraRoLib.Units
       return VTTipi() == TVTTipi.vtMSSQL ? "CAST(GETDATE() AS DATE)" : VTTipi() == TVTTipi.vtOracle ? "TRUNC(SYSDATE)" : "CURRENT_DATE";
     }
 
+    /// <summary>The database's function that gives its second argument when the first is null.</summary>
+    public static string NetDBNull()
+    {
+      return VTTipi() == TVTTipi.vtMSSQL ? "ISNULL" : VTTipi() == TVTTipi.vtOracle ? "NVL" : "COALESCE";
+    }
+
     /// <summary>The NRP report files the user may run (table ENETNRPHAK): upper-cased name → E/H.</summary>
     public static Hashtable NRPHaklari(NetRS RS, int KullaniciNo)
     {

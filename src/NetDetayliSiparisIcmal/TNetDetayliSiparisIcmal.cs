@@ -151,7 +151,7 @@ namespace NetDetayliSiparisIcmal
 			NetOpenX.NetRS srk;
 			string strSql;
 
-			int     miktarOnd       = NetWebStruc.MiktarOndalik;
+			short   miktarOnd       = NetWebStruc.MiktarOndalik;
 			i               = 0;
 			e.Fark      = 0;
 	  

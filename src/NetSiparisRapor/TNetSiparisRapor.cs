@@ -6,7 +6,6 @@ namespace NetSiparisRapor
 	using Borland.Delphi;
 	using Borland.Vcl;
 	using Borland.Vcl.Units;
-	using CommonQuery;
 	using RaporKolonlar;
 	using System.Web;
 	using System.Web.UI;
@@ -14,8 +13,6 @@ namespace NetSiparisRapor
 	using System.Web.UI.HtmlControls;
 	using DevExpress.Web.ASPxDataControls;
 	using System.Web.UI.WebControls.WebParts;
-	using InternetLib.Units;
-	using DalraRoLib.Units;
 	using NetOpenX;
 
 	[TUnitNameAttribute("NetSiparisRapor")]
@@ -330,8 +327,8 @@ namespace NetSiparisRapor
 			FSiparisRapor.RaporKolonFormati[7] = FTutarOndalik;
 			if (((ISirketParametreler)(Application["SirketParams"] as SirketParametreler)).EsnekYapilandirma)
 			{
-				FSiparisRapor.RaporKolonIsimleri[8] = "YapKod";
-				FSiparisRapor.RaporKolonIsimleri[9] = "YapAciklama";
+				FSiparisRapor.RaporKolonFormati[8] = -1;
+				FSiparisRapor.RaporKolonFormati[9] = -1;
 			}
 
 			string[] toplanacakIsimler = FSiparisRapor.ToplanacakKolonIsimleri;
@@ -386,6 +383,171 @@ namespace NetSiparisRapor
 				bilgi.SevkMik = ((INetField)(((INetRS)(bilgi.SevkYukRS)).FieldByName("SEVKMIK"))).AsFloat;
 				bilgi.YukMik = ((INetField)(((INetRS)(bilgi.SevkYukRS)).FieldByName("YUKMIK"))).AsFloat;
 			}
+		}
+	}
+
+	public partial class TNetSiparisRapor
+	{
+		// The detailed order report: one row per order line, with what its deliveries took; with order tracking the
+		// delivered quantity is what the loading view shows shipped.
+		internal void Detayli()
+		{
+			RaporKolonlar.TSiparisDetayliKolonlar[] DetayliSiparis = new RaporKolonlar.TSiparisDetayliKolonlar[0];
+			ArrayList Degerler = new ArrayList();
+			SevkYukBilgi bilgi = new SevkYukBilgi();
+			int i = 0;
+
+			Degerler.Add(FFtirsip - '0');
+			Degerler.Add(FGCKod.ToString());
+			FSQL = " SELECT SIPATRA.FISNO, SIPATRA.STRA_SIPKONT, SIPATRA.STHAR_TARIH, SIPATRA.STHAR_TESTAR, CASABIT.CARI_ISIM, " +
+					" SIPATRA.STOK_KODU, STSABIT.STOK_ADI, SIPATRA.STHAR_NF, SIPATRA.STHAR_GCMIK SIPMIK, SIPATRA.STHAR_GCMIK * SIPATRA.STHAR_NF SIPTUT, " +
+					" " + DalraRoLib.Units.DalraRoLib.NetDBNull() + "(TESLIM.TESMIK, 0) TESMIK, " + DalraRoLib.Units.DalraRoLib.NetDBNull() + "(TESLIM.TESTUT, 0) TESTUT " +
+					" FROM SIPATRA LEFT OUTER JOIN " +
+					" (SELECT STOK_KODU, STHAR_GCKOD, STRA_SIPKONT, STHAR_ACIKLAMA, STHAR_SIPNUM, SUM(STHAR_GCMIK) TESMIK, SUM(STHAR_GCMIK * STHAR_NF) TESTUT FROM STHAR " +
+					"  GROUP BY STOK_KODU, STHAR_GCKOD, STRA_SIPKONT, STHAR_ACIKLAMA, STHAR_SIPNUM) TESLIM ON " +
+					" (SIPATRA.STOK_KODU = TESLIM.STOK_KODU AND TESLIM.STHAR_GCKOD = SIPATRA.STHAR_GCKOD " +
+					"  AND TESLIM.STRA_SIPKONT = SIPATRA.STRA_SIPKONT AND TESLIM.STHAR_ACIKLAMA = SIPATRA.STHAR_ACIKLAMA AND TESLIM.STHAR_SIPNUM = SIPATRA.FISNO) " +
+					" INNER JOIN STSABIT ON (SIPATRA.STOK_KODU = STSABIT.STOK_KODU) " +
+					" LEFT OUTER JOIN CASABIT ON (SIPATRA.STHAR_ACIKLAMA = CASABIT.CARI_KOD) " +
+					" WHERE SIPATRA.STHAR_FTIRSIP = @p0 AND SIPATRA.STHAR_GCKOD = @p1";
+
+			if (!string.IsNullOrEmpty(this.xdeBasTar.DisplayText))
+			{
+				FSQL += " AND SIPATRA.STHAR_TARIH >= @p" + Degerler.Add(this.xdeBasTar.SelectedDate);
+			}
+
+			if (!string.IsNullOrEmpty(this.xdeBitTar.DisplayText))
+			{
+				FSQL += " AND SIPATRA.STHAR_TARIH <= @p" + Degerler.Add(this.xdeBitTar.SelectedDate);
+			}
+
+			if (!string.IsNullOrEmpty(this.txtBasSiparisNo.Text))
+			{
+				FSQL += " AND SIPATRA.FISNO >= @p" + Degerler.Add(txtBasSiparisNo.Text);
+			}
+
+			if (!string.IsNullOrEmpty(this.txtBitSiparisNo.Text))
+			{
+				FSQL += " AND SIPATRA.FISNO <= @p" + Degerler.Add(txtBitSiparisNo.Text);
+			}
+
+			if (!string.IsNullOrEmpty(this.txtCariKodu.Text))
+			{
+				FSQL += " AND SIPATRA.STHAR_ACIKLAMA = @p" + Degerler.Add(txtCariKodu.Text);
+			}
+
+			if (!string.IsNullOrEmpty(this.txtStokKodu.Text))
+			{
+				FSQL += " AND SIPATRA.STOK_KODU = @p" + Degerler.Add(txtStokKodu.Text);
+			}
+
+			switch (this.cmbSiparisTuru.SelectedValue[ 0 ])
+			{
+				case 'H' : 
+					FSQL += " AND SIPATRA.STHAR_HTUR = @p" + Degerler.Add("H");
+					break;
+				case 'K' : 
+					FSQL += " AND SIPATRA.STHAR_HTUR = @p" + Degerler.Add("K");
+					break;
+			}
+
+			FSQL += DalraRoLib.Units.DalraRoLib.KulKisitCumle("SIPATRA", "STOK_KODU", 0, Session["StokCariKisit"] as Hashtable);
+			FSQL += DalraRoLib.Units.DalraRoLib.KulKisitCumle("SIPATRA", "STHAR_ACIKLAMA", 1, Session["StokCariKisit"] as Hashtable);
+
+			FSQL += " ORDER BY SIPATRA.FISNO, SIPATRA.STRA_SIPKONT";
+
+			this.rsReport = Krnl.yeniNetRS(Srkt);
+			if (this.cbSipTakip.Checked)
+			{
+				bilgi.SevkYukRS = Krnl.yeniNetRS(Srkt);
+			}
+
+			NetRS rs = this.rsReport;
+			((INetRS)(rs)).ReportQuery = true;
+			((INetRS)(rs)).Ac(FSQL, Degerler.ToArray());
+
+			while (!(((INetRS)(rs)).EOF))
+			{
+				i += 1;
+				Array.Resize(ref DetayliSiparis, i);
+				DetayliSiparis[i - 1] = new RaporKolonlar.TSiparisDetayliKolonlar();
+				DetayliSiparis[i - 1].SiparisNumarasi = ((INetField)(((INetRS)(rs)).FieldByName("FISNO"))).AsString;
+				DetayliSiparis[i - 1].SiparisTarih = ((INetField)(((INetRS)(rs)).FieldByName("STHAR_TARIH"))).AsDateTime;
+				DetayliSiparis[i - 1].TeslimTarih = ((INetField)(((INetRS)(rs)).FieldByName("STHAR_TESTAR"))).AsDateTime;
+				DetayliSiparis[i - 1].CariIsim = ((INetField)(((INetRS)(rs)).FieldByName("CARI_ISIM"))).AsString;
+				DetayliSiparis[i - 1].StokKodu = ((INetField)(((INetRS)(rs)).FieldByName("STOK_KODU"))).AsString;
+				DetayliSiparis[i - 1].StokAdi = ((INetField)(((INetRS)(rs)).FieldByName("STOK_ADI"))).AsString;
+				DetayliSiparis[i - 1].SiparisMiktar = ((INetField)(((INetRS)(rs)).FieldByName("SIPMIK"))).AsFloat;
+				DetayliSiparis[i - 1].SiparisTutari = ((INetField)(((INetRS)(rs)).FieldByName("SIPTUT"))).AsFloat;
+				if (this.cbSipTakip.Checked)
+				{
+					// The shipped quantity, at the order's price.
+					SevkYukMiktarGetir(ref bilgi, DetayliSiparis[i - 1].SiparisNumarasi, ((INetField)(((INetRS)(rs)).FieldByName("STRA_SIPKONT"))).AsInteger);
+					DetayliSiparis[i - 1].TeslimMiktar = bilgi.SevkMik;
+					DetayliSiparis[i - 1].TeslimTutari = bilgi.SevkMik * ((INetField)(((INetRS)(rs)).FieldByName("STHAR_NF"))).AsFloat;
+				}
+				else
+				{
+					DetayliSiparis[i - 1].TeslimMiktar = ((INetField)(((INetRS)(rs)).FieldByName("TESMIK"))).AsFloat;
+					DetayliSiparis[i - 1].TeslimTutari = ((INetField)(((INetRS)(rs)).FieldByName("TESTUT"))).AsFloat;
+				}
+				DetayliSiparis[i - 1].KalanMiktar = DetayliSiparis[i - 1].SiparisMiktar - DetayliSiparis[i - 1].TeslimMiktar;
+				DetayliSiparis[i - 1].KalanTutar = DetayliSiparis[i - 1].SiparisTutari - DetayliSiparis[i - 1].TeslimTutari;
+				((INetRS)(rs)).SonrakiK();
+			}
+			((INetRS)(rs)).Kapat();
+
+			this.nroAlimSatim.DataSource = DetayliSiparis;
+
+			FSiparisRapor.RaporKolonIsimleri = new string[12];
+			FSiparisRapor.RaporKolonIsimleri[0] = "SiparisNumarasi";
+			FSiparisRapor.RaporKolonIsimleri[1] = "SiparisTarih";
+			FSiparisRapor.RaporKolonIsimleri[2] = "TeslimTarih";
+			FSiparisRapor.RaporKolonIsimleri[3] = "CariIsim";
+			FSiparisRapor.RaporKolonIsimleri[4] = "StokKodu";
+			FSiparisRapor.RaporKolonIsimleri[5] = "StokAdi";
+			FSiparisRapor.RaporKolonIsimleri[6] = "SiparisMiktar";
+			FSiparisRapor.RaporKolonIsimleri[7] = "SiparisTutari";
+			FSiparisRapor.RaporKolonIsimleri[8] = "TeslimMiktar";
+			FSiparisRapor.RaporKolonIsimleri[9] = "TeslimTutari";
+			FSiparisRapor.RaporKolonIsimleri[10] = "KalanMiktar";
+			FSiparisRapor.RaporKolonIsimleri[11] = "KalanTutar";
+
+			FSiparisRapor.RaporKolonFormati = new int[12];
+			FSiparisRapor.RaporKolonFormati[0] = -1;
+			FSiparisRapor.RaporKolonFormati[1] = -1;
+			FSiparisRapor.RaporKolonFormati[2] = -1;
+			FSiparisRapor.RaporKolonFormati[3] = -1;
+			FSiparisRapor.RaporKolonFormati[4] = -1;
+			FSiparisRapor.RaporKolonFormati[5] = -1;
+			FSiparisRapor.RaporKolonFormati[6] = FMiktarOndalik;
+			FSiparisRapor.RaporKolonFormati[7] = FTutarOndalik;
+			FSiparisRapor.RaporKolonFormati[8] = FMiktarOndalik;
+			FSiparisRapor.RaporKolonFormati[9] = FTutarOndalik;
+			FSiparisRapor.RaporKolonFormati[10] = FMiktarOndalik;
+			FSiparisRapor.RaporKolonFormati[11] = FTutarOndalik;
+
+			FSiparisRapor.ToplanacakKolonIsimleri = new string[6];
+			FSiparisRapor.ToplanacakKolonIsimleri[0] = "SiparisMiktar";
+			FSiparisRapor.ToplanacakKolonIsimleri[1] = "SiparisTutari";
+			FSiparisRapor.ToplanacakKolonIsimleri[2] = "TeslimMiktar";
+			FSiparisRapor.ToplanacakKolonIsimleri[3] = "TeslimTutari";
+			FSiparisRapor.ToplanacakKolonIsimleri[4] = "KalanMiktar";
+			FSiparisRapor.ToplanacakKolonIsimleri[5] = "KalanTutar";
+
+			FSiparisRapor.ToplanacakKolonFormati = new int[6];
+			FSiparisRapor.ToplanacakKolonFormati[0] = FMiktarOndalik;
+			FSiparisRapor.ToplanacakKolonFormati[1] = FTutarOndalik;
+			FSiparisRapor.ToplanacakKolonFormati[2] = FMiktarOndalik;
+			FSiparisRapor.ToplanacakKolonFormati[3] = FTutarOndalik;
+			FSiparisRapor.ToplanacakKolonFormati[4] = FMiktarOndalik;
+			FSiparisRapor.ToplanacakKolonFormati[5] = FTutarOndalik;
+
+			if (i > 0)
+			{
+				FSiparisRapor.KayitVarMi = true;
+			}
+			this.nroAlimSatim.ReportFormat = this.FSiparisRapor;
 		}
 	}
 }
