@@ -46,3 +46,14 @@ INSERT INTO SIPATRA VALUES
   ('S0003', 6, '2026-12-05', 'C001', 'ST1', 2, 2.5, 20, 0, '2026-12-15', NULL),
   ('S0003', 6, '2026-12-05', 'C001', 'ST2', 4, 1, 20, 0, '2026-12-15', NULL),
   ('S0004', 6, '2026-12-06', 'C002', 'ST2', 7, 1, 20, 0, '2026-12-16', NULL);
+-- raporalimsatim.aspx: C001 bought ST2 and sold ST1 and the configured ST4 this year; a sale of last year, a movement of
+-- another kind (A) and C002's sale stay out. NetCekSenetRapor.aspx: cheques taken from and given to C001 and C002.
+TRUNCATE STHAR, MCEK, MSEN, BCEK, BSEN;
+INSERT INTO STHAR (STOK_KODU, STHAR_TARIH, STHAR_GCKOD, STHAR_HTUR, STHAR_ACIKLAMA, STHAR_GCMIK, STHAR_BF, STHAR_NF, YAPKOD) VALUES
+  ('ST1', '2026-03-10', 'C', 'J', 'C001', 10, 2.5, 2.25, NULL), ('ST2', '2026-04-05', 'G', 'I', 'C001', 4, 1, 0.9, NULL),
+  ('ST4', '2026-05-01', 'C', 'K', 'C001', 2, 12, 11, 'Y2'), ('ST3', '2025-12-20', 'C', 'J', 'C001', 7, 4, 4, NULL),
+  ('ST3', '2026-06-01', 'C', 'A', 'C001', 9, 4, 4, NULL), ('ST3', '2026-06-02', 'C', 'J', 'C002', 5, 4, 4, NULL);
+INSERT INTO MCEK VALUES ('MC1', 'Ahmet Yılmaz', '2026-02-15', 'C001', NULL, 'B', 'P', 1200),
+  ('MC2', 'Mehmet Kaya', '2026-03-20', 'C001', 'C002', 'B', 'C', 800), ('MC3', 'Zeynep Ak', '2026-04-10', 'C002', NULL, 'B', 'P', 500),
+  ('MC4', 'Eski Borçlu', '2025-06-01', 'C001', NULL, 'B', 'T', 300);
+INSERT INTO BCEK VALUES ('BC1', 'Dalra Ltd', '2026-05-05', 'C001', 'B', 'P', 2500), ('BC2', 'Dalra Ltd', '2026-05-06', 'C002', 'B', 'P', 700);

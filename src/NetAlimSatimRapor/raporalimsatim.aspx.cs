@@ -115,7 +115,7 @@ namespace NetAlimSatimRapor
                     xdeBasTar.SelectedDate = new DateTime(DateTime.Today.Year, 1, 1);
                     xdeBitTar.SelectedDate = DateTime.Today;
                     nroAlimSatim = LoadControl("..\\UserControl\\NetRaporOnsorgu.ascx") as NetRaporOnsorgu.TNetRaporOnSorgu;
-                    nroAlimSatim.QueryCaption.Text = "<h2>Ürün Bazýnda Alım Satım Raporu</h2>";
+                    nroAlimSatim.QueryCaption.Text = "<h2>Ürün Bazında Alım Satım Raporu</h2>";
                     nroAlimSatim.ID = "nroAlimSatim";
                     nroAlimSatim.ShowExcelOpt = true;
                     pnlStokOnSorgu.Controls.Add(nroAlimSatim);
