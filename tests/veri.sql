@@ -80,3 +80,14 @@ INSERT INTO STHAR (FISNO, STHAR_FTIRSIP, STHAR_TARIH, STHAR_GCKOD, STHAR_ACIKLAM
   ('I0101', '3', '2026-10-22', 'C', 'C001', 'ST1', 6, 2.5, 'R0101', 1),
   ('I0102', '3', '2026-10-08', 'C', 'C002', 'ST2', 3, 1, 'R0102', 1),
   ('F0102', '1', '2026-10-11', 'C', 'C002', 'ST2', 2, 1, 'R0102', 1);
+-- raporalimsatim.aspx: C001 bought ST2 and sold ST1 and the configured ST4 this year; a sale of last year, a movement of
+-- another kind (A) and C002's sale stay out. NetCekSenetRapor.aspx: cheques taken from and given to C001 and C002.
+TRUNCATE MCEK, MSEN, BCEK, BSEN;
+INSERT INTO STHAR (STOK_KODU, STHAR_TARIH, STHAR_GCKOD, STHAR_HTUR, STHAR_ACIKLAMA, STHAR_GCMIK, STHAR_BF, STHAR_NF, YAPKOD) VALUES
+  ('ST1', '2026-03-10', 'C', 'J', 'C001', 10, 2.5, 2.25, NULL), ('ST2', '2026-04-05', 'G', 'I', 'C001', 4, 1, 0.9, NULL),
+  ('ST4', '2026-05-01', 'C', 'K', 'C001', 2, 12, 11, 'Y2'), ('ST3', '2025-12-20', 'C', 'J', 'C001', 7, 4, 4, NULL),
+  ('ST3', '2026-06-01', 'C', 'A', 'C001', 9, 4, 4, NULL), ('ST3', '2026-06-02', 'C', 'J', 'C002', 5, 4, 4, NULL);
+INSERT INTO MCEK VALUES ('MC1', 'Ahmet Yılmaz', '2026-02-15', 'C001', NULL, 'B', 'P', 1200),
+  ('MC2', 'Mehmet Kaya', '2026-03-20', 'C001', 'C002', 'B', 'C', 800), ('MC3', 'Zeynep Ak', '2026-04-10', 'C002', NULL, 'B', 'P', 500),
+  ('MC4', 'Eski Borçlu', '2025-06-01', 'C001', NULL, 'B', 'T', 300);
+INSERT INTO BCEK VALUES ('BC1', 'Dalra Ltd', '2026-05-05', 'C001', 'B', 'P', 2500), ('BC2', 'Dalra Ltd', '2026-05-06', 'C002', 'B', 'P', 700);
