@@ -187,6 +187,125 @@ namespace NetCariKosulRapor {
             if (DT.Rows.Count > 0)
                 FCariHareketRapor.KayitVarMi = true;
         }
+        internal void Ekstre()
+        {
+            TEkstreBilgi Bilgi = new TEkstreBilgi();
+            Bilgi.CariKod = "";
+            Bilgi.rsDevir = Krnl.yeniNetRS(Srkt);
+            Bilgi.KayitNo = 1;
+            FSQL = "SELECT BELSALOR_CARIEXTRE.INC_KEY_NUMBER, BELSALOR_CARIEXTRE.CARI_KOD, CASABIT.CARI_ISIM, " +
+                "BELSALOR_CARIEXTRE.KOSUL_KODU, BELSALOR_CARIEXTRE.TARIH, BELSALOR_CARIEXTRE.BELGE_NO, " +
+                "BELSALOR_CARIEXTRE.ACIKLAMA, BELSALOR_CARIEXTRE.VADE_TARIHI, BELSALOR_CARIEXTRE.BORC, " +
+                "BELSALOR_CARIEXTRE.OZELHESTUT FROM BELSALOR_CARIEXTRE INNER JOIN " +
+                "CASABIT ON (CASABIT.CARI_KOD=BELSALOR_CARIEXTRE.CARI_KOD) " +
+                Kisitlar() + " ORDER BY BELSALOR_CARIEXTRE.CARI_KOD, BELSALOR_CARIEXTRE.TARIH, BELSALOR_CARIEXTRE.INC_KEY_NUMBER";
+
+            rsReport.ReportQuery = true;
+            rsReport.OpenByUniDirectional(FSQL);
+            DT.Columns.Add("Cari Açıklama", System.Type.GetType("System.String"));
+            DT.Columns.Add("Koşul Kodu", System.Type.GetType("System.String"));
+            DT.Columns.Add("Tarih", System.Type.GetType("System.String"));
+            DT.Columns.Add("Belge No", System.Type.GetType("System.String"));
+            DT.Columns.Add("Açıklama", System.Type.GetType("System.String"));
+            DT.Columns.Add("Vade Tarihi", System.Type.GetType("System.String"));
+            DT.Columns.Add("B/A", System.Type.GetType("System.String"));
+            DT.Columns.Add("Borç", System.Type.GetType("System.Double"));
+            DT.Columns.Add("Alacak", System.Type.GetType("System.Double"));
+            DT.Columns.Add("Bakiye", System.Type.GetType("System.Double"));
+            DT.Columns.Add("Durumu", System.Type.GetType("System.String"));
+            DT.Columns.Add("Kayıt No", System.Type.GetType("System.Int32"));
+            DT.Columns.Add("Sıra No", System.Type.GetType("System.Double"));
+            double Borc, Alacak;
+            while (!rsReport.EOF)
+            {
+                // Each customer's statement opens with the balance carried over from before the start date.
+                if (rsReport.FieldByName("CARI_KOD").AsString != Bilgi.CariKod)
+                {
+                    Bilgi.CariKod = rsReport.FieldByName("CARI_KOD").AsString;
+                    DevirSatiriEkle(this, ref Bilgi);
+                }
+                // A row is a debit when BORC > 0; its amount under the condition is OZELHESTUT.
+                if (rsReport.FieldByName("BORC").AsFloat > 0)
+                {
+                    Borc = rsReport.FieldByName("OZELHESTUT").AsFloat;
+                    Alacak = 0;
+                }
+                else
+                {
+                    Borc = 0;
+                    Alacak = rsReport.FieldByName("OZELHESTUT").AsFloat;
+                }
+                Bilgi.FBakiye = Bilgi.FBakiye + Borc - Alacak;
+                DR = DT.NewRow();
+                DR[0] = rsReport.FieldByName("CARI_KOD").AsString + " - " + rsReport.FieldByName("CARI_ISIM").AsString;
+                DR[1] = rsReport.FieldByName("KOSUL_KODU").AsString;
+                DR[2] = rsReport.FieldByName("TARIH").AsDateTime.ToShortDateString();
+                DR[3] = rsReport.FieldByName("BELGE_NO").AsString;
+                DR[4] = rsReport.FieldByName("ACIKLAMA").AsString;
+                DR[5] = rsReport.FieldByName("VADE_TARIHI").AsDateTime.ToShortDateString();
+                if (Borc > 0)
+                    DR[6] = 'B';
+                else
+                    DR[6] = 'A';
+                DR[7] = Borc;
+                DR[8] = Alacak;
+                DR[9] = Bilgi.FBakiye;
+                if (Bilgi.FBakiye > 0)
+                    DR[10] = 'B';
+                else
+                    DR[10] = 'A';
+                DR[11] = rsReport.FieldByName("INC_KEY_NUMBER").AsInteger;
+                DR[12] = Bilgi.KayitNo;
+                Bilgi.KayitNo++;
+                DT.Rows.Add(DR);
+                rsReport.SonrakiK();
+            }
+            rsReport.Kapat();
+            nroCariHareket.DataSource = DT;
+            FCariHareketRapor.RaporKolonIsimleri = new string[13];
+            FCariHareketRapor.RaporKolonIsimleri[0] = "Cari Açıklama";
+            FCariHareketRapor.RaporKolonIsimleri[1] = "Koşul Kodu";
+            FCariHareketRapor.RaporKolonIsimleri[2] = "Tarih";
+            FCariHareketRapor.RaporKolonIsimleri[3] = "Belge No";
+            FCariHareketRapor.RaporKolonIsimleri[4] = "Açıklama";
+            FCariHareketRapor.RaporKolonIsimleri[5] = "Vade Tarihi";
+            FCariHareketRapor.RaporKolonIsimleri[6] = "B/A";
+            FCariHareketRapor.RaporKolonIsimleri[7] = "Borç";
+            FCariHareketRapor.RaporKolonIsimleri[8] = "Alacak";
+            FCariHareketRapor.RaporKolonIsimleri[9] = "Bakiye";
+            FCariHareketRapor.RaporKolonIsimleri[10] = "Durumu";
+            FCariHareketRapor.RaporKolonIsimleri[11] = "Kayıt No";
+            FCariHareketRapor.RaporKolonIsimleri[12] = "Sıra No";
+            FCariHareketRapor.RaporKolonFormati = new Int32[13];
+            for (int i = 0; i < 13; i++)
+                FCariHareketRapor.RaporKolonFormati[i] = -1;
+            FCariHareketRapor.RaporKolonFormati[7] = FTutarOndalik;
+            FCariHareketRapor.RaporKolonFormati[8] = FTutarOndalik;
+            FCariHareketRapor.RaporKolonFormati[9] = FTutarOndalik;
+            FCariHareketRapor.GruplanacakKolonIsimleri = new string[1];
+            FCariHareketRapor.GruplanacakKolonIsimleri[0] = "Cari Açıklama";
+            FCariHareketRapor.KirilimdaGosterilecekKolonIsimleri = new string[2];
+            FCariHareketRapor.KirilimdaGosterilecekKolonIsimleri[0] = "Bakiye";
+            FCariHareketRapor.KirilimdaGosterilecekKolonIsimleri[1] = "Durumu";
+            FCariHareketRapor.KirilimdaGosterilecekKolonFormati = new Int32[2];
+            FCariHareketRapor.KirilimdaGosterilecekKolonFormati[0] = FTutarOndalik;
+            FCariHareketRapor.KirilimdaGosterilecekKolonFormati[1] = -1;
+            FCariHareketRapor.GosterilmeyecekKolonIsimleri = new string[2];
+            FCariHareketRapor.GosterilmeyecekKolonIsimleri[0] = "Kayıt No";
+            FCariHareketRapor.GosterilmeyecekKolonIsimleri[1] = "Sıra No";
+            FCariHareketRapor.SiralanacakKolonIsimleri = new string[1];
+            FCariHareketRapor.SiralanacakKolonIsimleri[0] = "Sıra No";
+            FCariHareketRapor.ToplanacakKolonIsimleri = new string[2];
+            FCariHareketRapor.ToplanacakKolonIsimleri[0] = "Borç";
+            FCariHareketRapor.ToplanacakKolonIsimleri[1] = "Alacak";
+            FCariHareketRapor.ToplanacakKolonFormati = new Int32[2];
+            FCariHareketRapor.ToplanacakKolonFormati[0] = FTutarOndalik;
+            FCariHareketRapor.ToplanacakKolonFormati[1] = FTutarOndalik;
+            FCariHareketRapor.RaporBaslik = "Cari Ekstresi";
+            FCariHareketRapor.SiralamaYapilmasin = true;
+            if (DT.Rows.Count > 0)
+                FCariHareketRapor.KayitVarMi = true;
+        }
         internal string Kisitlar() {
             string Result = " WHERE 1=1 ";
             if (!string.IsNullOrEmpty(xdeBasTar.DisplayText))
