@@ -91,3 +91,15 @@ INSERT INTO MCEK VALUES ('MC1', 'Ahmet Yılmaz', '2026-02-15', 'C001', NULL, 'B'
   ('MC2', 'Mehmet Kaya', '2026-03-20', 'C001', 'C002', 'B', 'C', 800), ('MC3', 'Zeynep Ak', '2026-04-10', 'C002', NULL, 'B', 'P', 500),
   ('MC4', 'Eski Borçlu', '2025-06-01', 'C001', NULL, 'B', 'T', 300);
 INSERT INTO BCEK VALUES ('BC1', 'Dalra Ltd', '2026-05-05', 'C001', 'B', 'P', 2500), ('BC2', 'Dalra Ltd', '2026-05-06', 'C002', 'B', 'P', 700);
+-- NetCariKosulRapor: C001's statement under conditions K1 and K2 (800 carried over from 2025), C002's under K1.
+TRUNCATE BELSALOR_CARIEXTRE, BELSALOR_CARIICMAL;
+INSERT INTO BELSALOR_CARIEXTRE (CARI_KOD, KOSUL_KODU, TARIH, VADE_TARIHI, BELGE_NO, ACIKLAMA, BORC, OZELHESTUT) VALUES
+  ('C001', 'K1', '2025-12-10', '2026-01-10', 'F100', 'Fatura', 1000, 900),
+  ('C001', 'K2', '2025-12-20', '2025-12-20', 'T100', 'Tahsilat', 0, 100),
+  ('C001', 'K1', '2026-03-01', '2026-04-01', 'F101', 'Fatura', 500, 450),
+  ('C001', 'K2', '2026-03-15', '2026-03-15', 'T101', 'Tahsilat', 0, 300),
+  ('C002', 'K1', '2026-05-01', '2026-06-01', 'F102', 'Fatura', 200, 200);
+INSERT INTO BELSALOR_CARIICMAL VALUES
+  ('C001', 'K1', 1350, '2026-02-20', 0, '2026-02-20', 1350, '2026-02-20'),
+  ('C001', 'K2', 0, '2026-03-05', 400, '2026-03-05', -400, '2026-03-05'),
+  ('C002', 'K1', 200, '2026-06-01', 0, '2026-06-01', 200, '2026-06-01');
