@@ -30,5 +30,16 @@ namespace Tests
       Assert.Contains("1.500,00", Sayfa);
       Assert.DoesNotContain("F000", Sayfa);
     }
+
+    [Fact]
+    public void ReportIsDownloadedForExcelWhenAsked()
+    {
+      TTarayici T = TTarayici.GirisYap("ali", "1234");
+      string Sayfa = Rapor(T, "/rapor/NetCariHareketRapor.aspx", "nroCariHareket", "nroCariHareket$xdeBasTar", "01.01.2026",
+        "nroCariHareket$cbExcel", "on").Metin;
+      Assert.StartsWith("<table", Sayfa.TrimStart());
+      Assert.Contains("F002", Sayfa);
+      Assert.DoesNotContain("__VIEWSTATE", Sayfa);
+    }
   }
 }
