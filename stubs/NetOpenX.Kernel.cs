@@ -94,6 +94,8 @@ namespace NetOpenX
 
     public IsAkis yeniIsAkis(Sirket srkt) => new IsAkis(srkt);
 
+    public TRHarita yeniTRHarita(Sirket srkt) => new TRHarita();
+
     public void FreeNetsisLibrary()
     {
     }

@@ -63,7 +63,8 @@ CREATE TABLE IF NOT EXISTS CASABIT (
   RAPOR_KODU4 VARCHAR(8),
   RAPOR_KODU5 VARCHAR(8),
   CM_BORCT DOUBLE PRECISION DEFAULT 0,
-  CM_ALACT DOUBLE PRECISION DEFAULT 0
+  CM_ALACT DOUBLE PRECISION DEFAULT 0,
+  ULKE_KODU VARCHAR(4) DEFAULT 'TR'
 );
 -- Customer transactions.
 CREATE TABLE IF NOT EXISTS CAHAR (
@@ -330,7 +331,8 @@ CREATE TABLE IF NOT EXISTS MCEK (
   SC_VERILENK VARCHAR(15),
   SC_SONDUR CHAR(1),
   SC_YERI CHAR(1),
-  TUTAR DOUBLE PRECISION DEFAULT 0
+  TUTAR DOUBLE PRECISION DEFAULT 0,
+  SC_ODETRH DATE
 );
 CREATE TABLE IF NOT EXISTS MSEN (LIKE MCEK INCLUDING ALL);
 CREATE TABLE IF NOT EXISTS BCEK (
@@ -340,7 +342,8 @@ CREATE TABLE IF NOT EXISTS BCEK (
   SC_VERILENK VARCHAR(15),
   SC_SONDUR CHAR(1),
   SC_YERI CHAR(1),
-  TUTAR DOUBLE PRECISION DEFAULT 0
+  TUTAR DOUBLE PRECISION DEFAULT 0,
+  SC_ODETRH DATE
 );
 CREATE TABLE IF NOT EXISTS BSEN (LIKE BCEK INCLUDING ALL);
 -- The customer statement by condition (a debit row has BORC > 0; OZELHESTUT is its amount under the condition)
@@ -367,3 +370,45 @@ CREATE TABLE IF NOT EXISTS BELSALOR_CARIICMAL (
   BAKIYEVADE DATE,
   PRIMARY KEY (CARI_KOD, KOSUL_KODU)
 );
+
+-- Provinces by country and plate code; the map report reads Turkey's 81.
+CREATE TABLE IF NOT EXISTS NETSIS.SEHIRSABIT (
+  ULKEKODU VARCHAR(4) NOT NULL,
+  SEHIRKODU INTEGER NOT NULL,
+  SEHIRADI VARCHAR(30),
+  PRIMARY KEY (ULKEKODU, SEHIRKODU)
+);
+INSERT INTO NETSIS.SEHIRSABIT VALUES
+  ('TR', 1, 'Adana'), ('TR', 2, 'Adıyaman'), ('TR', 3, 'Afyonkarahisar'), ('TR', 4, 'Ağrı'),
+  ('TR', 5, 'Amasya'), ('TR', 6, 'Ankara'), ('TR', 7, 'Antalya'), ('TR', 8, 'Artvin'), ('TR', 9, 'Aydın'),
+  ('TR', 10, 'Balıkesir'), ('TR', 11, 'Bilecik'), ('TR', 12, 'Bingöl'), ('TR', 13, 'Bitlis'),
+  ('TR', 14, 'Bolu'), ('TR', 15, 'Burdur'), ('TR', 16, 'Bursa'), ('TR', 17, 'Çanakkale'),
+  ('TR', 18, 'Çankırı'), ('TR', 19, 'Çorum'), ('TR', 20, 'Denizli'), ('TR', 21, 'Diyarbakır'),
+  ('TR', 22, 'Edirne'), ('TR', 23, 'Elazığ'), ('TR', 24, 'Erzincan'), ('TR', 25, 'Erzurum'),
+  ('TR', 26, 'Eskişehir'), ('TR', 27, 'Gaziantep'), ('TR', 28, 'Giresun'), ('TR', 29, 'Gümüşhane'),
+  ('TR', 30, 'Hakkari'), ('TR', 31, 'Hatay'), ('TR', 32, 'Isparta'), ('TR', 33, 'Mersin'),
+  ('TR', 34, 'İstanbul'), ('TR', 35, 'İzmir'), ('TR', 36, 'Kars'), ('TR', 37, 'Kastamonu'),
+  ('TR', 38, 'Kayseri'), ('TR', 39, 'Kırklareli'), ('TR', 40, 'Kırşehir'), ('TR', 41, 'Kocaeli'),
+  ('TR', 42, 'Konya'), ('TR', 43, 'Kütahya'), ('TR', 44, 'Malatya'), ('TR', 45, 'Manisa'),
+  ('TR', 46, 'Kahramanmaraş'), ('TR', 47, 'Mardin'), ('TR', 48, 'Muğla'), ('TR', 49, 'Muş'),
+  ('TR', 50, 'Nevşehir'), ('TR', 51, 'Niğde'), ('TR', 52, 'Ordu'), ('TR', 53, 'Rize'), ('TR', 54, 'Sakarya'),
+  ('TR', 55, 'Samsun'), ('TR', 56, 'Siirt'), ('TR', 57, 'Sinop'), ('TR', 58, 'Sivas'), ('TR', 59, 'Tekirdağ'),
+  ('TR', 60, 'Tokat'), ('TR', 61, 'Trabzon'), ('TR', 62, 'Tunceli'), ('TR', 63, 'Şanlıurfa'),
+  ('TR', 64, 'Uşak'), ('TR', 65, 'Van'), ('TR', 66, 'Yozgat'), ('TR', 67, 'Zonguldak'), ('TR', 68, 'Aksaray'),
+  ('TR', 69, 'Bayburt'), ('TR', 70, 'Karaman'), ('TR', 71, 'Kırıkkale'), ('TR', 72, 'Batman'),
+  ('TR', 73, 'Şırnak'), ('TR', 74, 'Bartın'), ('TR', 75, 'Ardahan'), ('TR', 76, 'Iğdır'), ('TR', 77, 'Yalova'),
+  ('TR', 78, 'Karabük'), ('TR', 79, 'Kilis'), ('TR', 80, 'Osmaniye'), ('TR', 81, 'Düzce')
+ON CONFLICT DO NOTHING;
+-- Stock movements by customer, with the customer's province and the measures the map report sums.
+CREATE OR REPLACE VIEW STOKCARIANALIZ AS
+  SELECT H.STOK_KODU, H.STHAR_ACIKLAMA, H.STHAR_TARIH, C.CARI_IL,
+    CASE WHEN H.STHAR_GCKOD = 'G' THEN H.STHAR_GCMIK ELSE 0 END GIRISM,
+    CASE WHEN H.STHAR_GCKOD = 'C' THEN H.STHAR_GCMIK ELSE 0 END CIKISM,
+    CASE WHEN H.STHAR_GCKOD = 'G' THEN H.STHAR_GCMIK * H.STHAR_NF ELSE 0 END NETGIRISTUT,
+    CASE WHEN H.STHAR_GCKOD = 'C' THEN H.STHAR_GCMIK * H.STHAR_NF ELSE 0 END NETCIKISTUT,
+    CASE WHEN H.STHAR_GCKOD = 'G' THEN H.STHAR_GCMIK * H.STHAR_BF ELSE 0 END BRUTGIRISTUT,
+    CASE WHEN H.STHAR_GCKOD = 'C' THEN H.STHAR_GCMIK * H.STHAR_BF ELSE 0 END BRUTCIKISTUT,
+    H.STHAR_GCMIK * (H.STHAR_BF - H.STHAR_NF) ISKONTOTUT, CAST(0 AS DOUBLE PRECISION) STHAR_MALFISK,
+    CAST(0 AS DOUBLE PRECISION) IKINCI_GIRIS_MIKTAR, CAST(0 AS DOUBLE PRECISION) IKINCI_CIKIS_MIKTAR,
+    CASE WHEN H.STHAR_GCKOD = 'G' AND H.STHAR_HTUR = 'L' THEN H.STHAR_GCMIK * H.STHAR_NF ELSE 0 END IADEGIRISTUT
+  FROM STHAR H INNER JOIN CASABIT C ON (C.CARI_KOD = H.STHAR_ACIKLAMA);

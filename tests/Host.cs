@@ -18,6 +18,8 @@ namespace Tests
   {
     public int Durum;
     public string Govde = "";
+    /// <summary>The body's bytes, for images.</summary>
+    public byte[] Veri;
     public string Yer;
     public List<string> Cerezler = new List<string>();
     /// <summary>The body with its HTML entities decoded.</summary>
@@ -35,7 +37,8 @@ namespace Tests
       var istek = new TIstek(yontem, sayfa, sorgu ?? "", govde, cerez, yanit);
       HttpRuntime.ProcessRequest(istek);
       istek.Bitti.WaitOne(60000);
-      yanit.Govde = istek.Yazi.ToString();
+      yanit.Veri = istek.Bayt.ToArray();
+      yanit.Govde = Encoding.UTF8.GetString(yanit.Veri);
       return yanit;
     }
   }
@@ -47,7 +50,7 @@ namespace Tests
     private readonly byte[] govde;
     private readonly TYanit yanit;
     private readonly MemoryStream cikti = new MemoryStream();
-    public readonly StringBuilder Yazi = new StringBuilder();
+    public readonly MemoryStream Bayt = new MemoryStream();
     public readonly ManualResetEvent Bitti = new ManualResetEvent(false);
 
     public TIstek(string yontem, string sayfa, string sorgu, string govde, string cerez, TYanit yanit)
@@ -98,7 +101,7 @@ namespace Tests
 
     public override void FlushResponse(bool finalFlush)
     {
-      Yazi.Append(Encoding.UTF8.GetString(cikti.ToArray()));
+      cikti.WriteTo(Bayt);
       cikti.SetLength(0);
     }
 

@@ -19,7 +19,8 @@ INSERT INTO ENETNRPHAK VALUES (1, 'SATIS.NRP', 'E'), (1, 'GIZLI.NRP', 'H');
 INSERT INTO OZELREHBER VALUES (255, 'Ürün Kataloğu', 0, NULL, 1, 'STSABIT', 'STOK_KODU <> ''ST4''', NULL),
   (255, 'Fiyat Listesi', 1, NULL, 2, 'STOKFIAT', NULL, NULL);
 INSERT INTO OZELREHBERDETAY VALUES (255, 1, 'Stok Kodu', 'STOK_KODU'), (255, 1, 'Stok Adı', 'STOK_ADI'), (255, 2, 'Stok', 'STOKKODU');
-INSERT INTO CASABIT (CARI_KOD, CARI_ISIM, FIYATGRUBU) VALUES ('C001', 'Deniz Ticaret', 'B'), ('C002', 'Kara Gıda', NULL);
+INSERT INTO CASABIT (CARI_KOD, CARI_ISIM, FIYATGRUBU, CARI_IL, GRUP_KODU) VALUES ('C001', 'Deniz Ticaret', 'B', 'İstanbul', 'BAYI'),
+  ('C002', 'Kara Gıda', NULL, 'Ankara', 'MARKET');
 INSERT INTO STSABIT (STOK_KODU, STOK_ADI, SATIS_FIAT1, KDV_ORANI) VALUES ('ST1', 'Vida', 2.5, 20), ('ST2', 'Somun', 1, 20),
   ('ST3', 'Vida M8', 4, 20);
 -- ST3 costs 3,50 in price group B; ST1 has two pictures.
@@ -103,3 +104,7 @@ INSERT INTO BELSALOR_CARIICMAL VALUES
   ('C001', 'K1', 1350, '2026-02-20', 0, '2026-02-20', 1350, '2026-02-20'),
   ('C001', 'K2', 0, '2026-03-05', 400, '2026-03-05', -400, '2026-03-05'),
   ('C002', 'K1', 200, '2026-06-01', 0, '2026-06-01', 200, '2026-06-01');
+-- The chart reports and the map: the admin's rights to them (8 map, 9 cheques, 10 sales, 11 customer sales, 12 open
+-- accounts); the cheques' payment dates are their due dates.
+INSERT INTO NETSIS.KULHAK VALUES ('yonetici', 49, 9, 1), ('yonetici', 49, 10, 1), ('yonetici', 49, 11, 1), ('yonetici', 49, 12, 1);
+UPDATE MCEK SET SC_ODETRH = VADETRH;

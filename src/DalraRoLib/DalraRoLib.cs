@@ -15,6 +15,14 @@ namespace DalraRoLib
     public string Ad;
   }
 
+  /// <summary>A group of a two-series bar chart: its label and its values, one per series.</summary>
+  [Serializable]
+  public class TMultipleBarGraph
+  {
+    public string Key;
+    public double[] Values;
+  }
+
   /// <summary>
   /// Loads the application's parameters (table ENETPARAM) into Application["DalraRoParams"].
   /// </summary>
@@ -162,6 +170,8 @@ namespace DalraRoLib.Units
     /// <summary>The NRP report files, relative to a page.</summary>
     public const string NRP_DIZIN = "../NRP/";
     public const string RESIM_DIZIN = "../Resim/";
+    /// <summary>The key of a chart's figures (SortedList) that holds its title.</summary>
+    public const string GRAFIK_BASLIK_DEGER = "GRAFIKBASLIGI";
     /// <summary>The images of a job by its showing type: information, warning, error.</summary>
     public static readonly string[] NETJOB_IMAGES = { "bilgi.gif", "uyari.gif", "hata.gif" };
 
@@ -183,10 +193,11 @@ namespace DalraRoLib.Units
       return Users != null && KullaniciAdi != null && SessionID == Users[KullaniciAdi] as string;
     }
 
-    /// <summary>The application's tables sit in the database's default schema.</summary>
+    /// <summary>The application's tables sit in the database's default schema, the ERP's system tables
+    /// in its schema NETSIS.</summary>
     public static string DBTableName(string Sahip, string Tablo)
     {
-      return Tablo;
+      return Sahip == "NETSIS" ? Sahip + "." + Tablo : Tablo;
     }
 
     public static string dbToday()
@@ -198,6 +209,27 @@ namespace DalraRoLib.Units
     public static string NetDBNull()
     {
       return VTTipi() == TVTTipi.vtMSSQL ? "ISNULL" : VTTipi() == TVTTipi.vtOracle ? "NVL" : "COALESCE";
+    }
+
+    /// <summary>The month of a date column, as the database writes it.</summary>
+    public static string Month(string Alan)
+    {
+      return VTTipi() == TVTTipi.vtMSSQL ? "MONTH(" + Alan + ")" : VTTipi() == TVTTipi.vtOracle ? "TO_NUMBER(TO_CHAR(" + Alan + ",'MM'))" :
+        "EXTRACT(MONTH FROM " + Alan + ")";
+    }
+
+    /// <summary>
+    /// A chart's figures: the value field of each row under its key field, and the title under
+    /// GRAFIK_BASLIK_DEGER. Month keys (Ay) are written with two digits, so that they sort in order.
+    /// </summary>
+    public static SortedList GrafikDegerDoldur(NetRS RS, string SQL, string KeyAlan, string DegerAlan, string Baslik, bool Ay)
+    {
+      SortedList Degerler = new SortedList();
+      for (RS.Ac(SQL); !RS.EOF; RS.SonrakiK())
+        Degerler[Ay ? RS.FieldByName(KeyAlan).AsInteger.ToString("00") : RS.FieldByName(KeyAlan).AsString] = RS.FieldByName(DegerAlan).AsFloat;
+      RS.Kapat();
+      Degerler[GRAFIK_BASLIK_DEGER] = Baslik;
+      return Degerler;
     }
 
     /// <summary>The NRP report files the user may run (table ENETNRPHAK): upper-cased name → E/H.</summary>

@@ -20,6 +20,12 @@ using NetRaporOnsorgu;
 using RaporKolonlar;
 using NetsisLibUnit = DalraRoLib.Units.DalraRoLib;
 namespace NetHaritaRapor {
+    /// <summary>The map report's figures: a row per province, and the row being filled.</summary>
+    internal struct q {
+        public RaporKolonlar.THaritaKolonlar[] RaporKolon;
+        public int Count;
+    }
+
     public partial class TNetHaritaRapor {
         private static string FieldList(int SahaTip, string GC) {
             string Result = "1";
@@ -110,6 +116,7 @@ namespace NetHaritaRapor {
             if (global::System.String.Compare(Self.txtBitRaporKodu2.Text, "") > 0) {
                 if (FirstWhere) {
                     Result += " RAPOR_KODU2 <=" + NetsisLibUnit.Trnk(Self.txtBitRaporKodu2.Text);
+                    FirstWhere = false;
                 } else {
                     Result += " AND RAPOR_KODU2 <=" + NetsisLibUnit.Trnk(Self.txtBitRaporKodu2.Text);
                 }
@@ -170,6 +177,7 @@ namespace NetHaritaRapor {
             if (global::System.String.Compare(Self.txtBitKod2.Text, "") > 0) {
                 if (FirstWhere) {
                     Result += " KOD_2 <=" + NetsisLibUnit.Trnk(Self.txtBitKod2.Text);
+                    FirstWhere = false;
                 } else {
                     Result += " AND KOD_2 <=" + NetsisLibUnit.Trnk(Self.txtBitKod2.Text);
                 }

@@ -112,11 +112,11 @@ namespace NetHaritaRapor {
             SQL += " FROM " + NetsisLibUnit.DBTableName("NETSIS", "SEHIRSABIT");
             SQL += " INNER JOIN STOKCARIANALIZ ON (SEHIRADI = CARI_IL)";
             SQL += " INNER JOIN CASABIT CS ON (CS.CARI_KOD = STHAR_ACIKLAMA AND CS.ULKE_KODU = " + NetsisLibUnit.Trnk("TR");
-            if (global::System.String.Compare(cg, "") > 0) {
+            if (global::System.String.Compare(cg.Trim(), "") > 0) {
                 SQL += " AND (" + cg + ")";
             }
             SQL += ")";
-            if (global::System.String.Compare(sg, "") > 0) {
+            if (global::System.String.Compare(sg.Trim(), "") > 0) {
                 SQL += " INNER JOIN STSABIT ON ((STOKCARIANALIZ.STOK_KODU = STSABIT.STOK_KODU) AND (" + sg + "))";
             }
             SQL += " WHERE (ULKEKODU = " + NetsisLibUnit.Trnk("TR") + ")";

@@ -191,7 +191,7 @@ namespace NetSatisYonetim
 
             // These four session entries carry the chart data to the page set as TargetPage at the
             // end. Keep the key names in step with that page.
-            Session.Add("TutarBarDegerler", DalraRoLib.Units.DalraRoLib.GrafikDegerDoldur(rsReport, txt,"AY", "TUTAR", "Aylýk Satýþ Tutarlarý", true));
+            Session.Add("TutarBarDegerler", DalraRoLib.Units.DalraRoLib.GrafikDegerDoldur(rsReport, txt,"AY", "TUTAR", "Aylık Satış Tutarları", true));
 
             // Only MSSQL gets TOP 10 and only Oracle gets the ROWNUM condition below. Any other
             // database type returns every group.
@@ -219,7 +219,7 @@ namespace NetSatisYonetim
             }
             txt = txt + " GROUP BY STSABIT." + kriter + " ORDER BY " + "TUTAR DESC";
 
-            Session.Add("TutarPieDegerler", DalraRoLib.Units.DalraRoLib.GrafikDegerDoldur(rsReport, txt, "KRITER","TUTAR", cmbGosterimKriter.SelectedItem.Text + " Bazýnda Tutarlar", false));
+            Session.Add("TutarPieDegerler", DalraRoLib.Units.DalraRoLib.GrafikDegerDoldur(rsReport, txt, "KRITER","TUTAR", cmbGosterimKriter.SelectedItem.Text + " Bazında Tutarlar", false));
 
             // This is the same statement as the monthly amount query, minus the STHAR_NF factor,
             // so MIKTAR is a net quantity and not a value.
@@ -232,7 +232,7 @@ namespace NetSatisYonetim
                   "AND " + DalraRoLib.Units.DalraRoLib.Month("STHAR_TARIH") + " IS NOT NULL " + txt2 + " " + txtTarih + " " +
                   "GROUP BY " + DalraRoLib.Units.DalraRoLib.Month("STHAR_TARIH") + " ORDER BY " + DalraRoLib.Units.DalraRoLib.Month("STHAR_TARIH");
 
-            Session.Add("MiktarBarDegerler", DalraRoLib.Units.DalraRoLib.GrafikDegerDoldur(rsReport, txt,"AY", "MIKTAR", "Aylýk Satýþ Miktarlarý", true));
+            Session.Add("MiktarBarDegerler", DalraRoLib.Units.DalraRoLib.GrafikDegerDoldur(rsReport, txt,"AY", "MIKTAR", "Aylık Satış Miktarları", true));
 
             if(DalraRoLib.Units.DalraRoLib.VTTipi() == TVTTipi.vtMSSQL)
             {
@@ -256,7 +256,7 @@ namespace NetSatisYonetim
             }
             txt = txt + " GROUP BY STSABIT." + kriter + " ORDER BY " + "MIKTAR DESC";
 
-            Session.Add("MiktarPieDegerler", DalraRoLib.Units.DalraRoLib.GrafikDegerDoldur(rsReport, txt, "KRITER","MIKTAR", cmbGosterimKriter.SelectedItem.Text + " Bazýnda Miktarlar", false));
+            Session.Add("MiktarPieDegerler", DalraRoLib.Units.DalraRoLib.GrafikDegerDoldur(rsReport, txt, "KRITER","MIKTAR", cmbGosterimKriter.SelectedItem.Text + " Bazında Miktarlar", false));
 
             // The target page is set only after all four session entries have been filled.
             nroUrunSatis.TargetPage = "NetGrafikGoster.aspx";

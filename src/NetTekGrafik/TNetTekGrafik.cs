@@ -38,8 +38,8 @@ namespace NetTekGrafik
                 this.NetChart.BackColor = 16777215;
                 this.NetChart.ClearAll();
                 this.NetChart.BottomAxis.Automatic = true;
-                this.NetChart.AddSeries(ENetChartSeries.cstBar);
-                this.NetChart.AddSeries(ENetChartSeries.cstBar);
+                this.NetChart.AddSeries(ENetChartSeries.ncBar);
+                this.NetChart.AddSeries(ENetChartSeries.ncBar);
                 this.NetChart.LegendVisible = false;
                 
                 
@@ -51,7 +51,7 @@ namespace NetTekGrafik
                     // it. For example, 4 elements give 3 bar pairs and a title. Every earlier
                     // element must be a TMultipleBarGraph with at least two Values, one for each
                     // series.
-                    EDorlevelLib.TMultipleBarGraph value = ((EDorlevelLib.TMultipleBarGraph)(this.Degerler[i]));
+                    DalraRoLib.TMultipleBarGraph value = ((DalraRoLib.TMultipleBarGraph)(this.Degerler[i]));
                     
                     this.NetChart.AddY(0, value.Values[0], value.Key, 0);
                     this.NetChart.AddY(1, value.Values[1], value.Key, 0);
