@@ -82,9 +82,29 @@ namespace Borland.Vcl
 {
   public enum TReplaceFlags { rfReplaceAll }
 
-  /// <summary>A list of strings.</summary>
+  /// <summary>The types of a field, with Delphi's ordinals.</summary>
+  public enum TFieldType
+  {
+    ftString = 1, ftSmallint = 2, ftInteger = 3, ftWord = 4, ftFloat = 6, ftDate = 9, ftTime = 10, ftDateTime = 11,
+    ftWideString = 24, ftLargeint = 25
+  }
+
+  /// <summary>A list of strings; Text is the list as lines.</summary>
   public class TStrings : global::System.Collections.Generic.List<string>, IDisposable
   {
+    public string Text
+    {
+      get { return string.Join("\r\n", this); }
+      set
+      {
+        Clear();
+        if (!string.IsNullOrEmpty(value))
+          AddRange(value.Replace("\r\n", "\n").TrimEnd('\n').Split('\n'));
+      }
+    }
+
+    public string get_Strings(int Index) => this[Index];
+
     public void Dispose() { }
   }
 

@@ -96,6 +96,10 @@ namespace NetOpenX
 
     public TRHarita yeniTRHarita(Sirket srkt) => new TRHarita();
 
+    public IBscTabloRapor yeniBscTablo(Sirket srkt, string modelKod, bool baslikli) => new IBscTabloRapor(srkt, modelKod, baslikli);
+
+    public IBscGrafikRapor yeniBscGrafik(Sirket srkt, string modelKod, bool baslikli) => new IBscGrafikRapor(srkt, modelKod, baslikli);
+
     public void FreeNetsisLibrary()
     {
     }
@@ -179,6 +183,9 @@ namespace NetOpenX
       return DegerOku("SELECT 1 FROM NETSIS.OZELPARAM WHERE GRUP = @p0 AND ADI = @p1", grup, ad) != null;
     }
 
+    /// <summary>Runs the NRP report file for the customer ("" for every customer).</summary>
+    public object NRPRaporGetir(string dosya, string cariKod) => new NrpDataLib.NRPData((Sirket) this, dosya, cariKod);
+
     /// <summary>A date as the database takes it in a literal.</summary>
     public string DateToDBStr(DateTime tarih) => tarih.ToString("yyyy-MM-dd", System.Globalization.CultureInfo.InvariantCulture);
 
@@ -245,6 +252,52 @@ namespace NetOpenX
   public class NetResim : INetResim
   {
     internal NetResim(Sirket srkt) : base(srkt) { }
+  }
+
+  /// <summary>A balanced-scorecard model (BSCMODELMAS) as an HTML table of its indicators (BSCMODELTRA): target
+  /// and actual; with the model's name as caption when asked.</summary>
+  public class IBscTabloRapor
+  {
+    private readonly Sirket sirket;
+    private readonly string model;
+    private readonly bool baslikli;
+
+    internal IBscTabloRapor(Sirket srkt, string modelKod, bool baslikli)
+    {
+      sirket = srkt;
+      model = modelKod;
+      this.baslikli = baslikli;
+    }
+
+    public string HTML { get; protected set; } = "";
+
+    public void RaporHazirla() => HTML = Ciz(false);
+
+    /// <summary>The table; as a chart, each actual also as a bar of its share of the target.</summary>
+    internal string Ciz(bool grafik)
+    {
+      NetRS rs = sirket.Kernel.yeniNetRS(sirket);
+      rs.Ac("SELECT M.MODELADI, T.GOSTERGE, T.HEDEF, T.GERCEK FROM BSCMODELMAS M INNER JOIN BSCMODELTRA T ON (T.MODELKOD = M.MODELKOD) " +
+        "WHERE M.MODELKOD = @p0 ORDER BY T.SIRA", model);
+      var b = new System.Text.StringBuilder("<table class=\"bsc\">");
+      if (baslikli && !rs.EOF) b.Append("<caption>" + System.Web.HttpUtility.HtmlEncode(rs.FieldByName("MODELADI").AsString) + "</caption>");
+      b.Append("<tr><th>Gösterge</th><th>Hedef</th><th>Gerçekleşen</th></tr>");
+      for (; !rs.EOF; rs.SonrakiK())
+      {
+        double hedef = rs.FieldByName("HEDEF").AsFloat, gercek = rs.FieldByName("GERCEK").AsFloat;
+        b.Append("<tr><td>" + System.Web.HttpUtility.HtmlEncode(rs.FieldByName("GOSTERGE").AsString) + "</td><td>" + hedef.ToString("N2") +
+          "</td><td>" + (grafik ? "<div style=\"background:steelblue;width:" + (hedef == 0 ? 0 : (int) Math.Min(100, 100 * gercek / hedef)) +
+          "%\">" + gercek.ToString("N2") + "</div>" : gercek.ToString("N2")) + "</td></tr>");
+      }
+      return b.Append("</table>").ToString();
+    }
+  }
+
+  public class IBscGrafikRapor : IBscTabloRapor
+  {
+    internal IBscGrafikRapor(Sirket srkt, string modelKod, bool baslikli) : base(srkt, modelKod, baslikli) { }
+
+    public void ModelCiz() => HTML = Ciz(true);
   }
 
   public enum TIsAkisDBOpType { iddInsert, iddModify, iddDelete }

@@ -104,3 +104,59 @@ namespace NrpDataLib
     }
   }
 }
+
+namespace NrpDataLib
+{
+  /// <summary>
+  /// An NRP report file run for a customer. The file is text, a setting a line: BASLIK=title; SORGU=the query, with
+  /// @p0 the customer's code ('' for every customer); a SAHA=field;header;type;decimals line per column (type S text,
+  /// I integer, F number, D date); up to three SIRA=field;E lines, the order, E to group by it; and TOPLA=field
+  /// lines, the totals. Lines starting with # are comments.
+  /// </summary>
+  public class NRPData
+  {
+    private readonly List<string[]> sahalar = new List<string[]>();
+    private readonly List<string[]> siralar = new List<string[]>();
+    private readonly List<string> toplamlar = new List<string>();
+    private readonly List<object[]> satirlar = new List<object[]>();
+
+    internal NRPData(NetOpenX.Sirket srkt, string dosya, string cariKod)
+    {
+      string sorgu = "";
+      foreach (string satir in File.ReadAllLines(dosya))
+      {
+        int esit = satir.IndexOf('=');
+        if (satir.StartsWith("#") || esit < 0) continue;
+        string deger = satir.Substring(esit + 1).Trim();
+        switch (satir.Substring(0, esit).Trim())
+        {
+          case "BASLIK": RapBaslik = deger; break;
+          case "SORGU": sorgu = deger; break;
+          case "SAHA": sahalar.Add(deger.Split(';')); break;
+          case "SIRA": siralar.Add(deger.Split(';')); break;
+          case "TOPLA": toplamlar.Add(deger); break;
+        }
+      }
+      NetOpenX.NetRS rs = srkt.Kernel.yeniNetRS(srkt);
+      for (rs.Ac(sorgu, cariKod ?? ""); !rs.EOF; rs.SonrakiK())
+        satirlar.Add(sahalar.Select(s => s[2] == "D" ? (object) rs.FieldByName(s[0]).AsString : rs.FieldByName(s[0]).Value).ToArray());
+    }
+
+    public string RapBaslik { get; private set; } = "";
+    public string SelSahaList => string.Join("\r\n", sahalar.Select(s => s[0]));
+    public string SiralamaList => string.Join("\r\n", siralar.Select(s => s[0]));
+    public string TopSahaList => string.Join("\r\n", toplamlar);
+    public int BoundX => sahalar.Count;
+    public int BoundY => satirlar.Count;
+    public string get_KolonBas(int x) => sahalar[x][1];
+    public int get_KolonOndalik(int x) => int.Parse(sahalar[x][3]);
+
+    /// <summary>The field's type as a Delphi TFieldType ordinal.</summary>
+    public int get_ColDataType(int x) => sahalar[x][2] == "I" ? 3 : sahalar[x][2] == "F" ? 6 : sahalar[x][2] == "D" ? 9 : 1;
+
+    /// <summary>Whether the report is grouped by its i-th order field.</summary>
+    public bool get_OrderSum(int i) => i < siralar.Count && siralar[i].Length > 1 && siralar[i][1] == "E";
+
+    public object get_CellValue(int x, int y) => satirlar[y][x] ?? DBNull.Value;
+  }
+}

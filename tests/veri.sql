@@ -108,3 +108,7 @@ INSERT INTO BELSALOR_CARIICMAL VALUES
 -- accounts); the cheques' payment dates are their due dates.
 INSERT INTO NETSIS.KULHAK VALUES ('yonetici', 49, 9, 1), ('yonetici', 49, 10, 1), ('yonetici', 49, 11, 1), ('yonetici', 49, 12, 1);
 UPDATE MCEK SET SC_ODETRH = VADETRH;
+-- Balanced-scorecard models: two shown, a table and a chart; one not shown.
+TRUNCATE BSCMODELMAS, BSCMODELTRA;
+INSERT INTO BSCMODELMAS VALUES ('M1', 'Satış Hedefleri', -1, 0), ('M2', 'Tahsilat', -1, 1), ('M3', 'Gizli Model', 0, 0);
+INSERT INTO BSCMODELTRA VALUES ('M1', 1, 'Ciro', 1000, 800), ('M2', 1, 'Tahsilat Oranı', 100, 50), ('M3', 1, 'Gizli', 1, 1);

@@ -29,10 +29,10 @@ namespace NetNRPRapor
 
 		private void Page_Load(Object sender, EventArgs e)
 		{
-			if (!String.IsNullOrEmpty(this.Request["ad"]))
+			if (!String.IsNullOrEmpty(this.Request["ad"]) && !IsPostBack)
 			{
 				this.txtRaporAdi.Text = this.Request["ad"];
-				String OtoRaporOlustur = "<script defer> __doPostBack(" + DalraRoLib.Units.DalraRoLib.Trnk("nroNRP:btnRapor") + "," + DalraRoLib.Units.DalraRoLib.Trnk(this.Request["FromPortal"]) + "); </script>";
+				String OtoRaporOlustur = "<script defer> __doPostBack(" + DalraRoLib.Units.DalraRoLib.Trnk("nroNRP$btnRapor") + "," + DalraRoLib.Units.DalraRoLib.Trnk(this.Request["FromPortal"]) + "); </script>";
 				if (!(this.IsClientScriptBlockRegistered("RunReport")))
 				{
 					this.Page.RegisterStartupScript("RunReport", OtoRaporOlustur);
@@ -170,7 +170,7 @@ namespace NetNRPRapor
 				{
 					DT.Columns.Add(temp_S1.get_Strings(J), SahaTipi((Borland.Vcl.TFieldType)((byte)NRPD.get_ColDataType(J))));
 
-					TempRapor.RaporKolonIsimleri[J] = NRPD.get_KolonBas(J);
+					TempRapor.RaporKolonIsimleri[J] = temp_S1.get_Strings(J);
 
 					if (((byte)NRPD.get_ColDataType(J)==24||(byte)NRPD.get_ColDataType(J)==1))
 					{
