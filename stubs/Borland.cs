@@ -14,6 +14,14 @@ namespace Borland.Delphi
     public string UnitName { get; }
   }
 
+  /// <summary>Delphi's date and time; it converts to and from DateTime.</summary>
+  public struct TDateTime
+  {
+    private DateTime value;
+    public static implicit operator DateTime(TDateTime t) => t.value;
+    public static implicit operator TDateTime(DateTime d) => new TDateTime { value = d };
+  }
+
   /// <summary>A Win32 BOOL: four bytes, any non-zero value is true.</summary>
   public struct LongBool
   {
@@ -121,6 +129,14 @@ namespace Borland.Vcl.Units
     public static string UpperCase(string S) => (S ?? "").ToUpperInvariant();
 
     public static DateTime Date() => DateTime.Today;
+
+    public static void DecodeDate(Borland.Delphi.TDateTime Tarih, ref ushort Yil, ref ushort Ay, ref ushort Gun)
+    {
+      DateTime t = Tarih;
+      Yil = (ushort) t.Year;
+      Ay = (ushort) t.Month;
+      Gun = (ushort) t.Day;
+    }
 
     /// <summary>Disposes the object, if it can be, and sets the reference to null.</summary>
     public static void FreeAndNil(ref object Obj)

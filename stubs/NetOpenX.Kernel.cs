@@ -96,6 +96,10 @@ namespace NetOpenX
 
     public TRHarita yeniTRHarita(Sirket srkt) => new TRHarita();
 
+    public CrmSkySabit yeniCRMSikayet(Sirket srkt, bool yeni) => new CrmSkySabit(srkt);
+
+    public CrmAnketCevapSabit yeniCRMAnketCevap(Sirket srkt, bool yeni) => new CrmAnketCevapSabit(srkt);
+
     public IBscTabloRapor yeniBscTablo(Sirket srkt, string modelKod, bool baslikli) => new IBscTabloRapor(srkt, modelKod, baslikli);
 
     public IBscGrafikRapor yeniBscGrafik(Sirket srkt, string modelKod, bool baslikli) => new IBscGrafikRapor(srkt, modelKod, baslikli);

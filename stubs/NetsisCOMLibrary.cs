@@ -33,6 +33,9 @@ namespace NetsisCOMLibrary
     /// <summary>A number as the database takes it in a literal.</summary>
     public string DBFloatStr(double sayi) => sayi.ToString(CultureInfo.InvariantCulture);
 
+    /// <summary>A date as the database takes it in a literal.</summary>
+    public string DBDateStr(DateTime tarih) => tarih.ToString("yyyy-MM-dd", CultureInfo.InvariantCulture);
+
     public CommonQuery.NetQuery GetNewQuery() => new CommonQuery.NetQuery(sirket);
   }
 

@@ -112,3 +112,20 @@ UPDATE MCEK SET SC_ODETRH = VADETRH;
 TRUNCATE BSCMODELMAS, BSCMODELTRA;
 INSERT INTO BSCMODELMAS VALUES ('M1', 'Satış Hedefleri', -1, 0), ('M2', 'Tahsilat', -1, 1), ('M3', 'Gizli Model', 0, 0);
 INSERT INTO BSCMODELTRA VALUES ('M1', 1, 'Ciro', 1000, 800), ('M2', 1, 'Tahsilat Oranı', 100, 50), ('M3', 1, 'Gizli', 1, 1);
+-- CRM: complaints go to group SKY; a priority field (a choice) and a quantity; three complaints for the summary;
+-- a survey of three questions. ali and yonetici may use rights 17, 18 and 19.
+INSERT INTO ENETPARAM VALUES ('CRMSKYGRUPKODU', 'SKY');
+INSERT INTO NETSIS.KULHAK VALUES ('ali', 49, 17, 0), ('ali', 49, 18, 1), ('ali', 49, 19, 0), ('yonetici', 49, 17, 0),
+  ('yonetici', 49, 18, 1), ('yonetici', 49, 19, 0);
+TRUNCATE CRMSKYSABIT, CRMEKSAHA, CRMSKYSABITEK, CRMPARAM, CRMANKSABIT, CRMANKSORU, CRMANKSECENEK, CRMANKCEVAP;
+INSERT INTO CRMEKSAHA VALUES ('ONCELIK', 'Öncelik', 0, 1, 'Düşük;Yüksek', NULL, 'H', 1), ('ADET', 'Adet', 2, 0, NULL, NULL, 'H', 2);
+ALTER TABLE CRMSKYSABITEK ADD COLUMN IF NOT EXISTS ONCELIK VARCHAR(20), ADD COLUMN IF NOT EXISTS ADET INTEGER;
+DROP VIEW IF EXISTS CRMSKYSABITEKR;
+CREATE VIEW CRMSKYSABITEKR AS SELECT * FROM CRMSKYSABIT NATURAL LEFT JOIN CRMSKYSABITEK;
+INSERT INTO CRMPARAM VALUES (5);
+INSERT INTO CRMSKYSABIT (SIKAYET_KODU, CARI_KOD, SIKAYET_TARIHI, KONU, DURUMU) VALUES
+  ('SKY000000000001', 'C002', CURRENT_DATE - 10, 'Geç teslim', 'A'), ('SKY000000000002', 'C002', CURRENT_DATE - 2, 'Eksik', 'A'),
+  ('SKY000000000003', 'C002', CURRENT_DATE - 20, 'Kırık', 'K');
+INSERT INTO CRMANKSABIT VALUES ('ANK1', 'Memnuniyet', 'G1', 'A', 'E', NULL, NULL), ('ANK2', 'Eski Anket', 'G1', 'P', 'E', NULL, NULL);
+INSERT INTO CRMANKSORU VALUES ('ANK1', 1, 'Görüşünüz', 'T'), ('ANK1', 2, 'Beğendikleriniz', 'C'), ('ANK1', 3, 'Puanınız', 'R');
+INSERT INTO CRMANKSECENEK VALUES ('ANK1', 2, 'F', 'Fiyat'), ('ANK1', 2, 'H', 'Hız'), ('ANK1', 3, '1', 'Kötü'), ('ANK1', 3, '5', 'İyi');

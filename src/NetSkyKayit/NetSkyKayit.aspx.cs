@@ -213,9 +213,9 @@ namespace NetSkyKayit
                                 Text.ID = this.crmek.AlanAdi;
                                 switch (this.crmek.AlanTipi)
                                 {
-                                    case TNXCRMCustomFields.nfldDouble:
-                                    case TNXCRMCustomFields.nfldInteger:
-                                    case TNXCRMCustomFields.nfldCurrency:
+                                    case TNXCRMCustomFields.nxcrmOzelFormat:
+                                    case TNXCRMCustomFields.nxcrmTamSayi:
+                                    case TNXCRMCustomFields.nxcrmUzunTamSayi:
                                         Text.Attributes.Add("class", "Sayisal");
                                         break;
                                 }

@@ -119,9 +119,9 @@ namespace NetSkyMrk
 			while (!(this.rsReport.EOF))
 			{
 				// SortedList orders entries by key, not by the order in which they were added.
-				chartValues.Add("Günü Gecmiş A.Ş.", this.rsReport.FieldByName("GunuGecmisASkySay").AsString);
-				chartValues.Add("Günü Geçmemiş A.Ş", this.rsReport.FieldByName("GunuGecmemisASkySay").AsString);
-				chartValues.Add("Toplam Şikayet", this.rsReport.FieldByName("TopSkySay").AsString);
+				chartValues.Add("Günü Gecmiş A.Ş.", this.rsReport.FieldByName("GunuGecmisASkySay").AsFloat);
+				chartValues.Add("Günü Geçmemiş A.Ş", this.rsReport.FieldByName("GunuGecmemisASkySay").AsFloat);
+				chartValues.Add("Toplam Şikayet", this.rsReport.FieldByName("TopSkySay").AsFloat);
 				
 				this.lblSkyGunGecmemisAS.Text = Borland.Vcl.Units.SysUtils.IntToStr((int) this.rsReport.FieldByName("GunuGecmemisASkySay").AsInteger);
 				this.lblSkyGunGecmisAS.Text = Borland.Vcl.Units.SysUtils.IntToStr((int) this.rsReport.FieldByName("GunuGecmisASkySay").AsInteger);
