@@ -129,3 +129,19 @@ INSERT INTO CRMSKYSABIT (SIKAYET_KODU, CARI_KOD, SIKAYET_TARIHI, KONU, DURUMU) V
 INSERT INTO CRMANKSABIT VALUES ('ANK1', 'Memnuniyet', 'G1', 'A', 'E', NULL, NULL), ('ANK2', 'Eski Anket', 'G1', 'P', 'E', NULL, NULL);
 INSERT INTO CRMANKSORU VALUES ('ANK1', 1, 'Görüşünüz', 'T'), ('ANK1', 2, 'Beğendikleriniz', 'C'), ('ANK1', 3, 'Puanınız', 'R');
 INSERT INTO CRMANKSECENEK VALUES ('ANK1', 2, 'F', 'Fiyat'), ('ANK1', 2, 'H', 'Hız'), ('ANK1', 3, '1', 'Kötü'), ('ANK1', 3, '5', 'İyi');
+-- Jobs: a query job and a script job for users who are not admins, a job for admins only, one out of date.
+TRUNCATE NETSIS.NETSISJOB, MODUL, PROGRAM;
+INSERT INTO NETSIS.NETSISJOB VALUES
+  (1, 7, 'SELECT CARI_KOD, CARI_ISIM FROM CASABIT WHERE CARI_KOD IN (''C001'', ''C002'') ORDER BY CARI_KOD', 0, 0, 0, 0, 0, NULL, 'Cariler', NULL, NULL),
+  (2, 6, 'Mesaj = "Yeni kampanya"', 1, 0, 1, 5, 2, 'SELECT 1 FROM ENETKULLANICI WHERE KULLANICINO = @p0 AND ADMIN = ''H''', 'Duyuru', NULL, NULL),
+  (3, 7, 'SELECT 1', 2, 0, 0, 0, 1, NULL, 'Yönetici İşi', NULL, NULL),
+  (4, 7, 'SELECT 1', 0, 0, 0, 0, 0, NULL, 'Eski İş', '2020-01-01', '2020-12-31');
+-- Workflow: two purchase-order records waiting for the admin; order A0001 waits under record 1.
+INSERT INTO MODUL VALUES (1, 100);
+INSERT INTO PROGRAM VALUES (1, 7, 101);
+INSERT INTO NETSIS.MESAJ VALUES (0, 100, 'Stok'), (0, 101, 'Alış Siparişi');
+INSERT INTO NETSIS.ISAKIS (ONAYNUMARASI, MODUL_NO, PROGRAM_NO, ONAYLAYAN, DURUM, DBOPTYPE, ILKACIKLAMA, YOLACIKLAMA) VALUES
+  (1, 1, 7, 2, 'B', 'I', 'Alış siparişi A0001', 'Satın alma'), (2, 1, 7, 2, 'B', 'U', 'Alış siparişi A0002', 'Satın alma');
+INSERT INTO SIPAMAS (FATIRS_NO, FTIRSIP, TARIH, CARI_KODU, ONAYNUM) VALUES ('A0001', 7, '2026-12-01', 'C002', 1), ('A0002', 7, '2026-12-02', 'C002', 2);
+INSERT INTO SIPATRA (FISNO, STHAR_FTIRSIP, STHAR_TARIH, STHAR_ACIKLAMA, STOK_KODU, STHAR_GCMIK) VALUES
+  ('A0001', 7, '2026-12-01', 'C002', 'ST1', 50), ('A0002', 7, '2026-12-02', 'C002', 'ST2', 20);

@@ -77,7 +77,7 @@ public class TNetJobYonetim : TNetBaseForm
 					JobForm.Attributes.Add("Target", "JobFrame" + RS.FieldByName("RECID").AsString);
 
           JobForm.Controls.Add(CreateHiddenInput("JobId", RS.FieldByName("RECID").AsString));
-          JobForm.Controls.Add(CreateHiddenInput("JobAppear", RS.FieldByName("SHOWINGTYPE").AsString));
+          JobForm.Controls.Add(CreateHiddenInput("JobAppearType", RS.FieldByName("SHOWINGTYPE").AsString));
           JobForm.Controls.Add(CreateHiddenInput("JobType", RS.FieldByName("OBJECTTYPE").AsString));
           JobForm.Controls.Add(CreateHiddenInput("JobScript", RS.FieldByName("OBJECTSQL").AsString));
           JobForm.Controls.Add(CreateHiddenInput("JobRecCount", RS.FieldByName("MAXRECCOUNT").AsString));
