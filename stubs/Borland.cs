@@ -125,6 +125,7 @@ namespace Borland.Vcl.Units
   {
     public static int StrToInt(string S) => int.Parse(S.Trim());
     public static string IntToStr(int I) => I.ToString();
+    public static double StrToFloat(string S) => double.Parse(S.Trim());
     public static string Trim(string S) => (S ?? "").Trim();
     public static string UpperCase(string S) => (S ?? "").ToUpperInvariant();
 

@@ -187,6 +187,15 @@ namespace NetOpenX
       return DegerOku("SELECT 1 FROM NETSIS.OZELPARAM WHERE GRUP = @p0 AND ADI = @p1", grup, ad) != null;
     }
 
+    /// <summary>A chart portlet's image: its value as a bar under its text.</summary>
+    public object PortletCiz(string baslik, double deger)
+    {
+      var grafik = new NrpDataLib.NetTeeChartClass { TitleText = baslik, LegendVisible = false };
+      grafik.AddSeries(NrpDataLib.ENetChartSeries.ncBar);
+      grafik.AddY(0, deger, deger.ToString("N2"), 0);
+      return grafik.GetBitmap(300, 200);
+    }
+
     /// <summary>Runs the NRP report file for the customer ("" for every customer).</summary>
     public object NRPRaporGetir(string dosya, string cariKod) => new NrpDataLib.NRPData((Sirket) this, dosya, cariKod);
 

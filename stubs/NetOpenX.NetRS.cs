@@ -133,6 +133,7 @@ namespace NetOpenX
     }
 
     public string FieldName => kolon.ColumnName;
+    internal Type Tip => kolon.DataType;
     private object Deger => rs.Deger(kolon);
 
     public string AsString

@@ -78,7 +78,8 @@ namespace NetsisCOMLibrary
 
 namespace CommonQuery
 {
-  /// <summary>A query over the company's database that keeps its first row.</summary>
+  /// <summary>A query over the company's database: its SQL as lines, run by RecSQL or Open; Found when it
+  /// returned a row.</summary>
   public class INetCommonQuery
   {
     private readonly NetOpenX.NetRS rs;
@@ -88,6 +89,10 @@ namespace CommonQuery
       rs = srkt.Kernel.yeniNetRS(srkt);
     }
 
+    public NetStrings SQL { get; } = new NetStrings();
+    public bool Found => !rs.EOF;
+    public int FieldCount => rs.FieldCount;
+
     /// <summary>Runs the query: true when it returns a row.</summary>
     public bool RecSQL(string sql)
     {
@@ -95,7 +100,15 @@ namespace CommonQuery
       return !rs.EOF;
     }
 
+    public void Open() => rs.Ac(SQL.Text);
+
     public INetField FieldByName(string ad) => new INetField(rs.FieldByName(ad));
+    public INetField get_Fields(int i) => new INetField(rs.Fields(i));
+  }
+
+  public class NetStrings
+  {
+    public string Text { get; set; } = "";
   }
 
   public class NetQuery : INetCommonQuery
@@ -114,5 +127,20 @@ namespace CommonQuery
 
     public string AsString => alan.AsString;
     public double AsFloat => alan.AsFloat;
+
+    /// <summary>The field's type as a Delphi TFieldType ordinal: 1 text, 3 integer, 6 number, 11 date.</summary>
+    public int DataType
+    {
+      get
+      {
+        switch (Type.GetTypeCode(alan.Tip))
+        {
+          case TypeCode.Int16: case TypeCode.Int32: case TypeCode.Int64: return 3;
+          case TypeCode.Single: case TypeCode.Double: case TypeCode.Decimal: return 6;
+          case TypeCode.DateTime: return 11;
+          default: return 1;
+        }
+      }
+    }
   }
 }

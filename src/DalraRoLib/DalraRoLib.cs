@@ -170,6 +170,8 @@ namespace DalraRoLib.Units
     /// <summary>The NRP report files, relative to a page.</summary>
     public const string NRP_DIZIN = "../NRP/";
     public const string RESIM_DIZIN = "../Resim/";
+    /// <summary>The folder of the portlets' files, under the web root.</summary>
+    public const string PORTLET_DIZIN = "Portlet";
     /// <summary>The key of a chart's figures (SortedList) that holds its title.</summary>
     public const string GRAFIK_BASLIK_DEGER = "GRAFIKBASLIGI";
     /// <summary>The images of a job by its showing type: information, warning, error.</summary>
@@ -270,6 +272,14 @@ namespace DalraRoLib.Units
     public static void ResimGoster(ref Literal Ltr, string Resim)
     {
       Ltr.Text = "<img src=\"" + RESIM_DIZIN + HttpUtility.HtmlAttributeEncode(Resim) + "\" border=\"0\">";
+    }
+
+    /// <summary>Whether the company's portal is set up: it has portlet definitions (ENETPORTLET).</summary>
+    public static bool PortalVarMi(Kernel Krnl)
+    {
+      NetRS RS = Krnl.yeniNetRS(HttpContext.Current.Application["Sirket"] as Sirket);
+      RS.Ac("SELECT COUNT(*) FROM ENETPORTLET");
+      return RS.Fields(0).AsInteger > 0;
     }
 
     /// <summary>Whether the company works with condition types (KOSTIPMAS).</summary>

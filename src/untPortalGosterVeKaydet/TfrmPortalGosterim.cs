@@ -128,7 +128,7 @@ namespace untPortalGosterVeKaydet
                         //'Portlet dogrudan NRP rapor cikti veriyor.
                         //'Bu durumda rapor calistirilir ve HTML cikti rapor
                         //'sayfasindan donulur.Yine ayni portlet icerisinde gosterilir.
-                        this.Response.Redirect("../Rapor/NetNRPRapor.aspx?FromPortal=True&ad=" + (PortletObj as INRPPortlet).GetNRPFileName());
+                        this.Response.Redirect("../rapor/NetNRPRapor.aspx?FromPortal=True&ad=" + (PortletObj as INRPPortlet).GetNRPFileName());
                         break;
                     }//case
                 }//if

@@ -27,7 +27,7 @@ namespace untPortalMain
 			}
 			else
 			{
-				this.Response.Redirect("..\\Giris\\NetGirisForm.aspx");
+				this.Response.Redirect("../giris/NetGirisForm.aspx");
 			}//if 
 		}//OnInit
 	}//TfrmPortalMain

@@ -53,7 +53,7 @@ namespace untPortalYonetim
 			}
 			else
 			{
-				this.Response.Redirect("NetAnaForm.aspx");
+				this.Response.Redirect("../giris/NetAnaForm.aspx");
 			}//if 
 		}//Page_Load 
 		

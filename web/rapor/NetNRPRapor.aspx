@@ -1,4 +1,5 @@
-<%@ Page Language="C#" AutoEventWireup="false" Inherits="NetNRPRapor.TNetNRPRapor" %>
+<%@ Page Language="C#" AutoEventWireup="false" EnableEventValidation="false" Inherits="NetNRPRapor.TNetNRPRapor" %>
+<%-- From the portal the page posts its report button back with the argument True, which event validation refuses. --%>
 <form id="NetForm" runat="server">
   <asp:Panel id="pnlStokOnSorgu" runat="server" />
   <asp:Table id="tblStokOnSorgu" runat="server" />

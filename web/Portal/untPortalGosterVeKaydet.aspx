@@ -1,0 +1,2 @@
+<%@ Page Language="C#" AutoEventWireup="false" Inherits="untPortalGosterVeKaydet.TfrmPortalGosterim" %>
+<html><body id="NetPortletBody" runat="server"></body></html>
