@@ -7,8 +7,10 @@ PORT=${PORT:-8080}
 RUN=/tmp/dalraro-apache
 dotnet build src/dalraro.csproj
 bash .ci/db
-mkdir -p $RUN
-chown www-data:www-data $RUN
+# Apache runs as www-data: its run folder and the mail folder (NetOpenX.PostaDizini) are given to it.
+MAIL=$(sed -n 's/.*key="NetOpenX.PostaDizini" value="\([^"]*\)".*/\1/p' web/Web.config)
+mkdir -p $RUN "$MAIL"
+chown -R www-data:www-data $RUN "$MAIL"
 cat > $RUN/httpd.conf <<CONF
 ServerRoot /etc/apache2
 ServerName 127.0.0.1

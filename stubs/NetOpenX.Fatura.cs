@@ -209,7 +209,7 @@ namespace NetOpenX
         komut.Parameters.AddWithValue("tip", SiparisTipi);
         ust.FATIRS_NO = SonrakiNumara(komut.ExecuteScalar() as string);
         INetRS.Komut("INSERT INTO SIPAMAS (FATIRS_NO, FTIRSIP, TARIH, CARI_KODU, SIPARIS_TEST, TESLIM_CARIKODU, " +
-          "KOSULKODU, ACIKLAMA, OZEL_KOD1, OZEL_KOD2, TIPI, BRUTTUTAR, SAT_ISKT, KDV, GENELTOPLAM, ODEMEGUNU, EKACK1, EKACK2, " +
+          "KOSULKODU, ACIKLAMA, KOD1, KOD2, TIPI, BRUTTUTAR, SAT_ISKT, KDV, GENELTOPLAM, ODEMEGUNU, EKACK1, EKACK2, " +
           "EKACK3, EKACK4, EKACK5, EKACK6, EKACK7, EKACK8, EKACK9, EKACK10, EKACK11, EKACK12, EKACK13, EKACK14, EKACK15, EKACK16) " +
           "VALUES (@p0, @p1, @p2, @p3, @p4, @p5, @p6, @p7, @p8, @p9, @p10, @p11, @p12, @p13, @p14, @p15, @p16, @p17, @p18, " +
           "@p19, @p20, @p21, @p22, @p23, @p24, @p25, @p26, @p27, @p28, @p29, @p30, @p31)", baglanti, islem,
@@ -221,7 +221,7 @@ namespace NetOpenX
         {
           FatKalem k = kalemler[i];
           INetRS.Komut("INSERT INTO SIPATRA (FISNO, STHAR_FTIRSIP, STRA_SIPKONT, STHAR_TARIH, STHAR_ACIKLAMA, " +
-            "STHAR_CARIKOD, STOK_KODU, STHAR_GCMIK, STHAR_BF, STHAR_SATISK, STHAR_SATISK2, STHAR_SATISK3, STHAR_NF, STHAR_KDV, " +
+            "STHAR_CARIKOD, STOK_KODU, STHAR_GCMIK, STHAR_BF, STHAR_SATISK, STHAR_SATISK2, STRA_SATISK3, STHAR_NF, STHAR_KDV, " +
             "STHAR_DOVTIP, STHAR_DOVFIAT, STHAR_TESTAR, KOSULKODU, YAPKOD) VALUES (@p0, @p1, @p2, @p3, @p4, @p5, @p6, @p7, @p8, " +
             "@p9, @p10, @p11, @p12, @p13, @p14, @p15, @p16, @p17, @p18)", baglanti, islem,
             ust.FATIRS_NO, SiparisTipi, i + 1, ust.Tarih, ust.CariKod, ust.TeslimCariKodu, k.StokKodu, k.STra_GCMIK, k.STra_BF,
@@ -260,7 +260,7 @@ namespace NetOpenX
       for (; !rs.EOF; rs.SonrakiK())
         kalemler.Add(new FatKalem { StokKodu = rs.FieldByName("STOK_KODU").AsString, STra_GCMIK = rs.FieldByName("STHAR_GCMIK").AsFloat,
           STra_BF = rs.FieldByName("STHAR_BF").AsFloat, STra_SatIsk = rs.FieldByName("STHAR_SATISK").AsFloat,
-          STra_SatIsk2 = rs.FieldByName("STHAR_SATISK2").AsFloat, STra_SatIsk3 = rs.FieldByName("STHAR_SATISK3").AsFloat,
+          STra_SatIsk2 = rs.FieldByName("STHAR_SATISK2").AsFloat, STra_SatIsk3 = rs.FieldByName("STRA_SATISK3").AsFloat,
           STra_KDV = rs.FieldByName("STHAR_KDV").AsFloat, STra_DOVTIP = rs.FieldByName("STHAR_DOVTIP").AsInteger,
           STra_DOVFIAT = rs.FieldByName("STHAR_DOVFIAT").AsFloat, Stra_KosulK = rs.FieldByName("KOSULKODU").AsString,
           YapKod = rs.FieldByName("YAPKOD").AsString });

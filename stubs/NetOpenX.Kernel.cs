@@ -356,7 +356,7 @@ namespace NetOpenX
 
   public enum TOkumaTipi { otGenis }
 
-  /// <summary>Currency rates (DOVIZ).</summary>
+  /// <summary>Currency rates (NETSIS.DOVIZ).</summary>
   public class IKur
   {
     private readonly NetRS rs;
@@ -369,7 +369,7 @@ namespace NetOpenX
     public double DOV_SATIS { get; private set; }
 
     /// <summary>Opens the rates that meet the condition, its ORDER BY included.</summary>
-    public void kayitOku(TOkumaTipi tip, string kosul) => rs.Ac("SELECT * FROM DOVIZ WHERE " + kosul);
+    public void kayitOku(TOkumaTipi tip, string kosul) => rs.Ac("SELECT * FROM NETSIS.DOVIZ WHERE " + kosul);
 
     /// <summary>Reads the rate opened next; none gives 0.</summary>
     public void kayitOku()

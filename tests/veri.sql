@@ -81,6 +81,9 @@ INSERT INTO STHAR (FISNO, STHAR_FTIRSIP, STHAR_TARIH, STHAR_GCKOD, STHAR_ACIKLAM
   ('I0101', '3', '2026-10-22', 'C', 'C001', 'ST1', 6, 2.5, 'R0101', 1),
   ('I0102', '3', '2026-10-08', 'C', 'C002', 'ST2', 3, 1, 'R0102', 1),
   ('F0102', '1', '2026-10-11', 'C', 'C002', 'ST2', 2, 1, 'R0102', 1);
+TRUNCATE FATUIRS;
+INSERT INTO FATUIRS (FATIRS_NO, FTIRSIP, TARIH, CARI_KODU, BRUTTUTAR) VALUES ('F0100', '1', '2026-10-10', 'C001', 8),
+  ('F0102', '1', '2026-10-11', 'C002', 2);
 -- raporalimsatim.aspx: C001 bought ST2 and sold ST1 and the configured ST4 this year; a sale of last year, a movement of
 -- another kind (A) and C002's sale stay out. NetCekSenetRapor.aspx: cheques taken from and given to C001 and C002.
 TRUNCATE MCEK, MSEN, BCEK, BSEN;
@@ -156,3 +159,8 @@ TRUNCATE PRJKUMULEMAS, PRJKUMULETRA, TMPPRJKUMULE;
 INSERT INTO PRJKUMULEMAS VALUES ('R1', -1), ('R2', 0);
 INSERT INTO PRJKUMULETRA VALUES ('R1', 1, 0, 'Malzeme'), ('R1', 2, 1, 'İşçilik');
 INSERT INTO TMPPRJKUMULE VALUES ('R1', 1, 1000, 10, 50), ('R1', 2, 400, 4, 20);
+-- Exchange rates: the dollar on three days.
+TRUNCATE NETSIS.DOVIZ, NETSIS.KUR;
+INSERT INTO NETSIS.KUR VALUES (1, 'USD');
+INSERT INTO NETSIS.DOVIZ VALUES (1, '2026-12-01', 34.1, 34.2, 34, 34.3), (1, '2026-12-02', 34.5, 34.6, 34.4, 34.7),
+  (1, '2026-12-03', 34.8, 34.9, 34.7, 35);
