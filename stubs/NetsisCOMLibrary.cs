@@ -34,7 +34,7 @@ namespace NetsisCOMLibrary
     public string DBFloatStr(double sayi) => sayi.ToString(CultureInfo.InvariantCulture);
 
     /// <summary>A date as the database takes it in a literal.</summary>
-    public string DBDateStr(DateTime tarih) => tarih.ToString("yyyy-MM-dd", CultureInfo.InvariantCulture);
+    public string DBDateStr(DateTime tarih) => sirket.DateToDBStr(tarih);
 
     public CommonQuery.NetQuery GetNewQuery() => new CommonQuery.NetQuery(sirket);
   }
