@@ -51,6 +51,14 @@ namespace Tests
     }
 
     [Fact]
+    public void NoStockInTheGroupRangeGivesTheRunnersMessage()
+    {
+      TTarayici T = TTarayici.GirisYap("ali", "1234");
+      Assert.Contains("Kriterlere uygun rapor üretilemedi.", ReportTests.Rapor(T, Sayfa, "nroStokSabit",
+        "nroStokSabit$txtBasGrupKodu", "ZX", "nroStokSabit$txtBitGrupKodu", "ZY").Metin);
+    }
+
+    [Fact]
     public void RefusedWithoutTheRight()
     {
       Assert.EndsWith("giris/NetAnaForm.aspx", TTarayici.GirisYap("misafir", "m").Git(Sayfa).Yer);

@@ -7,15 +7,16 @@ namespace Tests
   public class ReportTests
   {
     /// <summary>Runs a report page with its criteria through its report control, then posts the control's
-    /// form to the report page as the browser's script does; the report page's answer.</summary>
+    /// form to the page its script names, as the browser does; the report page's answer.</summary>
     internal static TYanit Rapor(TTarayici T, string sayfa, string kontrol, params string[] alanlar)
     {
       T.Git(sayfa);
       var Liste = new System.Collections.Generic.List<string>(alanlar) { kontrol + "$btnRapor", "Rapor" };
       string Sayfa = T.Gonder(sayfa, Liste.ToArray()).Govde;
-      Assert.Contains("ReportForm.action='NetRapor.aspx';ReportForm.submit()", Sayfa);
+      string Hedef = Regex.Match(Sayfa, "ReportForm.action='([^']*NetRapor.aspx)';ReportForm.submit\\(\\)").Groups[1].Value;
+      Assert.NotEqual("", Hedef);
       string Deger(string ad) => HttpUtility.HtmlDecode(Regex.Match(Sayfa, "name=\"" + ad + "\"[^>]*value=\"([^\"]*)\"").Groups[1].Value);
-      return T.Git("/rapor/NetRapor.aspx", "Data=" + HttpUtility.UrlEncode(Deger("data")) + "&Format=" + HttpUtility.UrlEncode(Deger("format")));
+      return T.Git(new System.Uri(new System.Uri("http://h" + sayfa), Hedef).AbsolutePath, "Data=" + HttpUtility.UrlEncode(Deger("data")) + "&Format=" + HttpUtility.UrlEncode(Deger("format")));
     }
 
     [Fact]

@@ -329,9 +329,10 @@ namespace DalraRoLib.Units
       return Yazi.ToString();
     }
 
+    /// <summary>The object of such text; empty text, as a null object gives, is null.</summary>
     public static object RetrieveObjectFromViewState(string Metin)
     {
-      return new LosFormatter().Deserialize(Metin);
+      return string.IsNullOrEmpty(Metin) ? null : new LosFormatter().Deserialize(Metin);
     }
 
     /// <summary>The first value of a query with parameters @p0, ..., or "" when there is no row.</summary>

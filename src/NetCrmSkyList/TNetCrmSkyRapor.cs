@@ -86,6 +86,7 @@ namespace NetCrmSkyList
 					this.nroSkyList = this.LoadControl("..\\UserControl\\NetRaporOnsorgu.ascx") as NetRaporOnsorgu.TNetRaporOnSorgu;
 					this.nroSkyList.QueryCaption.Text = "<h2>Şikayet Listesi</h2>";
 					this.nroSkyList.ID = "nroSkyList";
+					this.nroSkyList.TargetPage = "../rapor/NetRapor.aspx";
 					this.nroSkyList.ShowExcelOpt = true;
 					this.pnlSkyOnSorgu.Controls.Add(this.nroSkyList);
 					this.nroSkyList.WorkAreaPanel.Controls.Add(this.tblSkyListOnSorgu);

@@ -19,7 +19,7 @@
   </asp:DropDownList>
 </form>
 <%-- The report control fills data and format and submits this form to its target page. --%>
-<form id="ReportForm" name="ReportForm" method="post" target="_blank" action="NetRapor.aspx">
+<form id="ReportForm" name="ReportForm" method="post" target="_blank" action="../rapor/NetRapor.aspx">
   <input type="hidden" id="data" runat="server" />
   <input type="hidden" id="format" runat="server" />
 </form>
