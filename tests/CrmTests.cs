@@ -44,7 +44,7 @@ namespace Tests
       Assert.Contains("id=\"lblSkyToplamAS\">2<", Sayfa);
       Assert.Contains("id=\"lblSkyToplamKS\">1<", Sayfa);
       Assert.Contains("id=\"lblSkyToplamS\">3<", Sayfa);
-      Assert.Contains("Toplam Şikayet=3", T.Git("/test/Oturum.aspx?ad=MiktarPieDegerler").Govde);
+      Assert.Contains("Toplam Şikayet=3", T.Git("/test/Oturum.aspx?ad=SkyPieDegerler").Govde);
     }
 
     [Fact]

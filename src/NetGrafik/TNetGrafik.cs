@@ -32,7 +32,7 @@ namespace NetGrafik
 		private void Page_Load(System.Object sender, System.EventArgs e)
 		{
 			        int Kok,Taban;
-			if (Request["VK"]=="TutarPieDegerler" || Request["VK"]=="TutarBarDegerler" || Request["VK"]=="MiktarPieDegerler" || Request["VK"]=="MiktarBarDegerler" || Request["VK"]=="TutarPieDegerlerOut" || Request["VK"]=="MiktarPieDegerlerOut"||Request["VK"]=="FirmaDovTutPieDegerler" || Request["VK"]=="FirmaDovTutPieDegerlerOut")
+			if (Request["VK"]=="TutarPieDegerler" || Request["VK"]=="TutarBarDegerler" || Request["VK"]=="MiktarPieDegerler" || Request["VK"]=="MiktarBarDegerler" || Request["VK"]=="TutarPieDegerlerOut" || Request["VK"]=="MiktarPieDegerlerOut"||Request["VK"]=="FirmaDovTutPieDegerler" || Request["VK"]=="FirmaDovTutPieDegerlerOut" || Request["VK"]=="SkyPieDegerler")
 			{
 				Response.ClearContent();
 				Response.ContentType = "image/bmp";

@@ -133,12 +133,10 @@ namespace NetSkyMrk
 			
 			this.rsReport.Kapat();
 			
-			// Uses the MiktarPieDegerler session key, the same key the project portlet uses.
-			// Within one session, the page that ran last decides what this image shows.
-			this.ltrSky.Text = "<img src=\"..\\rapor\\NetGrafik.aspx?VK=MiktarPieDegerler&P_Width=" + Borland.Vcl.Units.SysUtils.IntToStr(portWidth) + "&P_Height=" + Borland.Vcl.Units.SysUtils.IntToStr(portHeight) + "\">";
+			this.ltrSky.Text = "<img src=\"..\\rapor\\NetGrafik.aspx?VK=SkyPieDegerler&P_Width=" + Borland.Vcl.Units.SysUtils.IntToStr(portWidth) + "&P_Height=" + Borland.Vcl.Units.SysUtils.IntToStr(portHeight) + "\">";
 			
 			// GrafikDeger adds the title to chartValues itself and returns that same list.
-			this.Session.Add("MiktarPieDegerler", this.GrafikDeger(chartValues, "Şikayet Özet Bilgileri"));
+			this.Session.Add("SkyPieDegerler", this.GrafikDeger(chartValues, "Şikayet Özet Bilgileri"));
 			
 			InternetLib.Units.InternetLib.addTableRowWithComponents(subTable, this.lblSkyToplam, this.lblSkyToplamS, null, null, null, null, null);
 			
