@@ -74,16 +74,19 @@ namespace NrpDataLib
         }
         else if (etiketler.Count > 0)
         {
-          double enBuyuk = Math.Max(seriler.SelectMany(s => s.Select(d => d.Value)).DefaultIfEmpty(0).Max(), 1e-9);
+          // The bars stand on a zero line over the range from the least to the largest value, negative ones downward.
+          List<double> degerler = seriler.SelectMany(s => s.Select(d => d.Value)).DefaultIfEmpty(0).ToList();
+          double enKucuk = Math.Min(degerler.Min(), 0), aralik = Math.Max(Math.Max(degerler.Max(), 0) - enKucuk, 1e-9);
+          float sifir = (float) (alan.Bottom + alan.Height * enKucuk / aralik);
           float genis = (float) alan.Width / etiketler.Count;
           for (int e = 0; e < etiketler.Count; e++)
           {
             for (int s = 0; s < seriler.Count; s++)
             {
               double deger = seriler[s].Where(d => d.Key == etiketler[e]).Sum(d => d.Value);
-              float boy = (float) (alan.Height * Math.Max(deger, 0) / enBuyuk);
+              float boy = (float) (alan.Height * deger / aralik);
               using (var firca = new SolidBrush(Renkler[s % Renkler.Length]))
-                g.FillRectangle(firca, alan.X + e * genis + s * genis / seriler.Count, alan.Bottom - boy, genis / seriler.Count - 2, boy);
+                g.FillRectangle(firca, alan.X + e * genis + s * genis / seriler.Count, Math.Min(sifir, sifir - boy), genis / seriler.Count - 2, Math.Abs(boy));
             }
             g.DrawString(etiketler[e], yazi, Brushes.Black, alan.X + e * genis, alan.Bottom + 2);
           }
