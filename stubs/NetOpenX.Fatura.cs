@@ -183,6 +183,12 @@ namespace NetOpenX
       NetRS rs = Sirket.Kernel.yeniNetRS(Sirket);
       rs.Ac("SELECT VADE_GUNU FROM CASABIT WHERE CARI_KOD = @p0", ust.CariKod);
       ust.ODEMEGUNU = rs.EOF ? 0 : rs.Fields(0).AsInteger;
+      Toplamla();
+    }
+
+    /// <summary>The header's totals from the lines as they stand.</summary>
+    private void Toplamla()
+    {
       double brut = 0, net = 0, kdv = 0;
       foreach (FatKalem k in kalemler)
       {
@@ -275,9 +281,10 @@ namespace NetOpenX
     }
 
     /// <summary>Prints the order through a print design: here every design shows the order's header,
-    /// lines and totals as HTML.</summary>
+    /// lines and the totals of those lines as HTML.</summary>
     public void FaturaBasimYap(int dizaynNo, bool html, ref string metin)
     {
+      Toplamla();
       NetRS rs = Sirket.Kernel.yeniNetRS(Sirket);
       var b = new System.Text.StringBuilder("<table class=\"dizayn" + dizaynNo + "\"><tr><td>Numara</td><td>" + Kodla(ust.FATIRS_NO) +
         "</td></tr><tr><td>Tarih</td><td>" + ust.Tarih.ToShortDateString() + "</td></tr><tr><td>Cari</td><td>" + Kodla(ust.CariKod) + " " +
