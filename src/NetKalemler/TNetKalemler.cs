@@ -83,6 +83,10 @@ namespace NetKalemler {
             for (I = 0; (I <= E); I++) {
                 ((NetOpenX.IFatura)(Bsket)).kalemSil(0);
             }
+            if (((Application["DalraRoParams"] as System.Collections.Hashtable)[(object)"SEPETUYG"] != null) 
+                        && (0 == Borland.Delphi.Units.System.StrCompare((Application["DalraRoParams"] as System.Collections.Hashtable)[(object)"SEPETUYG"].ToString(), "E"))) {
+                DalraRoLib.Units.DalraRoLib.SepeteEkle(((NetOpenX.IKernel)(Krnl)).yeniNetRS(Srkt), NetWebStruc.KullaniciNo, Bsket);
+            }
             xgBasket.DataSource = null;
             ShowItems();
         }
