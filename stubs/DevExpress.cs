@@ -341,7 +341,7 @@ namespace DevExpress.Web.ASPxGrid
   /// A grid drawn as one HTML table: TitleText as caption, a header row, the rows of DataSource (a DataTable,
   /// DataView, DataSet or any list of objects) and, with AppearanceOptions.ShowFooter, a row of column totals.
   /// Without columns of its own it makes one per field of the data, before ItemDataBound runs for each row.
-  /// Group columns split the rows, in the order of each group's first row, under a header row with the value and
+  /// Group columns split the rows, in the order of the groups' values, under a header row with the value and
   /// the GroupSummary totals; every group is shown expanded and all rows are on one page (PageSize is only kept).
   /// The page's columns, group columns and GroupSummary are kept in view state, and come back on a postback when
   /// the page has not changed any of them by the time the grid binds.
@@ -594,6 +594,7 @@ namespace DevExpress.Web.ASPxGrid
         }
         part.Add(row);
       }
+      keys.Sort(ValueComparer.Instance);
       foreach (object key in keys)
       {
         GroupItemStyle.AddAttributesToRender(writer);
