@@ -25,7 +25,7 @@ namespace NetRaporHazirlama
 		private void Page_Load(Object sender, EventArgs e)
 		{
 			this.ltrRedirect.Text = "<META HTTP-EQUIV=\"Refresh\" CONTENT=\"0; URL=" + HttpUtility.HtmlAttributeEncode(this.Request["RaporSayfa"]) + "?RaporID=" + HttpUtility.UrlEncode(this.Request["RaporID"]) + "\">";
-			this.ltrWaitPicture.Text = "<table height=\"100%\" width=\"100%\"><tr valign=\"middle\"><td align=\"center\"><img src=\"../resim/hazirlik.gif\"><h1>Lütfen Bekleyiniz ...</h1></td></tr></table>";
+			this.ltrWaitPicture.Text = "<table height=\"100%\" width=\"100%\"><tr valign=\"middle\"><td align=\"center\"><img src=\"../Resim/hazirlik.gif\"><h1>Lütfen Bekleyiniz ...</h1></td></tr></table>";
 		}
 
 		override protected void OnInit(EventArgs e)
