@@ -340,10 +340,8 @@ namespace NetOpenX
     public void NetBasimDizaynNo(TFaturaTip tip, string fatirsNo, string cariKod, int dizaynNo, ref string html)
     {
       Fatura fatura = sirket.Kernel.yeniFatura(sirket, tip);
-      fatura.KosulluHesapla = false;
       fatura.OkuUst(fatirsNo, cariKod);
       fatura.OkuKalem();
-      fatura.HesaplamalariYap();
       fatura.FaturaBasimYap(dizaynNo, true, ref html);
     }
   }
