@@ -27,6 +27,17 @@ namespace Tests
       // ali is customer C001: the customer range he posts is his own, for invoices too.
       Assert.Equal(new[] { "F0100 Deniz Ticaret: ST1" }, Belgeler(Disa("ali", "1234", "/xml/FaturaToXML.aspx", "cmbBelgeTipi", "1",
         "txtCariKodBas", "C002", "txtCariKodBit", "C002")));
+      // An invoice whose customer has no account record is left out; its lines do not stop the export.
+      TVeri.Calistir("INSERT INTO FATUIRS (FATIRS_NO, FTIRSIP, TARIH, CARI_KODU) VALUES ('F0103', '1', '2026-10-12', 'C999'); " +
+        "INSERT INTO STHAR (FISNO, STHAR_FTIRSIP, STHAR_TARIH, STHAR_ACIKLAMA, STOK_KODU, STHAR_GCMIK) VALUES ('F0103', '1', '2026-10-12', 'C999', 'ST1', 1)");
+      try
+      {
+        Assert.Contains("F0100 Deniz Ticaret: ST1", Belgeler(Disa("yonetici", "abc", "/xml/FaturaToXML.aspx", "cmbBelgeTipi", "1")));
+      }
+      finally
+      {
+        TVeri.Calistir("DELETE FROM STHAR WHERE FISNO = 'F0103'; DELETE FROM FATUIRS WHERE FATIRS_NO = 'F0103'");
+      }
     }
 
     [Fact]

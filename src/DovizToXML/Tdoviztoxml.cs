@@ -142,6 +142,7 @@ namespace DovizToXML
                 }
             } finally {
                 if (RS != null) {
+                    RS.Kapat();
                     RS = null;
                 }
             }

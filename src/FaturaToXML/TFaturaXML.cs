@@ -75,7 +75,7 @@ namespace FaturaToXML
                 idc[0] = ds.Tables["KALEM"].Columns["FISNO"];
                 idc[1] = ds.Tables["KALEM"].Columns["STHAR_ACIKLAMA"];
                 idc[2] = ds.Tables["KALEM"].Columns["STHAR_FTIRSIP"];
-                DataRelation drl = ds.Relations.Add(pc, idc);
+                DataRelation drl = ds.Relations.Add(null, pc, idc, false);
                 drl.Nested = true;
                 Response.Clear();
                 Response.ContentType = "text/xml";
@@ -88,6 +88,7 @@ namespace FaturaToXML
                     NetLib = null;
                 }
                 if (Veri.RS != null) {
+                    Veri.RS.Kapat();
                     Veri.RS = null;
                 }
                 if (ds != null) {
