@@ -50,6 +50,20 @@ namespace Tests
       string Sayfa = T.Git("/test/Oturum.aspx?ad=TutarPieDegerler").Govde;
       Assert.Contains("Ciro=800", Sayfa);
       Assert.DoesNotContain("=300", Sayfa);
+      // Places other than the five named keep their codes.
+      TVeri.Calistir("INSERT INTO MCEK VALUES ('MC5', 'Ali Veli', '2026-07-01', 'C001', NULL, 'B', 'K', 100, '2026-07-01'), " +
+        "('MC6', 'Ali Veli', '2026-07-02', 'C001', NULL, 'B', 'Z', 50, '2026-07-02')");
+      try
+      {
+        GrafikAl(T, "/rapor/NetCekSenetYonetim.aspx", "nroCekSenet", "nroCekSenet$xdeBasTar", "01.01.2026");
+        Sayfa = T.Git("/test/Oturum.aspx?ad=TutarPieDegerler").Govde;
+        Assert.Contains("K=100", Sayfa);
+        Assert.Contains("Z=50", Sayfa);
+      }
+      finally
+      {
+        TVeri.Calistir("DELETE FROM MCEK WHERE SC_NO IN ('MC5', 'MC6')");
+      }
     }
 
     [Fact]

@@ -122,6 +122,7 @@ namespace NetCekSenetYonetim
 					Kod = e.GetKey((int)(i)).ToString().Trim();
 					if (Kod == DalraRoLib.Units.DalraRoLib.GRAFIK_BASLIK_DEGER)
 					{
+						YeniListe.Add(Kod, e[Kod]);
 					}
 					else
 					{
@@ -147,7 +148,7 @@ namespace NetCekSenetYonetim
 						}
 						else
 						{
-							Ad = "";
+							Ad = Kod;
 						}
 						YeniListe.Add(Ad, e[Kod]);
 					}
