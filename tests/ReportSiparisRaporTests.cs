@@ -38,6 +38,17 @@ namespace Tests
       Assert.Contains("ST1 Vida 16 35,00 10 23,00 6 12,00", Sayfa);
       Assert.Contains("ST2 Somun 4 4,00 4 4,00 0 0,00", Sayfa);
       Assert.DoesNotContain("R0100", Sayfa);
+      // A line delivered in two parts is counted once.
+      TVeri.Calistir("INSERT INTO STHAR (FISNO, STHAR_FTIRSIP, STHAR_TARIH, STHAR_GCKOD, STHAR_ACIKLAMA, STOK_KODU, STHAR_GCMIK, STHAR_NF, " +
+        "STHAR_SIPNUM, STRA_SIPKONT) VALUES ('F0103', '1', '2026-10-13', 'C', 'C001', 'ST1', 2, 2, 'R0100', 1)");
+      try
+      {
+        Assert.Contains("ST1 Vida 16 35,00 12 27,00 4 8,00", Rapor("nroAlimSatim$cmbDetayIcmal", "I"));
+      }
+      finally
+      {
+        TVeri.Calistir("DELETE FROM STHAR WHERE FISNO = 'F0103'");
+      }
     }
 
     [Fact]
