@@ -35,6 +35,19 @@ namespace Tests
       string Sayfa = Rapor("nroDetayliSipIcmal$chbFarkVerenSipler", "on");
       Assert.Contains("F0100 Fatura", Sayfa);
       Assert.DoesNotContain("R0101", Sayfa);
+      // A delivered line goes also when a later line of its order is still open.
+      TVeri.Calistir("INSERT INTO SIPATRA (FISNO, STHAR_FTIRSIP, STHAR_TARIH, STHAR_ACIKLAMA, STOK_KODU, STHAR_GCMIK, STHAR_NF, STHAR_TESTAR, " +
+        "STRA_SIPKONT, STHAR_CARIKOD, STHAR_GCKOD, STHAR_HTUR) VALUES ('R0100', 6, '2026-10-01', 'C001', 'ST3', 5, 4, '2026-10-15', 3, 'C001', 'C', 'H')");
+      try
+      {
+        Sayfa = Rapor("nroDetayliSipIcmal$chbFarkVerenSipler", "on");
+        Assert.Contains("F0100 Fatura", Sayfa);
+        Assert.DoesNotContain("I0100", Sayfa);
+      }
+      finally
+      {
+        TVeri.Calistir("DELETE FROM SIPATRA WHERE FISNO = 'R0100' AND STRA_SIPKONT = 3");
+      }
     }
   }
 }

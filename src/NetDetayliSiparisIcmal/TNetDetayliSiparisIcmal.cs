@@ -260,6 +260,7 @@ namespace NetDetayliSiparisIcmal
 					}
 					if ( prvskont != ((NetOpenX.INetField)((NetOpenX.INetRS)srk).FieldByName("STRA_SIPKONT")).AsInteger )
 					{ 
+						FarkVeren(this, ref e);
 						prvskont = ((NetOpenX.INetField)((NetOpenX.INetRS)srk).FieldByName("STRA_SIPKONT")).AsInteger;
 						e.Fark = ((NetOpenX.INetField)((NetOpenX.INetRS)srk).FieldByName("SIP_MIK")).AsFloat;
 						e.SipYeri = e.DT.Rows.Count;                                 
