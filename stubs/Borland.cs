@@ -93,7 +93,8 @@ namespace Borland.Vcl
   /// <summary>The types of a field, with Delphi's ordinals.</summary>
   public enum TFieldType
   {
-    ftString = 1, ftSmallint = 2, ftInteger = 3, ftWord = 4, ftFloat = 6, ftDate = 9, ftTime = 10, ftDateTime = 11,
+    ftString = 1, ftSmallint = 2, ftInteger = 3, ftWord = 4, ftBoolean = 5, ftFloat = 6, ftCurrency = 7, ftBCD = 8, ftDate = 9,
+    ftTime = 10, ftDateTime = 11,
     ftWideString = 24, ftLargeint = 25
   }
 

@@ -254,8 +254,10 @@ namespace NetNRPRapor
 					Tip = Type.GetType("System.String");
 					break;
 				case Borland.Vcl.TFieldType.ftSmallint:
-				case Borland.Vcl.TFieldType.ftWord:
 					Tip = Type.GetType("System.Int16");
+					break;
+				case Borland.Vcl.TFieldType.ftWord:
+					Tip = Type.GetType("System.Int32");
 					break;
 				case Borland.Vcl.TFieldType.ftDate:
 				case Borland.Vcl.TFieldType.ftTime:
@@ -263,11 +265,18 @@ namespace NetNRPRapor
 					Tip = Type.GetType("System.String");
 					break;
 				case Borland.Vcl.TFieldType.ftInteger:
-				case Borland.Vcl.TFieldType.ftLargeint:
 					Tip = Type.GetType("System.Int32");
 					break;
+				case Borland.Vcl.TFieldType.ftLargeint:
+					Tip = Type.GetType("System.Int64");
+					break;
 				case Borland.Vcl.TFieldType.ftFloat:
+				case Borland.Vcl.TFieldType.ftCurrency:
+				case Borland.Vcl.TFieldType.ftBCD:
 					Tip = Type.GetType("System.Double");
+					break;
+				case Borland.Vcl.TFieldType.ftBoolean:
+					Tip = Type.GetType("System.Boolean");
 					break;
 				default:
 					Tip = null;
