@@ -53,6 +53,7 @@ namespace UntBscRapor
                 }
                 Kayit.SonrakiK();
             }
+            Kayit.Kapat();
             this.NetBscBody.Controls.Add(InternetLib.Units.InternetLib.createHTMLElement(StrHTML));
         }
         #endregion satandrt-metodu
