@@ -24,7 +24,13 @@ namespace NetRaporHazirlama
 
 		private void Page_Load(Object sender, EventArgs e)
 		{
-			this.ltrRedirect.Text = "<META HTTP-EQUIV=\"Refresh\" CONTENT=\"0; URL=" + HttpUtility.HtmlAttributeEncode(this.Request["RaporSayfa"]) + "?RaporID=" + HttpUtility.UrlEncode(this.Request["RaporID"]) + "\">";
+			String RaporSayfa = this.Request["RaporSayfa"];
+			// The report page is one of this site, given by a relative path: another site's address is not followed.
+			if (!String.IsNullOrEmpty(RaporSayfa) && !(Uri.IsWellFormedUriString(RaporSayfa, UriKind.Relative) && (Char.IsLetterOrDigit(RaporSayfa[0]) || RaporSayfa[0] == '.')))
+			{
+				RaporSayfa = "NetRapor.aspx";
+			}
+			this.ltrRedirect.Text = "<META HTTP-EQUIV=\"Refresh\" CONTENT=\"0; URL=" + HttpUtility.HtmlAttributeEncode(RaporSayfa) + "?RaporID=" + HttpUtility.UrlEncode(this.Request["RaporID"]) + "\">";
 			this.ltrWaitPicture.Text = "<table height=\"100%\" width=\"100%\"><tr valign=\"middle\"><td align=\"center\"><img src=\"../Resim/hazirlik.gif\"><h1>Lütfen Bekleyiniz ...</h1></td></tr></table>";
 		}
 
