@@ -33,19 +33,22 @@ namespace Tests
     }
 
     /// <summary>Posts a job's hidden fields to the display page, as the pane's form does.</summary>
-    private static string Goster(TTarayici T, int Tip, string Script, int EnAz) =>
-      T.Git("/job/NetJobGosterimForm.aspx", "JobId=1&JobAppearType=0&JobType=" + Tip + "&JobScript=" + HttpUtility.UrlEncode(Script) + "&JobRecCount=" + EnAz).Metin;
+    private static string Goster(TTarayici T, int Id, int Tip, string Script, int EnAz) =>
+      T.Git("/job/NetJobGosterimForm.aspx", "JobId=" + Id + "&JobAppearType=0&JobType=" + Tip + "&JobScript=" + HttpUtility.UrlEncode(Script) + "&JobRecCount=" + EnAz).Metin;
 
     [Fact]
     public void QueryJobIsATableUnlessTooFewRowsCameBackAndScriptJobShowsItsMessage()
     {
       TTarayici T = TTarayici.GirisYap("ali", "1234");
       const string Sorgu = "SELECT CARI_KOD, CARI_ISIM FROM CASABIT WHERE CARI_KOD IN ('C001', 'C002')";
-      string Sayfa = Goster(T, 7, Sorgu, 2);
+      string Sayfa = Goster(T, 1, 7, Sorgu, 2);
       Assert.Contains("<td align=center>CARI_ISIM</td>", Sayfa);
       Assert.Contains("<td>Kara Gıda</td>", Sayfa);
-      Assert.DoesNotContain("<table", Goster(T, 7, Sorgu, 3));
-      Assert.StartsWith("Yeni kampanya", Goster(T, 6, "Mesaj = \"Yeni kampanya\"", 0));
+      Assert.DoesNotContain("<table", Goster(T, 1, 7, Sorgu, 3));
+      Assert.StartsWith("Yeni kampanya", Goster(T, 2, 6, "Mesaj = \"Yeni kampanya\"", 0));
+      // The job's query is its row's: its key alone shows it, and its text is shown as text.
+      Assert.Contains("<td>Kara Gıda</td>", T.Git("/job/NetJobGosterimForm.aspx", "JobId=1").Metin);
+      Assert.Contains("<td>Un &amp; Şeker</td>", T.Git("/job/NetJobGosterimForm.aspx", "JobId=4").Govde);
     }
 
     [Fact]

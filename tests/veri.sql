@@ -138,7 +138,7 @@ INSERT INTO NETSIS.NETSISJOB VALUES
   (1, 7, 'SELECT CARI_KOD, CARI_ISIM FROM CASABIT WHERE CARI_KOD IN (''C001'', ''C002'') ORDER BY CARI_KOD', 0, 0, 0, 0, 0, NULL, 'Cariler', NULL, NULL),
   (2, 6, 'Mesaj = "Yeni kampanya"', 1, 0, 1, 5, 2, 'SELECT 1 FROM ENETKULLANICI WHERE KULLANICINO = @p0 AND ADMIN = ''H''', 'Duyuru', NULL, NULL),
   (3, 7, 'SELECT 1', 2, 0, 0, 0, 1, NULL, 'Yönetici İşi', NULL, NULL),
-  (4, 7, 'SELECT 1', 0, 0, 0, 0, 0, NULL, 'Eski İş', '2020-01-01', '2020-12-31');
+  (4, 7, 'SELECT ''Un & Şeker'' AS URUN', 0, 0, 0, 0, 0, NULL, 'Eski İş', '2020-01-01', '2020-12-31');
 -- Workflow: two purchase-order records waiting for the admin; order A0001 waits under record 1.
 INSERT INTO MODUL VALUES (1, 100);
 INSERT INTO PROGRAM VALUES (1, 7, 101);

@@ -72,6 +72,10 @@ namespace NetJobGosterimForm
             try
             {
                 rsScript = Krnl.yeniNetRS(Srkt);
+                // The job's type and its script or query are its row's, not the request's.
+                rsScript.Ac("SELECT OBJECTTYPE, OBJECTSQL FROM NETSIS." + (DalraRoLib.Units.DalraRoLib.VTTipi() == TVTTipi.vtMSSQL ? "." : "") + "NETSISJOB WHERE RECID = @p0", Id);
+                JobType = rsScript.EOF ? 0 : rsScript.FieldByName("OBJECTTYPE").AsInteger;
+                Script = rsScript.EOF ? "" : rsScript.FieldByName("OBJECTSQL").AsString;
 
                 switch (JobType)
                 {
@@ -93,7 +97,7 @@ namespace NetJobGosterimForm
 
                         for (i = 0; i <= rsScript.FieldCount - 1; i++)
                         {
-                            Mesaj = Mesaj + "<td align=center>" + rsScript.Fields(i).FieldName + "</td>";
+                            Mesaj = Mesaj + "<td align=center>" + HttpUtility.HtmlEncode(rsScript.Fields(i).FieldName) + "</td>";
                         }
 
                         Mesaj = Mesaj + "</tr>";
@@ -106,7 +110,7 @@ namespace NetJobGosterimForm
                             for (i = 0; i <= rsScript.FieldCount - 1; i++)
                             {
                                 if (!string.IsNullOrEmpty(rsScript.Fields(i).AsString))
-                                    Mesaj = Mesaj + "<td>" + rsScript.Fields(i).AsString + "</td>";
+                                    Mesaj = Mesaj + "<td>" + HttpUtility.HtmlEncode(rsScript.Fields(i).AsString) + "</td>";
                                 else
                                     Mesaj = Mesaj + "<td>" + "&nbsp;" + "</td>";
                             }
@@ -130,7 +134,10 @@ namespace NetJobGosterimForm
             finally
             {
                 if (rsScript != null)
+                {
+                    rsScript.Kapat();
                     rsScript = null;
+                }
                 if (ScriptControl != null)
                     ScriptControl = null;
             }

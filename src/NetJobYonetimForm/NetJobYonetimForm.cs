@@ -129,6 +129,7 @@ public class TNetJobYonetim : TNetBaseForm
 					NetJobYonetimBody.Controls.Add(JobFrame);
 					NetJobYonetimBody.Controls.Add(InternetLib.Units.InternetLib.createHTMLElement("<hr>"));
 				}
+				CommonRS.Kapat();
 
 				RS.SonrakiK();
 			}
@@ -144,6 +145,7 @@ public class TNetJobYonetim : TNetBaseForm
 			NetJobYonetimBody.Attributes.Add("onLoad", OnLoadScript);
 		} finally {
 			if (RS != null) {
+				RS.Kapat();
 				RS = null;
 			}
 		}
