@@ -1,5 +1,6 @@
 using System.IO;
 using System.Linq;
+using System.Text.RegularExpressions;
 using Xunit;
 
 namespace Tests
@@ -46,7 +47,18 @@ namespace Tests
         .Split(new[] { "\r\n\r\n" }, 2, System.StringSplitOptions.None);
       Assert.Equal(Onceki + 1, Directory.GetFiles(Dizin).Length);
       Assert.Contains("To: ali@example.com", Posta[0]);
-      Assert.Contains("<td>1234</td>", System.Text.Encoding.UTF8.GetString(System.Convert.FromBase64String(Posta[1])));
+      // A new password is mailed: it signs in, and the old one no longer does.
+      string Sifre = Regex.Match(System.Text.Encoding.UTF8.GetString(System.Convert.FromBase64String(Posta[1])), "Şifre : </b></td> <td>([^<]*)</td>").Groups[1].Value;
+      try
+      {
+        Assert.NotEqual("1234", Sifre);
+        Assert.EndsWith("/giris/default.htm", TTarayici.GirisYap("ali", Sifre).Son.Yer);
+        Assert.Contains("Kullanıcı adı veya şifre hatalı.", TTarayici.GirisYap("ali", "1234").Son.Metin);
+      }
+      finally
+      {
+        TVeri.Calistir("UPDATE ENETKULLANICI SET SIFRE = '1234' WHERE KULLANICIADI = 'ali'");
+      }
     }
 
     [Fact]

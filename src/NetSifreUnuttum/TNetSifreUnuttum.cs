@@ -53,6 +53,10 @@ namespace NetSifreUnuttum
 		{
 			if (string.CompareOrdinal(txtGizliCevap.Text, Session["SIFRE_CVP"].ToString()) == 0)
 			{
+				// The password is reset to a new random one, which is mailed; the stored one is never sent.
+				byte[] Rastgele = new byte[6];
+				new System.Security.Cryptography.RNGCryptoServiceProvider().GetBytes(Rastgele);
+				string YeniSifre = Convert.ToBase64String(Rastgele);
 				StringBuilder sbMailBody = new StringBuilder();
 				
 				
@@ -64,7 +68,7 @@ namespace NetSifreUnuttum
 				
 				sbMailBody.Append("<td bgColor=\"AliceBlue\"><b>Şifre : </b></td> ");
 				
-				sbMailBody.Append("<td>"+Session["SIFRE"].ToString()+"</td> ");
+				sbMailBody.Append("<td>"+YeniSifre+"</td> ");
 				
 				sbMailBody.Append("</tr> ");
 				
@@ -76,6 +80,7 @@ namespace NetSifreUnuttum
 				{
 					if ( Srkt.EPostaGonder(Session["SIFRE_EMAIL"].ToString(), "", "E-Netsis Şifreniz", "", sbMailBody.ToString()))
 					{
+						Krnl.yeniNetRS(Srkt).Calistir("UPDATE ENETKULLANICI SET SIFRE = @p0 WHERE KULLANICIADI = @p1", YeniSifre, Session["SIFRE_KULLANICI"].ToString());
 						DalraRoLib.Units.DalraRoLib.showNetMesaj(this.Page, "Şifreniz e-posta adresinize gönderilmiştir.");
 						ClientScript.RegisterStartupScript(GetType(), "Giris", "<script>window.location.href='../giris/NetAnaForm.aspx';</script>");
 					}
@@ -91,7 +96,7 @@ namespace NetSifreUnuttum
 			}
 		}
 		/// <summary>
-		/// Finds the user by name and asks the secret question, keeping the password, the answer
+		/// Finds the user by name and asks the secret question, keeping the user's name, the answer
 		/// and the e-mail address in the session; an unknown user gets Hata.
 		/// </summary>
 		void KullaniciKontrol()
@@ -103,7 +108,7 @@ namespace NetSifreUnuttum
 				Hata();
 				return;
 			}
-			Session["SIFRE"] = RS.FieldByName("SIFRE").AsString;
+			Session["SIFRE_KULLANICI"] = RS.FieldByName("KULLANICIADI").AsString;
 			Session["SIFRE_CVP"] = RS.FieldByName("GIZLICEVAP").AsString;
 			Session["SIFRE_EMAIL"] = RS.FieldByName("EPOSTA").AsString == "" ? null : RS.FieldByName("EPOSTA").AsString;
 			ltrKullaniciAdi.Text = RS.FieldByName("KULLANICIADI").AsString;
