@@ -27,6 +27,15 @@ namespace Tests
     }
 
     [Fact]
+    public void MissingNrpFileIsNamedAsTextOnTheErrorPage()
+    {
+      TTarayici T = TTarayici.GirisYap("ali", "1234");
+      string Adres = "/rapor/NetNRPRapor.aspx?ad=" + HttpUtility.UrlEncode("Alış & Satış.nrp");
+      T.Git(Adres);
+      Assert.Contains("Alış &amp; Satış.nrp", T.Gonder(Adres, "__EVENTTARGET", "nroNRP$btnRapor", "__EVENTARGUMENT", "").Govde);
+    }
+
+    [Fact]
     public void BscPageShowsTheModelsMarkedForIt()
     {
       string Sayfa = TTarayici.GirisYap("ali", "1234").Git("/rapor/UntBscRapor.aspx").Metin;

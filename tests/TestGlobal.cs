@@ -59,6 +59,7 @@ namespace Tests
 
     protected void Application_Error(object sender, EventArgs e)
     {
+      if (Context.Session == null) return;
       Exception ex = Server.GetLastError().GetBaseException();
       if (ex != null)
         Session.Add("Hata", ex);

@@ -241,6 +241,9 @@ namespace Global
     /// </summary>
     protected void Application_Error(Object sender, EventArgs e)
     {
+      // Without session state (a missing file, a failure before the session is read) the error
+      // page cannot run, and ASP.NET shows the error itself.
+      if (Context.Session == null) return;
       Exception ex = Server.GetLastError().GetBaseException();
       if (ex != null) { 
         Session.Add("Hata", ex);
@@ -251,8 +254,13 @@ namespace Global
 
     protected void Session_End(Object sender, EventArgs e)
     {
-      FUsers.Remove(FNetWebStruc.KullaniciAdi);
-      FNetWebStruc.Free();
+      // The ending session's own structure: the instance that runs this need not be the one that
+      // started it. Its user's entry goes only while it still names this session.
+      DalraRoLib.TNetWebStructure WebStruc = Session["WebStruc"] as DalraRoLib.TNetWebStructure;
+      Hashtable Users = Application["Users"] as Hashtable;
+      if (WebStruc.KullaniciAdi != null && String.CompareOrdinal(Convert.ToString(Users[WebStruc.KullaniciAdi]), Session.SessionID) == 0)
+        Users.Remove(WebStruc.KullaniciAdi);
+      WebStruc.Free();
     }
 
     /// <summary>

@@ -27,6 +27,8 @@ namespace NetsisHata
 				HataBilgisi hat = new HataBilgisi();
 				
 				hat.Exc = Session["Hata"] as Exception;
+				// Opened with no stored error, the page has nothing to show.
+				if (hat.Exc == null) return;
 				string StrHata = HataMesajiAl(this, ref hat);
 				
 				ltrHata.Text = "<span>"+StrHata+"</span>";
@@ -37,7 +39,7 @@ namespace NetsisHata
 			{
 				System.Exception E = e_;
 				
-				Response.Write("Hata sayfasında hata :<br>"+E.Message);
+				Response.Write("Hata sayfasında hata :<br>"+HttpUtility.HtmlEncode(E.Message));
 			}
 		}
 		protected override void OnInit(EventArgs e)
@@ -79,11 +81,11 @@ namespace NetsisHata
 			string result;
 			if (Borland.Delphi.Units.System.Pos("NetOpenX",E.Exc.Source) > 0)
 			{
-				result = TNetsisHata.HataMesajiAyikla((Self.Application["Kernel"] as NetOpenX.Kernel).SonNetsisHata.Hata)+"<br>"+(Self.Application["Kernel"] as NetOpenX.Kernel).SonNetsisHata.Detay;
+				result = HttpUtility.HtmlEncode(TNetsisHata.HataMesajiAyikla((Self.Application["Kernel"] as NetOpenX.Kernel).SonNetsisHata.Hata))+"<br>"+HttpUtility.HtmlEncode((Self.Application["Kernel"] as NetOpenX.Kernel).SonNetsisHata.Detay);
 			}
 			else
 			{
-				result = E.Exc.Message;
+				result = HttpUtility.HtmlEncode(E.Exc.Message);
 			}
 			return result;
 		}
