@@ -135,7 +135,7 @@ namespace NetGirisForm
             }
             else
             {
-                Result = Result + "WHERE SIPAMAS.FATIRS_NO IN (SELECT SIPAMAS.FATIRS_NO FROM SIPAMAS";
+                Result = Result + "WHERE SIPAMAS.FATIRS_NO IN (SELECT FATIRS_NO FROM (SELECT SIPAMAS.FATIRS_NO FROM SIPAMAS";
             }//if
             Result = Result + " WHERE SIPAMAS.FTIRSIP=6 ";
 			if (! this.NetWebStruc.IcKullaniciMi())
@@ -148,11 +148,11 @@ namespace NetGirisForm
 			}
 			else if (DalraRoLib.Units.DalraRoLib.VTTipi() == NetOpenX.TVTTipi.vtPostgres)
 			{
-				Result = Result + " ORDER BY SIPAMAS.TARIH DESC LIMIT " + SonSayi + ") ";
+				Result = Result + " ORDER BY SIPAMAS.TARIH DESC LIMIT " + SonSayi + ") T) ";
 			}
 			else
 			{
-				Result = Result + " AND ROWNUM<=" + SonSayi + ")";
+				Result = Result + " ORDER BY SIPAMAS.TARIH DESC) T WHERE ROWNUM<=" + SonSayi + ")";
 			}//if 
 			Result = Result + " AND SIPAMAS.UPDATE_KODU IS NULL  ORDER BY SIPAMAS.TARIH DESC";
 			return Result;
@@ -182,6 +182,7 @@ namespace NetGirisForm
                 {
                     this.Page.RegisterStartupScript("PopupScript", "<script language=\"javascript\">window.open(\"../WorkFlow/NetWorkFlowForm.aspx\", \"tinyWindow\", " + DalraRoLib.Units.DalraRoLib.Trnk("Width=800px, Height=400px, scrollbars=yes, menubar=no, resizable=yes") + ")" + "</script>");
                 }
+                this.xqTemp.Kapat();
             }//if 
 		}//CliparisOnayBekleyen
 	}//TNetGirisFrm

@@ -180,16 +180,17 @@ namespace NetGirisFormforPortal {
 
         /// <summary>
         /// Builds the query for the latest orders. The count comes from SONSIPSAYISI, or 10 when
-        /// that is missing or empty. The limit counts order headers in the inner query, so one
-        /// order still shows all its lines.
+        /// that is missing or not a positive number. The limit counts order headers in the inner
+        /// query, so one order still shows all its lines.
         /// </summary>
         private string SipSQLOlustur()
         {
             string result;
             string Siparis;
             Siparis = "10";
-            if (((Application["DalraRoParams"] as Hashtable)["SONSIPSAYISI"] != null) && (string.CompareOrdinal((Application["DalraRoParams"] as Hashtable)["SONSIPSAYISI"].ToString(), "") != 0)) {
-                Siparis = (Application["DalraRoParams"] as Hashtable)["SONSIPSAYISI"].ToString();
+            int SayiDegeri;
+            if (((Application["DalraRoParams"] as Hashtable)["SONSIPSAYISI"] != null) && int.TryParse((Application["DalraRoParams"] as Hashtable)["SONSIPSAYISI"].ToString(), out SayiDegeri) && (SayiDegeri > 0)) {
+                Siparis = SayiDegeri.ToString();
             }
             // The line amount is quantity × net price × (1 + VAT/100). For example, 3 × 10 at VAT
             // 18 gives 3 × 11.8 = 35.4.
@@ -204,7 +205,7 @@ namespace NetGirisFormforPortal {
                 result = result + "WHERE SIPAMAS.FATIRS_NO IN (SELECT TOP " + Siparis
                     + " SIPAMAS.FATIRS_NO FROM SIPAMAS ";
             } else { 
-                result = result + "WHERE SIPAMAS.FATIRS_NO IN (SELECT SIPAMAS.FATIRS_NO FROM SIPAMAS";
+                result = result + "WHERE SIPAMAS.FATIRS_NO IN (SELECT FATIRS_NO FROM (SELECT SIPAMAS.FATIRS_NO FROM SIPAMAS";
             }
             // The inner query and the join use the same FTIRSIP value and must stay in step.
             result = result + " WHERE SIPAMAS.FTIRSIP=6 ";
@@ -215,9 +216,9 @@ namespace NetGirisFormforPortal {
             if (DalraRoLib.Units.DalraRoLib.VTTipi() == NetOpenX.TVTTipi.vtMSSQL) { 
                 result = result + " ORDER BY SIPAMAS.TARIH DESC) ";
             } else if (DalraRoLib.Units.DalraRoLib.VTTipi() == NetOpenX.TVTTipi.vtPostgres) {
-                result = result + " ORDER BY SIPAMAS.TARIH DESC LIMIT " + Siparis + ") ";
+                result = result + " ORDER BY SIPAMAS.TARIH DESC LIMIT " + Siparis + ") T) ";
             } else {
-                result = result + " AND ROWNUM<=" + Siparis + ")";
+                result = result + " ORDER BY SIPAMAS.TARIH DESC) T WHERE ROWNUM<=" + Siparis + ")";
             }
             result = result + " AND SIPAMAS.UPDATE_KODU IS NULL " +
                 " ORDER BY SIPAMAS.TARIH DESC";
