@@ -127,7 +127,7 @@ namespace NetMenuControl
 				{
 					if ( (global::Borland.Delphi.Units.System.AnsiStringsEqual(((global::System.Collections.Hashtable)NRPArray)[global::Borland.Vcl.Units.SysUtils.Trim(global::Borland.Vcl.Units.SysUtils.UpperCase(rDosyalar[i]))].ToString(), "E")) ) 
 					{
-						global::DevExpress.Web.NavBar.GroupItem item = new global::DevExpress.Web.NavBar.GroupItem(rDosyalar[i], ("../rapor/NetNRPRapor.aspx?ad=" + rDosyalar[i]));
+						global::DevExpress.Web.NavBar.GroupItem item = new global::DevExpress.Web.NavBar.GroupItem(rDosyalar[i], ("../rapor/NetNRPRapor.aspx?ad=" + global::System.Web.HttpUtility.UrlEncode(rDosyalar[i])));
 						Self.nbMenu.Groups[ ((int)(2))].Items.Add(item);
 					}
 				}
@@ -146,12 +146,13 @@ namespace NetMenuControl
 		/// </summary>
 		private static void KataloglariEkle([global::System.Runtime.InteropServices.In] global::NetMenuControl.TNetMenuControl Self) {
 			global::NetOpenX.NetRS NetQ = null;
+			global::NetOpenX.NetRS NetRS = null;
 			try
 			{
 				NetQ = (Self.Page.Application["Kernel"] as global::NetOpenX.Kernel).yeniNetRS(Self.Page.Session["KulSirket"] as global::NetOpenX.Sirket);
 				// The rights check runs its query on this separate recordset so that NetQ's cursor
 				// is not disturbed.
-				global::NetOpenX.NetRS NetRS = (Self.Page.Application["Kernel"] as global::NetOpenX.Kernel).yeniNetRS(Self.Page.Session["KulSirket"] as global::NetOpenX.Sirket);
+				NetRS = (Self.Page.Application["Kernel"] as global::NetOpenX.Kernel).yeniNetRS(Self.Page.Session["KulSirket"] as global::NetOpenX.Sirket);
 				NetQ.Ac(("SELECT * FROM " + global::DalraRoLib.Units.DalraRoLib.DBTableName("DORLEVEL", "OZELREHBER") + " WHERE TUS = 255"));
 				while ( ! (NetQ.EOF) ) 
 				{
@@ -169,7 +170,12 @@ namespace NetMenuControl
 			finally
 			{
 				if ( NetQ != null ) 
+				{
+					NetQ.Kapat();
 					NetQ = null;
+				}
+				if ( NetRS != null ) 
+					NetRS.Kapat();
 			}
 			// An empty catalog group is hidden.
 			if ( Self.nbMenu.Groups[ ((int)(7))].Items.Count == 0 ) 

@@ -128,13 +128,14 @@ namespace untPortalGosterVeKaydet
                         //'Portlet dogrudan NRP rapor cikti veriyor.
                         //'Bu durumda rapor calistirilir ve HTML cikti rapor
                         //'sayfasindan donulur.Yine ayni portlet icerisinde gosterilir.
-                        this.Response.Redirect("../rapor/NetNRPRapor.aspx?FromPortal=True&ad=" + (PortletObj as INRPPortlet).GetNRPFileName());
+                        this.Response.Redirect("../rapor/NetNRPRapor.aspx?FromPortal=True&ad=" + System.Web.HttpUtility.UrlEncode((PortletObj as INRPPortlet).GetNRPFileName()));
                         break;
                     }//case
                 }//if
             }
             finally
             {
+                TmpQ.Close();
                 TmpQ = null;
                 ScriptControl = null;
                 xqCore = null;

@@ -108,6 +108,7 @@ namespace Dorlevel.Portlet
             }
             finally
             {
+                rs.Kapat();
                 rs = null;
             }
         }
@@ -207,6 +208,7 @@ namespace Dorlevel.Portlet
             }
             finally
             {
+                rs.Kapat();
                 rs = null;
 
                 Borland.Delphi.TObjectHelper.Free(TutarPieDegerlerOut);
