@@ -71,7 +71,7 @@ public class TNetRehberGrid : NetBaseForm.TNetBaseForm
         {
             if (((TNetRehberGrid)this).ViewState["Values"] == null)
             {
-                Values = DalraRoLib.Units.DalraRoLib.RetrieveObjectFromViewState(this.Page.Request["__EVENTARGUMENT"]) as Hashtable;
+                Values = Session["Rehber" + this.Page.Request["__EVENTARGUMENT"]] as Hashtable;
                 ((TNetRehberGrid)this).ViewState["Values"] = Values;
                 FColumns = Values["Columns"] as UNT_NetGuide.TNetCollection;
                 FSQL = Convert.ToString(Values["SQL"]);

@@ -30,9 +30,10 @@ namespace UNT_NetGuide
 	}
 
 	/// <summary>
-	/// A lookup button. It opens the lookup grid (NetRehberGrid.aspx) as a dialog with the columns,
-	/// the query (SELECT of the columns, then SQL_From) and the caption; the first column is the
-	/// key, which goes into the TargetControl text box when a row is chosen.
+	/// A lookup button. It keeps the columns, the query (SELECT of the columns, then SQL_From) and
+	/// the caption in the session, and opens the lookup grid (NetRehberGrid.aspx) as a dialog with
+	/// their key; the first column is the key, which goes into the TargetControl text box when a
+	/// row is chosen.
 	/// </summary>
 	[ParseChildren(true), PersistChildren(false)]
 	public class TNetGuide : WebControl
@@ -59,8 +60,10 @@ namespace UNT_NetGuide
 			Values["InfoColIndex"] = InfoColIndex;
 			Values["DataKeyFld"] = Columns[0].FieldName;
 			Values["FormCap"] = FormCaption;
+			string Anahtar = DalraRoLib.Units.DalraRoLib.SaveObjectToViewState(Values);
+			Page.Session["Rehber" + Anahtar] = Values;
 			string Script = "var R=window.showModalDialog('../siparis/NetRehberGrid.aspx','" +
-				DalraRoLib.Units.DalraRoLib.SaveObjectToViewState(Values) + "','dialogWidth:600px;dialogHeight:450px');";
+				Anahtar + "','dialogWidth:600px;dialogHeight:450px');";
 			Control Hedef = TargetControl == "" ? null : NamingContainer.FindControl(TargetControl);
 			if (Hedef != null)
 				Script = Script + "if(R!=null){var T=document.getElementById('" + Hedef.ClientID + "');T.value=R[0];if(T.onchange)T.onchange();}";
