@@ -503,7 +503,10 @@ public class TNetRehberGrid : NetBaseForm.TNetBaseForm
         }
         finally
         {
-            FRSRehber.Kapat();
+            if (FRSRehber != null)
+            {
+                FRSRehber.Kapat();
+            }
         }
 
         xgRehber.DataSource = ((TNetRehberGrid)this).ViewState["DT"];
