@@ -126,6 +126,15 @@ namespace Tests
       Sayfa = T.Gonder("/siparis/NetRehberGrid.aspx", "__EVENTTARGET", "xgRehber", "__EVENTARGUMENT", "R0").Metin;
       Assert.Contains("DonusDegerler[0]='C002'; DonusDegerler[1]='Kara Gıda'; window.returnValue = DonusDegerler;", Sayfa);
     }
+
+    [Fact]
+    public void LookupTakesAColumnOfATypeWithoutItsOwnDataType()
+    {
+      TTarayici T = TTarayici.GirisYap("yonetici", "abc");
+      string Arguman = Regex.Match(T.Git("/test/Rehber.aspx").Metin, "NetRehberGrid.aspx','([^']*)'").Groups[1].Value;
+      T.Git("/siparis/NetRehberGrid.aspx");
+      Assert.Contains("Yapılandırılır", T.Gonder("/siparis/NetRehberGrid.aspx", "__EVENTARGUMENT", Arguman).Metin);
+    }
   }
 
   public class OrderSaveTests : System.IDisposable

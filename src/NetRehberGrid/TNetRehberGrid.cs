@@ -237,7 +237,7 @@ public class TNetRehberGrid : NetBaseForm.TNetBaseForm
                 result = System.Type.GetType("System.UInt64");
                 break;
             default:
-                result = null;
+                result = System.Type.GetType("System.String");
                 break;
         }
 
