@@ -169,7 +169,7 @@ namespace NetDizaynGoster
         {
             int i;
 
-            for (i = 0; i <= StBilgiFat.KalemAdedi - 1; i++)
+            for (i = StBilgiFat.KalemAdedi - 1; i >= 0; i--)
                 StBilgiFat.kalemSil(i);
         }
 
