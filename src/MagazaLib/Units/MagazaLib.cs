@@ -21,10 +21,11 @@ namespace MagazaLib.Units
 				// WITH(NOLOCK) reads without shared locks, so uncommitted price changes can be
 				// seen. A row applies to FiyatGrubu or to no group, and only when it is valid on
 				// BasTar.
-				string Str = "SELECT STOKFIAT.* FROM STOKFIAT WITH(NOLOCK)" + "WHERE STOKFIAT.STOKKODU = " + DalraRoLib.Units.DalraRoLib.Trnk(StokKodu) + "AND STOKFIAT.A_S=" + DalraRoLib.Units.DalraRoLib.Trnk(System.Convert.ToString(A_S)) + "AND ((STOKFIAT.FIYATGRUBU = " + DalraRoLib.Units.DalraRoLib.Trnk(FiyatGrubu) + ") OR (STOKFIAT.FIYATGRUBU IS NULL))" + "AND STOKFIAT.BASTAR <= " + DalraRoLib.Units.DalraRoLib.Trnk(BasTar) + "AND ((STOKFIAT.BITTAR Is Null) Or (STOKFIAT.BITTAR >= " + DalraRoLib.Units.DalraRoLib.Trnk(BasTar) + "))";
+				string Str = "SELECT STOKFIAT.* FROM STOKFIAT WITH(NOLOCK)" + "WHERE STOKFIAT.STOKKODU = " + DalraRoLib.Units.DalraRoLib.Trnk(StokKodu) + "AND STOKFIAT.A_S=" + DalraRoLib.Units.DalraRoLib.Trnk(System.Convert.ToString(A_S)) + "AND ((STOKFIAT.FIYATGRUBU = " + DalraRoLib.Units.DalraRoLib.Trnk(FiyatGrubu) + ") OR (STOKFIAT.FIYATGRUBU IS NULL))" + "AND STOKFIAT.BASTAR <= " + DalraRoLib.Units.DalraRoLib.Trnk(BasTar) + "AND ((STOKFIAT.BITTAR Is Null) Or (STOKFIAT.BITTAR >= " + DalraRoLib.Units.DalraRoLib.Trnk(BasTar) + "))" + " ORDER BY CASE WHEN STOKFIAT.FIYATGRUBU IS NULL THEN 1 ELSE 0 END";
 
 				((INetRS) RS).Ac(Str);
-				// Only the first returned row is read. FIYAT2 to FIYAT4 fill the three discounts.
+				// Only the first returned row is read, the group's before the one of no group.
+				// FIYAT2 to FIYAT4 fill the three discounts.
 				// With no row, the price, discounts and currency type are all zeroed.
 				if (!((INetRS) RS).EOF)
 				{
