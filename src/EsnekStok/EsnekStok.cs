@@ -108,6 +108,7 @@ namespace EsnekStok
 				Result = Result + ((NetOpenX.NetField)rs.FieldByName("OZACIK")).AsString + " : " + ((NetOpenX.NetField)rs.FieldByName("DEGERACIK")).AsString + "; ";
 				rs.SonrakiK(  );
 			}
+			rs.Kapat(  );
 			
 			return Result;
 		}
