@@ -86,6 +86,8 @@ namespace MagazaLib.Units
 				((IFatKalem) Kalem).STra_SatIsk3 = ((INetField) ((INetRS) RS0).FieldByName("ISK3")).AsFloat;
 				((INetRS) RS0).SonrakiK();
 			}
+			((INetRS) RS0).Kapat();
+			((INetRS) RS).Kapat();
 		}
 
 		public static void InitializeUnit()
