@@ -372,10 +372,10 @@ namespace NetSiparisUst
                         DalraRoLib.Units.DalraRoLib.FiyatHesapla(Session["Siparis"] as Fatura, Srkt, Application["SirketParams"] as NetOpenX.SirketParametreler);
                     }
                 }
-                NR.Kapat();
             }
             finally {
                 if (NR != null) {
+                    NR.Kapat();
                     NR = null;
                 }
             }
@@ -411,10 +411,10 @@ namespace NetSiparisUst
                         NetWebStruc.TutarOndalik,
                         NetOpenX.TNXNDSOndalikTipi._ntTutar);
                 }
-                NR.Kapat();
             }
             finally {
                 if (NR != null) {
+                    NR.Kapat();
                     NR = null;
                 }
             }
