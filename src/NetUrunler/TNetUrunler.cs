@@ -466,12 +466,12 @@ namespace NetUrunler
                 {
                     Result = NR.FieldByName("ACIKLAMA").AsString;
                 }
-                NR.Kapat();
             }
             finally
             {
                 if ((object)NR != null)
                 {
+                    NR.Kapat();
                     NR = null;
                 }
             }
