@@ -99,7 +99,7 @@ namespace NetResimGoster
 					{
 						ltrResim.Text = ltrResim.Text+"<br><br><br>"+sNext+"<br><br>";
 					}
-					ltrResim.Text = "<center>"+ltrResim.Text+"<center>";
+					ltrResim.Text = "<center>"+ltrResim.Text+"</center>";
 					if (((Ayarlar as Hashtable)["STBILGIGOSTER"] != null) && string.CompareOrdinal((Ayarlar as Hashtable)["STBILGIGOSTER"].ToString(),"E") == 0)
 					{
 						sBilgi = DalraRoLib.Units.DalraRoLib.StokBilgiAl(RS,Request["__EVENTARGUMENT"]);
