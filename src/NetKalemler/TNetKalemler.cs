@@ -35,7 +35,7 @@ namespace NetKalemler {
                 SmartNavigation = false;
             }
             if ((0 < Borland.Delphi.Units.System.StrCompare(Request["Ekle"], ""))) {
-                if ((((NetOpenX.ISirketParametreler)(Application["SirketParams"] as NetOpenX.SirketParametreler)).EsnekYapilandirma && (0 == Borland.Delphi.Units.System.StrCompare(Request["Yap"].Trim(), "E")))) {
+                if ((((NetOpenX.ISirketParametreler)(Application["SirketParams"] as NetOpenX.SirketParametreler)).EsnekYapilandirma && (0 == Borland.Delphi.Units.System.StrCompare(Borland.Vcl.Units.SysUtils.Trim(Request["Yap"]), "E")))) {
                     EsnekStok.TEsnekStok EsnStok = new EsnekStok.TEsnekStok(((NetOpenX.IKernel)(this.Krnl)).yeniNetRS(Srkt), Request["Ekle"], Srkt);
                     EsnStok.Parametreler = (Application["DalraRoParams"] as System.Collections.Hashtable);
                     EsnStok.esnKernel = Krnl;
