@@ -101,6 +101,7 @@ namespace CommonQuery
     }
 
     public void Open() => rs.Ac(SQL.Text);
+    public void Close() => rs.Kapat();
 
     public INetField FieldByName(string ad) => new INetField(rs.FieldByName(ad));
     public INetField get_Fields(int i) => new INetField(rs.Fields(i));

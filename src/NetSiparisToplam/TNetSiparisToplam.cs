@@ -347,6 +347,7 @@ namespace NetSiparisToplam
 			finally
 			{
 				Script = null;
+				Query.Close();
 				Query = null;
 			}
 			return Result;
