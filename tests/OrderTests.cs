@@ -84,6 +84,17 @@ namespace Tests
     }
 
     [Fact]
+    public void BasketIsEmptiedAfterALineIsDeleted()
+    {
+      TTarayici T = IkiKalemliSiparis();
+      T.Git("/siparis/NetKalemler.aspx?Sil=1");
+      // The form posts back to the address with Sil.
+      string Sayfa = T.Gonder("/siparis/NetKalemler.aspx?Sil=1", "BtnYenidenHesapla", "Sepeti Boşalt").Metin;
+      Assert.Contains("Sepeti Boşalt", Sayfa);
+      Assert.DoesNotContain(">ST1</a>", Sayfa);
+    }
+
+    [Fact]
     public void BasketIsKeptForTheNextOrderWhenBasketsAreUsed()
     {
       TVeri.Calistir("INSERT INTO ENETPARAM VALUES ('SEPETUYG', 'E')");

@@ -34,7 +34,7 @@ namespace NetKalemler {
             if ((0 != Borland.Delphi.Units.System.StrCompare(Request.QueryString.ToString(), ""))) {
                 SmartNavigation = false;
             }
-            if ((0 < Borland.Delphi.Units.System.StrCompare(Request["Ekle"], ""))) {
+            if ((!IsPostBack && (0 < Borland.Delphi.Units.System.StrCompare(Request["Ekle"], "")))) {
                 if ((((NetOpenX.ISirketParametreler)(Application["SirketParams"] as NetOpenX.SirketParametreler)).EsnekYapilandirma && (0 == Borland.Delphi.Units.System.StrCompare(Borland.Vcl.Units.SysUtils.Trim(Request["Yap"]), "E")))) {
                     EsnekStok.TEsnekStok EsnStok = new EsnekStok.TEsnekStok(((NetOpenX.IKernel)(this.Krnl)).yeniNetRS(Srkt), Request["Ekle"], Srkt);
                     EsnStok.Parametreler = (Application["DalraRoParams"] as System.Collections.Hashtable);
@@ -65,7 +65,7 @@ namespace NetKalemler {
                 }
                 DalraRoLib.Units.DalraRoLib.FiyatHesapla((Session["Siparis"] as NetOpenX.Fatura), Srkt, (Application["SirketParams"] as NetOpenX.SirketParametreler));
             }
-            if ((0 != Borland.Delphi.Units.System.StrCompare(Request["Sil"], ""))) {
+            if ((!IsPostBack && (0 != Borland.Delphi.Units.System.StrCompare(Request["Sil"], "")))) {
                 ((NetOpenX.IFatura)(Session["Siparis"] as NetOpenX.Fatura)).kalemSil(((int)(System.Convert.ToInt16(Request["Sil"]))));
                 if (((Application["DalraRoParams"] as System.Collections.Hashtable)[(object)"SEPETUYG"] != null) 
                             && (0 == Borland.Delphi.Units.System.StrCompare((Application["DalraRoParams"] as System.Collections.Hashtable)[(object)"SEPETUYG"].ToString(), "E"))) {
