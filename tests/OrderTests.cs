@@ -84,6 +84,17 @@ namespace Tests
     }
 
     [Fact]
+    public void BasketIsEmptiedAfterALineIsDeleted()
+    {
+      TTarayici T = IkiKalemliSiparis();
+      T.Git("/siparis/NetKalemler.aspx?Sil=1");
+      // The form posts back to the address with Sil.
+      string Sayfa = T.Gonder("/siparis/NetKalemler.aspx?Sil=1", "BtnYenidenHesapla", "Sepeti Boşalt").Metin;
+      Assert.Contains("Sepeti Boşalt", Sayfa);
+      Assert.DoesNotContain(">ST1</a>", Sayfa);
+    }
+
+    [Fact]
     public void BasketIsKeptForTheNextOrderWhenBasketsAreUsed()
     {
       TVeri.Calistir("INSERT INTO ENETPARAM VALUES ('SEPETUYG', 'E')");
@@ -125,6 +136,15 @@ namespace Tests
       Assert.DoesNotContain("C001", Sayfa);
       Sayfa = T.Gonder("/siparis/NetRehberGrid.aspx", "__EVENTTARGET", "xgRehber", "__EVENTARGUMENT", "R0").Metin;
       Assert.Contains("DonusDegerler[0]='C002'; DonusDegerler[1]='Kara Gıda'; window.returnValue = DonusDegerler;", Sayfa);
+    }
+
+    [Fact]
+    public void LookupTakesAColumnOfATypeWithoutItsOwnDataType()
+    {
+      TTarayici T = TTarayici.GirisYap("yonetici", "abc");
+      string Arguman = Regex.Match(T.Git("/test/Rehber.aspx").Metin, "NetRehberGrid.aspx','([^']*)'").Groups[1].Value;
+      T.Git("/siparis/NetRehberGrid.aspx");
+      Assert.Contains("Yapılandırılır", T.Gonder("/siparis/NetRehberGrid.aspx", "__EVENTARGUMENT", Arguman).Metin);
     }
   }
 

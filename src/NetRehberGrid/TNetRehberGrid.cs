@@ -71,7 +71,7 @@ public class TNetRehberGrid : NetBaseForm.TNetBaseForm
         {
             if (((TNetRehberGrid)this).ViewState["Values"] == null)
             {
-                Values = DalraRoLib.Units.DalraRoLib.RetrieveObjectFromViewState(this.Page.Request["__EVENTARGUMENT"]) as Hashtable;
+                Values = Session["Rehber" + this.Page.Request["__EVENTARGUMENT"]] as Hashtable;
                 ((TNetRehberGrid)this).ViewState["Values"] = Values;
                 FColumns = Values["Columns"] as UNT_NetGuide.TNetCollection;
                 FSQL = Convert.ToString(Values["SQL"]);
@@ -237,7 +237,7 @@ public class TNetRehberGrid : NetBaseForm.TNetBaseForm
                 result = System.Type.GetType("System.UInt64");
                 break;
             default:
-                result = null;
+                result = System.Type.GetType("System.String");
                 break;
         }
 
@@ -503,7 +503,10 @@ public class TNetRehberGrid : NetBaseForm.TNetBaseForm
         }
         finally
         {
-            FRSRehber.Kapat();
+            if (FRSRehber != null)
+            {
+                FRSRehber.Kapat();
+            }
         }
 
         xgRehber.DataSource = ((TNetRehberGrid)this).ViewState["DT"];
