@@ -70,12 +70,8 @@ namespace Borland.Delphi.Units
       return S.Substring(Bas, Math.Min(Count, S.Length - Bas));
     }
 
-    public static string __n96faef23f3f411bd0cf79c45(string S, int Index, int Count) => Copy(S, Index, Count);
-
     /// <summary>Ordinal comparison of two strings: 0 when equal.</summary>
     public static int StrCompare(string S1, string S2) => string.CompareOrdinal(S1 ?? "", S2 ?? "");
-
-    public static int __n5c13c701d68c16d38d30a747(string S1, string S2) => StrCompare(S1, S2);
 
     public static int AnsiCompareStr(string S1, string S2) => string.Compare(S1 ?? "", S2 ?? "", StringComparison.CurrentCulture);
 

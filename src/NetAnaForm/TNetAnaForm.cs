@@ -74,7 +74,7 @@ namespace NetAnaForm
 				Page.RegisterClientScriptBlock("Hata", "<SCRIPT>alert(" + DalraRoLib.Units.DalraRoLib.Trnk(((NetWebStruc.HataMesaj)).ToString()) + ");</SCRIPT>");
 				// A required password change still gets a session and a Users entry. This way
 				// NetSifreDegistir, which checks Users through FormKontrol, can be reached.
-				if (Borland.Delphi.Units.System.__n5c13c701d68c16d38d30a747(NetWebStruc.HataMesaj, "Şifre Değişikliği yapmanız gerekiyor.") == 0)
+				if (Borland.Delphi.Units.System.StrCompare(NetWebStruc.HataMesaj, "Şifre Değişikliği yapmanız gerekiyor.") == 0)
 				{
 					Response.Write(((NetWebStruc.HataMesaj).ToString()));
 					if (DalraRoLib.Units.DalraRoLib.VTTipi() != NetOpenX.TVTTipi.vtPostgres)
@@ -123,7 +123,7 @@ namespace NetAnaForm
 					nbKOBA1.Groups[0].Text = "";
 				}
 				// A navbar group with no title from the parameters is hidden.
-				if (Borland.Delphi.Units.System.__n5c13c701d68c16d38d30a747(nbKOBA1.Groups[0].Text, "") == 0)
+				if (Borland.Delphi.Units.System.StrCompare(nbKOBA1.Groups[0].Text, "") == 0)
 				{
 					nbKOBA1.Visible = false;
 				}
@@ -138,7 +138,7 @@ namespace NetAnaForm
 				{
 					nbKOBA2.Groups[0].Text = "";
 				}
-				if (Borland.Delphi.Units.System.__n5c13c701d68c16d38d30a747(nbKOBA2.Groups[0].Text, "") == 0)
+				if (Borland.Delphi.Units.System.StrCompare(nbKOBA2.Groups[0].Text, "") == 0)
 				{
 					nbKOBA2.Visible = false;
 				}
@@ -169,7 +169,7 @@ namespace NetAnaForm
 			}
 			// C=1 logs out on any request, including postbacks. The user is removed from Users and
 			// the session is abandoned.
-			if (Borland.Delphi.Units.System.__n5c13c701d68c16d38d30a747(Request["C"], "1") == 0)
+			if (Borland.Delphi.Units.System.StrCompare(Request["C"], "1") == 0)
 			{
 				Users.Remove(((NetWebStruc.KullaniciAdi)));
 				Session.Abandon();

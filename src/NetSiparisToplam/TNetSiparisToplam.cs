@@ -79,16 +79,16 @@ namespace NetSiparisToplam
 				SablonIslemleri();
 				// The cart is emptied only when the SEPETUYG parameter exists and its check
 				// against "E" gives 0.
-				if ((Application["DalraRoParams"] as System.Collections.Hashtable)[(object) "SEPETUYG"] != null && Borland.Delphi.Units.System.__n5c13c701d68c16d38d30a747((Application["DalraRoParams"] as System.Collections.Hashtable)[(object) "SEPETUYG"].ToString(), "E") == 0)
+				if ((Application["DalraRoParams"] as System.Collections.Hashtable)[(object) "SEPETUYG"] != null && Borland.Delphi.Units.System.StrCompare((Application["DalraRoParams"] as System.Collections.Hashtable)[(object) "SEPETUYG"].ToString(), "E") == 0)
 				{
 					SepetIslemleri();
 				}
 				DalraRoLib.Units.DalraRoLib.showNetMesaj((System.Web.UI.Page) (this), "Siparişiniz kabul edildi. Numarası : " + ((NetOpenX.IFatUst) ((NetOpenX.IFatura) (Session["Siparis"] as NetOpenX.Fatura)).Ust()).FATIRS_NO);
 				// A print form opens when DIZAYNID is configured or the script returned a code. A
 				// script code takes precedence over DIZAYNID.
-				if ((Application["DalraRoParams"] as System.Collections.Hashtable)[(object) "DIZAYNID"] != null || Borland.Delphi.Units.System.__n5c13c701d68c16d38d30a747(Kod, "") != 0)
+				if ((Application["DalraRoParams"] as System.Collections.Hashtable)[(object) "DIZAYNID"] != null || Borland.Delphi.Units.System.StrCompare(Kod, "") != 0)
 				{
-					if (Borland.Delphi.Units.System.__n5c13c701d68c16d38d30a747(Kod, "") == 0)
+					if (Borland.Delphi.Units.System.StrCompare(Kod, "") == 0)
 					{
 						Kod = (Application["DalraRoParams"] as System.Collections.Hashtable)[(object) "DIZAYNID"].ToString();
 					}
@@ -147,7 +147,7 @@ namespace NetSiparisToplam
 				// The due-day count is formatted with TutarOndalik, the amount decimal count, not
 				// a day-specific one.
 				txtVadeGun.Text = ((NetOpenX.ISirket) (Srkt)).NetsisFloatToStr(((NetOpenX.IFatUst) (MasterFat)).ODEMEGUNU, TutarOndalik, 0);
-				txtVadeTarih.Text = Borland.Delphi.Units.System.__n96faef23f3f411bd0cf79c45((((NetOpenX.IFatUst) (MasterFat)).ODEMETARIHI.ToString()), 1, 10);
+				txtVadeTarih.Text = Borland.Delphi.Units.System.Copy((((NetOpenX.IFatUst) (MasterFat)).ODEMETARIHI.ToString()), 1, 10);
 				txtToplamKDV.Text = ((NetOpenX.ISirket) (Srkt)).NetsisFloatToStr(((NetOpenX.IFatUst) (MasterFat)).KDV, TutarOndalik, 0);
 				txtGenelToplam.Text = ((NetOpenX.ISirket) (Srkt)).NetsisFloatToStr(((NetOpenX.IFatUst) (MasterFat)).GENELTOPLAM, TutarOndalik, 0);
 				// The subtotal is derived here rather than read from the header: BRUTTUTAR minus
