@@ -174,7 +174,7 @@ namespace Global
       FNetAppId = new Dorlevel.App.TNetAppIdentifier();
       FNetWebStruc = new DalraRoLib.TNetWebStructure();
       Session.Add("WebStruc", FNetWebStruc);
-      Hashtable ENetsisParams;      
+      Hashtable Params;
       Sirket FirmaNesnesi;
       Kernel KernelNesnesi;
 
@@ -182,17 +182,17 @@ namespace Global
       FirmaNesnesi = Application["Sirket"] as Sirket;
       // Requires "DalraRoParams" in application state; the lookups below index it without a null
       // check.
-      ENetsisParams = Application["DalraRoParams"] as Hashtable;
+      Params = Application["DalraRoParams"] as Hashtable;
       FNetWebStruc.CariIsimGosterilsin = false;
       // The customer name is shown only when CARIGOSTER trims to exactly "E"; a missing key or any
       // other value leaves it hidden.
-      if (ENetsisParams["CARIGOSTER"] != null &&
-        Convert.ToString(ENetsisParams["CARIGOSTER"]).Trim() == "E")
+      if (Params["CARIGOSTER"] != null &&
+        Convert.ToString(Params["CARIGOSTER"]).Trim() == "E")
         FNetWebStruc.CariIsimGosterilsin = true;
       // The per-session stock invoice exists only when STBILGIDIZAYN is non-empty, so readers of
       // "StBilgiFat" must allow for it being absent.
-      if (ENetsisParams["STBILGIDIZAYN"] != null &&
-        Convert.ToString(ENetsisParams["STBILGIDIZAYN"]) != "")
+      if (Params["STBILGIDIZAYN"] != null &&
+        Convert.ToString(Params["STBILGIDIZAYN"]) != "")
       {
         Fatura StFat = KernelNesnesi.yeniFatura(FirmaNesnesi, (NetOpenX.TFaturaTip.ftStok));
         StFat.Ust().Tarih = DateTime.Today;
