@@ -79,16 +79,16 @@ namespace NetBaseForm
 				{
 					if ( !(global::Borland.Delphi.Units.System.AnsiStringsEqual(Convert.ToString(((Hashtable) Application["DalraRoParams"])["UYGBASLIK"]), "")) ) 
 					{
-						(PageTitle as global::System.Web.UI.HtmlControls.HtmlContainerControl).InnerText = Convert.ToString(((Hashtable) Application["DalraRoParams"])["UYGBASLIK"]);
+						PageTitle.InnerText = Convert.ToString(((Hashtable) Application["DalraRoParams"])["UYGBASLIK"]);
 					}
 					else 
 					{
-						(PageTitle as global::System.Web.UI.HtmlControls.HtmlContainerControl).InnerText = "Dorlevel E-Ticaret Uygulamaları";
+						PageTitle.InnerText = "Dorlevel E-Ticaret Uygulamaları";
 					}
 				}
 				else 
 				{
-					(PageTitle as global::System.Web.UI.HtmlControls.HtmlContainerControl).InnerText = "Dorlevel E-Ticaret Uygulamaları";
+					PageTitle.InnerText = "Dorlevel E-Ticaret Uygulamaları";
 				}
 			}
 		}
@@ -117,8 +117,8 @@ namespace NetBaseForm
 		/// example, a Label with Text "125" shows message 125.
 		/// </summary>
 		internal void Dillestir(global::System.Web.UI.Control ActiveC) {
-			foreach ( object Ctrl_loopVariable in ActiveC.Controls ) {
-				global::System.Web.UI.Control C = Ctrl_loopVariable as global::System.Web.UI.Control;
+			foreach ( object Nesne in ActiveC.Controls ) {
+				global::System.Web.UI.Control C = Nesne as global::System.Web.UI.Control;
 				if ( C.GetType().GetProperty("Text") != null ) 
 				{
 					int MsjKod;

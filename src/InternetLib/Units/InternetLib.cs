@@ -12,7 +12,7 @@ namespace InternetLib.Units
 	{
 		static InternetLib()
 		{
-			// System and ENetsisLib must be initialized before any helper here runs.
+			// System and DalraRoLib must be initialized before any helper here runs.
 			System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(Borland.Delphi.Units.System).TypeHandle);
 			System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(DalraRoLib.Units.DalraRoLib).TypeHandle);
 			InternetLib.InitializeUnit();

@@ -20,7 +20,7 @@ namespace NetBaseForm.Units
 
 		static NetBaseForm()
 		{
-			// System, SysUtils and ENetsisLib are initialized before this unit.
+			// System, SysUtils and DalraRoLib are initialized before this unit.
 			System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(Borland.Delphi.Units.System).TypeHandle);
 			System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(Borland.Vcl.Units.SysUtils).TypeHandle);
 			System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(DalraRoLib.Units.DalraRoLib).TypeHandle);
