@@ -9,7 +9,6 @@ namespace NetAnaForm
 	using System.Web.UI.WebControls;
 	using System.Web.UI.HtmlControls;
 	using DevExpress.Web.NavBar;
-	using System.Runtime.InteropServices;
 	using NetBaseForm;
 	using Borland.Delphi;
 	[Borland.Delphi.TUnitName("NetAnaForm")]
@@ -43,56 +42,56 @@ namespace NetAnaForm
 		/// </summary>
 		private void btnGiris_Click(object sender, System.EventArgs e)
 		{
-			if (NetWebStruc.Kontrol(Krnl, ((NetOpenX.Sirket) (Application["Sirket"] as NetOpenX.Sirket)), txtKullaniciAdi.Text, txtSifre.Text))
+			if (NetWebStruc.Kontrol(Krnl, Application["Sirket"] as NetOpenX.Sirket, txtKullaniciAdi.Text, txtSifre.Text))
 			{
 				// Hashtable.Add throws on a duplicate key, so any earlier entry is removed and the
 				// newest session replaces it.
-				if (Users.Contains(((NetWebStruc.KullaniciAdi))))
+				if (Users.Contains(NetWebStruc.KullaniciAdi))
 				{
-					Users.Remove(((NetWebStruc.KullaniciAdi)));
+					Users.Remove(NetWebStruc.KullaniciAdi);
 				}
-				Users.Add(((NetWebStruc.KullaniciAdi)), ((string) (Session.SessionID)));
+				Users.Add(NetWebStruc.KullaniciAdi, Session.SessionID);
 				NetOpenX.Sirket TmpSrkt;
 				// Non-Postgres databases connect with the kernel's registry DB user and password.
 				// Postgres passes VTAdi and then the Sirket setting twice.
 				if (DalraRoLib.Units.DalraRoLib.VTTipi() != NetOpenX.TVTTipi.vtPostgres)
 				{
-					TmpSrkt = ((NetOpenX.IKernel) (Krnl)).yeniSirketEx(DalraRoLib.Units.DalraRoLib.VTTipi(), System.Configuration.ConfigurationSettings.AppSettings["Sirket"], ((NetOpenX.IKernel) (Krnl)).RegistryDBUser, ((NetOpenX.IKernel) (Krnl)).RegistryDBPassword, ((NetWebStruc.DuzKullaniciAdi)), ((NetWebStruc.DuzSifre)), System.Convert.ToInt32(System.Configuration.ConfigurationSettings.AppSettings["SubeKodu"]), false, ((NetOpenX.ISirket) (Srkt)).DBSessionId);
+					TmpSrkt = Krnl.yeniSirketEx(DalraRoLib.Units.DalraRoLib.VTTipi(), System.Configuration.ConfigurationSettings.AppSettings["Sirket"], Krnl.RegistryDBUser, Krnl.RegistryDBPassword, NetWebStruc.DuzKullaniciAdi, NetWebStruc.DuzSifre, System.Convert.ToInt32(System.Configuration.ConfigurationSettings.AppSettings["SubeKodu"]), false, Srkt.DBSessionId);
 				}
 				else
 				{
-					TmpSrkt = ((NetOpenX.IKernel) (Krnl)).yeniSirketEx(DalraRoLib.Units.DalraRoLib.VTTipi(), System.Configuration.ConfigurationSettings.AppSettings["VTAdi"], System.Configuration.ConfigurationSettings.AppSettings["Sirket"], System.Configuration.ConfigurationSettings.AppSettings["Sirket"], ((NetWebStruc.DuzKullaniciAdi)), ((NetWebStruc.DuzSifre)), System.Convert.ToInt32(System.Configuration.ConfigurationSettings.AppSettings["SubeKodu"]), false, ((NetOpenX.ISirket) (Srkt)).DBSessionId);
+					TmpSrkt = Krnl.yeniSirketEx(DalraRoLib.Units.DalraRoLib.VTTipi(), System.Configuration.ConfigurationSettings.AppSettings["VTAdi"], System.Configuration.ConfigurationSettings.AppSettings["Sirket"], System.Configuration.ConfigurationSettings.AppSettings["Sirket"], NetWebStruc.DuzKullaniciAdi, NetWebStruc.DuzSifre, System.Convert.ToInt32(System.Configuration.ConfigurationSettings.AppSettings["SubeKodu"]), false, Srkt.DBSessionId);
 				}
 				// KulSirket is the per-user company object. The order page's HakKontrol reads it.
-				Session.Add("KulSirket", ((object) (TmpSrkt)));
-				Session.Add("NRPHaklari", ((object) (DalraRoLib.Units.DalraRoLib.NRPHaklari(((NetOpenX.IKernel) (Krnl)).yeniNetRS(TmpSrkt), NetWebStruc.KullaniciNo))));
-				Session.Add("StokCariKisit", ((object) (DalraRoLib.Units.DalraRoLib.StokCariKisitlari(((NetOpenX.IKernel) (Krnl)).yeniNetRS(TmpSrkt), NetWebStruc))));
+				Session.Add("KulSirket", TmpSrkt);
+				Session.Add("NRPHaklari", DalraRoLib.Units.DalraRoLib.NRPHaklari(Krnl.yeniNetRS(TmpSrkt), NetWebStruc.KullaniciNo));
+				Session.Add("StokCariKisit", DalraRoLib.Units.DalraRoLib.StokCariKisitlari(Krnl.yeniNetRS(TmpSrkt), NetWebStruc));
 				Response.Redirect("default.htm");
 			}
 			else
 			{
-				Page.RegisterClientScriptBlock("Hata", "<SCRIPT>alert(" + DalraRoLib.Units.DalraRoLib.Trnk(((NetWebStruc.HataMesaj)).ToString()) + ");</SCRIPT>");
+				Page.RegisterClientScriptBlock("Hata", "<SCRIPT>alert(" + DalraRoLib.Units.DalraRoLib.Trnk(NetWebStruc.HataMesaj) + ");</SCRIPT>");
 				// A required password change still gets a session and a Users entry. This way
 				// NetSifreDegistir, which checks Users through FormKontrol, can be reached.
 				if (Borland.Delphi.Units.System.StrCompare(NetWebStruc.HataMesaj, "Şifre Değişikliği yapmanız gerekiyor.") == 0)
 				{
-					Response.Write(((NetWebStruc.HataMesaj).ToString()));
+					Response.Write(NetWebStruc.HataMesaj);
 					if (DalraRoLib.Units.DalraRoLib.VTTipi() != NetOpenX.TVTTipi.vtPostgres)
 					{
-						Srkt = ((NetOpenX.IKernel) (Krnl)).yeniSirketEx(DalraRoLib.Units.DalraRoLib.VTTipi(), System.Configuration.ConfigurationSettings.AppSettings["Sirket"], ((NetOpenX.IKernel) (Krnl)).RegistryDBUser, ((NetOpenX.IKernel) (Krnl)).RegistryDBPassword, ((NetWebStruc.DuzKullaniciAdi)), ((NetWebStruc.DuzSifre)), System.Convert.ToInt32(System.Configuration.ConfigurationSettings.AppSettings["SubeKodu"]), false, ((NetOpenX.ISirket) (Srkt)).DBSessionId);
+						Srkt = Krnl.yeniSirketEx(DalraRoLib.Units.DalraRoLib.VTTipi(), System.Configuration.ConfigurationSettings.AppSettings["Sirket"], Krnl.RegistryDBUser, Krnl.RegistryDBPassword, NetWebStruc.DuzKullaniciAdi, NetWebStruc.DuzSifre, System.Convert.ToInt32(System.Configuration.ConfigurationSettings.AppSettings["SubeKodu"]), false, Srkt.DBSessionId);
 					}
 					else
 					{
-						Srkt = ((NetOpenX.IKernel) (Krnl)).yeniSirketEx(DalraRoLib.Units.DalraRoLib.VTTipi(), System.Configuration.ConfigurationSettings.AppSettings["VTAdi"], System.Configuration.ConfigurationSettings.AppSettings["Sirket"], System.Configuration.ConfigurationSettings.AppSettings["Sirket"], ((NetWebStruc.DuzKullaniciAdi)), ((NetWebStruc.DuzSifre)), System.Convert.ToInt32(System.Configuration.ConfigurationSettings.AppSettings["SubeKodu"]), false, ((NetOpenX.ISirket) (Srkt)).DBSessionId);
+						Srkt = Krnl.yeniSirketEx(DalraRoLib.Units.DalraRoLib.VTTipi(), System.Configuration.ConfigurationSettings.AppSettings["VTAdi"], System.Configuration.ConfigurationSettings.AppSettings["Sirket"], System.Configuration.ConfigurationSettings.AppSettings["Sirket"], NetWebStruc.DuzKullaniciAdi, NetWebStruc.DuzSifre, System.Convert.ToInt32(System.Configuration.ConfigurationSettings.AppSettings["SubeKodu"]), false, Srkt.DBSessionId);
 					}
-					Session.Add("KulSirket", ((object) (Srkt)));
-					Session.Add("NRPHaklari", ((object) (DalraRoLib.Units.DalraRoLib.NRPHaklari(((NetOpenX.IKernel) (Krnl)).yeniNetRS(Srkt), NetWebStruc.KullaniciNo))));
-					Session.Add("StokCariKisit", ((object) (DalraRoLib.Units.DalraRoLib.StokCariKisitlari(((NetOpenX.IKernel) (Krnl)).yeniNetRS(Srkt), NetWebStruc))));
-					if (Users.Contains(((NetWebStruc.KullaniciAdi))))
+					Session.Add("KulSirket", Srkt);
+					Session.Add("NRPHaklari", DalraRoLib.Units.DalraRoLib.NRPHaklari(Krnl.yeniNetRS(Srkt), NetWebStruc.KullaniciNo));
+					Session.Add("StokCariKisit", DalraRoLib.Units.DalraRoLib.StokCariKisitlari(Krnl.yeniNetRS(Srkt), NetWebStruc));
+					if (Users.Contains(NetWebStruc.KullaniciAdi))
 					{
-						Users.Remove(((NetWebStruc.KullaniciAdi)));
+						Users.Remove(NetWebStruc.KullaniciAdi);
 					}
-					Users.Add(((NetWebStruc.KullaniciAdi)), ((string) (Session.SessionID)));
+					Users.Add(NetWebStruc.KullaniciAdi, Session.SessionID);
 					Response.Redirect("../kullanici/NetSifreDegistir.aspx");
 				}
 			}
@@ -102,21 +101,21 @@ namespace NetAnaForm
 		{
 			// Load runs before the click handler, so Users is set here on every request, postbacks
 			// included.
-			Users = (Application["Users"] as System.Collections.Hashtable);
+			Users = Application["Users"] as System.Collections.Hashtable;
 			if (!IsPostBack)
 			{
 				// The approved-version check runs only on the first GET. A failure throws instead
 				// of rendering the page.
-				if (!((NetOpenX.ISirket) (Srkt)).OnayliSurumKontrol(3, 0, 8, 3, 2, 8))
+				if (!Srkt.OnayliSurumKontrol(3, 0, 8, 3, 2, 8))
 				{
 					throw new System.Exception("E-Netsis.Net'i çalıştırabilmek için onaylı sürümünüzün 3.0.8 olması gerekmektedir.");
 				}
 				DevExpress.Web.NavBar.GroupItem Item = new DevExpress.Web.NavBar.GroupItem();
 				Item.WrapText = false;
 				nbKOBA1.Groups[0].Items.Add(Item);
-				if ((Application["DalraRoParams"] as System.Collections.Hashtable)[(object) "BASLIKBILGI1"] != null)
+				if ((Application["DalraRoParams"] as System.Collections.Hashtable)["BASLIKBILGI1"] != null)
 				{
-					nbKOBA1.Groups[0].Text = (Application["DalraRoParams"] as System.Collections.Hashtable)[(object) "BASLIKBILGI1"].ToString();
+					nbKOBA1.Groups[0].Text = (Application["DalraRoParams"] as System.Collections.Hashtable)["BASLIKBILGI1"].ToString();
 				}
 				else
 				{
@@ -130,9 +129,9 @@ namespace NetAnaForm
 				Item = new DevExpress.Web.NavBar.GroupItem();
 				Item.WrapText = false;
 				nbKOBA2.Groups[0].Items.Add(Item);
-				if ((Application["DalraRoParams"] as System.Collections.Hashtable)[(object) "BASLIKBILGI2"] != null)
+				if ((Application["DalraRoParams"] as System.Collections.Hashtable)["BASLIKBILGI2"] != null)
 				{
-					nbKOBA2.Groups[0].Text = (Application["DalraRoParams"] as System.Collections.Hashtable)[(object) "BASLIKBILGI2"].ToString();
+					nbKOBA2.Groups[0].Text = (Application["DalraRoParams"] as System.Collections.Hashtable)["BASLIKBILGI2"].ToString();
 				}
 				else
 				{
@@ -144,34 +143,34 @@ namespace NetAnaForm
 				}
 				// When KOBA1 is configured, the group cannot be collapsed and its literal shows
 				// the parameter text.
-				if ((Application["DalraRoParams"] as System.Collections.Hashtable)[(object) "KOBA1"] != null)
+				if ((Application["DalraRoParams"] as System.Collections.Hashtable)["KOBA1"] != null)
 				{
 					nbKOBA1.EnableExpanding = false;
-					KOBA1.Text = (Application["DalraRoParams"] as System.Collections.Hashtable)[(object) "KOBA1"].ToString();
+					KOBA1.Text = (Application["DalraRoParams"] as System.Collections.Hashtable)["KOBA1"].ToString();
 				}
-				if ((Application["DalraRoParams"] as System.Collections.Hashtable)[(object) "KOBA2"] != null)
+				if ((Application["DalraRoParams"] as System.Collections.Hashtable)["KOBA2"] != null)
 				{
 					nbKOBA2.EnableExpanding = false;
-					KOBA2.Text = (Application["DalraRoParams"] as System.Collections.Hashtable)[(object) "KOBA2"].ToString();
+					KOBA2.Text = (Application["DalraRoParams"] as System.Collections.Hashtable)["KOBA2"].ToString();
 				}
-				if ((Application["DalraRoParams"] as System.Collections.Hashtable)[(object) "FLOGO"] != null)
+				if ((Application["DalraRoParams"] as System.Collections.Hashtable)["FLOGO"] != null)
 				{
-					DalraRoLib.Units.DalraRoLib.ResimGoster(ref Logo, (Application["DalraRoParams"] as System.Collections.Hashtable)[(object) "FLOGO"].ToString());
+					DalraRoLib.Units.DalraRoLib.ResimGoster(ref Logo, (Application["DalraRoParams"] as System.Collections.Hashtable)["FLOGO"].ToString());
 				}
-				if ((Application["DalraRoParams"] as System.Collections.Hashtable)[(object) "FREKLAM"] != null)
+				if ((Application["DalraRoParams"] as System.Collections.Hashtable)["FREKLAM"] != null)
 				{
-					DalraRoLib.Units.DalraRoLib.ResimGoster(ref Reklam, (Application["DalraRoParams"] as System.Collections.Hashtable)[(object) "FREKLAM"].ToString());
+					DalraRoLib.Units.DalraRoLib.ResimGoster(ref Reklam, (Application["DalraRoParams"] as System.Collections.Hashtable)["FREKLAM"].ToString());
 				}
-				if ((Application["DalraRoParams"] as System.Collections.Hashtable)[(object) "KORA1"] != null)
+				if ((Application["DalraRoParams"] as System.Collections.Hashtable)["KORA1"] != null)
 				{
-					DalraRoLib.Units.DalraRoLib.ResimGoster(ref AltResim, (Application["DalraRoParams"] as System.Collections.Hashtable)[(object) "KORA1"].ToString());
+					DalraRoLib.Units.DalraRoLib.ResimGoster(ref AltResim, (Application["DalraRoParams"] as System.Collections.Hashtable)["KORA1"].ToString());
 				}
 			}
 			// C=1 logs out on any request, including postbacks. The user is removed from Users and
 			// the session is abandoned.
 			if (Borland.Delphi.Units.System.StrCompare(Request["C"], "1") == 0)
 			{
-				Users.Remove(((NetWebStruc.KullaniciAdi)));
+				Users.Remove(NetWebStruc.KullaniciAdi);
 				Session.Abandon();
 				Session.RemoveAll();
 				string Mesaj = "<SCRIPT>alert(" + DalraRoLib.Units.DalraRoLib.Trnk("Oturumunuz sona ermiştir.") + ");window.location.href=" + DalraRoLib.Units.DalraRoLib.Trnk("NetAnaForm.aspx") + ";</SCRIPT>";
@@ -214,9 +213,9 @@ namespace NetAnaForm
 		/// Key selects both the parameter and the element id. For example, "KOBA1" targets
 		/// nbKOBA1_Group0GroupItem0_KOBA1Cell. A missing parameter throws on ToString.
 		/// </summary>
-		private static string gh([In]TNetAnaForm Self, string Key)
+		private static string ParametreScripti(TNetAnaForm Self, string Key)
 		{
-			string Result = "<SCRIPT>document.getElementById(" + DalraRoLib.Units.DalraRoLib.Trnk("nb" + Key + "_Group0GroupItem0_" + Key + "Cell") + ").innerHTML=\"" + "<table width=\"200\"><tr><td>" + DalraRoLib.Units.DalraRoLib.Trnk((Self.Application["DalraRoParams"] as System.Collections.Hashtable)[(object) Key].ToString()) + "</td></tr></table>" + "\";</SCRIPT>";
+			string Result = "<SCRIPT>document.getElementById(" + DalraRoLib.Units.DalraRoLib.Trnk("nb" + Key + "_Group0GroupItem0_" + Key + "Cell") + ").innerHTML=\"" + "<table width=\"200\"><tr><td>" + DalraRoLib.Units.DalraRoLib.Trnk((Self.Application["DalraRoParams"] as System.Collections.Hashtable)[Key].ToString()) + "</td></tr></table>" + "\";</SCRIPT>";
 			return Result;
 		}
 	}
