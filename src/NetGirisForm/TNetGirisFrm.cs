@@ -43,7 +43,7 @@ namespace NetGirisForm
 				this.lblHosGlediniz.Text = "Hoşgeldiniz " + this.NetWebStruc.AdiSoyadi + ",<br><br> ";
 				this.lblSonGirisTar.Text = "<em>Sisteme Son Giriş Tarihiniz :</em> " + this.NetWebStruc.EnSonGirisTar + "<br><br>";
 				this.GridDuzenle();
-				this.CliparisOnayBekleyen();
+				this.OnayBekleyenIsAkisi();
 			}
 			else
 			{
@@ -68,7 +68,7 @@ namespace NetGirisForm
 			xGrid.ReadOnly = true;
 			xGrid.ClientSideMode = false;
 			//'Temel icerikse modernden daha yakin olmasi isteniyor.
-			if (((this.Application["DalraRoParams"] as Hashtable)[(object) "TEMELICERIK"] != null) && ((this.Application["DalraRoParams"] as Hashtable)[(object) "TEMELICERIK"].ToString() != "1"))
+			if (((this.Application["DalraRoParams"] as Hashtable)["TEMELICERIK"] != null) && ((this.Application["DalraRoParams"] as Hashtable)["TEMELICERIK"].ToString() != "1"))
 			{
 				xGrid.LookAndFeel.Kind = DevExpress.Web.ASPxDataControls.LookAndFeelKind.PlasticBlue;
 			}//if 
@@ -112,7 +112,7 @@ namespace NetGirisForm
 			xGrid.BehaviorOptions.PostBackOnRowDblClick = false;
 			xGrid.BehaviorOptions.PostBackOnKeyPress = false;
 			xGrid.BehaviorOptions.PostBackOnFocusedChanged = false;
-			xGrid.TitleText = "Son " + System.Convert.ToString((this.Application["DalraRoParams"] as Hashtable)[(object) "SONSIPSAYISI"]) + " Siparişiniz";
+			xGrid.TitleText = "Son " + System.Convert.ToString((this.Application["DalraRoParams"] as Hashtable)["SONSIPSAYISI"]) + " Siparişiniz";
 		}//GridDuzenle 
 		
 		private string SipSQLOlustur()
@@ -120,7 +120,7 @@ namespace NetGirisForm
             string Result;
             string SonSayi = "10";
             int SayiDegeri;
-            if (((this.Application["DalraRoParams"] as Hashtable)[(object) "SONSIPSAYISI"] != null) && int.TryParse((this.Application["DalraRoParams"] as Hashtable)[(object) "SONSIPSAYISI"].ToString(), out SayiDegeri) && (SayiDegeri > 0))
+            if (((this.Application["DalraRoParams"] as Hashtable)["SONSIPSAYISI"] != null) && int.TryParse((this.Application["DalraRoParams"] as Hashtable)["SONSIPSAYISI"].ToString(), out SayiDegeri) && (SayiDegeri > 0))
             {
                 SonSayi = SayiDegeri.ToString();
             }
@@ -172,7 +172,7 @@ namespace NetGirisForm
 			this.WorkAreaCell.Controls.Add(FindControl("NetForm"));
 		}//OnInit
 		
-		private void CliparisOnayBekleyen()
+		private void OnayBekleyenIsAkisi()
 		{
 			if ((this.Session["KulSirket"] as NetOpenX.Sirket).HakKontrol(DalraRoLib.Units.DalraRoLib.DALRARO_MODULNO, 16, NetOpenX.TNXHakTipi.haKararli))
 			{
@@ -184,6 +184,6 @@ namespace NetGirisForm
                 }
                 this.xqTemp.Kapat();
             }//if 
-		}//CliparisOnayBekleyen
+		}//OnayBekleyenIsAkisi
 	}//TNetGirisFrm
 }//NetGirisForm

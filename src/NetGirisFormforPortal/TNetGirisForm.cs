@@ -61,7 +61,7 @@ namespace NetGirisFormforPortal {
             AppearanceOptions Opt;
             xg = xgSonSiparisler;
             Opt = xgSonSiparisler.AppearanceOptions;
-            ((CollectionBase)xg.Columns).Clear();
+            xg.Columns.Clear();
             Opt.ShowTitle = true;
             Opt.ShowGroupPanel = false;
             Opt.ShowNavigator = false;
@@ -231,7 +231,7 @@ namespace NetGirisFormforPortal {
         private string OndalikBul(char Karakter, short Ond)
         {
             string result;
-            result = StrUtils.DupeString(Karakter.ToString(), (int)Ond);
+            result = StrUtils.DupeString(Karakter.ToString(), Ond);
             return result;
         }
 
