@@ -35,10 +35,8 @@ namespace NetsisHata
 				DalraRoLib.Units.DalraRoLib.WriteToEventLog(hat.Exc.Message);
 				Server.ClearError();
 			}
-			catch (System.Exception e_)
+			catch (System.Exception E)
 			{
-				System.Exception E = e_;
-				
 				Response.Write("Hata sayfasında hata :<br>"+HttpUtility.HtmlEncode(E.Message));
 			}
 		}
@@ -64,8 +62,7 @@ namespace NetsisHata
 		{
 			string result;
 			short P;
-			int Tmp0 = Borland.Delphi.Units.System.Pos("<Hata>", Hata);
-			P = checked((short)Tmp0);
+			P = checked((short) Borland.Delphi.Units.System.Pos("<Hata>", Hata));
 			if (P > 0)
 			{
 				result = Hata.Substring(P + 5);
@@ -76,7 +73,7 @@ namespace NetsisHata
 			}
 			return result;
 		}
-		static string HataMesajiAl([System.Runtime.InteropServices.In]TNetsisHata Self, [System.Runtime.InteropServices.In]ref HataBilgisi E)
+		static string HataMesajiAl(TNetsisHata Self, ref HataBilgisi E)
 		{
 			string result;
 			if (Borland.Delphi.Units.System.Pos("NetOpenX",E.Exc.Source) > 0)
