@@ -40,10 +40,10 @@ namespace NetSifreDegistir
 		protected override void OnInit(System.EventArgs e)
 		{
 			base.OnInit(e);
-			if (DalraRoLib.Units.DalraRoLib.FormKontrol((Application["Users"] as System.Collections.Hashtable), ((string) (Session.SessionID)), ((NetWebStruc.KullaniciAdi))) != false)
+			if (DalraRoLib.Units.DalraRoLib.FormKontrol(Application["Users"] as System.Collections.Hashtable, Session.SessionID, NetWebStruc.KullaniciAdi))
 			{
 				InitializeComponent();
-				WorkAreaCell.Controls.Add(((System.Web.UI.Page) (this)).FindControl("NetForm"));
+				WorkAreaCell.Controls.Add(FindControl("NetForm"));
 			}
 			else
 			{
