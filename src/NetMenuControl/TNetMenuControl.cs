@@ -31,28 +31,28 @@ namespace NetMenuControl
 				// groups.
 				short SonIndeks = ((short)(this.nbMenu.Groups.Count-1));
 				for (short i = ((short)(IlkIndeks)); i <= SonIndeks; i ++){
-					if ( (Request.Cookies[this.nbMenu.Groups[ ((int)(i))].Text] != null) ) 
+					if ( (Request.Cookies[this.nbMenu.Groups[i].Text] != null) ) 
 					{
 						// A cookie value of "0" collapses the group and any other value expands
 						// it. Groups without a cookie keep the markup state and dragging setting.
-						if ( (global::Borland.Delphi.Units.System.AnsiStringsEqual(Request.Cookies[this.nbMenu.Groups[ ((int)(i))].Text].Value, "0")) ) 
+						if ( (global::Borland.Delphi.Units.System.AnsiStringsEqual(Request.Cookies[this.nbMenu.Groups[i].Text].Value, "0")) ) 
 						{
-							this.nbMenu.Groups[ ((int)(i))].Expanded = false;
+							this.nbMenu.Groups[i].Expanded = false;
 						}
 						else 
 						{
-							this.nbMenu.Groups[ ((int)(i))].Expanded = true;
+							this.nbMenu.Groups[i].Expanded = true;
 						}
-						this.nbMenu.Groups[ ((int)(i))].AllowDragging = false;
+						this.nbMenu.Groups[i].AllowDragging = false;
 					}
 				} 
 				global::NetOpenX.Sirket Sirkt = Page.Session["KulSirket"] as global::NetOpenX.Sirket;
-				( (this.nbMenu.Groups[ ((int)(0))].Items[0]) ).Visible = Sirkt.HakKontrol(global::DalraRoLib.Units.DalraRoLib.DALRARO_MODULNO, 1, global::NetOpenX.TNXHakTipi.haNormal);
+				this.nbMenu.Groups[0].Items[0].Visible = Sirkt.HakKontrol(global::DalraRoLib.Units.DalraRoLib.DALRARO_MODULNO, 1, global::NetOpenX.TNXHakTipi.haNormal);
 				// This item needs both right 13 and SIPONERI equal to "E". A missing parameter
 				// hides it.
 				if ( ((global::System.Collections.Hashtable) Application["DalraRoParams"])["SIPONERI"] != null ) 
 				{
-					( (this.nbMenu.Groups[0].Items[1]) ).Visible = ((Sirkt.HakKontrol(global::DalraRoLib.Units.DalraRoLib.DALRARO_MODULNO, 13, global::NetOpenX.TNXHakTipi.haNormal)) && (global::Borland.Delphi.Units.System.AnsiStringsEqual(((global::System.Collections.Hashtable)Application["DalraRoParams"])["SIPONERI"].ToString(), "E")));
+					this.nbMenu.Groups[0].Items[1].Visible = ((Sirkt.HakKontrol(global::DalraRoLib.Units.DalraRoLib.DALRARO_MODULNO, 13, global::NetOpenX.TNXHakTipi.haNormal)) && (global::Borland.Delphi.Units.System.AnsiStringsEqual(((global::System.Collections.Hashtable)Application["DalraRoParams"])["SIPONERI"].ToString(), "E")));
 				}
 				else 
 				{
@@ -64,8 +64,8 @@ namespace NetMenuControl
 				this.nbMenu.Groups[1].Items[3].Visible = Sirkt.HakKontrol(global::DalraRoLib.Units.DalraRoLib.DALRARO_MODULNO, 5, global::NetOpenX.TNXHakTipi.haKararli);
 				this.nbMenu.Groups[1].Items[4].Visible = Sirkt.HakKontrol(global::DalraRoLib.Units.DalraRoLib.DALRARO_MODULNO, 6, global::NetOpenX.TNXHakTipi.haKararli);
 				this.nbMenu.Groups[1].Items[5].Visible = Sirkt.HakKontrol(global::DalraRoLib.Units.DalraRoLib.DALRARO_MODULNO, 7, global::NetOpenX.TNXHakTipi.haKararli);
-				( (this.nbMenu.Groups[1].Items[6]) ).Visible = Sirkt.HakKontrol(global::DalraRoLib.Units.DalraRoLib.DALRARO_MODULNO, 16, global::NetOpenX.TNXHakTipi.haKararli);
-				( (this.nbMenu.Groups[1].Items[7]) ).Visible = (Sirkt.HakKontrol(global::DalraRoLib.Units.DalraRoLib.DALRARO_MODULNO, 4, global::NetOpenX.TNXHakTipi.haKararli) && global::DalraRoLib.Units.DalraRoLib.BelsalorMi(Application["Sirket"] as global::NetOpenX.Sirket));
+				this.nbMenu.Groups[1].Items[6].Visible = Sirkt.HakKontrol(global::DalraRoLib.Units.DalraRoLib.DALRARO_MODULNO, 16, global::NetOpenX.TNXHakTipi.haKararli);
+				this.nbMenu.Groups[1].Items[7].Visible = (Sirkt.HakKontrol(global::DalraRoLib.Units.DalraRoLib.DALRARO_MODULNO, 4, global::NetOpenX.TNXHakTipi.haKararli) && global::DalraRoLib.Units.DalraRoLib.BelsalorMi(Application["Sirket"] as global::NetOpenX.Sirket));
 				RaporlariEkle(this);
 				this.nbMenu.Groups[3].Items[0].Visible = Sirkt.HakKontrol(global::DalraRoLib.Units.DalraRoLib.DALRARO_MODULNO, 8, global::NetOpenX.TNXHakTipi.haKararli);
 				this.nbMenu.Groups[3].Items[1].Visible = Sirkt.HakKontrol(global::DalraRoLib.Units.DalraRoLib.DALRARO_MODULNO, 9, global::NetOpenX.TNXHakTipi.haKararli);
@@ -112,30 +112,30 @@ namespace NetMenuControl
 		/// looked up as "A.NRP". The directory must exist, and the session table must be set
 		/// whenever the directory holds files.
 		/// </summary>
-		private static void RaporlariEkle([global::System.Runtime.InteropServices.In] global::NetMenuControl.TNetMenuControl Self) {
-			string mask = Self.Server.MapPath(global::DalraRoLib.Units.DalraRoLib.NRP_DIZIN);
+		private static void RaporlariEkle(global::NetMenuControl.TNetMenuControl Self) {
+			string NRPDizini = Self.Server.MapPath(global::DalraRoLib.Units.DalraRoLib.NRP_DIZIN);
 			global::System.Collections.Hashtable NRPArray = Self.Session["NRPHaklari"] as global::System.Collections.Hashtable;
 			string[] rDosyalar;
-			rDosyalar = global::System.IO.Directory.GetFiles((string)(mask));
+			rDosyalar = global::System.IO.Directory.GetFiles(NRPDizini);
 			int IlkIndeks = 0;
-			short SonIndeks = ((short)((rDosyalar != null ? rDosyalar.Length : ((int)(0))) - 1));
+			short SonIndeks = ((short)((rDosyalar != null ? rDosyalar.Length : 0) - 1));
 			for (short i = ((short)(IlkIndeks)); i <= SonIndeks; i ++){
 				// Removes the directory part so that the item text, the link parameter and the
 				// lookup key use only the name.
-				rDosyalar[i] = global::Borland.Vcl.Units.SysUtils.StringReplace(rDosyalar[i], mask, "", global::Borland.Vcl.TReplaceFlags.rfReplaceAll);
+				rDosyalar[i] = global::Borland.Vcl.Units.SysUtils.StringReplace(rDosyalar[i], NRPDizini, "", global::Borland.Vcl.TReplaceFlags.rfReplaceAll);
 				if ( NRPArray[global::Borland.Vcl.Units.SysUtils.Trim(global::Borland.Vcl.Units.SysUtils.UpperCase(rDosyalar[i]))] != null ) 
 				{
-					if ( (global::Borland.Delphi.Units.System.AnsiStringsEqual(((global::System.Collections.Hashtable)NRPArray)[global::Borland.Vcl.Units.SysUtils.Trim(global::Borland.Vcl.Units.SysUtils.UpperCase(rDosyalar[i]))].ToString(), "E")) ) 
+					if ( (global::Borland.Delphi.Units.System.AnsiStringsEqual(NRPArray[global::Borland.Vcl.Units.SysUtils.Trim(global::Borland.Vcl.Units.SysUtils.UpperCase(rDosyalar[i]))].ToString(), "E")) ) 
 					{
 						global::DevExpress.Web.NavBar.GroupItem item = new global::DevExpress.Web.NavBar.GroupItem(rDosyalar[i], ("../rapor/NetNRPRapor.aspx?ad=" + global::System.Web.HttpUtility.UrlEncode(rDosyalar[i])));
-						Self.nbMenu.Groups[ ((int)(2))].Items.Add(item);
+						Self.nbMenu.Groups[2].Items.Add(item);
 					}
 				}
 			}
 			// An empty report group is hidden.
-			if ( Self.nbMenu.Groups[ ((int)(2))].Items.Count == 0 ) 
+			if ( Self.nbMenu.Groups[2].Items.Count == 0 ) 
 			{
-				Self.nbMenu.Groups[ ((int)(2))].VisibleIndex = Convert.ToInt16(((int)(-1)));
+				Self.nbMenu.Groups[2].VisibleIndex = -1;
 			}
 		}
 
@@ -144,7 +144,7 @@ namespace NetMenuControl
 		/// HakKontrol accepts its HAKTIP and HAKSQL. Links open in a new window, with YEDEK4 as the
 		/// Sira parameter.
 		/// </summary>
-		private static void KataloglariEkle([global::System.Runtime.InteropServices.In] global::NetMenuControl.TNetMenuControl Self) {
+		private static void KataloglariEkle(global::NetMenuControl.TNetMenuControl Self) {
 			global::NetOpenX.NetRS NetQ = null;
 			global::NetOpenX.NetRS NetRS = null;
 			try
@@ -160,7 +160,7 @@ namespace NetMenuControl
 					{
 						global::DevExpress.Web.NavBar.GroupItem GItem = new global::DevExpress.Web.NavBar.GroupItem(NetQ.FieldByName("BASLIK").AsString, ("../katalog/NetKatalog.aspx?Sira=" + NetQ.FieldByName("YEDEK4").AsString));
 						GItem.Target = "_blank";
-						Self.nbMenu.Groups[ ((int)(7))].Items.Add(GItem);
+						Self.nbMenu.Groups[7].Items.Add(GItem);
 					}
 					// Advancing the cursor is what ends the loop at EOF.
 					NetQ.SonrakiK();
@@ -178,9 +178,9 @@ namespace NetMenuControl
 					NetRS.Kapat();
 			}
 			// An empty catalog group is hidden.
-			if ( Self.nbMenu.Groups[ ((int)(7))].Items.Count == 0 ) 
+			if ( Self.nbMenu.Groups[7].Items.Count == 0 ) 
 			{
-				Self.nbMenu.Groups[ ((int)(7))].VisibleIndex = Convert.ToInt16(((int)(-1)));
+				Self.nbMenu.Groups[7].VisibleIndex = -1;
 			}
 		}
 	} 
