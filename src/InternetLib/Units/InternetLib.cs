@@ -89,31 +89,31 @@ namespace InternetLib.Units
 			// Null controls are skipped instead of leaving empty cells. For example, passing Ctrl1
 			// and Ctrl3 gives a two-cell row.
 			R = addTableRow(Tbl);
-			if ((object) (Ctrl1) != null)
+			if (Ctrl1 != null)
 			{
 				R.Cells.Add(addTableCell(Ctrl1));
 			}
-			if ((object) (Ctrl2) != null)
+			if (Ctrl2 != null)
 			{
 				R.Cells.Add(addTableCell(Ctrl2));
 			}
-			if ((object) (Ctrl3) != null)
+			if (Ctrl3 != null)
 			{
 				R.Cells.Add(addTableCell(Ctrl3));
 			}
-			if ((object) (Ctrl4) != null)
+			if (Ctrl4 != null)
 			{
 				R.Cells.Add(addTableCell(Ctrl4));
 			}
-			if ((object) (Ctrl5) != null)
+			if (Ctrl5 != null)
 			{
 				R.Cells.Add(addTableCell(Ctrl5));
 			}
-			if ((object) (Ctrl6) != null)
+			if (Ctrl6 != null)
 			{
 				R.Cells.Add(addTableCell(Ctrl6));
 			}
-			if ((object) (Ctrl7) != null)
+			if (Ctrl7 != null)
 			{
 				R.Cells.Add(addTableCell(Ctrl7));
 			}
@@ -204,7 +204,7 @@ namespace InternetLib.Units
 		{
 			string getComboValueResult = default;
 			// '-' işaretinden önceki kodu döndürür
-			getComboValueResult = System.Convert.ToString(Borland.Delphi.Units.System.Copy(strVal, 1, (Borland.Delphi.Units.System.Pos("-", strVal) - 1)));
+			getComboValueResult = Borland.Delphi.Units.System.Copy(strVal, 1, Borland.Delphi.Units.System.Pos("-", strVal) - 1);
 			return getComboValueResult;
 
 		}

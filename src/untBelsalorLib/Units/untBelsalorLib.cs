@@ -20,16 +20,16 @@ namespace untBelsalorLib.Units
 			System.Collections.ArrayList List = new System.Collections.ArrayList();
 
 			DalraRoLib.TIsimKod Kdt = default;
-            NetRS Q = ((IKernel) Krnl).yeniNetRS(Srkt);
-			((INetRS) Q).Ac("SELECT KOSTIPKODU, ACIKLAMA FROM KOSTIPMAS ORDER BY ACIKLAMA");
-			while (!((INetRS) Q).EOF)
+            NetRS Q = Krnl.yeniNetRS(Srkt);
+			Q.Ac("SELECT KOSTIPKODU, ACIKLAMA FROM KOSTIPMAS ORDER BY ACIKLAMA");
+			while (!Q.EOF)
 			{
-				Kdt.Kod = ((INetField) ((INetRS) Q).FieldByName("KOSTIPKODU")).AsString;
-				Kdt.Ad = ((INetField) ((INetRS) Q).FieldByName("ACIKLAMA")).AsString;
+				Kdt.Kod = Q.FieldByName("KOSTIPKODU").AsString;
+				Kdt.Ad = Q.FieldByName("ACIKLAMA").AsString;
 				List.Add(Kdt);
-				((INetRS) Q).SonrakiK();
+				Q.SonrakiK();
 			}
-			((INetRS) Q).Kapat();
+			Q.Kapat();
 
 			KosulTipleriniAlResult = List;
 			return KosulTipleriniAlResult;
