@@ -348,13 +348,13 @@ namespace InternetLib.Units
 		public static Literal createHTMLElement(string Value)
 		{
 			// Value is emitted as raw markup, without encoding.
-			Literal addHTMLElement = default;
+			Literal createHTMLElementResult = default;
 			Literal L = default;
 
 			L = new Literal();
 			L.Text = Value;
-			addHTMLElement = L;
-			return addHTMLElement;
+			createHTMLElementResult = L;
+			return createHTMLElementResult;
 		}
 
 		public static void InitializeUnit()
