@@ -56,7 +56,7 @@ namespace NetJobGosterimForm
 
         private void Page_Load(System.Object sender, System.EventArgs e)
         {
-            MesajOlustur(Convert.ToInt32(Request["JobId"]), Convert.ToInt32(Request["JobAppearType"]), Convert.ToString(Request["JobScript"]), Convert.ToInt32(Request["JobType"]), Convert.ToInt32(Request["JobRecCount"]));
+            MesajOlustur(Convert.ToInt32(Request["JobId"]), Convert.ToInt32(Request["JobAppearType"]), Request["JobScript"], Convert.ToInt32(Request["JobType"]), Convert.ToInt32(Request["JobRecCount"]));
         }
 
         #region Methodlar

@@ -42,7 +42,7 @@ public class TNetJobYonetim : TNetBaseForm
 	{
 		NetRS RS = default(NetRS);
 		string SQLStr = null;
-		bool JobVar = false;
+		bool JobYok = false;
 		string OnLoadScript = "";
 
 		SQLStr = "SELECT * FROM NETSIS.";
@@ -52,7 +52,7 @@ public class TNetJobYonetim : TNetBaseForm
 		SQLStr = SQLStr + "NETSISJOB" + " WHERE ((OBJECTTYPE=" + "6" + ") OR (OBJECTTYPE=" + "7" + ")) AND (" + "(" + "GECBASTAR IS NULL" + ") OR (" + "GECBASTAR" + " <=" + DalraRoLib.Units.DalraRoLib.dbToday() + ")) AND (" + "(" + "GECBITTAR IS NULL" + ") OR (" + "GECBITTAR" + " >=" + DalraRoLib.Units.DalraRoLib.dbToday() + ")) ORDER BY " + "PERIODTYPE" + " DESC";
 
 		RS = null;
-		JobVar = true;
+		JobYok = true;
 		OnLoadScript = "";
 
 		try
@@ -61,12 +61,11 @@ public class TNetJobYonetim : TNetBaseForm
 			RS.ReportQuery = true;
 			RS.OpenByUniDirectional(SQLStr);
 			while (!RS.EOF) {
-				// Kullanýcýnýn yetkisi var mý diye bakýlýyor
-				DalraRoLib.TNetWebStructure STRUC = NetWebStruc;
+				// Kullanıcının yetkisi var mı diye bakılıyor
 				NetRS CommonRS = Krnl.yeniNetRS(Srkt);
-				if (DalraRoLib.Units.DalraRoLib.HakKontrol(STRUC, CommonRS, checked((short) (((int) RS.FieldByName("KISITTIP").AsInteger))), RS.FieldByName("KISITSQL").AsString)) {
+				if (DalraRoLib.Units.DalraRoLib.HakKontrol(NetWebStruc, CommonRS, checked((short) RS.FieldByName("KISITTIP").AsInteger), RS.FieldByName("KISITSQL").AsString)) {
 					
-					JobVar = false;
+					JobYok = false;
 
 					JobForm = new HtmlGenericControl();
 
@@ -98,7 +97,7 @@ public class TNetJobYonetim : TNetBaseForm
 							break;
 						
 						case 1:
-							OnLoadScript = OnLoadScript + "Goster(" + DalraRoLib.Units.DalraRoLib.Trnk(JobForm.Attributes["ID"]) + "," + Convert.ToString(checked(((int) RS.FieldByName("PERIOD").AsInteger) * 60000)) + ");";
+							OnLoadScript = OnLoadScript + "Goster(" + DalraRoLib.Units.DalraRoLib.Trnk(JobForm.Attributes["ID"]) + "," + Convert.ToString(checked(RS.FieldByName("PERIOD").AsInteger * 60000)) + ");";
 							break;
 					}
 
@@ -109,12 +108,12 @@ public class TNetJobYonetim : TNetBaseForm
 					JobShowLink.Attributes.Add("href", "javascript:MesajiGoster(\"" + JobShowLink.Attributes["ID"] + "\", \"" + JobFrame.Attributes["Name"] + "\");");
 					JobShowLink.InnerText = "Kapat";				
 													
-					// Kullanýcýnýn UF si gözükecek
+					// Kullanıcının UF si gözükecek
 
 					string UFStr = "<table>" + 
 						"<tr valign=\"middle\">" +
 						"<td>" +
-						"<img src=\"" + DalraRoLib.Units.DalraRoLib.RESIM_DIZIN + DalraRoLib.Units.DalraRoLib.NETJOB_IMAGES[(short) (((int) RS.FieldByName("SHOWINGTYPE").AsInteger))] +
+						"<img src=\"" + DalraRoLib.Units.DalraRoLib.RESIM_DIZIN + DalraRoLib.Units.DalraRoLib.NETJOB_IMAGES[(short) RS.FieldByName("SHOWINGTYPE").AsInteger] +
 						"\" align=middle border=0>" +
 						"</td>";
 					UFStr = UFStr + "<td>" + 
@@ -136,7 +135,7 @@ public class TNetJobYonetim : TNetBaseForm
 
 			RS.Kapat();
 
-			if (JobVar) {
+			if (JobYok) {
 				string st = "<script language=javascript>parent.MainFrameset.cols=" + "\"" + "*" + ", " + "0" + ", " + "0" + "\"" + ";</script>";
 				this.Page.RegisterStartupScript("KayitYokScript", st);
 				return;
@@ -159,7 +158,7 @@ public class TNetJobYonetim : TNetBaseForm
   public TNetJobYonetim()
 	{
 	}
-  private static System.Web.UI.WebControls.Literal CreateHiddenInput(string /* System.AnsiString; System.AnsiString */  Id, string Value)
+  private static System.Web.UI.WebControls.Literal CreateHiddenInput(string Id, string Value)
   {
     Value = Borland.Vcl.Units.SysUtils.StringReplace(Value, "\"", "&quot;", TReplaceFlags.rfReplaceAll);
     Literal Result = InternetLib.Units.InternetLib.createHTMLElement("<input type=\"hidden\" id=\"" + Id + "\" name=\"" + Id + "\" value=\"" + Value + "\" />");
