@@ -201,32 +201,32 @@ public partial class TfrmWorkFlow : TNetBaseForm
 	}
 	private void GridDuzenle()
 	{
-		d KolonBilgi = default(d);
+		KolonAyari KolonBilgi = default(KolonAyari);
 
-		var With1 = xgWorkFlow;
+		var IsAkisGrid = xgWorkFlow;
 		DevExpress.Web.ASPxGrid.AppearanceOptions Options = xgWorkFlow.AppearanceOptions;
-		With1.Columns.Clear();
+		IsAkisGrid.Columns.Clear();
 
 		Options.ShowTitle = true;
 		Options.ShowGroupPanel = false;
 		Options.ShowNavigator = false;
 		Options.ShowStatusBar = false;
-		With1.ReadOnly = true;
-    With1.ClientSideMode = false;
+		IsAkisGrid.ReadOnly = true;
+    IsAkisGrid.ClientSideMode = false;
     if ((Application["DalraRoParams"] as System.Collections.Hashtable)[(object) "TEMELICERIK"] != null && System.String.CompareOrdinal((Application["DalraRoParams"] as System.Collections.Hashtable)[(object) "TEMELICERIK"].ToString(), "1") != 0)
-      With1.LookAndFeel.Kind = DevExpress.Web.ASPxDataControls.LookAndFeelKind.HighContrast;
+      IsAkisGrid.LookAndFeel.Kind = DevExpress.Web.ASPxDataControls.LookAndFeelKind.HighContrast;
 
-		With1.ClearSelection();
-		With1.SelectedBackColor = Color.Transparent;
-		With1.SelectedForeColor = Color.Black;
+		IsAkisGrid.ClearSelection();
+		IsAkisGrid.SelectedBackColor = Color.Transparent;
+		IsAkisGrid.SelectedForeColor = Color.Black;
 
 		DataTable DT = FillDataTable(untWFLib.Units.untWFLib.WFSQL((Session["WebStruc"] as DalraRoLib.TNetWebStructure).KullaniciNo, false));
 
-		((DevExpress.Web.ASPxDataControls.ASPxWebDataControl) With1).DataSource = DT;
+		IsAkisGrid.DataSource = DT;
 
-		for (int N0 = 0; N0 <= DT.Columns.Count - 1; N0++)
+		for (int KolonNo = 0; KolonNo <= DT.Columns.Count - 1; KolonNo++)
 		{
-			KolonBilgi.I = checked((short) N0);
+			KolonBilgi.I = checked((short) KolonNo);
 			KolonBilgi.Kolon = new DevExpress.Web.ASPxGrid.BoundColumn();
 			KolonBilgi.Kolon.DataField = DT.Columns[KolonBilgi.I].ColumnName;
 			KolonBilgi.Kolon.EnableColumnSizing = false;
@@ -236,31 +236,31 @@ public partial class TfrmWorkFlow : TNetBaseForm
 			}
 			KolonAyarla(this, ref KolonBilgi);
 
-			With1.Columns.Add(KolonBilgi.Kolon);
+			IsAkisGrid.Columns.Add(KolonBilgi.Kolon);
 		}
 
-		With1.AddGroupColumn(With1.Columns[checked((int) this.colModulAdi)]);
-		With1.AddGroupColumn(With1.Columns[checked((int) this.colProgramAdi)]);
+		IsAkisGrid.AddGroupColumn(IsAkisGrid.Columns[this.colModulAdi]);
+		IsAkisGrid.AddGroupColumn(IsAkisGrid.Columns[this.colProgramAdi]);
 
-		With1.ExpandAllRows();
+		IsAkisGrid.ExpandAllRows();
 
-		With1.BehaviorOptions.ClientSideExpanding = true;
-		With1.BehaviorOptions.EnableFocusedRowClick = false;
-		With1.BehaviorOptions.EnableRowDblClick = false;
-		With1.BehaviorOptions.EnableHtmlTagsInValues = true;
-		With1.BehaviorOptions.EnableChildrenViewState = false;
-		With1.BehaviorOptions.EnableColumnMoving = false;
-		With1.BehaviorOptions.EnableHeaderClick = false;
-		With1.BehaviorOptions.EnableHeaderDragging = false;
-		With1.BehaviorOptions.EnableGrouping = false;
-		With1.BehaviorOptions.EnableGroupingButtons = false;
-		With1.BehaviorOptions.EnableSorting = false;
+		IsAkisGrid.BehaviorOptions.ClientSideExpanding = true;
+		IsAkisGrid.BehaviorOptions.EnableFocusedRowClick = false;
+		IsAkisGrid.BehaviorOptions.EnableRowDblClick = false;
+		IsAkisGrid.BehaviorOptions.EnableHtmlTagsInValues = true;
+		IsAkisGrid.BehaviorOptions.EnableChildrenViewState = false;
+		IsAkisGrid.BehaviorOptions.EnableColumnMoving = false;
+		IsAkisGrid.BehaviorOptions.EnableHeaderClick = false;
+		IsAkisGrid.BehaviorOptions.EnableHeaderDragging = false;
+		IsAkisGrid.BehaviorOptions.EnableGrouping = false;
+		IsAkisGrid.BehaviorOptions.EnableGroupingButtons = false;
+		IsAkisGrid.BehaviorOptions.EnableSorting = false;
 
-		With1.BehaviorOptions.PostBackOnRowDblClick = false;
-		With1.BehaviorOptions.PostBackOnKeyPress = false;
-		With1.BehaviorOptions.PostBackOnFocusedChanged = false;
+		IsAkisGrid.BehaviorOptions.PostBackOnRowDblClick = false;
+		IsAkisGrid.BehaviorOptions.PostBackOnKeyPress = false;
+		IsAkisGrid.BehaviorOptions.PostBackOnFocusedChanged = false;
 
-		With1.TitleText = "Onay Bekleyen İş Akış Kayıtları";
+		IsAkisGrid.TitleText = "Onay Bekleyen İş Akış Kayıtları";
 	}
 
 	protected override void OnInit(System.EventArgs e)
@@ -277,7 +277,7 @@ public partial class TfrmWorkFlow : TNetBaseForm
   public TfrmWorkFlow()
 	{
 	}
-  private static string IslemAdi(string /* System.AnsiString; System.AnsiString */ OpCode)
+  private static string IslemAdi(string OpCode)
   {
     string Result = null;
     if (System.String.CompareOrdinal(OpCode, "I") == 0)
@@ -294,7 +294,7 @@ public partial class TfrmWorkFlow : TNetBaseForm
     }
     return Result;
   }
-  private static string ModulAdiGetir([System.Runtime.InteropServices.In] TfrmWorkFlow Self, [System.Runtime.InteropServices.In] ref f e, short /* Integer */  MdlNo)
+  private static string ModulAdiGetir([System.Runtime.InteropServices.In] TfrmWorkFlow Self, [System.Runtime.InteropServices.In] ref TabloDoldurma e, short MdlNo)
   {
     string Result = "";
     e.MdlPrgRS.Ac("SELECT * FROM MODUL WHERE MODUL_NO = " + Borland.Vcl.Units.SysUtils.IntToStr(MdlNo));
@@ -305,7 +305,7 @@ public partial class TfrmWorkFlow : TNetBaseForm
     }
     return Result;
   }
-  private static string ProgramAdiGetir([System.Runtime.InteropServices.In] TfrmWorkFlow Self, [System.Runtime.InteropServices.In] ref f e, short /* Integer */  MdlNo, short /* Integer */  PrgNo)
+  private static string ProgramAdiGetir([System.Runtime.InteropServices.In] TfrmWorkFlow Self, [System.Runtime.InteropServices.In] ref TabloDoldurma e, short MdlNo, short PrgNo)
   {
     string Result = "";
     e.MdlPrgRS.Ac(" SELECT * FROM PROGRAM WHERE MODUL_NO = " + Borland.Vcl.Units.SysUtils.IntToStr(MdlNo) + " AND PROGRAM_NO = " + Borland.Vcl.Units.SysUtils.IntToStr(PrgNo));
@@ -316,7 +316,7 @@ public partial class TfrmWorkFlow : TNetBaseForm
     }
     return Result;
   }
-  private static void SahaEkle([System.Runtime.InteropServices.In] ref f e, string /* System.AnsiString; System.AnsiString */  SahaAdi, [System.Runtime.InteropServices.Optional] [System.Runtime.InteropServices.DefaultParameterValue(false)] bool Calculated)
+  private static void SahaEkle([System.Runtime.InteropServices.In] ref TabloDoldurma e, string SahaAdi, [System.Runtime.InteropServices.Optional] [System.Runtime.InteropServices.DefaultParameterValue(false)] bool Calculated)
   {
     if (!Calculated)
     {
@@ -328,7 +328,7 @@ public partial class TfrmWorkFlow : TNetBaseForm
     }
     e.FieldIndex = checked((short) (e.FieldIndex + 1));
   }
-  private static void KolonAyarla([System.Runtime.InteropServices.In] TfrmWorkFlow Self, [System.Runtime.InteropServices.In] ref d e)
+  private static void KolonAyarla([System.Runtime.InteropServices.In] TfrmWorkFlow Self, [System.Runtime.InteropServices.In] ref KolonAyari e)
   {
     if (e.I == Self.colForm)
     {
@@ -351,7 +351,7 @@ public partial class TfrmWorkFlow : TNetBaseForm
       e.Kolon.Width = System.Web.UI.WebControls.Unit.Pixel(250);
     }
   }
-  private static NetOpenX.TIsAkisDBOpType DbOpTypeCevir(string /* System.AnsiString; System.AnsiString */  DbOpType)
+  private static NetOpenX.TIsAkisDBOpType DbOpTypeCevir(string DbOpType)
   {
     NetOpenX.TIsAkisDBOpType Result = NetOpenX.TIsAkisDBOpType.iddInsert;
     if (System.String.CompareOrdinal(DbOpType, "I") == 0)
@@ -368,29 +368,26 @@ public partial class TfrmWorkFlow : TNetBaseForm
     }
     return Result;
   }
-  private static string SilinebilirTabloBul([System.Runtime.InteropServices.In] ref c e)
+  private static string SilinebilirTabloBul([System.Runtime.InteropServices.In] ref OnayIslemi e)
   {
     int I;
     string Result = "";
     for (I = 1; I <= 2; I++)
     {
-      int J = I;
-      string[] DeletableTables = NetWorkFlowForm.Units.NetWorkFlowForm.DeletableTables;
-      if (System.String.CompareOrdinal(DeletableTables[J - 1], TfrmWorkFlow.ModulProgramKodu(ref e)) == 0)
+      if (System.String.CompareOrdinal(NetWorkFlowForm.Units.NetWorkFlowForm.DeletableTables[I - 1], TfrmWorkFlow.ModulProgramKodu(ref e)) == 0)
       {
-        string[] DeletableTables1 = NetWorkFlowForm.Units.NetWorkFlowForm.DeletableTables;
-        Result = DeletableTables1[J - 1];
+        Result = NetWorkFlowForm.Units.NetWorkFlowForm.DeletableTables[I - 1];
         break;
       }
     }
     return Result;
   }
-  private static string ModulProgramKodu([System.Runtime.InteropServices.In] ref c e)
+  private static string ModulProgramKodu([System.Runtime.InteropServices.In] ref OnayIslemi e)
   {
     string Result = Borland.Vcl.Units.SysUtils.IntToStr(e.FWFTObj.ModulNo) + Borland.Vcl.Units.SysUtils.IntToStr(e.FWFTObj.ProgramNo);
     return Result;
   }
-  private static void IsAkisindanSil([System.Runtime.InteropServices.In] TfrmWorkFlow Self, [System.Runtime.InteropServices.In] ref c e)
+  private static void IsAkisindanSil([System.Runtime.InteropServices.In] TfrmWorkFlow Self, [System.Runtime.InteropServices.In] ref OnayIslemi e)
   {
 		e.WFTable = SilinebilirTabloBul(ref e);
 		if (System.String.CompareOrdinal(e.WFTable, "") > 0)
@@ -407,7 +404,7 @@ public partial class TfrmWorkFlow : TNetBaseForm
 			}
 		}
 	}
-  private static void SiparisSil([System.Runtime.InteropServices.In] TfrmWorkFlow Self, [System.Runtime.InteropServices.In] ref c e)
+  private static void SiparisSil([System.Runtime.InteropServices.In] TfrmWorkFlow Self, [System.Runtime.InteropServices.In] ref OnayIslemi e)
   {
 		e.RS.Ac("SELECT * FROM SIPAMAS WHERE ONAYNUM = " + Borland.Vcl.Units.SysUtils.IntToStr(e.FWFTObj.ONAYNUMARASI));
 		e.RS.IlkK();

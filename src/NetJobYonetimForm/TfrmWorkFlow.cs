@@ -5,7 +5,7 @@ using System.Data;
 using NetOpenX;
 
 /// <summary>A grid column being set up: the column and its index.</summary>
-internal struct d
+internal struct KolonAyari
 {
   public DevExpress.Web.ASPxGrid.BoundColumn Kolon;
   public short I;
@@ -13,7 +13,7 @@ internal struct d
 
 /// <summary>The table of records being filled: the records, a recordset for module and program names,
 /// the row and its next field.</summary>
-internal struct f
+internal struct TabloDoldurma
 {
   public NetRS RS;
   public NetRS MdlPrgRS;
@@ -23,7 +23,7 @@ internal struct f
 
 /// <summary>A record being approved or rejected: the ERP's workflow object, the deletable table its
 /// module and program name, and a recordset.</summary>
-internal struct c
+internal struct OnayIslemi
 {
   public IsAkis FWFTObj;
   public string WFTable;
@@ -39,7 +39,7 @@ public partial class TfrmWorkFlow
   /// </summary>
   private DataTable FillDataTable(string SQL)
   {
-    f e = default(f);
+    TabloDoldurma e = default(TabloDoldurma);
     DataTable DT = new DataTable();
     foreach (string Kolon in new string[] { "No", "Modül", "Program", "İşlem", "İlk Açıklama", "Durum", "Açıklama", "Yol", "Kaydet" })
       DT.Columns.Add(Kolon);
@@ -73,7 +73,7 @@ public partial class TfrmWorkFlow
   /// </summary>
   private void WorkFlowProcess()
   {
-    c e = default(c);
+    OnayIslemi e = default(OnayIslemi);
     e.RS = Krnl.yeniNetRS(Srkt);
     e.FWFTObj = Krnl.yeniIsAkis(Srkt);
     e.FWFTObj.Oku(Borland.Vcl.Units.SysUtils.StrToInt(Request["OnayNo"]));
