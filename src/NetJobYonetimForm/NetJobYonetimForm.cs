@@ -479,7 +479,7 @@ public partial class TfrmSatAcik : TNetBaseForm
 		if (!IsPostBack) {
 			NetOpenX.FatKalem K = (Session["Siparis"] as NetOpenX.Fatura).get_Kalem(Borland.Vcl.Units.SysUtils.StrToInt(Request["Sira"]));
 
-			hb(this);
+			EtiketleriAyarla(this);
 			
 			Ack1.Text = K.get_SatirBaziAcik(1);
 			Ack2.Text = K.get_SatirBaziAcik(2);
@@ -511,7 +511,7 @@ public partial class TfrmSatAcik : TNetBaseForm
   /// <summary>
   /// Captions the ten notes with the parameters SATIRACK1..SATIRACK10; a note without one is hidden.
   /// </summary>
-  private static void hb([System.Runtime.InteropServices.In] TfrmSatAcik Self)
+  private static void EtiketleriAyarla([System.Runtime.InteropServices.In] TfrmSatAcik Self)
   {
     System.Web.UI.WebControls.Label[] Etiketler = { Self.lbl1, Self.lbl2, Self.lbl3, Self.lbl4, Self.lbl5, Self.lbl6, Self.lbl7, Self.lbl8, Self.lbl9, Self.lbl10 };
     for (int I = 1; I <= 10; I++)
@@ -519,7 +519,7 @@ public partial class TfrmSatAcik : TNetBaseForm
       AciklamaAyarla(Self, Etiketler[I - 1], System.Convert.ToString((Self.Application["DalraRoParams"] as Hashtable)["SATIRACK" + I]), I);
     }
   }
-  private static void AciklamaAyarla([System.Runtime.InteropServices.In] TfrmSatAcik Self, System.Web.UI.WebControls.Label Lbl, string /* System.AnsiString; System.AnsiString */  Ack, int Ind)
+  private static void AciklamaAyarla([System.Runtime.InteropServices.In] TfrmSatAcik Self, System.Web.UI.WebControls.Label Lbl, string Ack, int Ind)
   {
     Self.NetTable.Rows[checked(Ind - 1)].Cells[0].Width = "100";
     if (System.String.CompareOrdinal(Ack, "") > 0)
