@@ -88,14 +88,13 @@ namespace untPortalGosterVeKaydet
             NetsisCOMLibrary.ScriptControl ScriptControl = xqCore.NetLibScript();
             try
             {
-                TPortalManager FPortalManager = this.FPortalManager;
                 TPortletInfoObj PortletInfoObj = FPortalManager.PortletList.get_Objects(SysUtils.StrToInt(this.Request["PortletID"])) as TPortletInfoObj;
                 Netsis.Portal.IPortlet PortletObj = PortletInfoObj.PortletObj;
                 if (PortletInfoObj.P_Tipi == "G")
                 {
                     this.Response.ClearContent();
                     this.Response.ContentType = "image/bmp";
-                    this.Response.BinaryWrite(((NetOpenX.ISirket)this.Srkt).PortletCiz(PortletInfoObj.PortletGrafikData.P_GrafikText, GetGrafikData(PortletInfoObj, TmpQ, ScriptControl)) as byte[]);
+                    this.Response.BinaryWrite(this.Srkt.PortletCiz(PortletInfoObj.PortletGrafikData.P_GrafikText, GetGrafikData(PortletInfoObj, TmpQ, ScriptControl)) as byte[]);
                 }
                 else
                 {
@@ -144,15 +143,13 @@ namespace untPortalGosterVeKaydet
 		
 		private static double GetGrafikData(TPortletInfoObj PortletInfoObj, CommonQuery.NetQuery TmpQ, NetsisCOMLibrary.ScriptControl ScriptControl)
 		{
-            CommonQuery.NetStrings SQLLines;
             int DataType;
             double Result = 0;
             switch (PortletInfoObj.PortletGrafikData.P_DataTipi)
             {
                 case 0:
                     //'SQL sorgusu calistirilir
-                    SQLLines = TmpQ.SQL;
-                    SQLLines.Text = PortletInfoObj.PortletGrafikData.P_DataSQLVBS;
+                    TmpQ.SQL.Text = PortletInfoObj.PortletGrafikData.P_DataSQLVBS;
                     TmpQ.Open();
                     //'Gelen veri sorgunun sonucundan elde ediliyor
                 if (TmpQ.Found)
