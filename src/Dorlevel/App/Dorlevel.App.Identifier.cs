@@ -14,10 +14,7 @@ namespace Dorlevel.App
   {
     public object GetObject()
     {
-      Assembly asm;
-      asm = System.Reflection.Assembly.GetExecutingAssembly();
-
-      return asm;
+      return System.Reflection.Assembly.GetExecutingAssembly();
     }
 
     public TNetAppIdentifier()
