@@ -71,7 +71,7 @@ namespace NetCrmSkyList
 			
 			if (this.Menu.Visible)
 			{
-				if (DalraRoLib.Units.DalraRoLib.FormKontrol(this.Application["Users"] as System.Collections.Hashtable, this.Session.SessionID, NetWebStruc.KullaniciAdi) && (((NetOpenX.ISirket)(this.Session["KulSirket"] as NetOpenX.Sirket)).HakKontrol(((int)(DalraRoLib.Units.DalraRoLib.DALRARO_MODULNO)), 18, ((NetOpenX.TNXHakTipi)(NetOpenX.TNXHakTipi.haKararli)))))
+				if (DalraRoLib.Units.DalraRoLib.FormKontrol(this.Application["Users"] as System.Collections.Hashtable, this.Session.SessionID, NetWebStruc.KullaniciAdi) && (this.Session["KulSirket"] as NetOpenX.Sirket).HakKontrol(DalraRoLib.Units.DalraRoLib.DALRARO_MODULNO, 18, NetOpenX.TNXHakTipi.haKararli))
 				{
 					this.WorkAreaCell.Controls.Add(this.FindControl("NetForm"));
 					InternetLib.Units.InternetLib.createTable(ref this.tblSkyListOnSorgu, 100, 0, System.Web.UI.WebControls.HorizontalAlign.Center, 1, 1);

@@ -56,10 +56,10 @@ namespace NetSkyKayit
             this.Load += new System.EventHandler(this.Page_Load);
 
         }
-        #region web-deðiþken
+        #region web-değişken
         internal global::NetOpenX.CRMCustomFields crmek;
         internal global::System.Web.UI.WebControls.Table SkyTable;
-        #endregion web-deðiþken
+        #endregion web-değişken
 
         #region web-event-metodu 
         private void btnKaydet_Click(object sender, System.EventArgs e)
@@ -106,7 +106,7 @@ namespace NetSkyKayit
                 } while (i != Son);
             }
             crm.kayitYeni();
-            DalraRoLib.Units.DalraRoLib.showNetMesaj((System.Web.UI.Page)this, "Şikayetiniz " + crm.Sikayet_Kodu + " kodu ile kaydedilmiştir!..");
+            DalraRoLib.Units.DalraRoLib.showNetMesaj(this, "Şikayetiniz " + crm.Sikayet_Kodu + " kodu ile kaydedilmiştir!..");
             string strScript = "<SCRIPT>" + "window.location.href=" + DalraRoLib.Units.DalraRoLib.Trnk("../Portal/untPortalMain.aspx") + ";" + "</SCRIPT>";
             this.Page.RegisterClientScriptBlock("Redirect", strScript);
         }
@@ -117,12 +117,12 @@ namespace NetSkyKayit
         {
             drawSkyTable();
         }
-        #endregion satandrt-metodu
+        #endregion standart-methodu
 
         protected override void OnInit(System.EventArgs e)
         {
             base.OnInit(e);
-            if ((Menu.Visible == true) && DalraRoLib.Units.DalraRoLib.FormKontrol(Application["Users"] as Hashtable, Session.SessionID, NetWebStruc.KullaniciAdi) && (Session["KulSirket"] as global::NetOpenX.Sirket).HakKontrol((int)DalraRoLib.Units.DalraRoLib.DALRARO_MODULNO, 17, TNXHakTipi.haNormal))
+            if ((Menu.Visible == true) && DalraRoLib.Units.DalraRoLib.FormKontrol(Application["Users"] as Hashtable, Session.SessionID, NetWebStruc.KullaniciAdi) && (Session["KulSirket"] as global::NetOpenX.Sirket).HakKontrol(DalraRoLib.Units.DalraRoLib.DALRARO_MODULNO, 17, TNXHakTipi.haNormal))
             {
                 InitializeComponent();
                 WorkAreaCell.Controls.Add(FindControl("NetForm"));

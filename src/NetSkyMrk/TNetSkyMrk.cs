@@ -123,11 +123,11 @@ namespace NetSkyMrk
 				chartValues.Add("Günü Geçmemiş A.Ş", this.rsReport.FieldByName("GunuGecmemisASkySay").AsFloat);
 				chartValues.Add("Toplam Şikayet", this.rsReport.FieldByName("TopSkySay").AsFloat);
 				
-				this.lblSkyGunGecmemisAS.Text = Borland.Vcl.Units.SysUtils.IntToStr((int) this.rsReport.FieldByName("GunuGecmemisASkySay").AsInteger);
-				this.lblSkyGunGecmisAS.Text = Borland.Vcl.Units.SysUtils.IntToStr((int) this.rsReport.FieldByName("GunuGecmisASkySay").AsInteger);
-				this.lblSkyToplamS.Text = Borland.Vcl.Units.SysUtils.IntToStr((int) this.rsReport.FieldByName("TopSkySay").AsInteger);
-				this.lblSkyToplamAS.Text = Borland.Vcl.Units.SysUtils.IntToStr((int) this.rsReport.FieldByName("TopASkySay").AsInteger);
-				this.lblSkyToplamKS.Text = Borland.Vcl.Units.SysUtils.IntToStr((int) this.rsReport.FieldByName("TopKSkySay").AsInteger);
+				this.lblSkyGunGecmemisAS.Text = Borland.Vcl.Units.SysUtils.IntToStr(this.rsReport.FieldByName("GunuGecmemisASkySay").AsInteger);
+				this.lblSkyGunGecmisAS.Text = Borland.Vcl.Units.SysUtils.IntToStr(this.rsReport.FieldByName("GunuGecmisASkySay").AsInteger);
+				this.lblSkyToplamS.Text = Borland.Vcl.Units.SysUtils.IntToStr(this.rsReport.FieldByName("TopSkySay").AsInteger);
+				this.lblSkyToplamAS.Text = Borland.Vcl.Units.SysUtils.IntToStr(this.rsReport.FieldByName("TopASkySay").AsInteger);
+				this.lblSkyToplamKS.Text = Borland.Vcl.Units.SysUtils.IntToStr(this.rsReport.FieldByName("TopKSkySay").AsInteger);
 				this.rsReport.SonrakiK();
 			}
 			
