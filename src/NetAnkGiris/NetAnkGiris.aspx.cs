@@ -53,7 +53,7 @@ namespace NetAnkGiris
             GridDuzenle();
             drawAnkTable();
         }
-        #endregion satandrt-metodu
+        #endregion standart-methodu
         private void GridDuzenle()
         {
             KolonBilgi Bilgi = default(KolonBilgi);
@@ -114,9 +114,8 @@ namespace NetAnkGiris
         private DataTable FillDataTable(string SQL)
         {
             SatirBilgi DataTableRow = default(SatirBilgi);
-            global::NetOpenX.NetRS Select = Krnl.yeniNetRS(Srkt);
+            global::NetOpenX.NetRS Kayit = Krnl.yeniNetRS(Srkt);
             DataTable DataTable;
-            var Kayit = Select;
             DataTable = new DataTable();
             DataTable.Columns.Add("Anket Kodu", Type.GetType("System.String"));
             DataTable.Columns.Add("Grup Kodu", Type.GetType("System.String"));
@@ -126,10 +125,7 @@ namespace NetAnkGiris
             {
                 DataTableRow.DR = DataTable.NewRow();
                 DataTableRow.FieldIndex = 0;              
-                string add = "";
-                add = "<a href=\"NetAnkKayit.aspx?Kod=" + Kayit.FieldByName("ANKETKODU").AsString + "\">" + Kayit.FieldByName("ANKETKODU").AsString + "</a>";
-
-                DataTableRow.DR[DataTableRow.FieldIndex] = add;
+                DataTableRow.DR[DataTableRow.FieldIndex] = "<a href=\"NetAnkKayit.aspx?Kod=" + Kayit.FieldByName("ANKETKODU").AsString + "\">" + Kayit.FieldByName("ANKETKODU").AsString + "</a>";
                 DataTableRow.FieldIndex = checked((Int16)(DataTableRow.FieldIndex + 1));
 
                 DataTableRow.DR[DataTableRow.FieldIndex] = Kayit.FieldByName("GRUPKODU").AsString;
@@ -169,7 +165,7 @@ namespace NetAnkGiris
         protected override void OnInit(System.EventArgs e)
         {
             base.OnInit(e);
-            if ((Menu.Visible == true) && DalraRoLib.Units.DalraRoLib.FormKontrol(Application["Users"] as Hashtable, Session.SessionID, NetWebStruc.KullaniciAdi) && (Session["KulSirket"] as global::NetOpenX.Sirket).HakKontrol((int)DalraRoLib.Units.DalraRoLib.DALRARO_MODULNO, 19, TNXHakTipi.haNormal))
+            if ((Menu.Visible == true) && DalraRoLib.Units.DalraRoLib.FormKontrol(Application["Users"] as Hashtable, Session.SessionID, NetWebStruc.KullaniciAdi) && (Session["KulSirket"] as global::NetOpenX.Sirket).HakKontrol(DalraRoLib.Units.DalraRoLib.DALRARO_MODULNO, 19, TNXHakTipi.haNormal))
             {
                 InitializeComponent();
                 WorkAreaCell.Controls.Add(FindControl("NetForm"));
@@ -189,7 +185,7 @@ namespace NetAnkGiris
             public DataRow DR;
             public Int16 FieldIndex;
         }
-        #region yazýlimsal metod
+        #region yazılımsal metod
         private static void SahaEkle([In()] ref SatirBilgi e, string SahaAdi)
         {
             e.DR[(int)e.FieldIndex] = SahaAdi;
@@ -218,6 +214,6 @@ namespace NetAnkGiris
                 e.Kolon.Width = global::System.Web.UI.WebControls.Unit.Pixel(250);
             }
         }
-        #endregion yazýlýmsal metod
+        #endregion yazılımsal metod
     }
 }

@@ -29,14 +29,14 @@ namespace NetAnkKayit
         protected System.Web.UI.HtmlControls.HtmlForm NetForm;
 
 
-        #region web-deðiþken
+        #region web-değişken
 
         internal global::System.Web.UI.WebControls.Table AnkTable;
         internal global::NetOpenX.CrmAnketCevapSabit crm;
         internal global::NetOpenX.CRMAnketCevaplar crmcevap;
 
 
-        #endregion web-deðiþken
+        #endregion web-değişken
 
 
         /// <summary>
@@ -84,7 +84,7 @@ namespace NetAnkKayit
             }
             crm.TransactSupport = true;
             crm.kayitYeni();
-            DalraRoLib.Units.DalraRoLib.showNetMesaj((System.Web.UI.Page)this, "Anketiniz  başarı ile kaydedilmiştir!..");
+            DalraRoLib.Units.DalraRoLib.showNetMesaj(this, "Anketiniz  başarı ile kaydedilmiştir!..");
             string strScript = "<SCRIPT>" + "window.location.href=" + DalraRoLib.Units.DalraRoLib.Trnk("../Portal/untPortalMain.aspx") + ";" + "</SCRIPT>";
             this.Page.RegisterClientScriptBlock("Redirect", strScript);
         }
@@ -95,11 +95,11 @@ namespace NetAnkKayit
         {
             DrawAnkTable();
         }
-        #endregion satandrt-metodu
+        #endregion standart-methodu
         protected override void OnInit(System.EventArgs e)
         {
             base.OnInit(e);
-            if ((Menu.Visible == true) && DalraRoLib.Units.DalraRoLib.FormKontrol(Application["Users"] as Hashtable, Session.SessionID, NetWebStruc.KullaniciAdi) && (Session["KulSirket"] as global::NetOpenX.Sirket).HakKontrol((int)DalraRoLib.Units.DalraRoLib.DALRARO_MODULNO, 19, TNXHakTipi.haNormal))
+            if ((Menu.Visible == true) && DalraRoLib.Units.DalraRoLib.FormKontrol(Application["Users"] as Hashtable, Session.SessionID, NetWebStruc.KullaniciAdi) && (Session["KulSirket"] as global::NetOpenX.Sirket).HakKontrol(DalraRoLib.Units.DalraRoLib.DALRARO_MODULNO, 19, TNXHakTipi.haNormal))
             {
                 InitializeComponent();
                 WorkAreaCell.Controls.Add(FindControl("NetForm"));
@@ -140,7 +140,7 @@ namespace NetAnkKayit
             }
             else
             {
-                DalraRoLib.Units.DalraRoLib.showNetMesaj((System.Web.UI.Page)this, "Bu Ankete Daha Önce Katılmışsınız!..");
+                DalraRoLib.Units.DalraRoLib.showNetMesaj(this, "Bu Ankete Daha Önce Katılmışsınız!..");
                 string strScript = "<SCRIPT>" + "window.location.href=" + DalraRoLib.Units.DalraRoLib.Trnk("../NetCrm/NetAnkGiris.aspx") + ";" + "</SCRIPT>";
                 this.Page.RegisterClientScriptBlock("Redirect", strScript);
             }
