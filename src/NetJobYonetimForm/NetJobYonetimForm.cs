@@ -42,7 +42,7 @@ public class TNetJobYonetim : TNetBaseForm
 	{
 		NetRS RS = default(NetRS);
 		string SQLStr = null;
-		bool JobVar = false;
+		bool JobYok = false;
 		string OnLoadScript = "";
 
 		SQLStr = "SELECT * FROM NETSIS.";
@@ -52,7 +52,7 @@ public class TNetJobYonetim : TNetBaseForm
 		SQLStr = SQLStr + "NETSISJOB" + " WHERE ((OBJECTTYPE=" + "6" + ") OR (OBJECTTYPE=" + "7" + ")) AND (" + "(" + "GECBASTAR IS NULL" + ") OR (" + "GECBASTAR" + " <=" + DalraRoLib.Units.DalraRoLib.dbToday() + ")) AND (" + "(" + "GECBITTAR IS NULL" + ") OR (" + "GECBITTAR" + " >=" + DalraRoLib.Units.DalraRoLib.dbToday() + ")) ORDER BY " + "PERIODTYPE" + " DESC";
 
 		RS = null;
-		JobVar = true;
+		JobYok = true;
 		OnLoadScript = "";
 
 		try
@@ -61,12 +61,11 @@ public class TNetJobYonetim : TNetBaseForm
 			RS.ReportQuery = true;
 			RS.OpenByUniDirectional(SQLStr);
 			while (!RS.EOF) {
-				// Kullanýcýnýn yetkisi var mý diye bakýlýyor
-				DalraRoLib.TNetWebStructure STRUC = NetWebStruc;
+				// Kullanıcının yetkisi var mı diye bakılıyor
 				NetRS CommonRS = Krnl.yeniNetRS(Srkt);
-				if (DalraRoLib.Units.DalraRoLib.HakKontrol(STRUC, CommonRS, checked((short) (((int) RS.FieldByName("KISITTIP").AsInteger))), RS.FieldByName("KISITSQL").AsString)) {
+				if (DalraRoLib.Units.DalraRoLib.HakKontrol(NetWebStruc, CommonRS, checked((short) RS.FieldByName("KISITTIP").AsInteger), RS.FieldByName("KISITSQL").AsString)) {
 					
-					JobVar = false;
+					JobYok = false;
 
 					JobForm = new HtmlGenericControl();
 
@@ -98,7 +97,7 @@ public class TNetJobYonetim : TNetBaseForm
 							break;
 						
 						case 1:
-							OnLoadScript = OnLoadScript + "Goster(" + DalraRoLib.Units.DalraRoLib.Trnk(JobForm.Attributes["ID"]) + "," + Convert.ToString(checked(((int) RS.FieldByName("PERIOD").AsInteger) * 60000)) + ");";
+							OnLoadScript = OnLoadScript + "Goster(" + DalraRoLib.Units.DalraRoLib.Trnk(JobForm.Attributes["ID"]) + "," + Convert.ToString(checked(RS.FieldByName("PERIOD").AsInteger * 60000)) + ");";
 							break;
 					}
 
@@ -109,12 +108,12 @@ public class TNetJobYonetim : TNetBaseForm
 					JobShowLink.Attributes.Add("href", "javascript:MesajiGoster(\"" + JobShowLink.Attributes["ID"] + "\", \"" + JobFrame.Attributes["Name"] + "\");");
 					JobShowLink.InnerText = "Kapat";				
 													
-					// Kullanýcýnýn UF si gözükecek
+					// Kullanıcının UF si gözükecek
 
 					string UFStr = "<table>" + 
 						"<tr valign=\"middle\">" +
 						"<td>" +
-						"<img src=\"" + DalraRoLib.Units.DalraRoLib.RESIM_DIZIN + DalraRoLib.Units.DalraRoLib.NETJOB_IMAGES[(short) (((int) RS.FieldByName("SHOWINGTYPE").AsInteger))] +
+						"<img src=\"" + DalraRoLib.Units.DalraRoLib.RESIM_DIZIN + DalraRoLib.Units.DalraRoLib.NETJOB_IMAGES[(short) RS.FieldByName("SHOWINGTYPE").AsInteger] +
 						"\" align=middle border=0>" +
 						"</td>";
 					UFStr = UFStr + "<td>" + 
@@ -136,7 +135,7 @@ public class TNetJobYonetim : TNetBaseForm
 
 			RS.Kapat();
 
-			if (JobVar) {
+			if (JobYok) {
 				string st = "<script language=javascript>parent.MainFrameset.cols=" + "\"" + "*" + ", " + "0" + ", " + "0" + "\"" + ";</script>";
 				this.Page.RegisterStartupScript("KayitYokScript", st);
 				return;
@@ -159,7 +158,7 @@ public class TNetJobYonetim : TNetBaseForm
   public TNetJobYonetim()
 	{
 	}
-  private static System.Web.UI.WebControls.Literal CreateHiddenInput(string /* System.AnsiString; System.AnsiString */  Id, string Value)
+  private static System.Web.UI.WebControls.Literal CreateHiddenInput(string Id, string Value)
   {
     Value = Borland.Vcl.Units.SysUtils.StringReplace(Value, "\"", "&quot;", TReplaceFlags.rfReplaceAll);
     Literal Result = InternetLib.Units.InternetLib.createHTMLElement("<input type=\"hidden\" id=\"" + Id + "\" name=\"" + Id + "\" value=\"" + Value + "\" />");
@@ -202,32 +201,32 @@ public partial class TfrmWorkFlow : TNetBaseForm
 	}
 	private void GridDuzenle()
 	{
-		d KolonBilgi = default(d);
+		KolonAyari KolonBilgi = default(KolonAyari);
 
-		var With1 = xgWorkFlow;
+		var IsAkisGrid = xgWorkFlow;
 		DevExpress.Web.ASPxGrid.AppearanceOptions Options = xgWorkFlow.AppearanceOptions;
-		With1.Columns.Clear();
+		IsAkisGrid.Columns.Clear();
 
 		Options.ShowTitle = true;
 		Options.ShowGroupPanel = false;
 		Options.ShowNavigator = false;
 		Options.ShowStatusBar = false;
-		With1.ReadOnly = true;
-    With1.ClientSideMode = false;
+		IsAkisGrid.ReadOnly = true;
+    IsAkisGrid.ClientSideMode = false;
     if ((Application["DalraRoParams"] as System.Collections.Hashtable)[(object) "TEMELICERIK"] != null && System.String.CompareOrdinal((Application["DalraRoParams"] as System.Collections.Hashtable)[(object) "TEMELICERIK"].ToString(), "1") != 0)
-      With1.LookAndFeel.Kind = DevExpress.Web.ASPxDataControls.LookAndFeelKind.HighContrast;
+      IsAkisGrid.LookAndFeel.Kind = DevExpress.Web.ASPxDataControls.LookAndFeelKind.HighContrast;
 
-		With1.ClearSelection();
-		With1.SelectedBackColor = Color.Transparent;
-		With1.SelectedForeColor = Color.Black;
+		IsAkisGrid.ClearSelection();
+		IsAkisGrid.SelectedBackColor = Color.Transparent;
+		IsAkisGrid.SelectedForeColor = Color.Black;
 
 		DataTable DT = FillDataTable(untWFLib.Units.untWFLib.WFSQL((Session["WebStruc"] as DalraRoLib.TNetWebStructure).KullaniciNo, false));
 
-		((DevExpress.Web.ASPxDataControls.ASPxWebDataControl) With1).DataSource = DT;
+		IsAkisGrid.DataSource = DT;
 
-		for (int N0 = 0; N0 <= DT.Columns.Count - 1; N0++)
+		for (int KolonNo = 0; KolonNo <= DT.Columns.Count - 1; KolonNo++)
 		{
-			KolonBilgi.I = checked((short) N0);
+			KolonBilgi.I = checked((short) KolonNo);
 			KolonBilgi.Kolon = new DevExpress.Web.ASPxGrid.BoundColumn();
 			KolonBilgi.Kolon.DataField = DT.Columns[KolonBilgi.I].ColumnName;
 			KolonBilgi.Kolon.EnableColumnSizing = false;
@@ -237,31 +236,31 @@ public partial class TfrmWorkFlow : TNetBaseForm
 			}
 			KolonAyarla(this, ref KolonBilgi);
 
-			With1.Columns.Add(KolonBilgi.Kolon);
+			IsAkisGrid.Columns.Add(KolonBilgi.Kolon);
 		}
 
-		With1.AddGroupColumn(With1.Columns[checked((int) this.colModulAdi)]);
-		With1.AddGroupColumn(With1.Columns[checked((int) this.colProgramAdi)]);
+		IsAkisGrid.AddGroupColumn(IsAkisGrid.Columns[this.colModulAdi]);
+		IsAkisGrid.AddGroupColumn(IsAkisGrid.Columns[this.colProgramAdi]);
 
-		With1.ExpandAllRows();
+		IsAkisGrid.ExpandAllRows();
 
-		With1.BehaviorOptions.ClientSideExpanding = true;
-		With1.BehaviorOptions.EnableFocusedRowClick = false;
-		With1.BehaviorOptions.EnableRowDblClick = false;
-		With1.BehaviorOptions.EnableHtmlTagsInValues = true;
-		With1.BehaviorOptions.EnableChildrenViewState = false;
-		With1.BehaviorOptions.EnableColumnMoving = false;
-		With1.BehaviorOptions.EnableHeaderClick = false;
-		With1.BehaviorOptions.EnableHeaderDragging = false;
-		With1.BehaviorOptions.EnableGrouping = false;
-		With1.BehaviorOptions.EnableGroupingButtons = false;
-		With1.BehaviorOptions.EnableSorting = false;
+		IsAkisGrid.BehaviorOptions.ClientSideExpanding = true;
+		IsAkisGrid.BehaviorOptions.EnableFocusedRowClick = false;
+		IsAkisGrid.BehaviorOptions.EnableRowDblClick = false;
+		IsAkisGrid.BehaviorOptions.EnableHtmlTagsInValues = true;
+		IsAkisGrid.BehaviorOptions.EnableChildrenViewState = false;
+		IsAkisGrid.BehaviorOptions.EnableColumnMoving = false;
+		IsAkisGrid.BehaviorOptions.EnableHeaderClick = false;
+		IsAkisGrid.BehaviorOptions.EnableHeaderDragging = false;
+		IsAkisGrid.BehaviorOptions.EnableGrouping = false;
+		IsAkisGrid.BehaviorOptions.EnableGroupingButtons = false;
+		IsAkisGrid.BehaviorOptions.EnableSorting = false;
 
-		With1.BehaviorOptions.PostBackOnRowDblClick = false;
-		With1.BehaviorOptions.PostBackOnKeyPress = false;
-		With1.BehaviorOptions.PostBackOnFocusedChanged = false;
+		IsAkisGrid.BehaviorOptions.PostBackOnRowDblClick = false;
+		IsAkisGrid.BehaviorOptions.PostBackOnKeyPress = false;
+		IsAkisGrid.BehaviorOptions.PostBackOnFocusedChanged = false;
 
-		With1.TitleText = "Onay Bekleyen İş Akış Kayıtları";
+		IsAkisGrid.TitleText = "Onay Bekleyen İş Akış Kayıtları";
 	}
 
 	protected override void OnInit(System.EventArgs e)
@@ -278,7 +277,7 @@ public partial class TfrmWorkFlow : TNetBaseForm
   public TfrmWorkFlow()
 	{
 	}
-  private static string IslemAdi(string /* System.AnsiString; System.AnsiString */ OpCode)
+  private static string IslemAdi(string OpCode)
   {
     string Result = null;
     if (System.String.CompareOrdinal(OpCode, "I") == 0)
@@ -295,7 +294,7 @@ public partial class TfrmWorkFlow : TNetBaseForm
     }
     return Result;
   }
-  private static string ModulAdiGetir([System.Runtime.InteropServices.In] TfrmWorkFlow Self, [System.Runtime.InteropServices.In] ref f e, short /* Integer */  MdlNo)
+  private static string ModulAdiGetir([System.Runtime.InteropServices.In] TfrmWorkFlow Self, [System.Runtime.InteropServices.In] ref TabloDoldurma e, short MdlNo)
   {
     string Result = "";
     e.MdlPrgRS.Ac("SELECT * FROM MODUL WHERE MODUL_NO = " + Borland.Vcl.Units.SysUtils.IntToStr(MdlNo));
@@ -306,7 +305,7 @@ public partial class TfrmWorkFlow : TNetBaseForm
     }
     return Result;
   }
-  private static string ProgramAdiGetir([System.Runtime.InteropServices.In] TfrmWorkFlow Self, [System.Runtime.InteropServices.In] ref f e, short /* Integer */  MdlNo, short /* Integer */  PrgNo)
+  private static string ProgramAdiGetir([System.Runtime.InteropServices.In] TfrmWorkFlow Self, [System.Runtime.InteropServices.In] ref TabloDoldurma e, short MdlNo, short PrgNo)
   {
     string Result = "";
     e.MdlPrgRS.Ac(" SELECT * FROM PROGRAM WHERE MODUL_NO = " + Borland.Vcl.Units.SysUtils.IntToStr(MdlNo) + " AND PROGRAM_NO = " + Borland.Vcl.Units.SysUtils.IntToStr(PrgNo));
@@ -317,7 +316,7 @@ public partial class TfrmWorkFlow : TNetBaseForm
     }
     return Result;
   }
-  private static void SahaEkle([System.Runtime.InteropServices.In] ref f e, string /* System.AnsiString; System.AnsiString */  SahaAdi, [System.Runtime.InteropServices.Optional] [System.Runtime.InteropServices.DefaultParameterValue(false)] bool Calculated)
+  private static void SahaEkle([System.Runtime.InteropServices.In] ref TabloDoldurma e, string SahaAdi, [System.Runtime.InteropServices.Optional] [System.Runtime.InteropServices.DefaultParameterValue(false)] bool Calculated)
   {
     if (!Calculated)
     {
@@ -329,7 +328,7 @@ public partial class TfrmWorkFlow : TNetBaseForm
     }
     e.FieldIndex = checked((short) (e.FieldIndex + 1));
   }
-  private static void KolonAyarla([System.Runtime.InteropServices.In] TfrmWorkFlow Self, [System.Runtime.InteropServices.In] ref d e)
+  private static void KolonAyarla([System.Runtime.InteropServices.In] TfrmWorkFlow Self, [System.Runtime.InteropServices.In] ref KolonAyari e)
   {
     if (e.I == Self.colForm)
     {
@@ -352,7 +351,7 @@ public partial class TfrmWorkFlow : TNetBaseForm
       e.Kolon.Width = System.Web.UI.WebControls.Unit.Pixel(250);
     }
   }
-  private static NetOpenX.TIsAkisDBOpType DbOpTypeCevir(string /* System.AnsiString; System.AnsiString */  DbOpType)
+  private static NetOpenX.TIsAkisDBOpType DbOpTypeCevir(string DbOpType)
   {
     NetOpenX.TIsAkisDBOpType Result = NetOpenX.TIsAkisDBOpType.iddInsert;
     if (System.String.CompareOrdinal(DbOpType, "I") == 0)
@@ -369,29 +368,26 @@ public partial class TfrmWorkFlow : TNetBaseForm
     }
     return Result;
   }
-  private static string SilinebilirTabloBul([System.Runtime.InteropServices.In] ref c e)
+  private static string SilinebilirTabloBul([System.Runtime.InteropServices.In] ref OnayIslemi e)
   {
     int I;
     string Result = "";
     for (I = 1; I <= 2; I++)
     {
-      int J = I;
-      string[] DeletableTables = NetWorkFlowForm.Units.NetWorkFlowForm.DeletableTables;
-      if (System.String.CompareOrdinal(DeletableTables[J - 1], TfrmWorkFlow.ModulProgramKodu(ref e)) == 0)
+      if (System.String.CompareOrdinal(NetWorkFlowForm.Units.NetWorkFlowForm.DeletableTables[I - 1], TfrmWorkFlow.ModulProgramKodu(ref e)) == 0)
       {
-        string[] DeletableTables1 = NetWorkFlowForm.Units.NetWorkFlowForm.DeletableTables;
-        Result = DeletableTables1[J - 1];
+        Result = NetWorkFlowForm.Units.NetWorkFlowForm.DeletableTables[I - 1];
         break;
       }
     }
     return Result;
   }
-  private static string ModulProgramKodu([System.Runtime.InteropServices.In] ref c e)
+  private static string ModulProgramKodu([System.Runtime.InteropServices.In] ref OnayIslemi e)
   {
     string Result = Borland.Vcl.Units.SysUtils.IntToStr(e.FWFTObj.ModulNo) + Borland.Vcl.Units.SysUtils.IntToStr(e.FWFTObj.ProgramNo);
     return Result;
   }
-  private static void IsAkisindanSil([System.Runtime.InteropServices.In] TfrmWorkFlow Self, [System.Runtime.InteropServices.In] ref c e)
+  private static void IsAkisindanSil([System.Runtime.InteropServices.In] TfrmWorkFlow Self, [System.Runtime.InteropServices.In] ref OnayIslemi e)
   {
 		e.WFTable = SilinebilirTabloBul(ref e);
 		if (System.String.CompareOrdinal(e.WFTable, "") > 0)
@@ -408,7 +404,7 @@ public partial class TfrmWorkFlow : TNetBaseForm
 			}
 		}
 	}
-  private static void SiparisSil([System.Runtime.InteropServices.In] TfrmWorkFlow Self, [System.Runtime.InteropServices.In] ref c e)
+  private static void SiparisSil([System.Runtime.InteropServices.In] TfrmWorkFlow Self, [System.Runtime.InteropServices.In] ref OnayIslemi e)
   {
 		e.RS.Ac("SELECT * FROM SIPAMAS WHERE ONAYNUM = " + Borland.Vcl.Units.SysUtils.IntToStr(e.FWFTObj.ONAYNUMARASI));
 		e.RS.IlkK();
@@ -483,7 +479,7 @@ public partial class TfrmSatAcik : TNetBaseForm
 		if (!IsPostBack) {
 			NetOpenX.FatKalem K = (Session["Siparis"] as NetOpenX.Fatura).get_Kalem(Borland.Vcl.Units.SysUtils.StrToInt(Request["Sira"]));
 
-			hb(this);
+			EtiketleriAyarla(this);
 			
 			Ack1.Text = K.get_SatirBaziAcik(1);
 			Ack2.Text = K.get_SatirBaziAcik(2);
@@ -515,7 +511,7 @@ public partial class TfrmSatAcik : TNetBaseForm
   /// <summary>
   /// Captions the ten notes with the parameters SATIRACK1..SATIRACK10; a note without one is hidden.
   /// </summary>
-  private static void hb([System.Runtime.InteropServices.In] TfrmSatAcik Self)
+  private static void EtiketleriAyarla([System.Runtime.InteropServices.In] TfrmSatAcik Self)
   {
     System.Web.UI.WebControls.Label[] Etiketler = { Self.lbl1, Self.lbl2, Self.lbl3, Self.lbl4, Self.lbl5, Self.lbl6, Self.lbl7, Self.lbl8, Self.lbl9, Self.lbl10 };
     for (int I = 1; I <= 10; I++)
@@ -523,7 +519,7 @@ public partial class TfrmSatAcik : TNetBaseForm
       AciklamaAyarla(Self, Etiketler[I - 1], System.Convert.ToString((Self.Application["DalraRoParams"] as Hashtable)["SATIRACK" + I]), I);
     }
   }
-  private static void AciklamaAyarla([System.Runtime.InteropServices.In] TfrmSatAcik Self, System.Web.UI.WebControls.Label Lbl, string /* System.AnsiString; System.AnsiString */  Ack, int Ind)
+  private static void AciklamaAyarla([System.Runtime.InteropServices.In] TfrmSatAcik Self, System.Web.UI.WebControls.Label Lbl, string Ack, int Ind)
   {
     Self.NetTable.Rows[checked(Ind - 1)].Cells[0].Width = "100";
     if (System.String.CompareOrdinal(Ack, "") > 0)
