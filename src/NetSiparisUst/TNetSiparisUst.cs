@@ -343,7 +343,7 @@ namespace NetSiparisUst
             NetOpenX.NetRS NR;
             int i;
             Netsis.Siparis.TNetSipKalem Kalem;
-            Netsis.Siparis.TNetSipSablon Objectmi;
+            Netsis.Siparis.TNetSipSablon SepetSablonu;
             int c;
             NR = null;
             try
@@ -354,19 +354,19 @@ namespace NetSiparisUst
                 NR.Ac("SELECT SABLON FROM ENETSEPET WHERE KULLANICI_NO=" + NetWebStruc.KullaniciNo.ToString());
                 if (!NR.EOF)
                 {
-                    Objectmi = DalraRoLib.Units.DalraRoLib.RetrieveObjectFromViewState(((NetOpenX.NetField)(NR.FieldByName("SABLON"))).AsString) as Netsis.Siparis.TNetSipSablon;
-                    if (Objectmi != null)
+                    SepetSablonu = DalraRoLib.Units.DalraRoLib.RetrieveObjectFromViewState(NR.FieldByName("SABLON").AsString) as Netsis.Siparis.TNetSipSablon;
+                    if (SepetSablonu != null)
                     {
-                        c = Objectmi.KalemSayisi;
+                        c = SepetSablonu.KalemSayisi;
                         for (i = 0; i < c; i++)
                         {
-                            Kalem = Objectmi.KalemAl(i);
-                            NetOpenX.FatKalem skalem = Siparis.kalemYeni(Kalem.StokKod);
-                            skalem.STra_GCMIK = 1;
+                            Kalem = SepetSablonu.KalemAl(i);
+                            NetOpenX.FatKalem SiparisKalemi = Siparis.kalemYeni(Kalem.StokKod);
+                            SiparisKalemi.STra_GCMIK = 1;
                             // The configuration code is copied only when flexible configuration is
                             // enabled.
                             if ((Application["SirketParams"] as NetOpenX.SirketParametreler).EsnekYapilandirma) {
-                                skalem.YapKod = Kalem.YapKod;
+                                SiparisKalemi.YapKod = Kalem.YapKod;
                             }
                         }
                         DalraRoLib.Units.DalraRoLib.FiyatHesapla(Session["Siparis"] as Fatura, Srkt, Application["SirketParams"] as NetOpenX.SirketParametreler);
@@ -397,17 +397,17 @@ namespace NetSiparisUst
                 // databases call it without one.
                 if (DalraRoLib.Units.DalraRoLib.VTTipi() == NetOpenX.TVTTipi.vtMSSQL)
                 {
-                    NR.Ac("SELECT DBO.CARISKBUL(" + DalraRoLib.Units.DalraRoLib.Trnk("E") + "," + DalraRoLib.Units.DalraRoLib.Trnk("TOP") + "," + DalraRoLib.Units.DalraRoLib.Trnk((Session["Siparis"] as Fatura).Ust().CariKod) + "," + DalraRoLib.Units.DalraRoLib.Trnk(((NetOpenX.Sirket)Srkt).DateToDBStr((DateTime)SysUtils.Date())) + "," + "NULL" + "," + "NULL" + ") RISK");
+                    NR.Ac("SELECT DBO.CARISKBUL(" + DalraRoLib.Units.DalraRoLib.Trnk("E") + "," + DalraRoLib.Units.DalraRoLib.Trnk("TOP") + "," + DalraRoLib.Units.DalraRoLib.Trnk((Session["Siparis"] as Fatura).Ust().CariKod) + "," + DalraRoLib.Units.DalraRoLib.Trnk(Srkt.DateToDBStr(SysUtils.Date())) + "," + "NULL" + "," + "NULL" + ") RISK");
                 }
                 else
                 {
-                    NR.Ac("SELECT CARISKBUL(" + DalraRoLib.Units.DalraRoLib.Trnk("E") + "," + DalraRoLib.Units.DalraRoLib.Trnk("TOP") + "," + DalraRoLib.Units.DalraRoLib.Trnk((Session["Siparis"] as Fatura).Ust().CariKod) + "," + DalraRoLib.Units.DalraRoLib.Trnk(((NetOpenX.Sirket)Srkt).DateToDBStr((DateTime)SysUtils.Date())) + "," + "NULL" + "," + "NULL" + ") RISK");
+                    NR.Ac("SELECT CARISKBUL(" + DalraRoLib.Units.DalraRoLib.Trnk("E") + "," + DalraRoLib.Units.DalraRoLib.Trnk("TOP") + "," + DalraRoLib.Units.DalraRoLib.Trnk((Session["Siparis"] as Fatura).Ust().CariKod) + "," + DalraRoLib.Units.DalraRoLib.Trnk(Srkt.DateToDBStr(SysUtils.Date())) + "," + "NULL" + "," + "NULL" + ") RISK");
                 }
                 if (!NR.EOF)
                 {
                     // The sign is flipped before display, so a returned -1500 is shown as 1500.
-                    result = ((NetOpenX.Sirket)Srkt).NetsisFloatToStr(
-                        -1.0 * ((NetOpenX.NetField)(NR.FieldByName("RISK"))).AsFloat,
+                    result = Srkt.NetsisFloatToStr(
+                        -1.0 * NR.FieldByName("RISK").AsFloat,
                         NetWebStruc.TutarOndalik,
                         NetOpenX.TNXNDSOndalikTipi._ntTutar);
                 }

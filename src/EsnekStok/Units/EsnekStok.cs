@@ -17,7 +17,7 @@ namespace EsnekStok.Units
 
 		static EsnekStok()
 		{
-			// System and ENetsisLib are initialized before this unit's own initialization.
+			// System and DalraRoLib are initialized before this unit's own initialization.
 			System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(Borland.Delphi.Units.System).TypeHandle);
 			System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(DalraRoLib.Units.DalraRoLib).TypeHandle);
 			EsnekStok.InitializeUnit();

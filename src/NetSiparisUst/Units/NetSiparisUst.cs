@@ -25,7 +25,7 @@ namespace NetSiparisUst.Units
 		static NetSiparisUst()
 		{
 			// Initializes every unit this form uses, in this order, before its own initialization.
-			// Units already started by an earlier entry, such as ENetsisLib through NetMainForm,
+			// Units already started by an earlier entry, such as DalraRoLib through NetMainForm,
 			// are not run again.
 			System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(Borland.Delphi.Units.System).TypeHandle);
 			System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(Borland.Vcl.Units.SysUtils).TypeHandle);
