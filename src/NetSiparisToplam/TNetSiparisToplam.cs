@@ -62,20 +62,20 @@ namespace NetSiparisToplam
 		{
 			// The original KosulluHesapla is captured first so the finally block can restore it on
 			// the session order whatever happens below.
-			bool TmpKosulluHSPLA = ((NetOpenX.IFatura) (Session["Siparis"] as NetOpenX.Fatura)).KosulluHesapla;
+			bool EskiKosulluHesapla = (Session["Siparis"] as NetOpenX.Fatura).KosulluHesapla;
 			try
 			{
 				// With EsnekYapilandirma on or BelsalorMi true, conditional calculation is turned
 				// off only for this save. The finally block turns it back on.
-				if (((NetOpenX.ISirketParametreler) (Application["SirketParams"] as NetOpenX.SirketParametreler)).EsnekYapilandirma || DalraRoLib.Units.DalraRoLib.BelsalorMi(Srkt))
+				if ((Application["SirketParams"] as NetOpenX.SirketParametreler).EsnekYapilandirma || DalraRoLib.Units.DalraRoLib.BelsalorMi(Srkt))
 				{
-					((NetOpenX.IFatura) (Session["Siparis"] as NetOpenX.Fatura)).KosulluHesapla = false;
+					(Session["Siparis"] as NetOpenX.Fatura).KosulluHesapla = false;
 				}
 				string Mesaj;
 				// The design script runs before kayitYeni, so it sees the order as it is before
 				// saving.
 				string Kod = GetScriptDizaynKodu();
-				((NetOpenX.IFatura) (Session["Siparis"] as NetOpenX.Fatura)).kayitYeni();
+				(Session["Siparis"] as NetOpenX.Fatura).kayitYeni();
 				SablonIslemleri();
 				// The cart is emptied only when the SEPETUYG parameter exists and its check
 				// against "E" gives 0.
@@ -83,14 +83,14 @@ namespace NetSiparisToplam
 				{
 					SepetIslemleri();
 				}
-				DalraRoLib.Units.DalraRoLib.showNetMesaj((System.Web.UI.Page) (this), "Siparişiniz kabul edildi. Numarası : " + ((NetOpenX.IFatUst) ((NetOpenX.IFatura) (Session["Siparis"] as NetOpenX.Fatura)).Ust()).FATIRS_NO);
+				DalraRoLib.Units.DalraRoLib.showNetMesaj(this, "Siparişiniz kabul edildi. Numarası : " + (Session["Siparis"] as NetOpenX.Fatura).Ust().FATIRS_NO);
 				// A print form opens when DIZAYNID is configured or the script returned a code. A
 				// script code takes precedence over DIZAYNID.
 				if ((Application["DalraRoParams"] as System.Collections.Hashtable)[(object) "DIZAYNID"] != null || Borland.Delphi.Units.System.__n5c13c701d68c16d38d30a747(Kod, "") != 0)
 				{
 					if (Borland.Delphi.Units.System.__n5c13c701d68c16d38d30a747(Kod, "") == 0)
 					{
-						Kod = (Application["DalraRoParams"] as System.Collections.Hashtable)[(object) "DIZAYNID"].ToString();
+						Kod = (Application["DalraRoParams"] as System.Collections.Hashtable)["DIZAYNID"].ToString();
 					}
 					// In this branch Siparis and RISKBILGISI stay in the session. Only the other
 					// branch removes them.
@@ -113,7 +113,7 @@ namespace NetSiparisToplam
 				// order is still in the session.
 				if (Session["Siparis"] != null)
 				{
-					((NetOpenX.IFatura) (Session["Siparis"] as NetOpenX.Fatura)).KosulluHesapla = TmpKosulluHSPLA;
+					(Session["Siparis"] as NetOpenX.Fatura).KosulluHesapla = EskiKosulluHesapla;
 				}
 			}
 		}
@@ -127,33 +127,33 @@ namespace NetSiparisToplam
 		{
 			// Same capture-and-restore of KosulluHesapla as in btnIleri_Click. Totals are shown
 			// with the same calculation mode the save uses.
-			bool TmpKosulluHSPLA = ((NetOpenX.IFatura) (Session["Siparis"] as NetOpenX.Fatura)).KosulluHesapla;
+			bool EskiKosulluHesapla = (Session["Siparis"] as NetOpenX.Fatura).KosulluHesapla;
 			try
 			{
 				NetOpenX.FatUst MasterFat;
 				NetOpenX.Fatura Siparis = Session["Siparis"] as NetOpenX.Fatura;
-				MasterFat = ((NetOpenX.IFatura) (Session["Siparis"] as NetOpenX.Fatura)).Ust();
-				if (((NetOpenX.ISirketParametreler) (Application["SirketParams"] as NetOpenX.SirketParametreler)).EsnekYapilandirma || DalraRoLib.Units.DalraRoLib.BelsalorMi(Srkt))
+				MasterFat = Siparis.Ust();
+				if ((Application["SirketParams"] as NetOpenX.SirketParametreler).EsnekYapilandirma || DalraRoLib.Units.DalraRoLib.BelsalorMi(Srkt))
 				{
-					((NetOpenX.IFatura) (Siparis)).KosulluHesapla = false;
+					Siparis.KosulluHesapla = false;
 				}
-				((NetOpenX.IFatura) (Siparis)).HesaplamalariYap();
-				txtBrutToplam.Text = ((NetOpenX.ISirket) (Srkt)).NetsisFloatToStr(((NetOpenX.IFatUst) (MasterFat)).BRUTTUTAR, TutarOndalik, 0);
-				txtMalFazlasiIsk.Text = ((NetOpenX.ISirket) (Srkt)).NetsisFloatToStr(((NetOpenX.IFatUst) (MasterFat)).MFAZ_ISKT, TutarOndalik, 0);
-				txtSatirIsk.Text = ((NetOpenX.ISirket) (Srkt)).NetsisFloatToStr(((NetOpenX.IFatUst) (MasterFat)).SAT_ISKT, TutarOndalik, 0);
-				txtFatAltIsk1.Text = ((NetOpenX.ISirket) (Srkt)).NetsisFloatToStr(((NetOpenX.IFatUst) (MasterFat)).GEN_ISK1T, TutarOndalik, 0);
-				txtFatAltIsk2.Text = ((NetOpenX.ISirket) (Srkt)).NetsisFloatToStr(((NetOpenX.IFatUst) (MasterFat)).GEN_ISK2T, TutarOndalik, 0);
-				txtFatAltIsk3.Text = ((NetOpenX.ISirket) (Srkt)).NetsisFloatToStr(((NetOpenX.IFatUst) (MasterFat)).GEN_ISK3T, TutarOndalik, 0);
+				Siparis.HesaplamalariYap();
+				txtBrutToplam.Text = Srkt.NetsisFloatToStr(MasterFat.BRUTTUTAR, TutarOndalik, 0);
+				txtMalFazlasiIsk.Text = Srkt.NetsisFloatToStr(MasterFat.MFAZ_ISKT, TutarOndalik, 0);
+				txtSatirIsk.Text = Srkt.NetsisFloatToStr(MasterFat.SAT_ISKT, TutarOndalik, 0);
+				txtFatAltIsk1.Text = Srkt.NetsisFloatToStr(MasterFat.GEN_ISK1T, TutarOndalik, 0);
+				txtFatAltIsk2.Text = Srkt.NetsisFloatToStr(MasterFat.GEN_ISK2T, TutarOndalik, 0);
+				txtFatAltIsk3.Text = Srkt.NetsisFloatToStr(MasterFat.GEN_ISK3T, TutarOndalik, 0);
 				// The due-day count is formatted with TutarOndalik, the amount decimal count, not
 				// a day-specific one.
-				txtVadeGun.Text = ((NetOpenX.ISirket) (Srkt)).NetsisFloatToStr(((NetOpenX.IFatUst) (MasterFat)).ODEMEGUNU, TutarOndalik, 0);
+				txtVadeGun.Text = Srkt.NetsisFloatToStr(MasterFat.ODEMEGUNU, TutarOndalik, 0);
 				txtVadeTarih.Text = Borland.Delphi.Units.System.__n96faef23f3f411bd0cf79c45((((NetOpenX.IFatUst) (MasterFat)).ODEMETARIHI.ToString()), 1, 10);
-				txtToplamKDV.Text = ((NetOpenX.ISirket) (Srkt)).NetsisFloatToStr(((NetOpenX.IFatUst) (MasterFat)).KDV, TutarOndalik, 0);
-				txtGenelToplam.Text = ((NetOpenX.ISirket) (Srkt)).NetsisFloatToStr(((NetOpenX.IFatUst) (MasterFat)).GENELTOPLAM, TutarOndalik, 0);
+				txtToplamKDV.Text = Srkt.NetsisFloatToStr(MasterFat.KDV, TutarOndalik, 0);
+				txtGenelToplam.Text = Srkt.NetsisFloatToStr(MasterFat.GENELTOPLAM, TutarOndalik, 0);
 				// The subtotal is derived here rather than read from the header: BRUTTUTAR minus
 				// the goods-surplus, line and three footer discounts. For example, 1000 - 50 - 100
 				// - 20 - 0 - 0 = 830.
-				txtAraToplam.Text = ((NetOpenX.ISirket) (Srkt)).NetsisFloatToStr(((NetOpenX.IFatUst) (MasterFat)).BRUTTUTAR - ((NetOpenX.IFatUst) (MasterFat)).MFAZ_ISKT - ((NetOpenX.IFatUst) (MasterFat)).SAT_ISKT - ((NetOpenX.IFatUst) (MasterFat)).GEN_ISK1T - ((NetOpenX.IFatUst) (MasterFat)).GEN_ISK2T - ((NetOpenX.IFatUst) (MasterFat)).GEN_ISK3T, TutarOndalik, 0);
+				txtAraToplam.Text = Srkt.NetsisFloatToStr(MasterFat.BRUTTUTAR - MasterFat.MFAZ_ISKT - MasterFat.SAT_ISKT - MasterFat.GEN_ISK1T - MasterFat.GEN_ISK2T - MasterFat.GEN_ISK3T, TutarOndalik, 0);
 			}
 			finally
 			{
@@ -161,7 +161,7 @@ namespace NetSiparisToplam
 				// skipped.
 				if (Session["Siparis"] is NetOpenX.Fatura)
 				{
-					((NetOpenX.IFatura) (Session["Siparis"] as NetOpenX.Fatura)).KosulluHesapla = TmpKosulluHSPLA;
+					(Session["Siparis"] as NetOpenX.Fatura).KosulluHesapla = EskiKosulluHesapla;
 				}
 			}
 		}
@@ -262,7 +262,7 @@ namespace NetSiparisToplam
 			Baslik = new System.Web.UI.WebControls.Literal();
 			Baslik.Text = "<br><h4>Siparişi Şablon Olarak Saklama</h4>";
 			InternetLib.Units.InternetLib.addTableRowWithComponents(TemplateTable, Baslik, null, null, null, null, null, null);
-			DalraRoLib.Units.DalraRoLib.SablonlariListeyeEkle(((NetOpenX.IKernel) (Krnl)).yeniNetRS(Srkt), ((NetWebStruc.DuzKullaniciAdi)), ref cmbSablonlar, true);
+			DalraRoLib.Units.DalraRoLib.SablonlariListeyeEkle(Krnl.yeniNetRS(Srkt), NetWebStruc.DuzKullaniciAdi, ref cmbSablonlar, true);
 			InternetLib.Units.InternetLib.addTableRowWithComponents(TemplateTable, lblMevcutSablonlar, cmbSablonlar, null, null, null, null, null);
 			InternetLib.Units.InternetLib.addTableRowWithComponents(TemplateTable, lblYeniSablon, txtYeniSablon, null, null, null, null, null);
 			pnlToplamlar.Controls.Add(TemplateTable);
@@ -277,10 +277,10 @@ namespace NetSiparisToplam
 			{
 				// Both FormKontrol for this session and HakKontrol on the session's KulSirket must
 				// pass. Otherwise the user is sent to the login page.
-				if (DalraRoLib.Units.DalraRoLib.FormKontrol((Application["Users"] as System.Collections.Hashtable), ((string) (Session.SessionID)), ((NetWebStruc.KullaniciAdi))) && ((NetOpenX.ISirket) (Session["KulSirket"] as NetOpenX.Sirket)).HakKontrol((int) DalraRoLib.Units.DalraRoLib.DALRARO_MODULNO, 1, 0))
+				if (DalraRoLib.Units.DalraRoLib.FormKontrol(Application["Users"] as System.Collections.Hashtable, Session.SessionID, NetWebStruc.KullaniciAdi) && (Session["KulSirket"] as NetOpenX.Sirket).HakKontrol(DalraRoLib.Units.DalraRoLib.DALRARO_MODULNO, 1, NetOpenX.TNXHakTipi.haNormal))
 				{
 					InitializeComponent();
-					WorkAreaCell.Controls.Add(((System.Web.UI.Page) (this)).FindControl("NetForm"));
+					WorkAreaCell.Controls.Add(FindControl("NetForm"));
 					// TutarOndalik must be set here because Page_Load formats every amount with
 					// it.
 					TutarOndalik = NetWebStruc.TutarOndalik;
@@ -307,15 +307,15 @@ namespace NetSiparisToplam
 		/// </summary>
 		internal void SepetIslemleri()
 		{
-			NetOpenX.NetRS SQLRecSet = ((NetOpenX.IKernel) (Krnl)).yeniNetRS(Srkt);
+			NetOpenX.NetRS SQLRecSet = Krnl.yeniNetRS(Srkt);
 			try
 			{
-				((NetOpenX.INetRS) (SQLRecSet)).Calistir("DELETE FROM ENETSEPET WHERE SUBE_KODU=" + System.Convert.ToInt32(System.Configuration.ConfigurationSettings.AppSettings["SubeKodu"]).ToString() + " AND KULLANICI_NO=" + ((NetWebStruc.KullaniciNo).ToString()));
-				((NetOpenX.INetRS) (SQLRecSet)).Kapat();
+				SQLRecSet.Calistir("DELETE FROM ENETSEPET WHERE SUBE_KODU=" + System.Convert.ToInt32(System.Configuration.ConfigurationSettings.AppSettings["SubeKodu"]).ToString() + " AND KULLANICI_NO=" + NetWebStruc.KullaniciNo.ToString());
+				SQLRecSet.Kapat();
 			}
 			finally
 			{
-				if ((object)SQLRecSet != null)
+				if (SQLRecSet != null)
 				{
 					SQLRecSet = null;
 				}
@@ -337,11 +337,11 @@ namespace NetSiparisToplam
 				{
 					// The script runs inside a server request, so it is kept from showing UI.
 					Script.AllowUI = false;
-					Script.AddObject("Siparis", (object) (Session["Siparis"] as NetOpenX.Fatura), false);
+					Script.AddObject("Siparis", Session["Siparis"] as NetOpenX.Fatura, false);
 					// DALRARODIZAYNNO is assigned before KOSUL runs, so the variable exists even
 					// if the script never sets it.
-					Script.ExecuteStatement("DALRARODIZAYNNO=\"\"\r\n" + ((CommonQuery.INetField) (Query.FieldByName("KOSUL"))).AsString);
-					Result = ((object) (Script.Eval("DALRARODIZAYNNO"))).ToString();
+					Script.ExecuteStatement("DALRARODIZAYNNO=\"\"\r\n" + Query.FieldByName("KOSUL").AsString);
+					Result = Script.Eval("DALRARODIZAYNNO").ToString();
 				}
 			}
 			finally
