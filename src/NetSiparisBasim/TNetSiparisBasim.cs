@@ -17,9 +17,9 @@ namespace NetSiparisBasim
 		protected Literal ltrDizayn;
 		void Page_Load(object sender, System.EventArgs e)
 		{
-			Basim BAsm = Krnl.yeniBasim(Srkt);
+			Basim Yazdirma = Krnl.yeniBasim(Srkt);
 			String StrDizayn = null;
-			BAsm.NetBasimDizaynNo(TFaturaTip.ftSSip, (Session["Siparis"] as Fatura).Ust().FATIRS_NO, (Session["Siparis"] as Fatura).Ust().CariKod, System.Convert.ToInt32(Request["DizaynId"]), ref StrDizayn);
+			Yazdirma.NetBasimDizaynNo(TFaturaTip.ftSSip, (Session["Siparis"] as Fatura).Ust().FATIRS_NO, (Session["Siparis"] as Fatura).Ust().CariKod, System.Convert.ToInt32(Request["DizaynId"]), ref StrDizayn);
 			if (((Application["DalraRoParams"] as Hashtable)["FLOGO"]) != null)
 			{
 				DalraRoLib.Units.DalraRoLib.ResimGoster(ref ltrLogo, (Application["DalraRoParams"] as Hashtable)["FLOGO"].ToString());
@@ -33,7 +33,7 @@ namespace NetSiparisBasim
 		}
 		protected override void OnInit(EventArgs e)
 		{
-			// CODEGEN: Bu çaðrý ASP.NET Web Form Tasarýmcý için gereklidir.
+			// CODEGEN: Bu çağrı ASP.NET Web Form Tasarımcı için gereklidir.
 			InitializeComponent();
 			base.OnInit(e);
 		}
@@ -43,9 +43,9 @@ namespace NetSiparisBasim
 			this.Load += new EventHandler( this.Page_Load);
 		}
 
-		internal void SendOrderEmail(string StrEmail)
+		internal void SendOrderEmail(string EPostaMetni)
 		{
-			if (string.CompareOrdinal(Session["EPosta"].ToString(), "") != 0 && Srkt.EPostaGonder(Session["EPosta"].ToString(), "", "E-Netsis Yeni Sipariş", "", StrEmail) == false)
+			if (string.CompareOrdinal(Session["EPosta"].ToString(), "") != 0 && Srkt.EPostaGonder(Session["EPosta"].ToString(), "", "E-Netsis Yeni Sipariş", "", EPostaMetni) == false)
 			{
 				string StrJS = "<SCRIPT>alert("+DalraRoLib.Units.DalraRoLib.Trnk("E-postanız gönderilememiştir.")+");</SCRIPT>";
 				

@@ -83,23 +83,23 @@ namespace NetSiparisEkAciklama {
         private void btnIleri_Click(object sender, System.EventArgs e) {
             // If Session["Siparis"] is missing or is not a Fatura, the as cast yields null and the
             // call to Ust throws.
-            NetOpenX.IFatUst EXTRA = ((NetOpenX.IFatura) (Session["Siparis"] as NetOpenX.Fatura)).Ust();
-            EXTRA.EKACK1 = txtEkAcik1.Text;
-            EXTRA.EKACK2 = txtEkAcik2.Text;
-            EXTRA.EKACK3 = txtEkAcik3.Text;
-            EXTRA.EKACK4 = txtEkAcik4.Text;
-            EXTRA.EKACK5 = txtEkAcik5.Text;
-            EXTRA.EKACK6 = txtEkAcik6.Text;
-            EXTRA.EKACK7 = txtEkAcik7.Text;
-            EXTRA.EKACK8 = txtEkAcik8.Text;
-            EXTRA.EKACK9 = txtEkAcik9.Text;
-            EXTRA.EKACK10 = txtEkAcik10.Text;
-            EXTRA.EKACK11 = txtEkAcik11.Text;
-            EXTRA.EKACK12 = txtEkAcik12.Text;
-            EXTRA.EKACK13 = txtEkAcik13.Text;
-            EXTRA.EKACK14 = txtEkAcik14.Text;
-            EXTRA.EKACK15 = txtEkAcik15.Text;
-            EXTRA.EKACK16 = txtEkAcik16.Text;
+            NetOpenX.IFatUst UstBilgi = (Session["Siparis"] as NetOpenX.Fatura).Ust();
+            UstBilgi.EKACK1 = txtEkAcik1.Text;
+            UstBilgi.EKACK2 = txtEkAcik2.Text;
+            UstBilgi.EKACK3 = txtEkAcik3.Text;
+            UstBilgi.EKACK4 = txtEkAcik4.Text;
+            UstBilgi.EKACK5 = txtEkAcik5.Text;
+            UstBilgi.EKACK6 = txtEkAcik6.Text;
+            UstBilgi.EKACK7 = txtEkAcik7.Text;
+            UstBilgi.EKACK8 = txtEkAcik8.Text;
+            UstBilgi.EKACK9 = txtEkAcik9.Text;
+            UstBilgi.EKACK10 = txtEkAcik10.Text;
+            UstBilgi.EKACK11 = txtEkAcik11.Text;
+            UstBilgi.EKACK12 = txtEkAcik12.Text;
+            UstBilgi.EKACK13 = txtEkAcik13.Text;
+            UstBilgi.EKACK14 = txtEkAcik14.Text;
+            UstBilgi.EKACK15 = txtEkAcik15.Text;
+            UstBilgi.EKACK16 = txtEkAcik16.Text;
             // Response.Redirect ends the response by throwing ThreadAbortException, so the header
             // must be filled before this line.
             Response.Redirect("NetSiparisKalemSecim.aspx");
@@ -109,23 +109,23 @@ namespace NetSiparisEkAciklama {
             // The notes are loaded only on the first request. On postback the boxes keep the
             // posted text, so btnIleri_Click reads what the user typed and not the stored values.
             if (!IsPostBack) {
-                NetOpenX.IFatUst EXTRA = ((NetOpenX.IFatura) (Session["Siparis"] as NetOpenX.Fatura)).Ust();
-                txtEkAcik1.Text = EXTRA.EKACK1;
-                txtEkAcik2.Text = EXTRA.EKACK2;
-                txtEkAcik3.Text = EXTRA.EKACK3;
-                txtEkAcik4.Text = EXTRA.EKACK4;
-                txtEkAcik5.Text = EXTRA.EKACK5;
-                txtEkAcik6.Text = EXTRA.EKACK6;
-                txtEkAcik7.Text = EXTRA.EKACK7;
-                txtEkAcik8.Text = EXTRA.EKACK8;
-                txtEkAcik9.Text = EXTRA.EKACK9;
-                txtEkAcik10.Text = EXTRA.EKACK10;
-                txtEkAcik11.Text = EXTRA.EKACK11;
-                txtEkAcik12.Text = EXTRA.EKACK12;
-                txtEkAcik13.Text = EXTRA.EKACK13;
-                txtEkAcik14.Text = EXTRA.EKACK14;
-                txtEkAcik15.Text = EXTRA.EKACK15;
-                txtEkAcik16.Text = EXTRA.EKACK16;
+                NetOpenX.IFatUst UstBilgi = (Session["Siparis"] as NetOpenX.Fatura).Ust();
+                txtEkAcik1.Text = UstBilgi.EKACK1;
+                txtEkAcik2.Text = UstBilgi.EKACK2;
+                txtEkAcik3.Text = UstBilgi.EKACK3;
+                txtEkAcik4.Text = UstBilgi.EKACK4;
+                txtEkAcik5.Text = UstBilgi.EKACK5;
+                txtEkAcik6.Text = UstBilgi.EKACK6;
+                txtEkAcik7.Text = UstBilgi.EKACK7;
+                txtEkAcik8.Text = UstBilgi.EKACK8;
+                txtEkAcik9.Text = UstBilgi.EKACK9;
+                txtEkAcik10.Text = UstBilgi.EKACK10;
+                txtEkAcik11.Text = UstBilgi.EKACK11;
+                txtEkAcik12.Text = UstBilgi.EKACK12;
+                txtEkAcik13.Text = UstBilgi.EKACK13;
+                txtEkAcik14.Text = UstBilgi.EKACK14;
+                txtEkAcik15.Text = UstBilgi.EKACK15;
+                txtEkAcik16.Text = UstBilgi.EKACK16;
             }
         }
 
@@ -154,23 +154,23 @@ namespace NetSiparisEkAciklama {
         /// String.Empty. A missing list throws NullReferenceException.
         /// </summary>
         private void SetAdditionalExpCaptions() {
-            ArrayList MyArray = Application["EkAcikBasliklar"] as ArrayList;
-            lblEkAcik1.Text = Convert.ToString(MyArray[0]);
-            lblEkAcik2.Text = Convert.ToString(MyArray[1]);
-            lblEkAcik3.Text = Convert.ToString(MyArray[2]);
-            lblEkAcik4.Text = Convert.ToString(MyArray[3]);
-            lblEkAcik5.Text = Convert.ToString(MyArray[4]);
-            lblEkAcik6.Text = Convert.ToString(MyArray[5]);
-            lblEkAcik7.Text = Convert.ToString(MyArray[6]);
-            lblEkAcik8.Text = Convert.ToString(MyArray[7]);
-            lblEkAcik9.Text = Convert.ToString(MyArray[8]);
-            lblEkAcik10.Text = Convert.ToString(MyArray[9]);
-            lblEkAcik11.Text = Convert.ToString(MyArray[10]);
-            lblEkAcik12.Text = Convert.ToString(MyArray[11]);
-            lblEkAcik13.Text = Convert.ToString(MyArray[12]);
-            lblEkAcik14.Text = Convert.ToString(MyArray[13]);
-            lblEkAcik15.Text = Convert.ToString(MyArray[14]);
-            lblEkAcik16.Text = Convert.ToString(MyArray[15]);
+            ArrayList Basliklar = Application["EkAcikBasliklar"] as ArrayList;
+            lblEkAcik1.Text = Convert.ToString(Basliklar[0]);
+            lblEkAcik2.Text = Convert.ToString(Basliklar[1]);
+            lblEkAcik3.Text = Convert.ToString(Basliklar[2]);
+            lblEkAcik4.Text = Convert.ToString(Basliklar[3]);
+            lblEkAcik5.Text = Convert.ToString(Basliklar[4]);
+            lblEkAcik6.Text = Convert.ToString(Basliklar[5]);
+            lblEkAcik7.Text = Convert.ToString(Basliklar[6]);
+            lblEkAcik8.Text = Convert.ToString(Basliklar[7]);
+            lblEkAcik9.Text = Convert.ToString(Basliklar[8]);
+            lblEkAcik10.Text = Convert.ToString(Basliklar[9]);
+            lblEkAcik11.Text = Convert.ToString(Basliklar[10]);
+            lblEkAcik12.Text = Convert.ToString(Basliklar[11]);
+            lblEkAcik13.Text = Convert.ToString(Basliklar[12]);
+            lblEkAcik14.Text = Convert.ToString(Basliklar[13]);
+            lblEkAcik15.Text = Convert.ToString(Basliklar[14]);
+            lblEkAcik16.Text = Convert.ToString(Basliklar[15]);
         }
     }
 }
