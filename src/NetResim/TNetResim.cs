@@ -23,9 +23,9 @@ namespace NetResim
 			Ayarlar = Application["DalraRoParams"] as Hashtable;
 			byte[] ResimData;
 			string SQLWhere = "";
-			if (((Ayarlar as Hashtable)["RESIMACK"] != null))
+			if ((Ayarlar["RESIMACK"] != null))
 			{
-				SQLWhere = "ACIKLAMA LIKE " + DalraRoLib.Units.DalraRoLib.Trnk((Ayarlar as Hashtable)["RESIMACK"].ToString()+"%");
+				SQLWhere = "ACIKLAMA LIKE " + DalraRoLib.Units.DalraRoLib.Trnk(Ayarlar["RESIMACK"].ToString()+"%");
 			}
 			Resimler.ResimleriOku(1, Request["StokKodu"], SQLWhere);
 			ResimData = Resimler.ResimGetir(Borland.Vcl.Units.SysUtils.StrToInt(Request["ResimInd"])) as System.Byte[];
@@ -37,7 +37,7 @@ namespace NetResim
 		
 		protected override void OnInit(EventArgs e)
 		{
-			// CODEGEN: Bu çaðrý ASP.NET Web Form Tasarýmcý için gereklidir.
+			// CODEGEN: Bu çağrı ASP.NET Web Form Tasarımcı için gereklidir.
 			InitializeComponent();
 			base.OnInit(e);
 		}

@@ -61,20 +61,20 @@ namespace NetResimGoster
 						ResimNo = "1";
 					}
 					ltrResim.Text = "<br><img src=\"NetResim.aspx?ResimInd="+HttpUtility.HtmlEncode(ResimNo)+"&amp;StokKodu="+HttpUtility.HtmlEncode(Request["__EVENTARGUMENT"])+"\"";
-					if (((Ayarlar as Hashtable)["STOKRESG"] != null) && string.CompareOrdinal(((Ayarlar as Hashtable)["STOKRESG"].ToString().Trim()), "") != 0)
+					if ((Ayarlar["STOKRESG"] != null) && string.CompareOrdinal((Ayarlar["STOKRESG"].ToString().Trim()), "") != 0)
 					{
-						ltrResim.Text = ltrResim.Text+" width=\""+(Ayarlar as Hashtable)["STOKRESG"].ToString()+"\" ";
+						ltrResim.Text = ltrResim.Text+" width=\""+Ayarlar["STOKRESG"].ToString()+"\" ";
 					}
-					if (((Ayarlar as Hashtable)["STOKRESY"] != null) && string.CompareOrdinal(((Ayarlar as Hashtable)["STOKRESY"].ToString().Trim()), "") != 0)
+					if ((Ayarlar["STOKRESY"] != null) && string.CompareOrdinal((Ayarlar["STOKRESY"].ToString().Trim()), "") != 0)
 					{
-						ltrResim.Text = ltrResim.Text+" height=\""+(Ayarlar as Hashtable)["STOKRESY"].ToString()+"\" ";
+						ltrResim.Text = ltrResim.Text+" height=\""+Ayarlar["STOKRESY"].ToString()+"\" ";
 					}
 					ltrResim.Text = ltrResim.Text+">";
 					Resimler= Krnl.yeniResim(Srkt);
 					SQLWhere = "";
-					if (((Ayarlar as Hashtable)["RESIMACK"] != null))
+					if ((Ayarlar["RESIMACK"] != null))
 					{
-						SQLWhere = "ACIKLAMA LIKE " + DalraRoLib.Units.DalraRoLib.Trnk((Ayarlar as Hashtable)["RESIMACK"].ToString()+"%");
+						SQLWhere = "ACIKLAMA LIKE " + DalraRoLib.Units.DalraRoLib.Trnk(Ayarlar["RESIMACK"].ToString()+"%");
 					}
 					Resimler.ResimleriOku(1, Request["__EVENTARGUMENT"], SQLWhere);
 					if (Resimler.ResimSayisi > 0)
@@ -100,7 +100,7 @@ namespace NetResimGoster
 						ltrResim.Text = ltrResim.Text+"<br><br><br>"+sNext+"<br><br>";
 					}
 					ltrResim.Text = "<center>"+ltrResim.Text+"</center>";
-					if (((Ayarlar as Hashtable)["STBILGIGOSTER"] != null) && string.CompareOrdinal((Ayarlar as Hashtable)["STBILGIGOSTER"].ToString(),"E") == 0)
+					if ((Ayarlar["STBILGIGOSTER"] != null) && string.CompareOrdinal(Ayarlar["STBILGIGOSTER"].ToString(),"E") == 0)
 					{
 						sBilgi = DalraRoLib.Units.DalraRoLib.StokBilgiAl(RS,Request["__EVENTARGUMENT"]);
 						if (sBilgi != null && string.CompareOrdinal(sBilgi.Trim(), "") != 0)
@@ -132,7 +132,7 @@ namespace NetResimGoster
 		}
 		protected override void OnInit(EventArgs e)
 		{
-			// CODEGEN: Bu çaðrý ASP.NET Web Form Tasarýmcý için gereklidir.
+			// CODEGEN: Bu çağrı ASP.NET Web Form Tasarımcı için gereklidir.
 			InitializeComponent();
 			base.OnInit(e);
 		}
