@@ -141,9 +141,8 @@ namespace NetDizaynGoster
                 if (FaturaKalem.STra_DOVTIP != 0)
                 {
                     NetOpenX.Kur Kur = Krnl.yeniKur(Srkt);
-                    NetOpenX.Kur KurX = Kur;
 
-                    KurX.kayitOku(NetOpenX.TOkumaTipi.otGenis, "((SIRA=" + FaturaKalem.STra_DOVTIP.ToString() +
+                    Kur.kayitOku(NetOpenX.TOkumaTipi.otGenis, "((SIRA=" + FaturaKalem.STra_DOVTIP.ToString() +
                     ") AND (Tarih<=" + DalraRoLib.Units.DalraRoLib.Trnk(Srkt.DateToDBStr(DateTime.Today)) +
                     ")) ORDER BY TARIH DESC");
 
@@ -154,11 +153,11 @@ namespace NetDizaynGoster
                     FaturaKalem.Yed_Bf = FaturaKalem.STra_BF;
                 }
 
-                string LiTS = null;
+                string DizaynHtml = null;
 
-                StBilgiFat.FaturaBasimYap(Convert.ToInt32((Application["DalraRoParams"] as Hashtable)["STBILGIDIZAYN"]), true, ref LiTS);
+                StBilgiFat.FaturaBasimYap(Convert.ToInt32((Application["DalraRoParams"] as Hashtable)["STBILGIDIZAYN"]), true, ref DizaynHtml);
 
-                ltrStBilgi.Text = LiTS;
+                ltrStBilgi.Text = DizaynHtml;
                 ltrKapat.Text = "<br><center><a href=\"javascript:window.opener=top;window.close();\">Kapat</a></center>";
             }
         }
