@@ -82,14 +82,14 @@ namespace EsnekStok
 			
 			string Ozellik = default;
 			while (!this.FRS.EOF) {
-				if (StrKarsilastir(Ozellik, ((NetOpenX.NetField)this.FRS.FieldByName("OZACIK")).AsString) != 0) {
-					this.FOzellikler.Add(((NetOpenX.NetField)this.FRS.FieldByName("OZACIK")).AsString);
-					Ozellik = ((NetOpenX.NetField)this.FRS.FieldByName("OZACIK")).AsString;
+				if (StrKarsilastir(Ozellik, this.FRS.FieldByName("OZACIK").AsString) != 0) {
+					this.FOzellikler.Add(this.FRS.FieldByName("OZACIK").AsString);
+					Ozellik = this.FRS.FieldByName("OZACIK").AsString;
 					i = 0;
 				}
-				this.FOzellikDegerleri.Add(((NetOpenX.NetField)this.FRS.FieldByName("OZACIK")).AsString + System.Convert.ToString(i), ((NetOpenX.NetField)this.FRS.FieldByName("DEGERACIK")).AsString);
+				this.FOzellikDegerleri.Add(this.FRS.FieldByName("OZACIK").AsString + System.Convert.ToString(i), this.FRS.FieldByName("DEGERACIK").AsString);
 				i = checked((short)(i + 1));
-				this.FStokAdi = ((NetOpenX.NetField)this.FRS.FieldByName("STOK_ADI")).AsString;
+				this.FStokAdi = this.FRS.FieldByName("STOK_ADI").AsString;
 				this.FRS.SonrakiK(  );
 			}
 			this.FRS.Kapat(  );
@@ -105,7 +105,7 @@ namespace EsnekStok
 			
 			rs.Ac("SELECT ESNOZMAS.OZACIK, ESNOZTRA.DEGERACIK FROM ESNYAPMAS LEFT OUTER JOIN ESNYAPTRA ON (ESNYAPMAS.YAPKOD=ESNYAPTRA.YAPKOD) LEFT OUTER JOIN ESNOZMAS ON (ESNYAPTRA.OZKOD=ESNOZMAS.OZKOD) LEFT OUTER JOIN ESNOZTRA ON (ESNYAPTRA.DEGERKOD=ESNOZTRA.DEGERKOD AND ESNYAPTRA.OZKOD=ESNOZTRA.OZKOD) WHERE ESNYAPMAS.YAPKOD=" + DalraRoLib.Units.DalraRoLib.Trnk(YapKod));
 			while (!rs.EOF) {
-				Result = Result + ((NetOpenX.NetField)rs.FieldByName("OZACIK")).AsString + " : " + ((NetOpenX.NetField)rs.FieldByName("DEGERACIK")).AsString + "; ";
+				Result = Result + rs.FieldByName("OZACIK").AsString + " : " + rs.FieldByName("DEGERACIK").AsString + "; ";
 				rs.SonrakiK(  );
 			}
 			rs.Kapat(  );
@@ -129,7 +129,7 @@ namespace EsnekStok
 			
 			string fiyatGrubu = default;
 			if (!rsOzellik.EOF) {
-				fiyatGrubu = ((NetOpenX.NetField)rsOzellik.FieldByName("FIYATGRUBU")).AsString;
+				fiyatGrubu = rsOzellik.FieldByName("FIYATGRUBU").AsString;
 			}
 			else {
 				fiyatGrubu = "";
@@ -142,13 +142,13 @@ namespace EsnekStok
 				string SQL = default;
 				
 				if (DalraRoLib.Units.DalraRoLib.VTTipi(  ) == NetOpenX.TVTTipi.vtMSSQL) {
-					SQL = "Select dbo.NSP_EnsFiyatGetir(" + DalraRoLib.Units.DalraRoLib.Trnk(StokKodu) + "," + DalraRoLib.Units.DalraRoLib.Trnk("S") + "," + DalraRoLib.Units.DalraRoLib.Trnk(Tarih) + "," + DalraRoLib.Units.DalraRoLib.Trnk(((NetOpenX.NetField)rsOzellik.FieldByName("Ozkod")).AsString) + "," + DalraRoLib.Units.DalraRoLib.Trnk(((NetOpenX.NetField)rsOzellik.FieldByName("DegerKod")).AsString) + "," + DalraRoLib.Units.DalraRoLib.Trnk("1") + "," + DalraRoLib.Units.DalraRoLib.Trnk("0") + "," + DalraRoLib.Units.DalraRoLib.Trnk(fiyatGrubu) + ")";
+					SQL = "Select dbo.NSP_EnsFiyatGetir(" + DalraRoLib.Units.DalraRoLib.Trnk(StokKodu) + "," + DalraRoLib.Units.DalraRoLib.Trnk("S") + "," + DalraRoLib.Units.DalraRoLib.Trnk(Tarih) + "," + DalraRoLib.Units.DalraRoLib.Trnk(rsOzellik.FieldByName("Ozkod").AsString) + "," + DalraRoLib.Units.DalraRoLib.Trnk(rsOzellik.FieldByName("DegerKod").AsString) + "," + DalraRoLib.Units.DalraRoLib.Trnk("1") + "," + DalraRoLib.Units.DalraRoLib.Trnk("0") + "," + DalraRoLib.Units.DalraRoLib.Trnk(fiyatGrubu) + ")";
 				}
 				else {
-					SQL = "Select NSP_EnsFiyatGetir(" + DalraRoLib.Units.DalraRoLib.Trnk(StokKodu) + "," + DalraRoLib.Units.DalraRoLib.Trnk("S") + "," + DalraRoLib.Units.DalraRoLib.Trnk(Tarih) + "," + DalraRoLib.Units.DalraRoLib.Trnk(((NetOpenX.NetField)rsOzellik.FieldByName("Ozkod")).AsString) + "," + DalraRoLib.Units.DalraRoLib.Trnk(((NetOpenX.NetField)rsOzellik.FieldByName("DegerKod")).AsString) + "," + DalraRoLib.Units.DalraRoLib.Trnk("1") + "," + DalraRoLib.Units.DalraRoLib.Trnk("0") + "," + DalraRoLib.Units.DalraRoLib.Trnk(fiyatGrubu) + ") from dual";
+					SQL = "Select NSP_EnsFiyatGetir(" + DalraRoLib.Units.DalraRoLib.Trnk(StokKodu) + "," + DalraRoLib.Units.DalraRoLib.Trnk("S") + "," + DalraRoLib.Units.DalraRoLib.Trnk(Tarih) + "," + DalraRoLib.Units.DalraRoLib.Trnk(rsOzellik.FieldByName("Ozkod").AsString) + "," + DalraRoLib.Units.DalraRoLib.Trnk(rsOzellik.FieldByName("DegerKod").AsString) + "," + DalraRoLib.Units.DalraRoLib.Trnk("1") + "," + DalraRoLib.Units.DalraRoLib.Trnk("0") + "," + DalraRoLib.Units.DalraRoLib.Trnk(fiyatGrubu) + ") from dual";
 				}
 				rsFiyat.Ac(SQL);
-				Result += ((NetOpenX.NetField)rsFiyat.Fields(0)).AsFloat;
+				Result += rsFiyat.Fields(0).AsFloat;
 				rsFiyat.Kapat(  );
 				
 				rsOzellik.SonrakiK(  );
@@ -161,7 +161,7 @@ namespace EsnekStok
 		{
 			DataRow dr;
 			
-			TYapKod ydm = default;
+			TYapKod YapKodKaydi = default;
 			
 			string SQL = "SELECT DISTINCT ESNYAPSTSABIT.STOK_KODU, ESNYAPSTSABIT.STOK_ADI, ESNYAPMAS.YAPKOD, ESNYAPMAS.YAPACIK, ESNOZMAS.OZACIK, ESNOZTRA.DEGERACIK ";
 			if (this.FParam[("STOKBAKGOSTER")] != null && StrKarsilastir(System.Convert.ToString(this.FParam[("STOKBAKGOSTER")]), "E") == 0) {
@@ -209,29 +209,29 @@ namespace EsnekStok
 			int YapKodIslenenOzellikSayisi = 0;
 			
 			while (!this.FRS.EOF) {
-				if (StrKarsilastir(ydm.YapKod, ((NetOpenX.NetField)this.FRS.FieldByName("YAPKOD")).AsString) != 0) {
-					if (StrKarsilastir(ydm.YapKod, "") != 0 && YapKodIslenenOzellikSayisi < this.FAranacakOzellikSayisi) {
+				if (StrKarsilastir(YapKodKaydi.YapKod, this.FRS.FieldByName("YAPKOD").AsString) != 0) {
+					if (StrKarsilastir(YapKodKaydi.YapKod, "") != 0 && YapKodIslenenOzellikSayisi < this.FAranacakOzellikSayisi) {
 						this.FUyanYapKodlar.RemoveAt(Indis);
 						Indis = checked(Indis - 1);
 					}
-					ydm.YapKod = ((NetOpenX.NetField)this.FRS.FieldByName("YAPKOD")).AsString;
-					ydm.YapAcik = ((NetOpenX.NetField)this.FRS.FieldByName("YAPACIK")).AsString;
-					ydm.Bakiye = -999999;
+					YapKodKaydi.YapKod = this.FRS.FieldByName("YAPKOD").AsString;
+					YapKodKaydi.YapAcik = this.FRS.FieldByName("YAPACIK").AsString;
+					YapKodKaydi.Bakiye = -999999;
 					if (this.FParam[("STOKBAKGOSTER")] != null && StrKarsilastir(System.Convert.ToString(this.FParam[("STOKBAKGOSTER")]), "E") == 0) {
-						ydm.Bakiye = ((NetOpenX.NetField)this.FRS.FieldByName("STBAKIYE")).AsFloat;
+						YapKodKaydi.Bakiye = this.FRS.FieldByName("STBAKIYE").AsFloat;
 					}
-					ydm.Degerler = this.YapKodDegerleriAl(ydm.YapKod);
-					this.FUyanYapKodlar.Add(ydm);
+					YapKodKaydi.Degerler = this.YapKodDegerleriAl(YapKodKaydi.YapKod);
+					this.FUyanYapKodlar.Add(YapKodKaydi);
 					Indis = checked(Indis + 1);
 					YapKodIslenenOzellikSayisi = 0;
 				}
 				YapKodIslenenOzellikSayisi = checked(YapKodIslenenOzellikSayisi + 1);
-				this.FUyanYapKodlar[Indis] = ydm;
+				this.FUyanYapKodlar[Indis] = YapKodKaydi;
 				this.FRS.SonrakiK(  );
 			}
 			this.FRS.Kapat(  );
 
-			if (StrKarsilastir(ydm.YapKod, "") != 0 && YapKodIslenenOzellikSayisi < this.FAranacakOzellikSayisi) {
+			if (StrKarsilastir(YapKodKaydi.YapKod, "") != 0 && YapKodIslenenOzellikSayisi < this.FAranacakOzellikSayisi) {
 				this.FUyanYapKodlar.RemoveAt(Indis);
 			}
 
@@ -245,17 +245,17 @@ namespace EsnekStok
 			for (int i = 0; i <= this.FUyanYapKodlar.Count - 1; i++) {
 				dr = this.FVK.NewRow();
 				
-				ydm = (TYapKod)this.FUyanYapKodlar[i];
+				YapKodKaydi = (TYapKod)this.FUyanYapKodlar[i];
 				
-				dr[0] = "<center><input type=checkbox name=" + DalraRoLib.Units.DalraRoLib.Trnk(ydm.YapKod) + " value=\"1\"></center>"; 
-				dr[1] = ydm.YapKod;
-				if (ydm.Bakiye > -999999) {
-					dr[2] = "<span title=\"Bakiye : " + ydm.Bakiye.ToString() + "\">" + ydm.YapAcik + "</span>";
+				dr[0] = "<center><input type=checkbox name=" + DalraRoLib.Units.DalraRoLib.Trnk(YapKodKaydi.YapKod) + " value=\"1\"></center>"; 
+				dr[1] = YapKodKaydi.YapKod;
+				if (YapKodKaydi.Bakiye > -999999) {
+					dr[2] = "<span title=\"Bakiye : " + YapKodKaydi.Bakiye.ToString() + "\">" + YapKodKaydi.YapAcik + "</span>";
 				}
 				else {
-					dr[2] = ydm.YapAcik;
+					dr[2] = YapKodKaydi.YapAcik;
 				}
-				dr[3] = "<span title=\"" + ydm.Degerler + "\">" + ydm.Degerler + "</span>";
+				dr[3] = "<span title=\"" + YapKodKaydi.Degerler + "\">" + YapKodKaydi.Degerler + "</span>";
 				this.FVK.Rows.Add(dr);
 			}
 		}
