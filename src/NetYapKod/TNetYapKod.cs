@@ -5,7 +5,7 @@ namespace NetYapKod
     /// </summary>
     public class TNetYapKod : System.Web.UI.Page
     {
-        #region Kod Sihirbazý Tarafýndan Oluþturulan
+        #region Kod Sihirbazı Tarafından Oluşturulan
 
         private void InitializeComponent()
         {

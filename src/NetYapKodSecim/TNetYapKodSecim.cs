@@ -32,12 +32,12 @@ namespace NetYapKodSecim
         private void Page_Load(object sender, System.EventArgs e)
         {
             // Session["EsnStok"] must hold a TEsnekStok; nothing happens while its table is null.
-            if ((object)((EsnekStok.TEsnekStok)Session["EsnStok"]).VK != null)
+            if (((EsnekStok.TEsnekStok)Session["EsnStok"]).VK != null)
             {
                 EsnDT = ((EsnekStok.TEsnekStok)Session["EsnStok"]).VK;
                 xgYapKod.DataSource = EsnDT;
                 int i;
-                bool TekSecim = false;
+                bool SecimYapildi = false;
                 i = 0;
                 for (int stop = EsnDT.Rows.Count - 1; i <= stop; i++)
                 {
@@ -46,7 +46,7 @@ namespace NetYapKodSecim
                     // feature values.
                     if ((Request[EsnDT.Rows[i]["Yap. Kodu"].ToString()] == "1"))
                     {
-                        TekSecim = true;
+                        SecimYapildi = true;
                         NetOpenX.FatKalem kalem = ((NetOpenX.Fatura)Session["Siparis"]).kalemYeni(((EsnekStok.TEsnekStok)Session["EsnStok"]).StokKodu);
                         kalem.STra_GCMIK = 1;
                         kalem.YapKod = EsnDT.Rows[i]["Yap. Kodu"].ToString();
@@ -64,7 +64,7 @@ namespace NetYapKodSecim
                 }
                 // The window closes only if at least one row was chosen; otherwise the page stays
                 // open.
-                if (TekSecim)
+                if (SecimYapildi)
                 {
                     Page.RegisterClientScriptBlock("Kapat", "<script language=javascript>top.window.close();</script>");
                 }

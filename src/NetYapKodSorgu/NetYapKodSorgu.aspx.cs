@@ -143,21 +143,21 @@ namespace NetYapKodSorgu
                 InternetLib.addTableRowWithComponents(MainTable, CriteriaTable, null, null, null, null, null, null);
 
                 TableCell TC = InternetLib.addTableCell(InternetLib.addTableRow(TopTable), "", true, 1, HorizontalAlign.Center);
-                EsnekStok.TEsnekStok _with1 = Session["EsnStok"] as EsnekStok.TEsnekStok;
-                TC.Text = _with1.StokKodu + "<br>" + _with1.StokAdi;
+                EsnekStok.TEsnekStok EsnStk = Session["EsnStok"] as EsnekStok.TEsnekStok;
+                TC.Text = EsnStk.StokKodu + "<br>" + EsnStk.StokAdi;
 
                 CriteriaTable.Attributes.Add("Border", "1");
                 CriteriaTable.BorderColor = Color.Navy;
 
                 TableRow TR;
                 short j;
-                for (j = 0; j <= _with1.Ozellikler.Count - 1; j++)
+                for (j = 0; j <= EsnStk.Ozellikler.Count - 1; j++)
                 {
                     TR = InternetLib.addTableRow(CriteriaTable);
-                    TableCell TDO = InternetLib.addTableCell(TR, Convert.ToString(_with1.Ozellikler[(int)j]), true, 1, HorizontalAlign.Center);
+                    TableCell TDO = InternetLib.addTableCell(TR, Convert.ToString(EsnStk.Ozellikler[(int)j]), true, 1, HorizontalAlign.Center);
                     TDO.BackColor = Color.Cornsilk;
 
-                    InternetLib.addTableCell(TR, InternetLib.addCheckBoxList(Convert.ToString(_with1.Ozellikler[(int)j]), _with1.OzellikDegerleri));
+                    InternetLib.addTableCell(TR, InternetLib.addCheckBoxList(Convert.ToString(EsnStk.Ozellikler[(int)j]), EsnStk.OzellikDegerleri));
                 }
 
                 TR = InternetLib.addTableRow(CriteriaTable);
@@ -170,16 +170,16 @@ namespace NetYapKodSorgu
 
         internal string KisitOlustur(ArrayList Kisitlar)
         {
-            ArrayList Stingler;
+            ArrayList Kosullar;
             short i, j, k;
             string Yeni = null, SonOzellik;
             TKisit Ck;
-            TKisit Kisit0, KisiX;
+            TKisit Kisit0, SonrakiKisit;
             short Fark, SiraNo;
 
             Fark = 0;
 
-            Stingler = new ArrayList();
+            Kosullar = new ArrayList();
 
             if (Kisitlar.Count > 0)
             {
@@ -189,7 +189,7 @@ namespace NetYapKodSorgu
 
             for (i = 0; i <= Kisitlar.Count - 1; i++)
             {
-                SiraNo = (short)Stingler.Count;
+                SiraNo = (short)Kosullar.Count;
                 j = 0;
                 SonOzellik = Yeni;
                 Ck = (TKisit)Kisitlar[i];
@@ -197,35 +197,35 @@ namespace NetYapKodSorgu
                 if (Yeni == Ck.Ozellik)
                 {
 
-                    Stingler.Add(Ck.Kisit);
+                    Kosullar.Add(Ck.Kisit);
 
 
                     for (k = (short)(i + 1); k <= Kisitlar.Count - 1; k++)
                     {
-                        KisiX = (TKisit)Kisitlar[k];
-                        if (Yeni != KisiX.Ozellik)
+                        SonrakiKisit = (TKisit)Kisitlar[k];
+                        if (Yeni != SonrakiKisit.Ozellik)
                         {
-                            if (SonOzellik != KisiX.Ozellik)
+                            if (SonOzellik != SonrakiKisit.Ozellik)
                             {
-                                SonOzellik = KisiX.Ozellik;
+                                SonOzellik = SonrakiKisit.Ozellik;
                                 Fark = 0;
                                 j = (short)(j + 1);
 
-                                for (int s = SiraNo; s <= Stingler.Count - 1; s++)
+                                for (int s = SiraNo; s <= Kosullar.Count - 1; s++)
                                 {
-                                    Stingler[s] = Convert.ToString(Stingler[s]) + " OR " + KisiX.Kisit;
+                                    Kosullar[s] = Convert.ToString(Kosullar[s]) + " OR " + SonrakiKisit.Kisit;
                                 }
                             }
                             else
                             {
                                 if (j == 1)
                                 {
-                                    Stingler.Add(Ck.Kisit + " OR " + KisiX.Kisit);
+                                    Kosullar.Add(Ck.Kisit + " OR " + SonrakiKisit.Kisit);
                                 }
                                 else
                                 {
-                                    for (int s = SiraNo; s <= Stingler.Count - Fark - 1; s++)
-                                        Stingler[s] = Convert.ToString(Stingler[s]) + " OR " + KisiX.Kisit;
+                                    for (int s = SiraNo; s <= Kosullar.Count - Fark - 1; s++)
+                                        Kosullar[s] = Convert.ToString(Kosullar[s]) + " OR " + SonrakiKisit.Kisit;
                                 }
                                 Fark = (short)(Fark + 1);
                             }
@@ -238,10 +238,10 @@ namespace NetYapKodSorgu
 
             if (Kisitlar.Count > 0)
             {
-                for (j = 0; j <= Stingler.Count - 2; j++)
-                    Toplam = Toplam + "(" + Convert.ToString(Stingler[j]) + ") OR ";
+                for (j = 0; j <= Kosullar.Count - 2; j++)
+                    Toplam = Toplam + "(" + Convert.ToString(Kosullar[j]) + ") OR ";
 
-                Toplam = Toplam + "(" + Convert.ToString(Stingler[Stingler.Count - 1]) + ")";
+                Toplam = Toplam + "(" + Convert.ToString(Kosullar[Kosullar.Count - 1]) + ")";
             }
 
             Yeni = Toplam;
