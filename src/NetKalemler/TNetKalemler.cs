@@ -35,8 +35,8 @@ namespace NetKalemler {
                 SmartNavigation = false;
             }
             if ((!IsPostBack && (0 < Borland.Delphi.Units.System.StrCompare(Request["Ekle"], "")))) {
-                if ((((NetOpenX.ISirketParametreler)(Application["SirketParams"] as NetOpenX.SirketParametreler)).EsnekYapilandirma && (0 == Borland.Delphi.Units.System.StrCompare(Borland.Vcl.Units.SysUtils.Trim(Request["Yap"]), "E")))) {
-                    EsnekStok.TEsnekStok EsnStok = new EsnekStok.TEsnekStok(((NetOpenX.IKernel)(this.Krnl)).yeniNetRS(Srkt), Request["Ekle"], Srkt);
+                if (((Application["SirketParams"] as NetOpenX.SirketParametreler).EsnekYapilandirma && (0 == Borland.Delphi.Units.System.StrCompare(Borland.Vcl.Units.SysUtils.Trim(Request["Yap"]), "E")))) {
+                    EsnekStok.TEsnekStok EsnStok = new EsnekStok.TEsnekStok(Krnl.yeniNetRS(Srkt), Request["Ekle"], Srkt);
                     EsnStok.Parametreler = (Application["DalraRoParams"] as System.Collections.Hashtable);
                     EsnStok.esnKernel = Krnl;
                     this.Session.Add("EsnStok", EsnStok);
@@ -46,30 +46,30 @@ namespace NetKalemler {
                     this.Page.RegisterStartupScript("YapKodScript", Script);
                 }
                 else {
-                    NetOpenX.FatKalem K = ((NetOpenX.IFatura)(Session["Siparis"] as NetOpenX.Fatura)).kalemYeni(Request["Ekle"]);
-                    (K as NetOpenX.IFatKalem).STra_GCMIK = 1;
-                    int DV = DalraRoLib.Units.DalraRoLib.StokFiatBirimiAl(((NetOpenX.IKernel)(Krnl)).yeniNetRS(Srkt), Request["Ekle"]);
-                    if ((0 < DV)) {
-                        (K as NetOpenX.IFatKalem).STra_DOVTIP = DV;
+                    NetOpenX.FatKalem K = (Session["Siparis"] as NetOpenX.Fatura).kalemYeni(Request["Ekle"]);
+                    K.STra_GCMIK = 1;
+                    int DovizTipi = DalraRoLib.Units.DalraRoLib.StokFiatBirimiAl(Krnl.yeniNetRS(Srkt), Request["Ekle"]);
+                    if ((0 < DovizTipi)) {
+                        K.STra_DOVTIP = DovizTipi;
                     }
                     if (DalraRoLib.Units.DalraRoLib.BelsalorMi(Srkt)) {
-                        (K as NetOpenX.IFatKalem).Stra_KosulK = Request["KosKod"];
+                        K.Stra_KosulK = Request["KosKod"];
                     }
                     if ((0 < Borland.Delphi.Units.System.StrCompare(Request["Bak"], ""))) {
-                        (K as NetOpenX.IFatKalem).set_SatirBaziAcik(9, Request["Bak"]);
+                        K.set_SatirBaziAcik(9, Request["Bak"]);
                     }
-                    if (((Application["DalraRoParams"] as System.Collections.Hashtable)[(object)"SEPETUYG"] != null) 
-                                && (0 == Borland.Delphi.Units.System.StrCompare((Application["DalraRoParams"] as System.Collections.Hashtable)[(object)"SEPETUYG"].ToString(), "E"))) {
-                        DalraRoLib.Units.DalraRoLib.SepeteEkle(((NetOpenX.IKernel)(Krnl)).yeniNetRS(Srkt), NetWebStruc.KullaniciNo, (Session["Siparis"] as NetOpenX.Fatura));
+                    if (((Application["DalraRoParams"] as System.Collections.Hashtable)["SEPETUYG"] != null) 
+                                && (0 == Borland.Delphi.Units.System.StrCompare((Application["DalraRoParams"] as System.Collections.Hashtable)["SEPETUYG"].ToString(), "E"))) {
+                        DalraRoLib.Units.DalraRoLib.SepeteEkle(Krnl.yeniNetRS(Srkt), NetWebStruc.KullaniciNo, (Session["Siparis"] as NetOpenX.Fatura));
                     }
                 }
                 DalraRoLib.Units.DalraRoLib.FiyatHesapla((Session["Siparis"] as NetOpenX.Fatura), Srkt, (Application["SirketParams"] as NetOpenX.SirketParametreler));
             }
             if ((!IsPostBack && (0 != Borland.Delphi.Units.System.StrCompare(Request["Sil"], "")))) {
-                ((NetOpenX.IFatura)(Session["Siparis"] as NetOpenX.Fatura)).kalemSil(((int)(System.Convert.ToInt16(Request["Sil"]))));
-                if (((Application["DalraRoParams"] as System.Collections.Hashtable)[(object)"SEPETUYG"] != null) 
-                            && (0 == Borland.Delphi.Units.System.StrCompare((Application["DalraRoParams"] as System.Collections.Hashtable)[(object)"SEPETUYG"].ToString(), "E"))) {
-                    DalraRoLib.Units.DalraRoLib.SepeteEkle(((NetOpenX.IKernel)(Krnl)).yeniNetRS(Srkt), NetWebStruc.KullaniciNo, (Session["Siparis"] as NetOpenX.Fatura));
+                (Session["Siparis"] as NetOpenX.Fatura).kalemSil(System.Convert.ToInt16(Request["Sil"]));
+                if (((Application["DalraRoParams"] as System.Collections.Hashtable)["SEPETUYG"] != null) 
+                            && (0 == Borland.Delphi.Units.System.StrCompare((Application["DalraRoParams"] as System.Collections.Hashtable)["SEPETUYG"].ToString(), "E"))) {
+                    DalraRoLib.Units.DalraRoLib.SepeteEkle(Krnl.yeniNetRS(Srkt), NetWebStruc.KullaniciNo, (Session["Siparis"] as NetOpenX.Fatura));
                 }
             }
             ShowItems();
@@ -78,14 +78,14 @@ namespace NetKalemler {
         private void BtnYenidenHesapla_Click(object sender, System.EventArgs e) {
             int I;
             int E;
-            NetOpenX.Fatura Bsket = (Session["Siparis"] as NetOpenX.Fatura);
-            E = (((NetOpenX.IFatura)(Bsket)).KalemAdedi - 1);
+            NetOpenX.Fatura Sepet = (Session["Siparis"] as NetOpenX.Fatura);
+            E = (Sepet.KalemAdedi - 1);
             for (I = 0; (I <= E); I++) {
-                ((NetOpenX.IFatura)(Bsket)).kalemSil(0);
+                Sepet.kalemSil(0);
             }
-            if (((Application["DalraRoParams"] as System.Collections.Hashtable)[(object)"SEPETUYG"] != null) 
-                        && (0 == Borland.Delphi.Units.System.StrCompare((Application["DalraRoParams"] as System.Collections.Hashtable)[(object)"SEPETUYG"].ToString(), "E"))) {
-                DalraRoLib.Units.DalraRoLib.SepeteEkle(((NetOpenX.IKernel)(Krnl)).yeniNetRS(Srkt), NetWebStruc.KullaniciNo, Bsket);
+            if (((Application["DalraRoParams"] as System.Collections.Hashtable)["SEPETUYG"] != null) 
+                        && (0 == Borland.Delphi.Units.System.StrCompare((Application["DalraRoParams"] as System.Collections.Hashtable)["SEPETUYG"].ToString(), "E"))) {
+                DalraRoLib.Units.DalraRoLib.SepeteEkle(Krnl.yeniNetRS(Srkt), NetWebStruc.KullaniciNo, Sepet);
             }
             xgBasket.DataSource = null;
             ShowItems();
@@ -118,8 +118,8 @@ namespace NetKalemler {
             Grid.BehaviorOptions.PostBackOnFocusedChanged = false;
             Grid.BehaviorOptions.PostBackOnRowDblClick = false;
             Grid.BehaviorOptions.ClientSideExpanding = true;
-            if (((Application["DalraRoParams"] as System.Collections.Hashtable)[(object)"TEMELICERIK"] != null) 
-                        && (0 != Borland.Delphi.Units.System.StrCompare((Application["DalraRoParams"] as System.Collections.Hashtable)[(object)"TEMELICERIK"].ToString(), "1"))) {
+            if (((Application["DalraRoParams"] as System.Collections.Hashtable)["TEMELICERIK"] != null) 
+                        && (0 != Borland.Delphi.Units.System.StrCompare((Application["DalraRoParams"] as System.Collections.Hashtable)["TEMELICERIK"].ToString(), "1"))) {
                 Grid.LookAndFeel.Kind = DevExpress.Web.ASPxDataControls.LookAndFeelKind.Glass;
             }
             Grid.ReadOnly = true;
@@ -140,14 +140,14 @@ namespace NetKalemler {
         }
         
         internal void ShowItems() {
-            NetOpenX.Fatura lb = (Session["Siparis"] as NetOpenX.Fatura);
-            if ((0 < lb.KalemAdedi)) {
-                NetOpenX.NetRS stok = ((NetOpenX.IKernel)(Krnl)).yeniNetRS(Srkt);
+            NetOpenX.Fatura Siparis = (Session["Siparis"] as NetOpenX.Fatura);
+            if ((0 < Siparis.KalemAdedi)) {
+                NetOpenX.NetRS stok = Krnl.yeniNetRS(Srkt);
                 System.Data.DataTable dbSepetim = new System.Data.DataTable();
                 dbSepetim.Columns.Add("Ürün Kodu", System.Type.GetType("System.String"));
                 dbSepetim.Columns.Add("Ürün Adi", System.Type.GetType("System.String"));
                 int BelsalorKolonNo;
-                if (((NetOpenX.ISirketParametreler)(Application["SirketParams"] as NetOpenX.SirketParametreler)).EsnekYapilandirma) {
+                if ((Application["SirketParams"] as NetOpenX.SirketParametreler).EsnekYapilandirma) {
                     dbSepetim.Columns.Add("Yap. Kodu", System.Type.GetType("System.String"));
                     dbSepetim.Columns.Add("Yap. Açıklama", System.Type.GetType("System.String"));
                     BelsalorKolonNo = 4;
@@ -160,31 +160,31 @@ namespace NetKalemler {
                 }
                 int ix;
                 checked {
-                    for (ix = 0; (ix <= (lb.KalemAdedi - 1)); ix++) {
-                        System.Data.DataRow xr = dbSepetim.NewRow();
-                        string StBkGs;
-                        if (((EP[(object)"STOKBAKGOSTER"] != null) 
-                                    && ((EP[(object)"STOKBAKFUNC"] != null) 
-                                    && ((0 == Borland.Delphi.Units.System.StrCompare(System.Convert.ToString(EP[(object)"STOKBAKGOSTER"]), "E")) 
-                                    && (0 == Borland.Delphi.Units.System.StrCompare(System.Convert.ToString(EP[(object)"STOKBAKFUNC"]), "E")))))) {
-                            StBkGs =  "<u><a href=\"NetKalemler.aspx?Sil=" + System.Convert.ToString(ix) + "\" Title=\"Bakiye:" + System.Web.HttpUtility.HtmlEncode(System.Convert.ToString(((NetOpenX.IFatura)(lb)).get_Kalem(ix).get_SatirBaziAcik(9))) + "\" >" + System.Web.HttpUtility.HtmlEncode(System.Convert.ToString(((NetOpenX.IFatura)(lb)).get_Kalem(ix).StokKodu)) + "</a>";
+                    for (ix = 0; (ix <= (Siparis.KalemAdedi - 1)); ix++) {
+                        System.Data.DataRow Satir = dbSepetim.NewRow();
+                        string KodBaglantisi;
+                        if (((EP["STOKBAKGOSTER"] != null) 
+                                    && ((EP["STOKBAKFUNC"] != null) 
+                                    && ((0 == Borland.Delphi.Units.System.StrCompare(System.Convert.ToString(EP["STOKBAKGOSTER"]), "E")) 
+                                    && (0 == Borland.Delphi.Units.System.StrCompare(System.Convert.ToString(EP["STOKBAKFUNC"]), "E")))))) {
+                            KodBaglantisi =  "<u><a href=\"NetKalemler.aspx?Sil=" + System.Convert.ToString(ix) + "\" Title=\"Bakiye:" + System.Web.HttpUtility.HtmlEncode(System.Convert.ToString(Siparis.get_Kalem(ix).get_SatirBaziAcik(9))) + "\" >" + System.Web.HttpUtility.HtmlEncode(System.Convert.ToString(Siparis.get_Kalem(ix).StokKodu)) + "</a>";
                         }
                         else {
-                            StBkGs =  "<u><a href=\"NetKalemler.aspx?Sil=" + System.Convert.ToString(ix) + "\">" + System.Web.HttpUtility.HtmlEncode(System.Convert.ToString(((NetOpenX.IFatura)(lb)).get_Kalem(ix).StokKodu)) + "</a>";
+                            KodBaglantisi =  "<u><a href=\"NetKalemler.aspx?Sil=" + System.Convert.ToString(ix) + "\">" + System.Web.HttpUtility.HtmlEncode(System.Convert.ToString(Siparis.get_Kalem(ix).StokKodu)) + "</a>";
                         }
-                        xr[0] = (object) StBkGs;
-                        xr[1] = (object) DalraRoLib.Units.DalraRoLib.StokAdiAl(stok, ((NetOpenX.IFatura)(lb)).get_Kalem(ix).StokKodu);
-                        if (((NetOpenX.ISirketParametreler)(Application["SirketParams"] as NetOpenX.SirketParametreler)).EsnekYapilandirma) {
-                            xr[2] = (object) System.Web.HttpUtility.HtmlEncode(System.Convert.ToString(((NetOpenX.IFatura)(lb)).get_Kalem(ix).YapKod));
-                            xr[3] = (object) DalraRoLib.Units.DalraRoLib.YapAciklamaAl(stok, ((NetOpenX.IFatura)(lb)).get_Kalem(ix).YapKod);
+                        Satir[0] = KodBaglantisi;
+                        Satir[1] = DalraRoLib.Units.DalraRoLib.StokAdiAl(stok, Siparis.get_Kalem(ix).StokKodu);
+                        if ((Application["SirketParams"] as NetOpenX.SirketParametreler).EsnekYapilandirma) {
+                            Satir[2] = System.Web.HttpUtility.HtmlEncode(System.Convert.ToString(Siparis.get_Kalem(ix).YapKod));
+                            Satir[3] = DalraRoLib.Units.DalraRoLib.YapAciklamaAl(stok, Siparis.get_Kalem(ix).YapKod);
                         }
                         if (DalraRoLib.Units.DalraRoLib.BelsalorMi(Srkt)) {
-                            xr[BelsalorKolonNo] = (object) System.Web.HttpUtility.HtmlEncode(System.Convert.ToString(((NetOpenX.IFatura)(lb)).get_Kalem(ix).Stra_KosulK));
+                            Satir[BelsalorKolonNo] = System.Web.HttpUtility.HtmlEncode(System.Convert.ToString(Siparis.get_Kalem(ix).Stra_KosulK));
                         }
-                        dbSepetim.Rows.Add(xr);
+                        dbSepetim.Rows.Add(Satir);
                     }
                 }
-                ((NetOpenX.INetRS)(stok)).Kapat();
+                stok.Kapat();
                 GridDoldur(dbSepetim, this.xgBasket);
             }
         }
