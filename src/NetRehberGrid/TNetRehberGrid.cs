@@ -14,7 +14,7 @@ using Borland.Vcl.Units;
 public class TNetRehberGrid : NetBaseForm.TNetBaseForm
 {
     TOrderField OrderField;
-    bool FPerviousSort;
+    bool FPreviousSort;
     protected TextBox txtAramaKriter;
     protected HtmlForm RehberForm;
     protected DevExpress.Web.ASPxGrid.ASPxGrid xgRehber;
@@ -41,7 +41,7 @@ public class TNetRehberGrid : NetBaseForm.TNetBaseForm
     {
         BtnClick(null, null);
         DisplayRecords();
-        (this.Page.FindControl(((TNetRehberGrid)this).ViewState["ActiveBtnID"].ToString()) as Button).BackColor = NetRehberGrid.Units.NetRehberGrid.BTN_ACTIVE_COLOR;
+        (this.Page.FindControl(ViewState["ActiveBtnID"].ToString()) as Button).BackColor = NetRehberGrid.Units.NetRehberGrid.BTN_ACTIVE_COLOR;
     }
 
     void xgRehber_BeforeStartEditCommand(object source, DevExpress.Web.ASPxGrid.BeforeStartEditCommandEventArgs e)
@@ -55,12 +55,12 @@ public class TNetRehberGrid : NetBaseForm.TNetBaseForm
         OrderField.Name = (e.Column as DevExpress.Web.ASPxGrid.BoundColumn).DataField;
         OrderField.Index = e.Column.Index;
         OrderField.SortType = e.SortingOrder;
-        ((TNetRehberGrid)this).ViewState["OrderField"] = OrderField;
+        ViewState["OrderField"] = OrderField;
     }
 
     void xgRehber_HeaderClick(object source, DevExpress.Web.ASPxGrid.HeaderClickEventArgs e)
     {
-        (this.Page.FindControl(((TNetRehberGrid)this).ViewState["ActiveBtnID"].ToString()) as Button).BackColor = NetRehberGrid.Units.NetRehberGrid.BTN_ACTIVE_COLOR;
+        (this.Page.FindControl(ViewState["ActiveBtnID"].ToString()) as Button).BackColor = NetRehberGrid.Units.NetRehberGrid.BTN_ACTIVE_COLOR;
     }
 
     void Page_Load(object sender, EventArgs e)
@@ -69,10 +69,10 @@ public class TNetRehberGrid : NetBaseForm.TNetBaseForm
         Hashtable PrevValues;
         if (IsPostBack)
         {
-            if (((TNetRehberGrid)this).ViewState["Values"] == null)
+            if (ViewState["Values"] == null)
             {
                 Values = Session["Rehber" + this.Page.Request["__EVENTARGUMENT"]] as Hashtable;
-                ((TNetRehberGrid)this).ViewState["Values"] = Values;
+                ViewState["Values"] = Values;
                 FColumns = Values["Columns"] as UNT_NetGuide.TNetCollection;
                 FSQL = Convert.ToString(Values["SQL"]);
                 FInfoColIndex = (int)Values["InfoColIndex"];
@@ -82,7 +82,7 @@ public class TNetRehberGrid : NetBaseForm.TNetBaseForm
             }
             else
             {
-                PrevValues = ((TNetRehberGrid)this).ViewState["Values"] as Hashtable;
+                PrevValues = ViewState["Values"] as Hashtable;
                 FColumns = PrevValues["Columns"] as UNT_NetGuide.TNetCollection;
                 FSQL = PrevValues["SQL"].ToString();
                 FInfoColIndex = (int)PrevValues["InfoColIndex"];
@@ -96,9 +96,9 @@ public class TNetRehberGrid : NetBaseForm.TNetBaseForm
         {
             System.Data.DataTable DataTable = new System.Data.DataTable("GuideDT");
             SortedList L = new SortedList();
-            ((TNetRehberGrid)this).ViewState.Add("DT", DataTable);
-            ((TNetRehberGrid)this).ViewState.Add("Kriterler", L);
-            ((TNetRehberGrid)this).ViewState["DTCreated"] = null;
+            ViewState.Add("DT", DataTable);
+            ViewState.Add("Kriterler", L);
+            ViewState["DTCreated"] = null;
             string script = (@"<SCRIPT language=javascript> if (window.dialogArguments!=null) __doPostBack('',window.dialogArguments);</SCRIPT>");
             this.Page.RegisterStartupScript("Send", script);
         }
@@ -120,14 +120,14 @@ public class TNetRehberGrid : NetBaseForm.TNetBaseForm
         SortedList L;
         string Text;
         string S;
-        Text = ((TNetRehberGrid)this).ViewState["ActiveBtnID"].ToString();
+        Text = ViewState["ActiveBtnID"].ToString();
         while (Borland.Delphi.Units.System.Pos("_", Text) > 0)
         {
             Text = Text.Remove(0, Borland.Delphi.Units.System.Pos("_", Text));
         }
 
         i = SysUtils.StrToInt(Text);
-        L = ((TNetRehberGrid)this).ViewState["Kriterler"] as SortedList;
+        L = ViewState["Kriterler"] as SortedList;
         if (L.ContainsKey(i))
         {
             if (SysUtils.Trim(txtAramaKriter.Text) == "")
@@ -164,7 +164,7 @@ public class TNetRehberGrid : NetBaseForm.TNetBaseForm
                 txtAramaKriter.Text = "";
             }
 
-            ((TNetRehberGrid)this).ViewState["ActiveBtnID"] = ActiveBtn.ID;
+            ViewState["ActiveBtnID"] = ActiveBtn.ID;
         }
     }
 
@@ -300,30 +300,30 @@ public class TNetRehberGrid : NetBaseForm.TNetBaseForm
         int ColCount;
         int i;
         Button btn;
-        TableCell ctrc;
+        TableCell Hucre;
         ColCount = FColumns.Count;
         for (i = 0; i <= (FColumns.Count - 1); i++)
         {
             btn = AddButton(FColumns[i].FieldName + "_" + SysUtils.IntToStr(i), FColumns[i].Caption);
-            if ((((TNetRehberGrid)this).ViewState["ActiveBtnID"] == null) && (i == 0))
+            if ((ViewState["ActiveBtnID"] == null) && (i == 0))
             {
                 ActiveBtn = btn;
                 ActiveBtn.BackColor = NetRehberGrid.Units.NetRehberGrid.BTN_ACTIVE_COLOR;
-                ((TNetRehberGrid)this).ViewState.Add("ActiveBtnID", ActiveBtn.ID);
+                ViewState.Add("ActiveBtnID", ActiveBtn.ID);
             }
 
-            ctrc = AddTableCell(ButtonRow, btn);
+            Hucre = AddTableCell(ButtonRow, btn);
             btn.Width = Unit.Percentage(100);
         }
 
-        ctrc = AddTableCell(EditRow, txtAramaKriter);
-        ctrc.Controls.Add(BTN_Search);
-        ctrc.ColumnSpan = ColCount;
-        ctrc.Width = Unit.Percentage(100);
+        Hucre = AddTableCell(EditRow, txtAramaKriter);
+        Hucre.Controls.Add(BTN_Search);
+        Hucre.ColumnSpan = ColCount;
+        Hucre.Width = Unit.Percentage(100);
         txtAramaKriter.Width = Unit.Percentage(90);
         BTN_Search.Width = Unit.Percentage(10);
-        ctrc = AddTableCell(DataRow, xgRehber);
-        ctrc.ColumnSpan = ColCount;
+        Hucre = AddTableCell(DataRow, xgRehber);
+        Hucre.ColumnSpan = ColCount;
         xgRehber.Width = Unit.Percentage(100);
         xgRehber.Height = Unit.Percentage(100);
         xgRehber.DataKeyField = FDataKeyFld;
@@ -334,7 +334,7 @@ public class TNetRehberGrid : NetBaseForm.TNetBaseForm
     {
         int i;
         System.Data.DataTable dt;
-        dt = ((TNetRehberGrid)this).ViewState["DT"] as System.Data.DataTable;
+        dt = ViewState["DT"] as System.Data.DataTable;
         for (i = 0; i <= (FColumns.Count - 1); i++)
         {
             dt.Columns.Add(FColumns[i].FieldName, DBTypeToDataType(FColumns[i].FieldType));
@@ -367,7 +367,7 @@ public class TNetRehberGrid : NetBaseForm.TNetBaseForm
             xgRehber.Columns.Add(Column);
         }
 
-        xgRehber.DataSource = ((TNetRehberGrid)this).ViewState["DT"];
+        xgRehber.DataSource = ViewState["DT"];
         if ((Application["DalraRoParams"] as Hashtable)["TEMELICERIK"] != null && (Application["DalraRoParams"] as Hashtable)["TEMELICERIK"].ToString() != "1")
         {
             xgRehber.LookAndFeel.Kind = DevExpress.Web.ASPxDataControls.LookAndFeelKind.Glass;
@@ -376,10 +376,10 @@ public class TNetRehberGrid : NetBaseForm.TNetBaseForm
 
     internal void SetOrder()
     {
-        if (((TNetRehberGrid)this).ViewState["OrderField"] != null)
+        if (ViewState["OrderField"] != null)
         {
-            OrderField = (TOrderField)((TNetRehberGrid)this).ViewState["OrderField"];
-            FPerviousSort = true;
+            OrderField = (TOrderField)ViewState["OrderField"];
+            FPreviousSort = true;
             xgRehber.Columns[OrderField.Index].SortingIndex = 1;
             xgRehber.Columns[OrderField.Index].SortingOrder = OrderField.SortType;
         }
@@ -410,9 +410,9 @@ public class TNetRehberGrid : NetBaseForm.TNetBaseForm
         string Value;
         string SortField;
         SQL = FSQL;
-        if (((TNetRehberGrid)this).ViewState["OrderField"] != null)
+        if (ViewState["OrderField"] != null)
         {
-            SortField = ((TOrderField)((TNetRehberGrid)this).ViewState["OrderField"]).Name;
+            SortField = ((TOrderField)ViewState["OrderField"]).Name;
         }
         else
         {
@@ -420,7 +420,7 @@ public class TNetRehberGrid : NetBaseForm.TNetBaseForm
         }
 
         Value = "";
-        L = ((TNetRehberGrid)this).ViewState["Kriterler"] as SortedList;
+        L = ViewState["Kriterler"] as SortedList;
         KeyList = L.GetKeyList();
         for (i = 0; i <= (KeyList.Count - 1); i++)
         {
@@ -485,7 +485,7 @@ public class TNetRehberGrid : NetBaseForm.TNetBaseForm
             System.Data.DataRow DataRow;
             System.Data.DataTable dt;
             xgRehber.DataSource = null;
-            dt = ((TNetRehberGrid)this).ViewState["DT"] as System.Data.DataTable;
+            dt = ViewState["DT"] as System.Data.DataTable;
             dt.Clear();
             FRSRehber = ((NetOpenX.Kernel)this.Page.Application["Kernel"]).yeniNetRS((NetOpenX.Sirket)this.Page.Application["Sirket"]);
             FRSRehber.OpenByUniDirectional(BuildSQL());
@@ -509,7 +509,7 @@ public class TNetRehberGrid : NetBaseForm.TNetBaseForm
             }
         }
 
-        xgRehber.DataSource = ((TNetRehberGrid)this).ViewState["DT"];
+        xgRehber.DataSource = ViewState["DT"];
     }
 
     public override void Dispose()
@@ -525,16 +525,16 @@ public class TNetRehberGrid : NetBaseForm.TNetBaseForm
             Obj = FColInfos;
             SysUtils.FreeAndNil(ref Obj);
             FColInfos = Obj as TStrings;
-            L = ((TNetRehberGrid)this).ViewState["Kriterler"] as SortedList;
-            DataTable = ((TNetRehberGrid)this).ViewState["DT"] as System.Data.DataTable;
+            L = ViewState["Kriterler"] as SortedList;
+            DataTable = ViewState["DT"] as System.Data.DataTable;
             Obj = L;
             SysUtils.FreeAndNil(ref Obj);
             L = Obj as SortedList;
             Obj = DataTable;
             SysUtils.FreeAndNil(ref Obj);
             DataTable = Obj as System.Data.DataTable;
-            ((TNetRehberGrid)this).ViewState["Kriterler"] = null;
-            ((TNetRehberGrid)this).ViewState["DT"] = null;
+            ViewState["Kriterler"] = null;
+            ViewState["DT"] = null;
         }
         finally
         {
