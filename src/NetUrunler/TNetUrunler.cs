@@ -45,10 +45,8 @@ namespace NetUrunler
         /// Slot 0 is the group code and slots 1 to 5 are KOD_1 to KOD_5. An empty table name marks
         /// a slot as off, and its column entry is then never read.
         /// </summary>
-        internal // private
-        string[] KriterKolonlar = new string[6];
-        internal // private
-        string[] KriterTablolar = new string[6];
+        internal string[] KriterKolonlar = new string[6];
+        internal string[] KriterTablolar = new string[6];
 
         private void btnAra_Click(object sender, System.EventArgs e)
         {
@@ -99,8 +97,7 @@ namespace NetUrunler
             KriterComboDoldur(this);
         }
 
-        internal // private
-        void GridDuzenle(DevExpress.Web.ASPxGrid.ASPxGrid Grid)
+        internal void GridDuzenle(DevExpress.Web.ASPxGrid.ASPxGrid Grid)
         {
             // Leaves the grid unbound; GridDoldur binds it only when a stored result exists.
             Grid.DataSource = null;
@@ -142,12 +139,11 @@ namespace NetUrunler
         /// , STSABIT", and WHERE links STSABIT.GRUP_KODU and STSABIT.KOD_2 to each table's
         /// GRUP_KOD.
         /// </summary>
-        internal // private
-        string StokAramaSQL()
+        internal string StokAramaSQL()
         {
             short i;
             string s, groupby;
-            bool StokhPH;
+            bool StokPHEklendi;
             string cmbkod = "";
             string stok_kodu, stok_adi;
 
@@ -194,24 +190,24 @@ namespace NetUrunler
                 }
             }
             s = s + " STSABIT ";
-            StokhPH = false;
+            StokPHEklendi = false;
             // With STOKBAKGETIR "E", the inner join plus the positive-balance filter below keep
             // only items with stock.
             if ((EP["STOKBAKGETIR"] != null) && System.Convert.ToString(EP["STOKBAKGETIR"]) == "E")
             {
                 s = s + " INNER JOIN STOKPH ";
-                StokhPH = true;
+                StokPHEklendi = true;
             }
 
-            if (StokBakiyeGoster() && !StokhPH)
+            if (StokBakiyeGoster() && !StokPHEklendi)
             {
                 s = s + " LEFT OUTER JOIN STOKPH ";
-                StokhPH = true;
+                StokPHEklendi = true;
             }
 
             // Shared ON clause for whichever STOKPH join was added: depot 0 and rows without a
             // configuration code.
-            if (StokhPH)
+            if (StokPHEklendi)
             {
                 s = s + " ON (STSABIT.STOK_KODU = STOKPH.STOK_KODU " + " AND STOKPH.YAPKOD IS NULL AND STOKPH.DEPO_KODU=0) ";
             }
@@ -340,8 +336,7 @@ namespace NetUrunler
         /// balance text. On the first request (Ara false) the terms of the last search come back,
         /// and nothing is searched without them.
         /// </summary>
-        internal // private
-        void SearchItems(bool Ara)
+        internal void SearchItems(bool Ara)
         {
             if (!Ara)
             {
@@ -371,15 +366,13 @@ namespace NetUrunler
             GridDoldur(VK, xgProduct);
         }
 
-        internal // private
-        void UrunArama()
+        internal void UrunArama()
         {
             // Does nothing when no search result is stored in the session.
             GridDoldur(Session["AramaVK"], xgProduct);
         }
 
-        internal // private
-        void GridDoldur(object DS, DevExpress.Web.ASPxGrid.ASPxGrid Grid)
+        internal void GridDoldur(object DS, DevExpress.Web.ASPxGrid.ASPxGrid Grid)
         {
             if (DS != null)
             {
@@ -397,8 +390,7 @@ namespace NetUrunler
         /// hide their combo and label, and the casts need controls named cmbKod1 to cmbKod5 and
         /// lblKod1 to lblKod5.
         /// </summary>
-        internal // private
-        void Kriterler()
+        internal void Kriterler()
         {
             if (EP["STGRUPKODU"] != null)
             {
@@ -430,8 +422,7 @@ namespace NetUrunler
         /// <summary>
         /// True only when the argument is true and STOKBAKGOSTER is "E".
         /// </summary>
-        internal // private
-        bool StokBakiyeGoster(bool StokPhVarMi = true)
+        internal bool StokBakiyeGoster(bool StokPhVarMi = true)
         {
             bool Result = false;
 
@@ -446,8 +437,7 @@ namespace NetUrunler
         /// Returns "--" when the query yields no row. Oracle needs FROM DUAL for a scalar select,
         /// and the quantity is formatted by DBFloatStr.
         /// </summary>
-        internal // private
-        string StokBakiyeAcikGetir(string Stok_kodu, double Miktar)
+        internal string StokBakiyeAcikGetir(string Stok_kodu, double Miktar)
         {
             string Result = "--";
 
@@ -469,7 +459,7 @@ namespace NetUrunler
             }
             finally
             {
-                if ((object)NR != null)
+                if (NR != null)
                 {
                     NR.Kapat();
                     NR = null;

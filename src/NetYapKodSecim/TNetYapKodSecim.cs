@@ -78,8 +78,7 @@ namespace NetYapKodSecim
             GridDuzenle(xgYapKod);
         }
 
-        internal // private
-        void GridDuzenle(DevExpress.Web.ASPxGrid.ASPxGrid Grid)
+        internal void GridDuzenle(DevExpress.Web.ASPxGrid.ASPxGrid Grid)
         {
             Grid.ClientSideMode = false;
             Grid.AppearanceOptions.ShowTitle = true;
