@@ -83,7 +83,7 @@ namespace NetSiparisKalemDeger {
             // parameter, so a refresh does not delete again and ShowValues is not reached.
             // Convert.ToInt16 throws on text that is not a number and on values above 32767.
             if (!string.IsNullOrEmpty(Request["Sil"])) {
-                ((NetOpenX.IFatura) (Session["Siparis"] as NetOpenX.Fatura)).kalemSil(Convert.ToInt16(Request["Sil"]));
+                (Session["Siparis"] as NetOpenX.Fatura).kalemSil(Convert.ToInt16(Request["Sil"]));
                 Response.Redirect("NetSiparisKalemDeger.aspx");
             }
             // Runs on every request, postbacks included, and always before any button handler.
@@ -148,10 +148,10 @@ namespace NetSiparisKalemDeger {
                 NetOpenX.FatKalem Kalem = Siparis.get_Kalem(i);
                 double[] Degerler = { Kalem.STra_GCMIK, Kalem.STra_BF, Kalem.STra_SatIsk, Kalem.STra_SatIsk2, Kalem.STra_SatIsk3 };
                 for (int j = 0; j < KalemAlanlari.Length && !IsPostBack; j++) {
-                    (FindControl(KalemAlanlari[j] + i) as TextBox).Text = Srkt.NetsisFloatToStr(Degerler[j], j == 0 ? NetWebStruc.MiktarOndalik : NetWebStruc.TutarOndalik, 0);
+                    (FindControl(KalemAlanlari[j] + i) as TextBox).Text = Srkt.NetsisFloatToStr(Degerler[j], j == 0 ? NetWebStruc.MiktarOndalik : NetWebStruc.TutarOndalik, NetOpenX.TNXNDSOndalikTipi._ntTutar);
                 }
                 TableRow Satir = DetailTable.Rows[i + 1];
-                Satir.Cells[Satir.Cells.Count - 1].Text = Srkt.NetsisFloatToStr(Kalem.STra_GCMIK * Kalem.STra_BF * (1 - Kalem.STra_SatIsk / 100) * (1 - Kalem.STra_SatIsk2 / 100) * (1 - Kalem.STra_SatIsk3 / 100), NetWebStruc.TutarOndalik, 0);
+                Satir.Cells[Satir.Cells.Count - 1].Text = Srkt.NetsisFloatToStr(Kalem.STra_GCMIK * Kalem.STra_BF * (1 - Kalem.STra_SatIsk / 100) * (1 - Kalem.STra_SatIsk2 / 100) * (1 - Kalem.STra_SatIsk3 / 100), NetWebStruc.TutarOndalik, NetOpenX.TNXNDSOndalikTipi._ntTutar);
             }
             if (!IsPostBack) {
                 txtTesCari.Text = Ust.TeslimCariKodu;
@@ -161,7 +161,7 @@ namespace NetSiparisKalemDeger {
             double[] Toplamlar = { Ust.BRUTTUTAR, Ust.MFAZ_ISKT, Ust.SAT_ISKT, Ust.GEN_ISK1T, Ust.GEN_ISK2T, Ust.GEN_ISK3T,
                 Ust.BRUTTUTAR - Ust.MFAZ_ISKT - Ust.SAT_ISKT - Ust.GEN_ISK1T - Ust.GEN_ISK2T - Ust.GEN_ISK3T, Ust.KDV, Ust.GENELTOPLAM, Ust.ODEMEGUNU };
             for (int i = 0; i < Kutular.Length; i++) {
-                Kutular[i].Text = Srkt.NetsisFloatToStr(Toplamlar[i], NetWebStruc.TutarOndalik, 0);
+                Kutular[i].Text = Srkt.NetsisFloatToStr(Toplamlar[i], NetWebStruc.TutarOndalik, NetOpenX.TNXNDSOndalikTipi._ntTutar);
             }
             txtVadeTarih.Text = Ust.ODEMETARIHI.ToShortDateString();
         }

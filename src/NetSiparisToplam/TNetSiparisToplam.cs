@@ -138,22 +138,22 @@ namespace NetSiparisToplam
 					Siparis.KosulluHesapla = false;
 				}
 				Siparis.HesaplamalariYap();
-				txtBrutToplam.Text = Srkt.NetsisFloatToStr(MasterFat.BRUTTUTAR, TutarOndalik, 0);
-				txtMalFazlasiIsk.Text = Srkt.NetsisFloatToStr(MasterFat.MFAZ_ISKT, TutarOndalik, 0);
-				txtSatirIsk.Text = Srkt.NetsisFloatToStr(MasterFat.SAT_ISKT, TutarOndalik, 0);
-				txtFatAltIsk1.Text = Srkt.NetsisFloatToStr(MasterFat.GEN_ISK1T, TutarOndalik, 0);
-				txtFatAltIsk2.Text = Srkt.NetsisFloatToStr(MasterFat.GEN_ISK2T, TutarOndalik, 0);
-				txtFatAltIsk3.Text = Srkt.NetsisFloatToStr(MasterFat.GEN_ISK3T, TutarOndalik, 0);
+				txtBrutToplam.Text = Srkt.NetsisFloatToStr(MasterFat.BRUTTUTAR, TutarOndalik, NetOpenX.TNXNDSOndalikTipi._ntTutar);
+				txtMalFazlasiIsk.Text = Srkt.NetsisFloatToStr(MasterFat.MFAZ_ISKT, TutarOndalik, NetOpenX.TNXNDSOndalikTipi._ntTutar);
+				txtSatirIsk.Text = Srkt.NetsisFloatToStr(MasterFat.SAT_ISKT, TutarOndalik, NetOpenX.TNXNDSOndalikTipi._ntTutar);
+				txtFatAltIsk1.Text = Srkt.NetsisFloatToStr(MasterFat.GEN_ISK1T, TutarOndalik, NetOpenX.TNXNDSOndalikTipi._ntTutar);
+				txtFatAltIsk2.Text = Srkt.NetsisFloatToStr(MasterFat.GEN_ISK2T, TutarOndalik, NetOpenX.TNXNDSOndalikTipi._ntTutar);
+				txtFatAltIsk3.Text = Srkt.NetsisFloatToStr(MasterFat.GEN_ISK3T, TutarOndalik, NetOpenX.TNXNDSOndalikTipi._ntTutar);
 				// The due-day count is formatted with TutarOndalik, the amount decimal count, not
 				// a day-specific one.
-				txtVadeGun.Text = Srkt.NetsisFloatToStr(MasterFat.ODEMEGUNU, TutarOndalik, 0);
+				txtVadeGun.Text = Srkt.NetsisFloatToStr(MasterFat.ODEMEGUNU, TutarOndalik, NetOpenX.TNXNDSOndalikTipi._ntTutar);
 				txtVadeTarih.Text = Borland.Delphi.Units.System.__n96faef23f3f411bd0cf79c45((((NetOpenX.IFatUst) (MasterFat)).ODEMETARIHI.ToString()), 1, 10);
-				txtToplamKDV.Text = Srkt.NetsisFloatToStr(MasterFat.KDV, TutarOndalik, 0);
-				txtGenelToplam.Text = Srkt.NetsisFloatToStr(MasterFat.GENELTOPLAM, TutarOndalik, 0);
+				txtToplamKDV.Text = Srkt.NetsisFloatToStr(MasterFat.KDV, TutarOndalik, NetOpenX.TNXNDSOndalikTipi._ntTutar);
+				txtGenelToplam.Text = Srkt.NetsisFloatToStr(MasterFat.GENELTOPLAM, TutarOndalik, NetOpenX.TNXNDSOndalikTipi._ntTutar);
 				// The subtotal is derived here rather than read from the header: BRUTTUTAR minus
 				// the goods-surplus, line and three footer discounts. For example, 1000 - 50 - 100
 				// - 20 - 0 - 0 = 830.
-				txtAraToplam.Text = Srkt.NetsisFloatToStr(MasterFat.BRUTTUTAR - MasterFat.MFAZ_ISKT - MasterFat.SAT_ISKT - MasterFat.GEN_ISK1T - MasterFat.GEN_ISK2T - MasterFat.GEN_ISK3T, TutarOndalik, 0);
+				txtAraToplam.Text = Srkt.NetsisFloatToStr(MasterFat.BRUTTUTAR - MasterFat.MFAZ_ISKT - MasterFat.SAT_ISKT - MasterFat.GEN_ISK1T - MasterFat.GEN_ISK2T - MasterFat.GEN_ISK3T, TutarOndalik, NetOpenX.TNXNDSOndalikTipi._ntTutar);
 			}
 			finally
 			{
@@ -205,7 +205,7 @@ namespace NetSiparisToplam
 				double[] Degerler = { K.STra_GCMIK, K.STra_BF, K.STra_SatIsk, K.STra_SatIsk2, K.STra_SatIsk3,
 					K.STra_GCMIK * K.STra_BF * (1 - K.STra_SatIsk / 100) * (1 - K.STra_SatIsk2 / 100) * (1 - K.STra_SatIsk3 / 100) };
 				for (int j = 0; j < Degerler.Length; j++)
-					InternetLib.Units.InternetLib.addTableCell(Satir, Srkt.NetsisFloatToStr(Degerler[j], j == 0 ? MiktarOndalik : TutarOndalik, 0), false, 1, System.Web.UI.WebControls.HorizontalAlign.Right);
+					InternetLib.Units.InternetLib.addTableCell(Satir, Srkt.NetsisFloatToStr(Degerler[j], j == 0 ? MiktarOndalik : TutarOndalik, NetOpenX.TNXNDSOndalikTipi._ntTutar), false, 1, System.Web.UI.WebControls.HorizontalAlign.Right);
 			}
 			pnlToplamlar.Controls.Add(DetailTable);
 		}
