@@ -265,8 +265,7 @@ namespace EsnekStok
 		{
 			get
 			{
-				ArrayList Result = this.FUyanYapKodlar;
-				return Result;
+				return this.FUyanYapKodlar;
 			}
 		}
 		
@@ -275,8 +274,7 @@ namespace EsnekStok
 		{
 			get
 			{
-				DataTable Result = this.FVK;
-				return Result;
+				return this.FVK;
 			}
 		}
 		
@@ -303,8 +301,7 @@ namespace EsnekStok
 		{
 			get
 			{
-				ArrayList Result = this.FOzellikler;
-				return Result;
+				return this.FOzellikler;
 			}
 		}
 		
@@ -313,8 +310,7 @@ namespace EsnekStok
 		{
 			get
 			{
-				Hashtable Result = this.FOzellikDegerleri;
-				return Result;
+				return this.FOzellikDegerleri;
 			}
 		}
 		
@@ -323,8 +319,7 @@ namespace EsnekStok
 		{
 			get
 			{
-				string Result = this.FStokKodu;
-				return Result;
+				return this.FStokKodu;
 			}
 		}
 		
@@ -333,8 +328,7 @@ namespace EsnekStok
 		{
 			get
 			{
-				string Result = this.FStokAdi;
-				return Result;
+				return this.FStokAdi;
 			}
 		}
 		
@@ -343,8 +337,7 @@ namespace EsnekStok
 		{
 			get
 			{
-				Hashtable Result = this.FParam;
-				return Result;
+				return this.FParam;
 			}
 			
 			set
@@ -358,8 +351,7 @@ namespace EsnekStok
 		{
 			get
 			{
-				short Result = this.FAranacakOzellikSayisi;
-				return Result;
+				return this.FAranacakOzellikSayisi;
 			}
 			
 			set
