@@ -18,10 +18,10 @@ using InternetLib;
 using DevExpress.Web.ASPxDataControls;
 using NetRaporOnsorgu;
 using RaporKolonlar;
-using NetsisLibUnit = DalraRoLib.Units.DalraRoLib;
+using TDalraRoLib = DalraRoLib.Units.DalraRoLib;
 namespace NetHaritaRapor {
     /// <summary>The map report's figures: a row per province, and the row being filled.</summary>
-    internal struct q {
+    internal struct THaritaVerisi {
         public RaporKolonlar.THaritaKolonlar[] RaporKolon;
         public int Count;
     }
@@ -75,53 +75,53 @@ namespace NetHaritaRapor {
             string Result = "";
             if (global::System.String.Compare(Self.txtBasGrupKodu.Text, "") > 0) {
                 if (FirstWhere) {
-                    Result += " CS.GRUP_KODU >=" + NetsisLibUnit.Trnk(Self.txtBasGrupKodu.Text);
+                    Result += " CS.GRUP_KODU >=" + TDalraRoLib.Trnk(Self.txtBasGrupKodu.Text);
                     FirstWhere = false;
                 } else {
-                    Result += " AND CS.GRUP_KODU >=" + NetsisLibUnit.Trnk(Self.txtBasGrupKodu.Text);
+                    Result += " AND CS.GRUP_KODU >=" + TDalraRoLib.Trnk(Self.txtBasGrupKodu.Text);
                 }
             }
             if (global::System.String.Compare(Self.txtBitGrupKodu.Text, "") > 0) {
                 if (FirstWhere) {
-                    Result += " CS.GRUP_KODU <=" + NetsisLibUnit.Trnk(Self.txtBitGrupKodu.Text);
+                    Result += " CS.GRUP_KODU <=" + TDalraRoLib.Trnk(Self.txtBitGrupKodu.Text);
                     FirstWhere = false;
                 } else {
-                    Result += " AND CS.GRUP_KODU <=" + NetsisLibUnit.Trnk(Self.txtBitGrupKodu.Text);
+                    Result += " AND CS.GRUP_KODU <=" + TDalraRoLib.Trnk(Self.txtBitGrupKodu.Text);
                 }
             }
             if (global::System.String.Compare(Self.txtBasRaporKodu1.Text, "") > 0) {
                 if (FirstWhere) {
-                    Result += " RAPOR_KODU1 >=" + NetsisLibUnit.Trnk(Self.txtBasRaporKodu1.Text);
+                    Result += " RAPOR_KODU1 >=" + TDalraRoLib.Trnk(Self.txtBasRaporKodu1.Text);
                     FirstWhere = false;
                 } else {
-                    Result += " AND RAPOR_KODU1 >=" + NetsisLibUnit.Trnk(Self.txtBasRaporKodu1.Text);
+                    Result += " AND RAPOR_KODU1 >=" + TDalraRoLib.Trnk(Self.txtBasRaporKodu1.Text);
                 }
             }
             if (global::System.String.Compare(Self.txtBitRaporKodu1.Text, "") > 0) {
                 if (FirstWhere) {
-                    Result += " RAPOR_KODU1 <=" + NetsisLibUnit.Trnk(Self.txtBitRaporKodu1.Text);
+                    Result += " RAPOR_KODU1 <=" + TDalraRoLib.Trnk(Self.txtBitRaporKodu1.Text);
                     FirstWhere = false;
                 } else {
-                    Result += " AND RAPOR_KODU1 <=" + NetsisLibUnit.Trnk(Self.txtBitRaporKodu1.Text);
+                    Result += " AND RAPOR_KODU1 <=" + TDalraRoLib.Trnk(Self.txtBitRaporKodu1.Text);
                 }
             }
             if (global::System.String.Compare(Self.txtBasRaporKodu2.Text, "") > 0) {
                 if (FirstWhere) {
-                    Result += " RAPOR_KODU2 >=" + NetsisLibUnit.Trnk(Self.txtBasRaporKodu2.Text);
+                    Result += " RAPOR_KODU2 >=" + TDalraRoLib.Trnk(Self.txtBasRaporKodu2.Text);
                     FirstWhere = false;
                 } else {
-                    Result += " AND RAPOR_KODU2 >=" + NetsisLibUnit.Trnk(Self.txtBasRaporKodu2.Text);
+                    Result += " AND RAPOR_KODU2 >=" + TDalraRoLib.Trnk(Self.txtBasRaporKodu2.Text);
                 }
             }
             if (global::System.String.Compare(Self.txtBitRaporKodu2.Text, "") > 0) {
                 if (FirstWhere) {
-                    Result += " RAPOR_KODU2 <=" + NetsisLibUnit.Trnk(Self.txtBitRaporKodu2.Text);
+                    Result += " RAPOR_KODU2 <=" + TDalraRoLib.Trnk(Self.txtBitRaporKodu2.Text);
                     FirstWhere = false;
                 } else {
-                    Result += " AND RAPOR_KODU2 <=" + NetsisLibUnit.Trnk(Self.txtBitRaporKodu2.Text);
+                    Result += " AND RAPOR_KODU2 <=" + TDalraRoLib.Trnk(Self.txtBitRaporKodu2.Text);
                 }
             }
-            Result += "\r\n" + NetsisLibUnit.KulKisitCumle("CS", "CARI_KOD", (byte)1, Self.Session["StokCariKisit"] as Hashtable);
+            Result += "\r\n" + TDalraRoLib.KulKisitCumle("CS", "CARI_KOD", 1, Self.Session["StokCariKisit"] as Hashtable);
             if (FirstWhere) //Iki kisit icin where bulunamadiysa en bastan soldan 3 karakter sil (AND icin)
             {
                 int andPos = Result.IndexOf("AND", StringComparison.Ordinal);
@@ -136,53 +136,53 @@ namespace NetHaritaRapor {
             string Result = "";
             if (global::System.String.Compare(Self.txtBasStokGrup.Text, "") > 0) {
                 if (FirstWhere) {
-                    Result += " STSABIT.GRUP_KODU >=" + NetsisLibUnit.Trnk(Self.txtBasStokGrup.Text);
+                    Result += " STSABIT.GRUP_KODU >=" + TDalraRoLib.Trnk(Self.txtBasStokGrup.Text);
                     FirstWhere = false;
                 } else {
-                    Result += " AND STSABIT.GRUP_KODU >=" + NetsisLibUnit.Trnk(Self.txtBasStokGrup.Text);
+                    Result += " AND STSABIT.GRUP_KODU >=" + TDalraRoLib.Trnk(Self.txtBasStokGrup.Text);
                 }
             }
             if (global::System.String.Compare(Self.txtBitStokGrup.Text, "") > 0) {
                 if (FirstWhere) {
-                    Result += " STSABIT.GRUP_KODU <=" + NetsisLibUnit.Trnk(Self.txtBitStokGrup.Text);
+                    Result += " STSABIT.GRUP_KODU <=" + TDalraRoLib.Trnk(Self.txtBitStokGrup.Text);
                     FirstWhere = false;
                 } else {
-                    Result += " AND STSABIT.GRUP_KODU <=" + NetsisLibUnit.Trnk(Self.txtBitStokGrup.Text);
+                    Result += " AND STSABIT.GRUP_KODU <=" + TDalraRoLib.Trnk(Self.txtBitStokGrup.Text);
                 }
             }
             if (global::System.String.Compare(Self.txtBasKod1.Text, "") > 0) {
                 if (FirstWhere) {
-                    Result += " KOD_1 >=" + NetsisLibUnit.Trnk(Self.txtBasKod1.Text);
+                    Result += " KOD_1 >=" + TDalraRoLib.Trnk(Self.txtBasKod1.Text);
                     FirstWhere = false;
                 } else {
-                    Result += " AND KOD_1 >=" + NetsisLibUnit.Trnk(Self.txtBasKod1.Text);
+                    Result += " AND KOD_1 >=" + TDalraRoLib.Trnk(Self.txtBasKod1.Text);
                 }
             }
             if (global::System.String.Compare(Self.txtBitKod1.Text, "") > 0) {
                 if (FirstWhere) {
-                    Result += " KOD_1 <=" + NetsisLibUnit.Trnk(Self.txtBitKod1.Text);
+                    Result += " KOD_1 <=" + TDalraRoLib.Trnk(Self.txtBitKod1.Text);
                     FirstWhere = false;
                 } else {
-                    Result += " AND KOD_1 <=" + NetsisLibUnit.Trnk(Self.txtBitKod1.Text);
+                    Result += " AND KOD_1 <=" + TDalraRoLib.Trnk(Self.txtBitKod1.Text);
                 }
             }
             if (global::System.String.Compare(Self.txtBasKod2.Text, "") > 0) {
                 if (FirstWhere) {
-                    Result += " KOD_2 >=" + NetsisLibUnit.Trnk(Self.txtBasKod2.Text);
+                    Result += " KOD_2 >=" + TDalraRoLib.Trnk(Self.txtBasKod2.Text);
                     FirstWhere = false;
                 } else {
-                    Result += " AND KOD_2 >=" + NetsisLibUnit.Trnk(Self.txtBasKod2.Text);
+                    Result += " AND KOD_2 >=" + TDalraRoLib.Trnk(Self.txtBasKod2.Text);
                 }
             }
             if (global::System.String.Compare(Self.txtBitKod2.Text, "") > 0) {
                 if (FirstWhere) {
-                    Result += " KOD_2 <=" + NetsisLibUnit.Trnk(Self.txtBitKod2.Text);
+                    Result += " KOD_2 <=" + TDalraRoLib.Trnk(Self.txtBitKod2.Text);
                     FirstWhere = false;
                 } else {
-                    Result += " AND KOD_2 <=" + NetsisLibUnit.Trnk(Self.txtBitKod2.Text);
+                    Result += " AND KOD_2 <=" + TDalraRoLib.Trnk(Self.txtBitKod2.Text);
                 }
             }
-            Result += "\r\n" + NetsisLibUnit.KulKisitCumle("STSABIT", "STOK_KODU", (byte)0, Self.Session["StokCariKisit"] as Hashtable);
+            Result += "\r\n" + TDalraRoLib.KulKisitCumle("STSABIT", "STOK_KODU", 0, Self.Session["StokCariKisit"] as Hashtable);
             if (FirstWhere) //Iki kisit icin where bulunamadiysa en bastan soldan 3 karakter sil (AND icin)
             {
                 int andPos = Result.IndexOf("AND", StringComparison.Ordinal);
@@ -193,21 +193,21 @@ namespace NetHaritaRapor {
             return Result;
         }
         private static string HareketWhereCon([In] TNetHaritaRapor Self) {
-            string Result = " STOKCARIANALIZ.STHAR_TARIH >= " + NetsisLibUnit.Trnk(Self.Srkt.DateToDBStr(Self.xdeBasTar.SelectedDate)) + " AND STOKCARIANALIZ.STHAR_TARIH <= " + NetsisLibUnit.Trnk(Self.Srkt.DateToDBStr(Self.xdeBitTar.SelectedDate));
+            string Result = " STOKCARIANALIZ.STHAR_TARIH >= " + TDalraRoLib.Trnk(Self.Srkt.DateToDBStr(Self.xdeBasTar.SelectedDate)) + " AND STOKCARIANALIZ.STHAR_TARIH <= " + TDalraRoLib.Trnk(Self.Srkt.DateToDBStr(Self.xdeBitTar.SelectedDate));
             return Result;
         }
-        private static void doCok([In] ref q e, [In] TNetHaritaRapor Self) {
-            var haritarsSQL = NetsisLibUnit.DBTableName("NETSIS", "SEHIRSABIT") + " WHERE (ULKEKODU=" + NetsisLibUnit.Trnk("TR") + ") AND (SEHIRKODU BETWEEN 1 AND 81) ORDER BY CAST(SEHIRKODU AS INT)";
+        private static void SehirleriDoldur([In] ref THaritaVerisi iller, [In] TNetHaritaRapor Self) {
+            var haritarsSQL = TDalraRoLib.DBTableName("NETSIS", "SEHIRSABIT") + " WHERE (ULKEKODU=" + TDalraRoLib.Trnk("TR") + ") AND (SEHIRKODU BETWEEN 1 AND 81) ORDER BY CAST(SEHIRKODU AS INT)";
             NetOpenX.NetRS rs = Self.Krnl.yeniNetRS(Self.Srkt);
             rs.Ac("SELECT SEHIRADI, SEHIRKODU FROM " + haritarsSQL);
             rs.IlkK();
-            e.Count = 0;
+            iller.Count = 0;
             while (!rs.EOF) {
-                e.RaporKolon[e.Count] = new RaporKolonlar.THaritaKolonlar();
-                e.RaporKolon[e.Count].SehirAdi = rs.FieldByName("SEHIRADI").AsString;
-                e.RaporKolon[e.Count].SehirKodu = rs.FieldByName("SEHIRKODU").AsString;
-                e.RaporKolon[e.Count].Deger = 0.0;
-                e.Count++;
+                iller.RaporKolon[iller.Count] = new RaporKolonlar.THaritaKolonlar();
+                iller.RaporKolon[iller.Count].SehirAdi = rs.FieldByName("SEHIRADI").AsString;
+                iller.RaporKolon[iller.Count].SehirKodu = rs.FieldByName("SEHIRKODU").AsString;
+                iller.RaporKolon[iller.Count].Deger = 0.0;
+                iller.Count++;
                 rs.SonrakiK();
             }
             rs.Kapat();

@@ -16,7 +16,7 @@ using InternetLib;
 using DevExpress.Web.ASPxDataControls;
 using NetRaporOnsorgu;
 using RaporKolonlar;
-using NetsisLibUnit = DalraRoLib.Units.DalraRoLib;
+using TDalraRoLib = DalraRoLib.Units.DalraRoLib;
 using TInternetLib = InternetLib.Units.InternetLib;
 namespace NetHaritaRapor {
     [Borland.Delphi.TUnitNameAttribute("NetHaritaRapor")]
@@ -88,7 +88,7 @@ namespace NetHaritaRapor {
         protected override void OnInit(EventArgs e) {
             InitializeComponent();
             base.OnInit(e);
-            if (NetsisLibUnit.FormKontrol(Application["Users"] as Hashtable, Session.SessionID, NetWebStruc.KullaniciAdi) && Menu.Visible && ((ISirket)(Session["KulSirket"] as Sirket)).HakKontrol((int)NetsisLibUnit.DALRARO_MODULNO, 8, TNXHakTipi.haKararli) && string.CompareOrdinal(NetWebStruc.AdminMi, "E") == 0)
+            if (TDalraRoLib.FormKontrol(Application["Users"] as Hashtable, Session.SessionID, NetWebStruc.KullaniciAdi) && Menu.Visible && (Session["KulSirket"] as Sirket).HakKontrol(TDalraRoLib.DALRARO_MODULNO, 8, TNXHakTipi.haKararli) && string.CompareOrdinal(NetWebStruc.AdminMi, "E") == 0)
 			{
                 WorkAreaCell.Controls.Add(FindControl("NetForm"));
                 nroHarita = LoadControl("..\\UserControl\\NetRaporOnsorgu.ascx") as TNetRaporOnSorgu;
@@ -101,90 +101,88 @@ namespace NetHaritaRapor {
             }
         }
         protected void HaritaReportInit() {
-            q top = default(q);
-            TRapor R1 = default(TRapor);
+            THaritaVerisi iller = default(THaritaVerisi);
+            TRapor haritaRaporu = default(TRapor);
             short ondalikHassasiyeti = NetWebStruc.TutarOndalik;
-            string sg = StokWhereCon(this);
-            string cg = CariWhereCon(this);
-            string hg = HareketWhereCon(this);
+            string stokKosulu = StokWhereCon(this);
+            string cariKosulu = CariWhereCon(this);
+            string hareketKosulu = HareketWhereCon(this);
             string SQL = "SELECT SEHIRADI,SEHIRKODU ";
-            SQL += "," + NetsisLibUnit.NetDBNull() + "(SUM(" + FieldList(cmbTip.SelectedIndex, cmbAlimSatim.SelectedValue) + "),0) DEGER";
-            SQL += " FROM " + NetsisLibUnit.DBTableName("NETSIS", "SEHIRSABIT");
+            SQL += "," + TDalraRoLib.NetDBNull() + "(SUM(" + FieldList(cmbTip.SelectedIndex, cmbAlimSatim.SelectedValue) + "),0) DEGER";
+            SQL += " FROM " + TDalraRoLib.DBTableName("NETSIS", "SEHIRSABIT");
             SQL += " INNER JOIN STOKCARIANALIZ ON (SEHIRADI = CARI_IL)";
-            SQL += " INNER JOIN CASABIT CS ON (CS.CARI_KOD = STHAR_ACIKLAMA AND CS.ULKE_KODU = " + NetsisLibUnit.Trnk("TR");
-            if (global::System.String.Compare(cg.Trim(), "") > 0) {
-                SQL += " AND (" + cg + ")";
+            SQL += " INNER JOIN CASABIT CS ON (CS.CARI_KOD = STHAR_ACIKLAMA AND CS.ULKE_KODU = " + TDalraRoLib.Trnk("TR");
+            if (global::System.String.Compare(cariKosulu.Trim(), "") > 0) {
+                SQL += " AND (" + cariKosulu + ")";
             }
             SQL += ")";
-            if (global::System.String.Compare(sg.Trim(), "") > 0) {
-                SQL += " INNER JOIN STSABIT ON ((STOKCARIANALIZ.STOK_KODU = STSABIT.STOK_KODU) AND (" + sg + "))";
+            if (global::System.String.Compare(stokKosulu.Trim(), "") > 0) {
+                SQL += " INNER JOIN STSABIT ON ((STOKCARIANALIZ.STOK_KODU = STSABIT.STOK_KODU) AND (" + stokKosulu + "))";
             }
-            SQL += " WHERE (ULKEKODU = " + NetsisLibUnit.Trnk("TR") + ")";
+            SQL += " WHERE (ULKEKODU = " + TDalraRoLib.Trnk("TR") + ")";
             SQL += " AND (SEHIRKODU BETWEEN 1 AND 81) ";
-            if (global::System.String.Compare(hg, "") > 0) {
-                SQL += " AND ( " + hg + ")";
+            if (global::System.String.Compare(hareketKosulu, "") > 0) {
+                SQL += " AND ( " + hareketKosulu + ")";
             }
             SQL += " GROUP BY SEHIRADI,SEHIRKODU";
             SQL += " ORDER BY CAST(SEHIRKODU AS INT)";
             TRHarita Harita = this.Krnl.yeniTRHarita(this.Srkt);
-            Array.Resize(ref top.RaporKolon, 81);
-            doCok(ref top, this);
+            Array.Resize(ref iller.RaporKolon, 81);
+            SehirleriDoldur(ref iller, this);
             var rs = this.Krnl.yeniNetRS(this.Srkt);
             rs.Ac(SQL);
             rs.IlkK();
-            top.Count = 0;
+            iller.Count = 0;
             while (!rs.EOF) {
-                top.Count = checked(rs.FieldByName("SEHIRKODU").AsInteger - 1);
-                top.RaporKolon[top.Count].SehirAdi = rs.FieldByName("SEHIRADI").AsString;
-                top.RaporKolon[top.Count].SehirKodu = rs.FieldByName("SEHIRKODU").AsString;
-                top.RaporKolon[top.Count].Deger = rs.FieldByName("DEGER").AsFloat;
+                iller.Count = checked(rs.FieldByName("SEHIRKODU").AsInteger - 1);
+                iller.RaporKolon[iller.Count].SehirAdi = rs.FieldByName("SEHIRADI").AsString;
+                iller.RaporKolon[iller.Count].SehirKodu = rs.FieldByName("SEHIRKODU").AsString;
+                iller.RaporKolon[iller.Count].Deger = rs.FieldByName("DEGER").AsFloat;
                 rs.SonrakiK();
             }
             rs.Kapat();
-            top.Count = 0;
+            iller.Count = 0;
             do {
-                Harita.SayiEkle(top.RaporKolon[top.Count].SehirAdi, top.RaporKolon[top.Count].Deger);
-                top.Count = top.Count + 1;
-            } while (top.Count != 81);
+                Harita.SayiEkle(iller.RaporKolon[iller.Count].SehirAdi, iller.RaporKolon[iller.Count].Deger);
+                iller.Count = iller.Count + 1;
+            } while (iller.Count != 81);
             Session.Add("Harita", Harita);
-            nroHarita.DataSource = top.RaporKolon;
-            Array.Resize(ref R1.RaporKolonIsimleri, 3);
-            string[] _with2 = R1.RaporKolonIsimleri;
-            _with2[0] = "SehirAdi";
-            _with2[1] = "SehirKodu";
-            _with2[2] = "Deger";
-            Array.Resize(ref R1.RaporKolonFormati, 3);
-            int[] _with3 = R1.RaporKolonFormati;
-            _with3[0] = -1;
-            _with3[1] = -1;
-            _with3[2] = ondalikHassasiyeti;
-            Array.Resize(ref R1.ToplanacakKolonIsimleri, 1);
-            R1.ToplanacakKolonIsimleri[0] = "Deger";
-            Array.Resize(ref R1.ToplanacakKolonFormati, 1);
-            R1.ToplanacakKolonFormati[0] = ondalikHassasiyeti;
-            R1.RaporBaslik = "Harita Raporu";
-            Session.Add("GuncelRapor", R1);
+            nroHarita.DataSource = iller.RaporKolon;
+            Array.Resize(ref haritaRaporu.RaporKolonIsimleri, 3);
+            haritaRaporu.RaporKolonIsimleri[0] = "SehirAdi";
+            haritaRaporu.RaporKolonIsimleri[1] = "SehirKodu";
+            haritaRaporu.RaporKolonIsimleri[2] = "Deger";
+            Array.Resize(ref haritaRaporu.RaporKolonFormati, 3);
+            haritaRaporu.RaporKolonFormati[0] = -1;
+            haritaRaporu.RaporKolonFormati[1] = -1;
+            haritaRaporu.RaporKolonFormati[2] = ondalikHassasiyeti;
+            Array.Resize(ref haritaRaporu.ToplanacakKolonIsimleri, 1);
+            haritaRaporu.ToplanacakKolonIsimleri[0] = "Deger";
+            Array.Resize(ref haritaRaporu.ToplanacakKolonFormati, 1);
+            haritaRaporu.ToplanacakKolonFormati[0] = ondalikHassasiyeti;
+            haritaRaporu.RaporBaslik = "Harita Raporu";
+            Session.Add("GuncelRapor", haritaRaporu);
         }
         protected void setCurrentRestriction(System.Web.UI.WebControls.Panel pnlVisible, short sira) {
-            Table visPnl;
+            Table kosulTablosu;
             switch (sira) {
                 case 0:
-                    visPnl = drawStokTable();
+                    kosulTablosu = drawStokTable();
                     break;
                 case 1:
-                    visPnl = drawCariTable();
+                    kosulTablosu = drawCariTable();
                     break;
                 case 2:
-                    visPnl = drawHareketTable();
+                    kosulTablosu = drawHareketTable();
                     break;
                 default:
-                    visPnl = null;
+                    kosulTablosu = null;
                     break;
             }
-            if (visPnl != null) {
+            if (kosulTablosu != null) {
                 this.nroHarita.QueryCaption.Text = "";
                 tblMain.Rows[0].Cells[0].Controls.Add(this.nroHarita);
-                this.nroHarita.WorkAreaPanel.Controls.Add(visPnl);
+                this.nroHarita.WorkAreaPanel.Controls.Add(kosulTablosu);
             }
         }
         protected Table drawStokTable() {
@@ -201,8 +199,7 @@ namespace NetHaritaRapor {
             newRow = TInternetLib.addTableRowWithComponents(this.tblStokOnSorgu, this.lblKod2, this.txtBasKod2, this.txtBitKod2, null, null, null, null);
             newRow.Cells[1].Controls.Add(this.nrBasKod2);
             newRow.Cells[2].Controls.Add(this.nrBitKod2);
-            Table resultTable = tblStokOnSorgu;
-            return resultTable;
+            return tblStokOnSorgu;
         }
         protected Table drawCariTable() {
             TInternetLib.createTable(ref this.tblCariOnSorgu, 100, 0, HorizontalAlign.Center, 1, 1);
@@ -218,8 +215,7 @@ namespace NetHaritaRapor {
             newRow = TInternetLib.addTableRowWithComponents(this.tblCariOnSorgu, this.lblRaporKodu2, this.txtBasRaporKodu2, this.txtBitRaporKodu2, null, null, null, null);
             newRow.Cells[1].Controls.Add(this.nrBasCariKod2);
             newRow.Cells[2].Controls.Add(this.nrBitCariKod2);
-            Table resultTable = tblCariOnSorgu;
-            return resultTable;
+            return tblCariOnSorgu;
         }
         protected Table drawHareketTable() {
             TInternetLib.createTable(ref this.tblHareketOnSorgu, 100, 0, HorizontalAlign.Center, 1, 1);
@@ -229,8 +225,7 @@ namespace NetHaritaRapor {
             newRow = TInternetLib.addTableRowWithComponents(this.tblHareketOnSorgu, this.lblAlimSatim, this.cmbAlimSatim, null, null, null, null, null);
             newRow = TInternetLib.addTableRowWithComponents(this.tblHareketOnSorgu, this.lblTip, this.cmbTip, null, null, null, null, null);
             newRow = TInternetLib.addTableRowWithComponents(this.tblHareketOnSorgu, this.lblTarih, this.xdeBasTar, this.xdeBitTar, null, null, null, null);
-            Table resultTable = tblHareketOnSorgu;
-            return resultTable;
+            return tblHareketOnSorgu;
         }
     }
 }
