@@ -81,26 +81,26 @@ namespace NetDetayliSiparisIcmal
 			if (Menu.Visible)
 			{
 				if ( DalraRoLib.Units.DalraRoLib.FormKontrol(Application["Users"] as System.Collections.Hashtable, Session.SessionID, NetWebStruc.KullaniciAdi) &&
-					( (NetOpenX.ISirket)(Session["KulSirket"] as NetOpenX.Sirket) ).HakKontrol((int)DalraRoLib.Units.DalraRoLib.DALRARO_MODULNO,16,NetOpenX.TNXHakTipi.haKararli) )
+					(Session["KulSirket"] as NetOpenX.Sirket).HakKontrol(DalraRoLib.Units.DalraRoLib.DALRARO_MODULNO,16,NetOpenX.TNXHakTipi.haKararli) )
 				{
 					WorkAreaCell.Controls.Add(this.FindControl("NetForm"));
 
-					InternetLib.Units.InternetLib.createTable(ref tblDetayliSipIcmal, (double) 100.0, 0, HorizontalAlign.Center, 1, 1);
+					InternetLib.Units.InternetLib.createTable(ref tblDetayliSipIcmal, 100.0, 0, HorizontalAlign.Center, 1, 1);
 
 					InternetLib.Units.InternetLib.addTableRowWithComponents(tblDetayliSipIcmal, lblSiparisTip, cmbSiparisTip);
 					InternetLib.Units.InternetLib.addTableRowWithComponents(tblDetayliSipIcmal, lblSiparisTuru, cmbSiparisTuru);
-					TableRow sw = InternetLib.Units.InternetLib.addTableRowWithComponents(tblDetayliSipIcmal, lblSiparisNo, txtBasSiparisNo, txtBitSiparisNo);
-					sw.Cells[1].Controls.Add(nrBasSiparisNo);
-					sw.Cells[2].Controls.Add(nrBitSiparisNo);
+					TableRow kriterSatiri = InternetLib.Units.InternetLib.addTableRowWithComponents(tblDetayliSipIcmal, lblSiparisNo, txtBasSiparisNo, txtBitSiparisNo);
+					kriterSatiri.Cells[1].Controls.Add(nrBasSiparisNo);
+					kriterSatiri.Cells[2].Controls.Add(nrBitSiparisNo);
 
-					sw = InternetLib.Units.InternetLib.addTableRowWithComponents(tblDetayliSipIcmal, lblCariKodu, txtBasCariKodu, txtBitCariKodu);
-					sw.Cells[1].Controls.Add(nrBasCariKodu);
-					sw.Cells[2].Controls.Add(nrBitCariKodu);
+					kriterSatiri = InternetLib.Units.InternetLib.addTableRowWithComponents(tblDetayliSipIcmal, lblCariKodu, txtBasCariKodu, txtBitCariKodu);
+					kriterSatiri.Cells[1].Controls.Add(nrBasCariKodu);
+					kriterSatiri.Cells[2].Controls.Add(nrBitCariKodu);
 
 					InternetLib.Units.InternetLib.addTableRowWithComponents(tblDetayliSipIcmal, lblTarih, xdeBasTar, xdeBitTar);
-					sw = InternetLib.Units.InternetLib.addTableRowWithComponents(tblDetayliSipIcmal, lblTesCari, txtBasTesCari, txtBitTesCari);
-					sw.Cells[1].Controls.Add(nrBasTesCari);
-					sw.Cells[2].Controls.Add(nrBitTesCari);
+					kriterSatiri = InternetLib.Units.InternetLib.addTableRowWithComponents(tblDetayliSipIcmal, lblTesCari, txtBasTesCari, txtBitTesCari);
+					kriterSatiri.Cells[1].Controls.Add(nrBasTesCari);
+					kriterSatiri.Cells[2].Controls.Add(nrBitTesCari);
 					InternetLib.Units.InternetLib.addTableRowWithComponents(tblDetayliSipIcmal, lblTesTar, xdeBasTesTar, xdeBitTesTar);
 					InternetLib.Units.InternetLib.addTableRowWithComponents(tblDetayliSipIcmal, lblFarkVerenSipler, chbFarkVerenSipler);
 					InternetLib.Units.InternetLib.addTableRowWithComponents(tblDetayliSipIcmal, lblTesCariBasilsin, chbTesCariBasilsin);
@@ -148,7 +148,7 @@ namespace NetDetayliSiparisIcmal
 			short i;
 			RaporKolonlar.TRapor raporDesc = default(RaporKolonlar.TRapor);
 			DataRow yeniSatir;
-			NetOpenX.NetRS srk;
+			NetOpenX.NetRS rsSiparis;
 			string strSql;
 
 			short   miktarOnd       = NetWebStruc.MiktarOndalik;
@@ -216,11 +216,11 @@ namespace NetDetayliSiparisIcmal
 
 			strSql += " ORDER BY SIPATRA.FISNO, SIPATRA.STRA_SIPKONT ";
 
-			srk = Krnl.yeniNetRS(Srkt);
+			rsSiparis = Krnl.yeniNetRS(Srkt);
 			try
 			{
-				((NetOpenX.INetRS)srk).ReportQuery = true;
-				((NetOpenX.INetRS)srk).OpenByUniDirectional(strSql);
+				rsSiparis.ReportQuery = true;
+				rsSiparis.OpenByUniDirectional(strSql);
 
 				// DataSource için tablo oluştur
 				e.DT = new System.Data.DataTable();
@@ -247,68 +247,68 @@ namespace NetDetayliSiparisIcmal
 				e.DT.Columns.Add("Sıra No", System.Type.GetType("System.Double"));
 
 				// SqlDan okuyup tabloya ekleme
-				while ( !((NetOpenX.INetRS)srk).EOF )
+				while ( !rsSiparis.EOF )
 				{
 					yeniSatir = e.DT.NewRow();
 
-					if (prvsipno != ((NetOpenX.INetField)((NetOpenX.INetRS)srk).FieldByName("FATIRS_NO")).AsString)
+					if (prvsipno != rsSiparis.FieldByName("FATIRS_NO").AsString)
 					{
 						FarkVeren(this, ref e);
 
-						prvsipno = ((NetOpenX.INetField)((NetOpenX.INetRS)srk).FieldByName("FATIRS_NO")).AsString;
+						prvsipno = rsSiparis.FieldByName("FATIRS_NO").AsString;
 						prvskont = 0;
 					}
-					if ( prvskont != ((NetOpenX.INetField)((NetOpenX.INetRS)srk).FieldByName("STRA_SIPKONT")).AsInteger )
+					if ( prvskont != rsSiparis.FieldByName("STRA_SIPKONT").AsInteger )
 					{ 
 						FarkVeren(this, ref e);
-						prvskont = ((NetOpenX.INetField)((NetOpenX.INetRS)srk).FieldByName("STRA_SIPKONT")).AsInteger;
-						e.Fark = ((NetOpenX.INetField)((NetOpenX.INetRS)srk).FieldByName("SIP_MIK")).AsFloat;
+						prvskont = rsSiparis.FieldByName("STRA_SIPKONT").AsInteger;
+						e.Fark = rsSiparis.FieldByName("SIP_MIK").AsFloat;
 						e.SipYeri = e.DT.Rows.Count;                                 
 					}
-					tesmik = ((NetOpenX.INetField)((NetOpenX.INetRS)srk).FieldByName("TESLIM_MIK")).AsFloat;
+					tesmik = rsSiparis.FieldByName("TESLIM_MIK").AsFloat;
 
 					i = 0;
-					yeniSatir[i] = ((NetOpenX.INetField)((NetOpenX.INetRS)srk).FieldByName("FATIRS_NO")).AsString; ++i;
+					yeniSatir[i] = rsSiparis.FieldByName("FATIRS_NO").AsString; ++i;
 					if ( chbTesCariBasilsin.Checked )
 					{
-						yeniSatir[i] = ((NetOpenX.INetField)((NetOpenX.INetRS)srk).FieldByName("TESCARIKOD")).AsString + " - " + ((NetOpenX.INetField)((NetOpenX.INetRS)srk).FieldByName("TESCARIISIM")).AsString; ++i;
+						yeniSatir[i] = rsSiparis.FieldByName("TESCARIKOD").AsString + " - " + rsSiparis.FieldByName("TESCARIISIM").AsString; ++i;
 					}
 					else
 					{
-						yeniSatir[i] = ((NetOpenX.INetField)((NetOpenX.INetRS)srk).FieldByName("CARI_KODU")).AsString + " - " + ((NetOpenX.INetField)((NetOpenX.INetRS)srk).FieldByName("CARI_ISIM")).AsString; ++i;
+						yeniSatir[i] = rsSiparis.FieldByName("CARI_KODU").AsString + " - " + rsSiparis.FieldByName("CARI_ISIM").AsString; ++i;
 					}
-					yeniSatir[i] = ((NetOpenX.INetField)((NetOpenX.INetRS)srk).FieldByName("STOK_KODU")).AsString; ++i;
-					yeniSatir[i] = ((NetOpenX.INetField)((NetOpenX.INetRS)srk).FieldByName("STOK_ADI")).AsString; ++i;
-					yeniSatir[i] = ((NetOpenX.INetField)((NetOpenX.INetRS)srk).FieldByName("TARIH")).AsString; ++i;
+					yeniSatir[i] = rsSiparis.FieldByName("STOK_KODU").AsString; ++i;
+					yeniSatir[i] = rsSiparis.FieldByName("STOK_ADI").AsString; ++i;
+					yeniSatir[i] = rsSiparis.FieldByName("TARIH").AsString; ++i;
 
 					if ( chbTesTarBasilsin.Checked )
 					{
-						yeniSatir[i] = ((NetOpenX.INetField)((NetOpenX.INetRS)srk).FieldByName("IST_TESLIM_TAR")).AsString; ++i;
+						yeniSatir[i] = rsSiparis.FieldByName("IST_TESLIM_TAR").AsString; ++i;
 					}
-					yeniSatir[i] = ((NetOpenX.INetField)((NetOpenX.INetRS)srk).FieldByName("TESLIM_TAR")).AsString; ++i;
+					yeniSatir[i] = rsSiparis.FieldByName("TESLIM_TAR").AsString; ++i;
 					yeniSatir[i] = Srkt.NetsisFloatToStr(e.Fark, miktarOnd, default(NetOpenX.TNXNDSOndalikTipi)); ++i;
 					yeniSatir[i] = Srkt.NetsisFloatToStr(tesmik, miktarOnd, default(NetOpenX.TNXNDSOndalikTipi)); ++i;
 					e.Fark = e.Fark - tesmik;
 					yeniSatir[i] = Srkt.NetsisFloatToStr(e.Fark, miktarOnd, default(NetOpenX.TNXNDSOndalikTipi)); ++i;
 					if ( chbTesTarBasilsin.Checked )
 					{
-						yeniSatir[i] = ((NetOpenX.INetField)((NetOpenX.INetRS)srk).FieldByName("GERCEK_TES_TAR")).AsString; ++i;
+						yeniSatir[i] = rsSiparis.FieldByName("GERCEK_TES_TAR").AsString; ++i;
 					}
-					yeniSatir[i] = ((NetOpenX.INetField)((NetOpenX.INetRS)srk).FieldByName("TESLIM_NO")).AsString; ++i;
-					yeniSatir[i] = ((NetOpenX.INetField)((NetOpenX.INetRS)srk).FieldByName("TESLIM_TIPI")).AsString; ++i;
-					yeniSatir[i] = ((NetOpenX.INetField)((NetOpenX.INetRS)srk).FieldByName("IRS_TARIH")).AsString; ++i;
-					yeniSatir[i] = ((NetOpenX.INetField)((NetOpenX.INetRS)srk).FieldByName("INCKEYNO")).AsFloat;
+					yeniSatir[i] = rsSiparis.FieldByName("TESLIM_NO").AsString; ++i;
+					yeniSatir[i] = rsSiparis.FieldByName("TESLIM_TIPI").AsString; ++i;
+					yeniSatir[i] = rsSiparis.FieldByName("IRS_TARIH").AsString; ++i;
+					yeniSatir[i] = rsSiparis.FieldByName("INCKEYNO").AsFloat;
 
 					e.DT.Rows.Add(yeniSatir);
 
-					((NetOpenX.INetRS)srk).SonrakiK();
+					rsSiparis.SonrakiK();
 				}  
 			}
 			finally
 			{
-				if (srk != null)
+				if (rsSiparis != null)
 				{
-					srk = null;
+					rsSiparis = null;
 				}
 			}
 			FarkVeren(this, ref e);
