@@ -81,7 +81,7 @@ namespace NetSiparisRapor
 
 			if (Menu.Visible)
 			{
-				if (DalraRoLib.Units.DalraRoLib.FormKontrol(Application["Users"] as Hashtable, Session.SessionID, NetWebStruc.KullaniciAdi) && ((ISirket)(Session["KulSirket"] as Sirket)).HakKontrol((int)DalraRoLib.Units.DalraRoLib.DALRARO_MODULNO, 6, TNXHakTipi.haKararli))
+				if (DalraRoLib.Units.DalraRoLib.FormKontrol(Application["Users"] as Hashtable, Session.SessionID, NetWebStruc.KullaniciAdi) && (Session["KulSirket"] as Sirket).HakKontrol(DalraRoLib.Units.DalraRoLib.DALRARO_MODULNO, 6, TNXHakTipi.haKararli))
 				{
 					WorkAreaCell.Controls.Add(this.FindControl("NetForm"));
 					InternetLib.Units.InternetLib.createTable(ref this.tblAlimSatimOnSorgu, 100, 0, HorizontalAlign.Center, 1, 1);
@@ -168,7 +168,7 @@ namespace NetSiparisRapor
 					" SUM(" + DalraRoLib.Units.DalraRoLib.NetDBNull() + "(STHAR.TESTUT, 0)) TESTUT, " +
 					" SUM(SIPATRA.STHAR_GCMIK) - SUM(" + DalraRoLib.Units.DalraRoLib.NetDBNull() + "(STHAR.TESMIK, 0)) KALMIK, " +
 					" SUM(SIPATRA.STHAR_GCMIK * SIPATRA.STHAR_NF) - SUM(" + DalraRoLib.Units.DalraRoLib.NetDBNull() + "(STHAR.TESTUT, 0)) KALTUT ";
-			if (((ISirketParametreler)(Application["SirketParams"] as SirketParametreler)).EsnekYapilandirma)
+			if ((Application["SirketParams"] as SirketParametreler).EsnekYapilandirma)
 			{
 				FSQL += " ,SIPATRA.YAPKOD ,ESNYAPMAS.YAPACIK ";
 			}
@@ -178,7 +178,7 @@ namespace NetSiparisRapor
 					" (SIPATRA.STOK_KODU = STHAR.STOK_KODU AND STHAR.STHAR_GCKOD = SIPATRA.STHAR_GCKOD " +
 					"  AND STHAR.STRA_SIPKONT = SIPATRA.STRA_SIPKONT AND STHAR.STHAR_ACIKLAMA = SIPATRA.STHAR_ACIKLAMA AND STHAR.STHAR_SIPNUM = SIPATRA.FISNO) " +
 					" INNER JOIN STSABIT ON (SIPATRA.STOK_KODU = STSABIT.STOK_KODU) ";
-			if (((ISirketParametreler)(Application["SirketParams"] as SirketParametreler)).EsnekYapilandirma)
+			if ((Application["SirketParams"] as SirketParametreler).EsnekYapilandirma)
 			{
 				FSQL += " LEFT OUTER JOIN ESNYAPMAS ON (SIPATRA.YAPKOD=ESNYAPMAS.YAPKOD) ";
 			}
@@ -229,7 +229,7 @@ namespace NetSiparisRapor
 			FSQL += DalraRoLib.Units.DalraRoLib.KulKisitCumle("SIPATRA", "STHAR_ACIKLAMA", 1, Session["StokCariKisit"] as Hashtable);
 
 			FSQL += " GROUP BY SIPATRA.STOK_KODU, STSABIT.STOK_ADI, SIPATRA.STRA_SIPKONT";
-			if (((ISirketParametreler)(Application["SirketParams"] as SirketParametreler)).EsnekYapilandirma)
+			if ((Application["SirketParams"] as SirketParametreler).EsnekYapilandirma)
 			{
 				FSQL += " ,SIPATRA.YAPKOD, ESNYAPMAS.YAPACIK ";
 			}
@@ -238,8 +238,8 @@ namespace NetSiparisRapor
 			DataRow dr;
 			DataTable IcmalSiparis = new DataTable();
 			NetRS rs = this.rsReport;
-			((INetRS)(rs)).ReportQuery = true;
-			((INetRS)(rs)).OpenByUniDirectional(FSQL);
+			rs.ReportQuery = true;
+			rs.OpenByUniDirectional(FSQL);
 
 			IcmalSiparis.Columns.Add("StokKodu", Type.GetType("System.String"));
 			IcmalSiparis.Columns.Add("StokAdi", Type.GetType("System.String"));
@@ -250,41 +250,41 @@ namespace NetSiparisRapor
 			IcmalSiparis.Columns.Add("KalanMiktar", Type.GetType("System.Double"));
 			IcmalSiparis.Columns.Add("KalanTutar", Type.GetType("System.Double"));
 
-			if (((ISirketParametreler)(Application["SirketParams"] as SirketParametreler)).EsnekYapilandirma)
+			if ((Application["SirketParams"] as SirketParametreler).EsnekYapilandirma)
 			{
 				IcmalSiparis.Columns.Add("YapKod", Type.GetType("System.String"));
 				IcmalSiparis.Columns.Add("YapAciklama", Type.GetType("System.String"));
 			}
 
-			while (!(((INetRS)(rs)).EOF))
+			while (!rs.EOF)
 			{
 				dr = IcmalSiparis.NewRow();
 
-				dr[0] = ((INetField)(((INetRS)(rs)).FieldByName("STOK_KODU"))).AsString;
-				dr[1] = ((INetField)(((INetRS)(rs)).FieldByName("STOK_ADI"))).AsString;
-				dr[2] = ((INetField)(((INetRS)(rs)).FieldByName("SIPMIK"))).AsFloat;
-				dr[3] = ((INetField)(((INetRS)(rs)).FieldByName("SIPTUT"))).AsFloat;
-				dr[4] = ((INetField)(((INetRS)(rs)).FieldByName("TESMIK"))).AsFloat;
-				dr[5] = ((INetField)(((INetRS)(rs)).FieldByName("TESTUT"))).AsFloat;
-				dr[6] = ((INetField)(((INetRS)(rs)).FieldByName("SIPMIK"))).AsFloat - ((INetField)(((INetRS)(rs)).FieldByName("TESMIK"))).AsFloat;
-				dr[7] = ((INetField)(((INetRS)(rs)).FieldByName("SIPTUT"))).AsFloat - ((INetField)(((INetRS)(rs)).FieldByName("TESTUT"))).AsFloat;
-				if (((ISirketParametreler)(Application["SirketParams"] as SirketParametreler)).EsnekYapilandirma)
+				dr[0] = rs.FieldByName("STOK_KODU").AsString;
+				dr[1] = rs.FieldByName("STOK_ADI").AsString;
+				dr[2] = rs.FieldByName("SIPMIK").AsFloat;
+				dr[3] = rs.FieldByName("SIPTUT").AsFloat;
+				dr[4] = rs.FieldByName("TESMIK").AsFloat;
+				dr[5] = rs.FieldByName("TESTUT").AsFloat;
+				dr[6] = rs.FieldByName("SIPMIK").AsFloat - rs.FieldByName("TESMIK").AsFloat;
+				dr[7] = rs.FieldByName("SIPTUT").AsFloat - rs.FieldByName("TESTUT").AsFloat;
+				if ((Application["SirketParams"] as SirketParametreler).EsnekYapilandirma)
 				{
-					dr[8] = ((INetField)(((INetRS)(rs)).FieldByName("YAPKOD"))).AsString;
-					dr[9] = ((INetField)(((INetRS)(rs)).FieldByName("YAPACIK"))).AsString;
+					dr[8] = rs.FieldByName("YAPKOD").AsString;
+					dr[9] = rs.FieldByName("YAPACIK").AsString;
 				}
 
 
 				IcmalSiparis.Rows.Add(dr);
-				((INetRS)(rs)).SonrakiK();
+				rs.SonrakiK();
 
 			}
-			((INetRS)(rs)).Kapat();
+			rs.Kapat();
 
 			this.nroAlimSatim.DataSource = IcmalSiparis;
 
 			string[] kolonIsimleri = FSiparisRapor.RaporKolonIsimleri;
-			if (((ISirketParametreler)(Application["SirketParams"] as SirketParametreler)).EsnekYapilandirma)
+			if ((Application["SirketParams"] as SirketParametreler).EsnekYapilandirma)
 			{
 				Array.Resize(ref kolonIsimleri, 10);
 			}
@@ -302,14 +302,14 @@ namespace NetSiparisRapor
 			FSiparisRapor.RaporKolonIsimleri[5] = "TeslimTutari";
 			FSiparisRapor.RaporKolonIsimleri[6] = "KalanMiktar";
 			FSiparisRapor.RaporKolonIsimleri[7] = "KalanTutar";
-			if (((ISirketParametreler)(Application["SirketParams"] as SirketParametreler)).EsnekYapilandirma)
+			if ((Application["SirketParams"] as SirketParametreler).EsnekYapilandirma)
 			{
 				FSiparisRapor.RaporKolonIsimleri[8] = "YapKod";
 				FSiparisRapor.RaporKolonIsimleri[9] = "YapAciklama";
 			}
 
 			int[] kolonFormatlari = FSiparisRapor.RaporKolonFormati;
-			if (((ISirketParametreler)(Application["SirketParams"] as SirketParametreler)).EsnekYapilandirma)
+			if ((Application["SirketParams"] as SirketParametreler).EsnekYapilandirma)
 			{
 				Array.Resize(ref kolonFormatlari, 10);
 			}
@@ -327,7 +327,7 @@ namespace NetSiparisRapor
 			FSiparisRapor.RaporKolonFormati[5] = FTutarOndalik;
 			FSiparisRapor.RaporKolonFormati[6] = FMiktarOndalik;
 			FSiparisRapor.RaporKolonFormati[7] = FTutarOndalik;
-			if (((ISirketParametreler)(Application["SirketParams"] as SirketParametreler)).EsnekYapilandirma)
+			if ((Application["SirketParams"] as SirketParametreler).EsnekYapilandirma)
 			{
 				FSiparisRapor.RaporKolonFormati[8] = -1;
 				FSiparisRapor.RaporKolonFormati[9] = -1;
@@ -375,15 +375,15 @@ namespace NetSiparisRapor
 			bilgi.SevkMik = 0;
 			bilgi.YukMik = 0;
 
-			((INetRS)(bilgi.SevkYukRS)).Ac(" SELECT SUM(SEVK_MIKTAR) SEVKMIK, SUM(YUKLEME_MIKTARI) YUKMIK FROM YUKLEMEVIEW " +
+			bilgi.SevkYukRS.Ac(" SELECT SUM(SEVK_MIKTAR) SEVKMIK, SUM(YUKLEME_MIKTARI) YUKMIK FROM YUKLEMEVIEW " +
 							" WHERE SIPARISNO = " + DalraRoLib.Units.DalraRoLib.Trnk(SipNo) + " AND SIPKN = " + SysUtils.IntToStr(SipKont));
 
-			((INetRS)(bilgi.SevkYukRS)).IlkK();
+			bilgi.SevkYukRS.IlkK();
 
-			if (!(((INetRS)(bilgi.SevkYukRS)).EOF))
+			if (!bilgi.SevkYukRS.EOF)
 			{
-				bilgi.SevkMik = ((INetField)(((INetRS)(bilgi.SevkYukRS)).FieldByName("SEVKMIK"))).AsFloat;
-				bilgi.YukMik = ((INetField)(((INetRS)(bilgi.SevkYukRS)).FieldByName("YUKMIK"))).AsFloat;
+				bilgi.SevkMik = bilgi.SevkYukRS.FieldByName("SEVKMIK").AsFloat;
+				bilgi.YukMik = bilgi.SevkYukRS.FieldByName("YUKMIK").AsFloat;
 			}
 		}
 	}
@@ -465,39 +465,39 @@ namespace NetSiparisRapor
 			}
 
 			NetRS rs = this.rsReport;
-			((INetRS)(rs)).ReportQuery = true;
-			((INetRS)(rs)).Ac(FSQL, Degerler.ToArray());
+			rs.ReportQuery = true;
+			rs.Ac(FSQL, Degerler.ToArray());
 
-			while (!(((INetRS)(rs)).EOF))
+			while (!rs.EOF)
 			{
 				i += 1;
 				Array.Resize(ref DetayliSiparis, i);
 				DetayliSiparis[i - 1] = new RaporKolonlar.TSiparisDetayliKolonlar();
-				DetayliSiparis[i - 1].SiparisNumarasi = ((INetField)(((INetRS)(rs)).FieldByName("FISNO"))).AsString;
-				DetayliSiparis[i - 1].SiparisTarih = ((INetField)(((INetRS)(rs)).FieldByName("STHAR_TARIH"))).AsDateTime;
-				DetayliSiparis[i - 1].TeslimTarih = ((INetField)(((INetRS)(rs)).FieldByName("STHAR_TESTAR"))).AsDateTime;
-				DetayliSiparis[i - 1].CariIsim = ((INetField)(((INetRS)(rs)).FieldByName("CARI_ISIM"))).AsString;
-				DetayliSiparis[i - 1].StokKodu = ((INetField)(((INetRS)(rs)).FieldByName("STOK_KODU"))).AsString;
-				DetayliSiparis[i - 1].StokAdi = ((INetField)(((INetRS)(rs)).FieldByName("STOK_ADI"))).AsString;
-				DetayliSiparis[i - 1].SiparisMiktar = ((INetField)(((INetRS)(rs)).FieldByName("SIPMIK"))).AsFloat;
-				DetayliSiparis[i - 1].SiparisTutari = ((INetField)(((INetRS)(rs)).FieldByName("SIPTUT"))).AsFloat;
+				DetayliSiparis[i - 1].SiparisNumarasi = rs.FieldByName("FISNO").AsString;
+				DetayliSiparis[i - 1].SiparisTarih = rs.FieldByName("STHAR_TARIH").AsDateTime;
+				DetayliSiparis[i - 1].TeslimTarih = rs.FieldByName("STHAR_TESTAR").AsDateTime;
+				DetayliSiparis[i - 1].CariIsim = rs.FieldByName("CARI_ISIM").AsString;
+				DetayliSiparis[i - 1].StokKodu = rs.FieldByName("STOK_KODU").AsString;
+				DetayliSiparis[i - 1].StokAdi = rs.FieldByName("STOK_ADI").AsString;
+				DetayliSiparis[i - 1].SiparisMiktar = rs.FieldByName("SIPMIK").AsFloat;
+				DetayliSiparis[i - 1].SiparisTutari = rs.FieldByName("SIPTUT").AsFloat;
 				if (this.cbSipTakip.Checked)
 				{
 					// The shipped quantity, at the order's price.
-					SevkYukMiktarGetir(ref bilgi, DetayliSiparis[i - 1].SiparisNumarasi, ((INetField)(((INetRS)(rs)).FieldByName("STRA_SIPKONT"))).AsInteger);
+					SevkYukMiktarGetir(ref bilgi, DetayliSiparis[i - 1].SiparisNumarasi, rs.FieldByName("STRA_SIPKONT").AsInteger);
 					DetayliSiparis[i - 1].TeslimMiktar = bilgi.SevkMik;
-					DetayliSiparis[i - 1].TeslimTutari = bilgi.SevkMik * ((INetField)(((INetRS)(rs)).FieldByName("STHAR_NF"))).AsFloat;
+					DetayliSiparis[i - 1].TeslimTutari = bilgi.SevkMik * rs.FieldByName("STHAR_NF").AsFloat;
 				}
 				else
 				{
-					DetayliSiparis[i - 1].TeslimMiktar = ((INetField)(((INetRS)(rs)).FieldByName("TESMIK"))).AsFloat;
-					DetayliSiparis[i - 1].TeslimTutari = ((INetField)(((INetRS)(rs)).FieldByName("TESTUT"))).AsFloat;
+					DetayliSiparis[i - 1].TeslimMiktar = rs.FieldByName("TESMIK").AsFloat;
+					DetayliSiparis[i - 1].TeslimTutari = rs.FieldByName("TESTUT").AsFloat;
 				}
 				DetayliSiparis[i - 1].KalanMiktar = DetayliSiparis[i - 1].SiparisMiktar - DetayliSiparis[i - 1].TeslimMiktar;
 				DetayliSiparis[i - 1].KalanTutar = DetayliSiparis[i - 1].SiparisTutari - DetayliSiparis[i - 1].TeslimTutari;
-				((INetRS)(rs)).SonrakiK();
+				rs.SonrakiK();
 			}
-			((INetRS)(rs)).Kapat();
+			rs.Kapat();
 
 			this.nroAlimSatim.DataSource = DetayliSiparis;
 
