@@ -90,8 +90,8 @@ namespace NetSatisYonetim
                 InternetLib.Units.InternetLib.DateEditCss(xdeBasTar);
                 InternetLib.Units.InternetLib.DateEditCss(xdeBitTar);
                 
-                (xdeBasTar as ASPxDateEditBase).SelectedDate = new DateTime(DateTime.Today.Year, 1, 1);
-                (xdeBitTar as ASPxDateEditBase).SelectedDate = DateTime.Today;
+                xdeBasTar.SelectedDate = new DateTime(DateTime.Today.Year, 1, 1);
+                xdeBitTar.SelectedDate = DateTime.Today;
             }
         }
 		
@@ -164,99 +164,99 @@ namespace NetSatisYonetim
 
         protected void UrunSatisReportInit()
         {
-            string txt, txtTarih;
-            string txt2 = StokKosullari(this);
+            string sorguCumlesi, tarihKosulu;
+            string stokKosullari = StokKosullari(this);
             // The criterion is resolved first, so a bad selection throws before any session entry
             // is written.
             string kriter = GosterimKriterAlani();
             
             // The date filter includes both the start and end days. The values pass through
             // DateToDBStr and Trnk to match the database's literal format.
-            txtTarih = " AND STHAR_TARIH >= " + DalraRoLib.Units.DalraRoLib.Trnk(Srkt.DateToDBStr((xdeBasTar as ASPxDateEditBase).SelectedDate))
-                + " AND STHAR_TARIH <= " +  DalraRoLib.Units.DalraRoLib.Trnk(Srkt.DateToDBStr((xdeBitTar as ASPxDateEditBase).SelectedDate));
+            tarihKosulu = " AND STHAR_TARIH >= " + DalraRoLib.Units.DalraRoLib.Trnk(Srkt.DateToDBStr(xdeBasTar.SelectedDate))
+                + " AND STHAR_TARIH <= " +  DalraRoLib.Units.DalraRoLib.Trnk(Srkt.DateToDBStr(xdeBitTar.SelectedDate));
 
             rsReport = Krnl.yeniNetRS(Srkt);
             // TUTAR is the sum of STHAR_NF * STHAR_GCMIK over types I, J, K with GCKOD C, minus
             // the same sum over types L, M with GCKOD G. For example, 1000 minus 150 gives 850.
             // NetDBNull() prefixes each "(SUM(...),0)" pair, so a month with rows on only one side
             // still yields a number instead of NULL.
-            txt = "SELECT " + DalraRoLib.Units.DalraRoLib.Month("STHAR_TARIH") + " AY, " + DalraRoLib.Units.DalraRoLib.NetDBNull() + 
+            sorguCumlesi = "SELECT " + DalraRoLib.Units.DalraRoLib.Month("STHAR_TARIH") + " AY, " + DalraRoLib.Units.DalraRoLib.NetDBNull() + 
                   "(SUM(CASE WHEN STHAR_HTUR IN (" + DalraRoLib.Units.DalraRoLib.Trnk("I") + "," + DalraRoLib.Units.DalraRoLib.Trnk("J") + "," + DalraRoLib.Units.DalraRoLib.Trnk("K") + ") AND STHAR_GCKOD=" + DalraRoLib.Units.DalraRoLib.Trnk("C") + " THEN STHAR_NF * STHAR_GCMIK END),0)- " +
                   DalraRoLib.Units.DalraRoLib.NetDBNull() + "(SUM(CASE WHEN STHAR_HTUR IN (" + DalraRoLib.Units.DalraRoLib.Trnk("L") + "," + DalraRoLib.Units.DalraRoLib.Trnk("M") + ") AND STHAR_GCKOD=" + DalraRoLib.Units.DalraRoLib.Trnk("G") + " THEN STHAR_NF * STHAR_GCMIK END),0) TUTAR " +
                   "FROM STHAR " +
                   "LEFT OUTER JOIN STSABIT ON (STSABIT.STOK_KODU=STHAR.STOK_KODU) " +
                   "WHERE STHAR_HTUR IN (" + DalraRoLib.Units.DalraRoLib.Trnk("I") + "," + DalraRoLib.Units.DalraRoLib.Trnk("J") + "," + DalraRoLib.Units.DalraRoLib.Trnk("K") + "," + DalraRoLib.Units.DalraRoLib.Trnk("L") + "," + DalraRoLib.Units.DalraRoLib.Trnk("M") + ") " +
-                  "AND " + DalraRoLib.Units.DalraRoLib.Month("STHAR_TARIH") + " IS NOT NULL " + txt2 + " " + txtTarih + " " +
+                  "AND " + DalraRoLib.Units.DalraRoLib.Month("STHAR_TARIH") + " IS NOT NULL " + stokKosullari + " " + tarihKosulu + " " +
                   "GROUP BY " + DalraRoLib.Units.DalraRoLib.Month("STHAR_TARIH") + " ORDER BY " + DalraRoLib.Units.DalraRoLib.Month("STHAR_TARIH");
 
             // These four session entries carry the chart data to the page set as TargetPage at the
             // end. Keep the key names in step with that page.
-            Session.Add("TutarBarDegerler", DalraRoLib.Units.DalraRoLib.GrafikDegerDoldur(rsReport, txt,"AY", "TUTAR", "Aylık Satış Tutarları", true));
+            Session.Add("TutarBarDegerler", DalraRoLib.Units.DalraRoLib.GrafikDegerDoldur(rsReport, sorguCumlesi,"AY", "TUTAR", "Aylık Satış Tutarları", true));
 
             // Only MSSQL gets TOP 10 and only Oracle gets the ROWNUM condition below. Any other
             // database type returns every group.
             if(DalraRoLib.Units.DalraRoLib.VTTipi() == TVTTipi.vtMSSQL)
             {
-                txt = "SELECT " + "TOP 10" + " STSABIT." + kriter + " KRITER, ";
+                sorguCumlesi = "SELECT " + "TOP 10" + " STSABIT." + kriter + " KRITER, ";
             }
             else
             {
-               txt = "SELECT " + " STSABIT." + kriter + " KRITER, ";
+               sorguCumlesi = "SELECT " + " STSABIT." + kriter + " KRITER, ";
             }
-            txt = txt + DalraRoLib.Units.DalraRoLib.NetDBNull() +
+            sorguCumlesi = sorguCumlesi + DalraRoLib.Units.DalraRoLib.NetDBNull() +
                 "(SUM(CASE WHEN STHAR_HTUR IN (" + DalraRoLib.Units.DalraRoLib.Trnk("I") + "," + DalraRoLib.Units.DalraRoLib.Trnk("J") + "," + DalraRoLib.Units.DalraRoLib.Trnk("K") + ") AND STHAR_GCKOD=" + DalraRoLib.Units.DalraRoLib.Trnk("C") + " THEN STHAR_NF * STHAR_GCMIK END),0)- " +
                 DalraRoLib.Units.DalraRoLib.NetDBNull() + "(SUM(CASE WHEN STHAR_HTUR IN (" + DalraRoLib.Units.DalraRoLib.Trnk("L") + "," + DalraRoLib.Units.DalraRoLib.Trnk("M") + ") AND STHAR_GCKOD=" + DalraRoLib.Units.DalraRoLib.Trnk("G") + " THEN STHAR_NF * STHAR_GCMIK END),0) TUTAR " +
                 "FROM STHAR " +
                 "LEFT OUTER JOIN STSABIT ON (STSABIT.STOK_KODU=STHAR.STOK_KODU) " +
-                "WHERE STHAR_HTUR IN (" + DalraRoLib.Units.DalraRoLib.Trnk("I") + "," + DalraRoLib.Units.DalraRoLib.Trnk("J") + "," + DalraRoLib.Units.DalraRoLib.Trnk("K") + "," + DalraRoLib.Units.DalraRoLib.Trnk("L") + "," + DalraRoLib.Units.DalraRoLib.Trnk("M") + ") " + txt2 + " " + txtTarih + " " +
+                "WHERE STHAR_HTUR IN (" + DalraRoLib.Units.DalraRoLib.Trnk("I") + "," + DalraRoLib.Units.DalraRoLib.Trnk("J") + "," + DalraRoLib.Units.DalraRoLib.Trnk("K") + "," + DalraRoLib.Units.DalraRoLib.Trnk("L") + "," + DalraRoLib.Units.DalraRoLib.Trnk("M") + ") " + stokKosullari + " " + tarihKosulu + " " +
                 "AND STSABIT." + kriter + " IS NOT NULL " +
                 " AND STSABIT." + kriter + " <> '' ";
             // On Oracle the ten-row cap is written as a WHERE condition, so it has to be appended
             // before GROUP BY and ORDER BY are added.
             if(DalraRoLib.Units.DalraRoLib.VTTipi() == TVTTipi.vtOracle)
             {
-                txt = txt + " AND ROWNUM<=10 ";
+                sorguCumlesi = sorguCumlesi + " AND ROWNUM<=10 ";
             }
-            txt = txt + " GROUP BY STSABIT." + kriter + " ORDER BY " + "TUTAR DESC";
+            sorguCumlesi = sorguCumlesi + " GROUP BY STSABIT." + kriter + " ORDER BY " + "TUTAR DESC";
 
-            Session.Add("TutarPieDegerler", DalraRoLib.Units.DalraRoLib.GrafikDegerDoldur(rsReport, txt, "KRITER","TUTAR", cmbGosterimKriter.SelectedItem.Text + " Bazında Tutarlar", false));
+            Session.Add("TutarPieDegerler", DalraRoLib.Units.DalraRoLib.GrafikDegerDoldur(rsReport, sorguCumlesi, "KRITER","TUTAR", cmbGosterimKriter.SelectedItem.Text + " Bazında Tutarlar", false));
 
             // This is the same statement as the monthly amount query, minus the STHAR_NF factor,
             // so MIKTAR is a net quantity and not a value.
-            txt = "SELECT " + DalraRoLib.Units.DalraRoLib.Month("STHAR_TARIH") + " AY, " + DalraRoLib.Units.DalraRoLib.NetDBNull() +
+            sorguCumlesi = "SELECT " + DalraRoLib.Units.DalraRoLib.Month("STHAR_TARIH") + " AY, " + DalraRoLib.Units.DalraRoLib.NetDBNull() +
                   "(SUM(CASE WHEN STHAR_HTUR IN (" + DalraRoLib.Units.DalraRoLib.Trnk("I") + "," + DalraRoLib.Units.DalraRoLib.Trnk("J") + "," + DalraRoLib.Units.DalraRoLib.Trnk("K") + ") AND STHAR_GCKOD=" + DalraRoLib.Units.DalraRoLib.Trnk("C") + " THEN STHAR_GCMIK END),0)- " +
                   DalraRoLib.Units.DalraRoLib.NetDBNull() + "(SUM(CASE WHEN STHAR_HTUR IN (" + DalraRoLib.Units.DalraRoLib.Trnk("L") + "," + DalraRoLib.Units.DalraRoLib.Trnk("M") + ") AND STHAR_GCKOD=" + DalraRoLib.Units.DalraRoLib.Trnk("G") + " THEN STHAR_GCMIK END),0) MIKTAR " +
                   "FROM STHAR " +
                   "LEFT OUTER JOIN STSABIT ON (STSABIT.STOK_KODU=STHAR.STOK_KODU) " +
                   "WHERE STHAR_HTUR IN (" + DalraRoLib.Units.DalraRoLib.Trnk("I") + "," + DalraRoLib.Units.DalraRoLib.Trnk("J") + "," + DalraRoLib.Units.DalraRoLib.Trnk("K") + "," + DalraRoLib.Units.DalraRoLib.Trnk("L") + "," + DalraRoLib.Units.DalraRoLib.Trnk("M") + ") " +
-                  "AND " + DalraRoLib.Units.DalraRoLib.Month("STHAR_TARIH") + " IS NOT NULL " + txt2 + " " + txtTarih + " " +
+                  "AND " + DalraRoLib.Units.DalraRoLib.Month("STHAR_TARIH") + " IS NOT NULL " + stokKosullari + " " + tarihKosulu + " " +
                   "GROUP BY " + DalraRoLib.Units.DalraRoLib.Month("STHAR_TARIH") + " ORDER BY " + DalraRoLib.Units.DalraRoLib.Month("STHAR_TARIH");
 
-            Session.Add("MiktarBarDegerler", DalraRoLib.Units.DalraRoLib.GrafikDegerDoldur(rsReport, txt,"AY", "MIKTAR", "Aylık Satış Miktarları", true));
+            Session.Add("MiktarBarDegerler", DalraRoLib.Units.DalraRoLib.GrafikDegerDoldur(rsReport, sorguCumlesi,"AY", "MIKTAR", "Aylık Satış Miktarları", true));
 
             if(DalraRoLib.Units.DalraRoLib.VTTipi() == TVTTipi.vtMSSQL)
             {
-                txt = "SELECT " + "TOP 10" + " STSABIT." + kriter + " KRITER, ";
+                sorguCumlesi = "SELECT " + "TOP 10" + " STSABIT." + kriter + " KRITER, ";
             }
             else
             {
-                txt = "SELECT" + " STSABIT." + kriter + " KRITER, ";
+                sorguCumlesi = "SELECT" + " STSABIT." + kriter + " KRITER, ";
             }
-            txt = txt + DalraRoLib.Units.DalraRoLib.NetDBNull() +
+            sorguCumlesi = sorguCumlesi + DalraRoLib.Units.DalraRoLib.NetDBNull() +
                 "(SUM(CASE WHEN STHAR_HTUR IN (" + DalraRoLib.Units.DalraRoLib.Trnk("I") + "," + DalraRoLib.Units.DalraRoLib.Trnk("J") + "," + DalraRoLib.Units.DalraRoLib.Trnk("K") + ") AND STHAR_GCKOD=" + DalraRoLib.Units.DalraRoLib.Trnk("C") + " THEN STHAR_GCMIK END),0)- " +
                 DalraRoLib.Units.DalraRoLib.NetDBNull() + "(SUM(CASE WHEN STHAR_HTUR IN (" + DalraRoLib.Units.DalraRoLib.Trnk("L") + "," + DalraRoLib.Units.DalraRoLib.Trnk("M") + ") AND STHAR_GCKOD=" + DalraRoLib.Units.DalraRoLib.Trnk("G") + " THEN STHAR_GCMIK END),0) MIKTAR " +
                 "FROM STHAR " +
                 "LEFT OUTER JOIN STSABIT ON (STSABIT.STOK_KODU=STHAR.STOK_KODU) " +
-                "WHERE STHAR_HTUR IN (" + DalraRoLib.Units.DalraRoLib.Trnk("I") + "," + DalraRoLib.Units.DalraRoLib.Trnk("J") + "," + DalraRoLib.Units.DalraRoLib.Trnk("K") + "," + DalraRoLib.Units.DalraRoLib.Trnk("L") + "," + DalraRoLib.Units.DalraRoLib.Trnk("M") + ") " + txt2 + " " + txtTarih + " " +
+                "WHERE STHAR_HTUR IN (" + DalraRoLib.Units.DalraRoLib.Trnk("I") + "," + DalraRoLib.Units.DalraRoLib.Trnk("J") + "," + DalraRoLib.Units.DalraRoLib.Trnk("K") + "," + DalraRoLib.Units.DalraRoLib.Trnk("L") + "," + DalraRoLib.Units.DalraRoLib.Trnk("M") + ") " + stokKosullari + " " + tarihKosulu + " " +
                 "AND STSABIT." + kriter + " IS NOT NULL " +
                 " AND STSABIT." + kriter + " <> '' ";
             if(DalraRoLib.Units.DalraRoLib.VTTipi() == TVTTipi.vtOracle)
             {
-                txt = txt + " AND ROWNUM<=10 ";
+                sorguCumlesi = sorguCumlesi + " AND ROWNUM<=10 ";
             }
-            txt = txt + " GROUP BY STSABIT." + kriter + " ORDER BY " + "MIKTAR DESC";
+            sorguCumlesi = sorguCumlesi + " GROUP BY STSABIT." + kriter + " ORDER BY " + "MIKTAR DESC";
 
-            Session.Add("MiktarPieDegerler", DalraRoLib.Units.DalraRoLib.GrafikDegerDoldur(rsReport, txt, "KRITER","MIKTAR", cmbGosterimKriter.SelectedItem.Text + " Bazında Miktarlar", false));
+            Session.Add("MiktarPieDegerler", DalraRoLib.Units.DalraRoLib.GrafikDegerDoldur(rsReport, sorguCumlesi, "KRITER","MIKTAR", cmbGosterimKriter.SelectedItem.Text + " Bazında Miktarlar", false));
 
             // The target page is set only after all four session entries have been filled.
             nroUrunSatis.TargetPage = "NetGrafikGoster.aspx";
