@@ -138,7 +138,7 @@ namespace NetCariSatisYonetim
 				Response.Redirect("../giris/NetAnaForm.aspx");
 			}
 		}
-		private static string ik(string BasDeger, string BitDeger, string AlanAdi)
+		private static string AralikKosulu(string BasDeger, string BitDeger, string AlanAdi)
 		{
 			string Result = "";
 			if (String.Compare(BasDeger, "") > 0)
@@ -151,16 +151,16 @@ namespace NetCariSatisYonetim
 			}
 			return Result;
 		}
-		static private string il(TNetCariSatisRapor Self)
+		static private string CariKosullari(TNetCariSatisRapor Self)
 		{
 			string Result = "";
-			Result = Result + ik(Self.txtBasCariKodu.Text,Self.txtBitCariKodu.Text,"CASABIT.CARI_KOD");
-			Result = Result + ik(Self.txtBasCariGrup.Text,Self.txtBitCariGrup.Text,"CASABIT.GRUP_KODU");
-			Result = Result + ik(Self.txtBasKod1.Text,Self.txtBitKod1.Text,"CASABIT.RAPOR_KODU1");
-			Result = Result + ik(Self.txtBasKod2.Text,Self.txtBitKod2.Text,"CASABIT.RAPOR_KODU2");
-			Result = Result + ik(Self.txtBasKod3.Text,Self.txtBitKod3.Text,"CASABIT.RAPOR_KODU3");
-			Result = Result + ik(Self.txtBasKod4.Text,Self.txtBitKod4.Text,"CASABIT.RAPOR_KODU4");
-			Result = Result + ik(Self.txtBasKod5.Text,Self.txtBitKod5.Text,"CASABIT.RAPOR_KODU5");
+			Result = Result + AralikKosulu(Self.txtBasCariKodu.Text,Self.txtBitCariKodu.Text,"CASABIT.CARI_KOD");
+			Result = Result + AralikKosulu(Self.txtBasCariGrup.Text,Self.txtBitCariGrup.Text,"CASABIT.GRUP_KODU");
+			Result = Result + AralikKosulu(Self.txtBasKod1.Text,Self.txtBitKod1.Text,"CASABIT.RAPOR_KODU1");
+			Result = Result + AralikKosulu(Self.txtBasKod2.Text,Self.txtBitKod2.Text,"CASABIT.RAPOR_KODU2");
+			Result = Result + AralikKosulu(Self.txtBasKod3.Text,Self.txtBitKod3.Text,"CASABIT.RAPOR_KODU3");
+			Result = Result + AralikKosulu(Self.txtBasKod4.Text,Self.txtBitKod4.Text,"CASABIT.RAPOR_KODU4");
+			Result = Result + AralikKosulu(Self.txtBasKod5.Text,Self.txtBitKod5.Text,"CASABIT.RAPOR_KODU5");
 			Result = Result + KulKisitCumle("CASABIT","CARI_KOD",1,Self.Session["StokCariKisit"] as Hashtable);
 			Result = Result + KulKisitCumle("","STOK_KODU",0,Self.Session["StokCariKisit"] as Hashtable);
 			return Result;
@@ -170,7 +170,7 @@ namespace NetCariSatisYonetim
 			string SQL;
 			string StokHarCum;
 			string WhereStr;
-			WhereStr = il(this);
+			WhereStr = CariKosullari(this);
 			StokHarCum = " AND STHAR_TARIH >= " + Trnk(Srkt.DateToDBStr(xdeBasTar.SelectedDate)) + " AND STHAR_TARIH <= " + Trnk(Srkt.DateToDBStr(xdeBitTar.SelectedDate));
 			rsReport = Krnl.yeniNetRS(Srkt); 
 			
