@@ -42,12 +42,12 @@ namespace NetCariHareketRapor
             base.OnInit(e);
             if (Menu.Visible)
             {
-                if (DalraRoLib.Units.DalraRoLib.FormKontrol(Application["Users"] as System.Collections.Hashtable, Session.SessionID, NetWebStruc.KullaniciAdi) && (Session["KulSirket"] as Sirket).HakKontrol((int)(DalraRoLib.Units.DalraRoLib.DALRARO_MODULNO), 4, TNXHakTipi.haKararli))
+                if (DalraRoLib.Units.DalraRoLib.FormKontrol(Application["Users"] as System.Collections.Hashtable, Session.SessionID, NetWebStruc.KullaniciAdi) && (Session["KulSirket"] as Sirket).HakKontrol(DalraRoLib.Units.DalraRoLib.DALRARO_MODULNO, 4, TNXHakTipi.haKararli))
                 {
                     WorkAreaCell.Controls.Add(FindControl("NetForm"));
                     InternetLib.Units.InternetLib.createTable(ref tblStokOnSorgu, 100.0, 0, HorizontalAlign.Center, 1, 1);
-                    TableRow RR = InternetLib.Units.InternetLib.addTableRowWithComponents(tblStokOnSorgu, lblCariKodu, txtCariKodu, null, null, null, null, null);
-                    RR.Cells[1].Controls.Add(nrCari);
+                    TableRow cariSatiri = InternetLib.Units.InternetLib.addTableRowWithComponents(tblStokOnSorgu, lblCariKodu, txtCariKodu, null, null, null, null, null);
+                    cariSatiri.Cells[1].Controls.Add(nrCari);
                     InternetLib.Units.InternetLib.addTableRowWithComponents(tblStokOnSorgu, lblTarih, xdeBasTar, xdeBitTar, null, null, null, null);
                     InternetLib.Units.InternetLib.DateEditCss(xdeBasTar);
                     InternetLib.Units.InternetLib.DateEditCss(xdeBitTar);
@@ -75,17 +75,17 @@ namespace NetCariHareketRapor
 
         protected void CariHareketReportInit()
         {
-            DataRow RR;
+            DataRow kayitSatiri;
             DataTable DT;
             double TotalBakiye;
-            short SF;
+            short tutarOndalik;
             INetRS RS;
             string sqlcumle;
             sqlcumle = "SELECT CAHAR.*, CASABIT.CARI_ISIM FROM CAHAR, CASABIT WHERE CAHAR.CARI_KOD = " + DalraRoLib.Units.DalraRoLib.Trnk(this.txtCariKodu.Text) + " " + "AND CAHAR.CARI_KOD = CASABIT.CARI_KOD ";
             sqlcumle += DalraRoLib.Units.DalraRoLib.KulKisitCumle("CASABIT", "CARI_KOD", 1, Session["StokCariKisit"] as System.Collections.Hashtable);
             sqlcumle += (" AND TARIH >= " + DalraRoLib.Units.DalraRoLib.Trnk(Srkt.DateToDBStr(this.xdeBasTar.SelectedDate)) + " AND TARIH <= " + DalraRoLib.Units.DalraRoLib.Trnk(Srkt.DateToDBStr(this.xdeBitTar.SelectedDate)) + " ORDER BY TARIH, INC_KEY_NUMBER");
             RS = Krnl.yeniNetRS(Srkt);
-            SF = NetWebStruc.TutarOndalik;
+            tutarOndalik = NetWebStruc.TutarOndalik;
             DT = new DataTable();
             RS.ReportQuery = true;
             RS.OpenByUniDirectional(sqlcumle);
@@ -100,7 +100,7 @@ namespace NetCariHareketRapor
             DT.Columns.Add("AlacakTutari", Type.GetType("System.Double"));
             DT.Columns.Add("BorcBakiye", Type.GetType("System.String"));
             DT.Columns.Add("AlacakBakiye", Type.GetType("System.String"));
-            RaporKolonlar.TRapor RP = new RaporKolonlar.TRapor();
+            RaporKolonlar.TRapor raporFormati = new RaporKolonlar.TRapor();
             double BORC, ALACAK, B, A;
             while (!RS.EOF)
             {
@@ -134,59 +134,59 @@ namespace NetCariHareketRapor
                     B = 0;
                 }
 
-                RR = DT.NewRow();
-                RR[0] = RS.FieldByName("INC_KEY_NUMBER").AsInteger;
-                RR[1] = RS.FieldByName("CARI_KOD").AsString + " - " + RS.FieldByName("CARI_ISIM").AsString;
-                RR[2] = RS.FieldByName("TARIH").AsDateTime;
-                RR[3] = RS.FieldByName("BELGE_NO").AsString;
-                RR[4] = RS.FieldByName("ACIKLAMA").AsString;
-                RR[5] = RS.FieldByName("VADE_TARIHI").AsString;
-                RR[6] = BORC;
-                RR[7] = ALACAK;
-                RR[8] = Srkt.NetsisFloatToStr(B, SF, default(TNXNDSOndalikTipi));
-                RR[9] = Srkt.NetsisFloatToStr(A, SF, default(TNXNDSOndalikTipi));
-                DT.Rows.Add(RR);
+                kayitSatiri = DT.NewRow();
+                kayitSatiri[0] = RS.FieldByName("INC_KEY_NUMBER").AsInteger;
+                kayitSatiri[1] = RS.FieldByName("CARI_KOD").AsString + " - " + RS.FieldByName("CARI_ISIM").AsString;
+                kayitSatiri[2] = RS.FieldByName("TARIH").AsDateTime;
+                kayitSatiri[3] = RS.FieldByName("BELGE_NO").AsString;
+                kayitSatiri[4] = RS.FieldByName("ACIKLAMA").AsString;
+                kayitSatiri[5] = RS.FieldByName("VADE_TARIHI").AsString;
+                kayitSatiri[6] = BORC;
+                kayitSatiri[7] = ALACAK;
+                kayitSatiri[8] = Srkt.NetsisFloatToStr(B, tutarOndalik, default(TNXNDSOndalikTipi));
+                kayitSatiri[9] = Srkt.NetsisFloatToStr(A, tutarOndalik, default(TNXNDSOndalikTipi));
+                DT.Rows.Add(kayitSatiri);
                 RS.SonrakiK();
             }
             RS.Kapat();
             this.nroCariHareket.DataSource = DT;
-            RP.RaporKolonIsimleri = new string[10];
-            RP.RaporKolonIsimleri[0] = "Sıra No";
-            RP.RaporKolonIsimleri[1] = "Cari Açıklama";
-            RP.RaporKolonIsimleri[2] = "Tarih";
-            RP.RaporKolonIsimleri[3] = "FisNo";
-            RP.RaporKolonIsimleri[4] = "Aciklama";
-            RP.RaporKolonIsimleri[5] = "VadeTarihi";
-            RP.RaporKolonIsimleri[6] = "BorcTutari";
-            RP.RaporKolonIsimleri[7] = "AlacakTutari";
-            RP.RaporKolonIsimleri[8] = "BorcBakiye";
-            RP.RaporKolonIsimleri[9] = "AlacakBakiye";
-            RP.RaporKolonFormati = new int[10];
-            RP.RaporKolonFormati[0] = -(1);
-            RP.RaporKolonFormati[1] = -(1);
-            RP.RaporKolonFormati[2] = -(1);
-            RP.RaporKolonFormati[3] = -(1);
-            RP.RaporKolonFormati[4] = -(1);
-            RP.RaporKolonFormati[5] = -(1);
-            RP.RaporKolonFormati[6] = SF;
-            RP.RaporKolonFormati[7] = SF;
-            RP.RaporKolonFormati[8] = SF;
-            RP.RaporKolonFormati[9] = SF;
-            RP.GruplanacakKolonIsimleri = new string[1];
-            RP.GruplanacakKolonIsimleri[0] = "Cari Açıklama";
-            RP.SiralanacakKolonIsimleri = new string[2];
-            RP.SiralanacakKolonIsimleri[0] = "Tarih";
-            RP.SiralanacakKolonIsimleri[1] = "Sıra No";
-            RP.ToplanacakKolonIsimleri = new string[2];
-            RP.ToplanacakKolonIsimleri[0] = "BorcTutari";
-            RP.ToplanacakKolonIsimleri[1] = "AlacakTutari";
-            RP.ToplanacakKolonFormati = new int[2];
-            RP.ToplanacakKolonFormati[0] = SF;
-            RP.ToplanacakKolonFormati[1] = SF;
-            RP.RaporBaslik = "Cari Hareket Raporu";
+            raporFormati.RaporKolonIsimleri = new string[10];
+            raporFormati.RaporKolonIsimleri[0] = "Sıra No";
+            raporFormati.RaporKolonIsimleri[1] = "Cari Açıklama";
+            raporFormati.RaporKolonIsimleri[2] = "Tarih";
+            raporFormati.RaporKolonIsimleri[3] = "FisNo";
+            raporFormati.RaporKolonIsimleri[4] = "Aciklama";
+            raporFormati.RaporKolonIsimleri[5] = "VadeTarihi";
+            raporFormati.RaporKolonIsimleri[6] = "BorcTutari";
+            raporFormati.RaporKolonIsimleri[7] = "AlacakTutari";
+            raporFormati.RaporKolonIsimleri[8] = "BorcBakiye";
+            raporFormati.RaporKolonIsimleri[9] = "AlacakBakiye";
+            raporFormati.RaporKolonFormati = new int[10];
+            raporFormati.RaporKolonFormati[0] = -1;
+            raporFormati.RaporKolonFormati[1] = -1;
+            raporFormati.RaporKolonFormati[2] = -1;
+            raporFormati.RaporKolonFormati[3] = -1;
+            raporFormati.RaporKolonFormati[4] = -1;
+            raporFormati.RaporKolonFormati[5] = -1;
+            raporFormati.RaporKolonFormati[6] = tutarOndalik;
+            raporFormati.RaporKolonFormati[7] = tutarOndalik;
+            raporFormati.RaporKolonFormati[8] = tutarOndalik;
+            raporFormati.RaporKolonFormati[9] = tutarOndalik;
+            raporFormati.GruplanacakKolonIsimleri = new string[1];
+            raporFormati.GruplanacakKolonIsimleri[0] = "Cari Açıklama";
+            raporFormati.SiralanacakKolonIsimleri = new string[2];
+            raporFormati.SiralanacakKolonIsimleri[0] = "Tarih";
+            raporFormati.SiralanacakKolonIsimleri[1] = "Sıra No";
+            raporFormati.ToplanacakKolonIsimleri = new string[2];
+            raporFormati.ToplanacakKolonIsimleri[0] = "BorcTutari";
+            raporFormati.ToplanacakKolonIsimleri[1] = "AlacakTutari";
+            raporFormati.ToplanacakKolonFormati = new int[2];
+            raporFormati.ToplanacakKolonFormati[0] = tutarOndalik;
+            raporFormati.ToplanacakKolonFormati[1] = tutarOndalik;
+            raporFormati.RaporBaslik = "Cari Hareket Raporu";
             if (DT.Rows.Count > 0)
-                RP.KayitVarMi = true;
-            this.nroCariHareket.ReportFormat = RP;
+                raporFormati.KayitVarMi = true;
+            this.nroCariHareket.ReportFormat = raporFormati;
         }
     }
 }
