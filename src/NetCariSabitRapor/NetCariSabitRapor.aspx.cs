@@ -110,8 +110,8 @@ namespace NetCariSabitRapor
 		protected void CariSabitReportInit()
 		{
 			int i;
-			RaporKolonlar.TCariSabitKolonlar[] StokSabitRapor = null;
-            NetOpenX.NetRS NetRSStokSabit;
+			RaporKolonlar.TCariSabitKolonlar[] CariSabitSatirlari = null;
+            NetOpenX.NetRS rsCariSabit;
 			string Sql;
 			short TutarOndalikSayisi;
 			TutarOndalikSayisi = NetWebStruc.TutarOndalik;
@@ -174,26 +174,26 @@ namespace NetCariSabitRapor
 			}
 			Sql += DalraRoLib.Units.DalraRoLib.KulKisitCumle("", "CARI_KOD", 1, Session["StokCariKisit"] as Hashtable);
 			Sql += "ORDER BY CARI_KOD";
-			NetRSStokSabit = Krnl.yeniNetRS(Srkt);
-			NetRSStokSabit.Ac(Sql);
-			NetRSStokSabit.IlkK();
+			rsCariSabit = Krnl.yeniNetRS(Srkt);
+			rsCariSabit.Ac(Sql);
+			rsCariSabit.IlkK();
 			i = 0;
-			while (!(NetRSStokSabit.EOF))
+			while (!(rsCariSabit.EOF))
 			{
 				i = i + 1;
-				Array.Resize(ref StokSabitRapor, i);
-				StokSabitRapor[i-1] = new RaporKolonlar.TCariSabitKolonlar();
-				StokSabitRapor[i-1].Kodu = NetRSStokSabit.FieldByName("CARI_KOD").AsString;
-				StokSabitRapor[i-1].Ismi = NetRSStokSabit.FieldByName("CARI_ISIM").AsString;
-				StokSabitRapor[i-1].Adresi = NetRSStokSabit.FieldByName("CARI_ADRES").AsString;
-				StokSabitRapor[i-1].Ilcesi = NetRSStokSabit.FieldByName("CARI_ILCE").AsString;
-				StokSabitRapor[i-1].Ili = NetRSStokSabit.FieldByName("CARI_IL").AsString;
-				StokSabitRapor[i-1].Teli = NetRSStokSabit.FieldByName("CARI_TEL").AsString;
-				StokSabitRapor[i-1].Bakiye = NetRSStokSabit.FieldByName("CM_BORCT").AsFloat - NetRSStokSabit.FieldByName("CM_ALACT").AsFloat;
-				NetRSStokSabit.SonrakiK();
+				Array.Resize(ref CariSabitSatirlari, i);
+				CariSabitSatirlari[i-1] = new RaporKolonlar.TCariSabitKolonlar();
+				CariSabitSatirlari[i-1].Kodu = rsCariSabit.FieldByName("CARI_KOD").AsString;
+				CariSabitSatirlari[i-1].Ismi = rsCariSabit.FieldByName("CARI_ISIM").AsString;
+				CariSabitSatirlari[i-1].Adresi = rsCariSabit.FieldByName("CARI_ADRES").AsString;
+				CariSabitSatirlari[i-1].Ilcesi = rsCariSabit.FieldByName("CARI_ILCE").AsString;
+				CariSabitSatirlari[i-1].Ili = rsCariSabit.FieldByName("CARI_IL").AsString;
+				CariSabitSatirlari[i-1].Teli = rsCariSabit.FieldByName("CARI_TEL").AsString;
+				CariSabitSatirlari[i-1].Bakiye = rsCariSabit.FieldByName("CM_BORCT").AsFloat - rsCariSabit.FieldByName("CM_ALACT").AsFloat;
+				rsCariSabit.SonrakiK();
 			}
-			NetRSStokSabit.Kapat();
-			nroCariSabit.DataSource = StokSabitRapor;
+			rsCariSabit.Kapat();
+			nroCariSabit.DataSource = CariSabitSatirlari;
 			RaporKolonlar.TRapor ReportFormatLocal = new RaporKolonlar.TRapor();
 			Array.Resize(ref ReportFormatLocal.RaporKolonIsimleri, 7);
 			ReportFormatLocal.RaporKolonIsimleri[0] = "Kodu";

@@ -13,8 +13,8 @@ namespace NetStokSabitRapor
 		protected void StokSabitReportInit()
 		{
 			int i;
-			RaporKolonlar.TStokSabitKolonlar[] StokSabitRapor = null;
-			NetOpenX.NetRS NetRSStokSabit;
+			RaporKolonlar.TStokSabitKolonlar[] StokSabitSatirlari = null;
+			NetOpenX.NetRS rsStokSabit;
 			string Sql, Bakiye;
 			ArrayList Degerler = new ArrayList();
 			string[] Kolonlar = { "GRUP_KODU", "KOD_1", "KOD_2", "KOD_3", "KOD_4", "KOD_5" };
@@ -44,22 +44,22 @@ namespace NetStokSabitRapor
 				Sql += "AND " + Bakiye + " <= 0 ";
 			Sql += DalraRoLib.Units.DalraRoLib.KulKisitCumle("STSABIT", "STOK_KODU", 0, Session["StokCariKisit"] as Hashtable);
 			Sql += " ORDER BY STOK_KODU";
-			NetRSStokSabit = Krnl.yeniNetRS(Srkt);
-			NetRSStokSabit.Ac(Sql, Degerler.ToArray());
+			rsStokSabit = Krnl.yeniNetRS(Srkt);
+			rsStokSabit.Ac(Sql, Degerler.ToArray());
 			i = 0;
-			while (!(NetRSStokSabit.EOF))
+			while (!(rsStokSabit.EOF))
 			{
 				i = i + 1;
-				Array.Resize(ref StokSabitRapor, i);
-				StokSabitRapor[i-1] = new RaporKolonlar.TStokSabitKolonlar();
-				StokSabitRapor[i-1].StokKodu = NetRSStokSabit.FieldByName("STOK_KODU").AsString;
-				StokSabitRapor[i-1].StokAdi = NetRSStokSabit.FieldByName("STOK_ADI").AsString;
-				StokSabitRapor[i-1].Bakiye = NetRSStokSabit.FieldByName("BAKIYE").AsFloat;
-				StokSabitRapor[i-1].SonFiyat = NetRSStokSabit.FieldByName("SATIS_FIAT1").AsFloat;
-				NetRSStokSabit.SonrakiK();
+				Array.Resize(ref StokSabitSatirlari, i);
+				StokSabitSatirlari[i-1] = new RaporKolonlar.TStokSabitKolonlar();
+				StokSabitSatirlari[i-1].StokKodu = rsStokSabit.FieldByName("STOK_KODU").AsString;
+				StokSabitSatirlari[i-1].StokAdi = rsStokSabit.FieldByName("STOK_ADI").AsString;
+				StokSabitSatirlari[i-1].Bakiye = rsStokSabit.FieldByName("BAKIYE").AsFloat;
+				StokSabitSatirlari[i-1].SonFiyat = rsStokSabit.FieldByName("SATIS_FIAT1").AsFloat;
+				rsStokSabit.SonrakiK();
 			}
-			NetRSStokSabit.Kapat();
-			nroStokSabit.DataSource = StokSabitRapor;
+			rsStokSabit.Kapat();
+			nroStokSabit.DataSource = StokSabitSatirlari;
 			RaporKolonlar.TRapor ReportFormatLocal = new RaporKolonlar.TRapor();
 			ReportFormatLocal.RaporKolonIsimleri = new string[] { "StokKodu", "StokAdi", "Bakiye", "SonFiyat" };
 			ReportFormatLocal.RaporKolonFormati = new int[] { -1, -1, MiktarOndalikSayisi, TutarOndalikSayisi };

@@ -15,7 +15,6 @@ using UNT_NetGuide;
 
 namespace NetStokSabitRapor
 {
-	internal enum Ebitki { EBDialogs = 2 } // The page's right number: the menu shows it with right 2.
 	[Borland.Delphi.TUnitName("NetStokSabitRapor")]
 	public partial class TNetStokSabitRapor : NetMainForm.TNetMainForm
 	{
@@ -73,7 +72,7 @@ namespace NetStokSabitRapor
 				{
 				// The session must be among the signed-in users and hold view rights; otherwise
 				// the user is sent to the main page.
-				if (DalraRoLib.Units.DalraRoLib.FormKontrol(Application["Users"] as Hashtable, Session.SessionID, NetWebStruc.KullaniciAdi) && (Session["KulSirket"] as Sirket).HakKontrol((int)DalraRoLib.Units.DalraRoLib.DALRARO_MODULNO,(int)Ebitki.EBDialogs, TNXHakTipi.haKararli))
+				if (DalraRoLib.Units.DalraRoLib.FormKontrol(Application["Users"] as Hashtable, Session.SessionID, NetWebStruc.KullaniciAdi) && (Session["KulSirket"] as Sirket).HakKontrol(DalraRoLib.Units.DalraRoLib.DALRARO_MODULNO, 2, TNXHakTipi.haKararli))
 				{
 					// NetForm is moved into the layout's work area cell.
 					WorkAreaCell.Controls.Add(this.FindControl("NetForm"));
