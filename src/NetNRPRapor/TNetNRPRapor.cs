@@ -59,24 +59,22 @@ namespace NetNRPRapor
 			InternetLib.Units.InternetLib.addTableRowWithComponents(this.tblStokOnSorgu, this.lblRaporAdi, this.txtRaporAdi, null, null, null, null, null);
 
 			this.nroNRP = this.LoadControl("..\\UserControl\\NetRaporOnsorgu.ascx") as NetRaporOnsorgu.TNetRaporOnSorgu;
-			((NetRaporOnsorgu.TNetRaporOnSorgu)this.nroNRP).QueryCaption.Text = "<h2>Contoso Rapor</h2>";
-			((NetRaporOnsorgu.TNetRaporOnSorgu)this.nroNRP).ID = "nroNRP";
-			this.pnlStokOnSorgu.Controls.Add(((NetRaporOnsorgu.TNetRaporOnSorgu)this.nroNRP));
-			((NetRaporOnsorgu.TNetRaporOnSorgu)this.nroNRP).WorkAreaPanel.Controls.Add(this.tblStokOnSorgu);
+			this.nroNRP.QueryCaption.Text = "<h2>Contoso Rapor</h2>";
+			this.nroNRP.ID = "nroNRP";
+			this.pnlStokOnSorgu.Controls.Add(this.nroNRP);
+			this.nroNRP.WorkAreaPanel.Controls.Add(this.tblStokOnSorgu);
 
-		    ((NetRaporOnsorgu.TNetRaporOnSorgu)this.nroNRP).BeforeReportInit += new NetRaporOnsorgu.BeforeReportType(this.NRPReportInit);
+		    this.nroNRP.BeforeReportInit += new NetRaporOnsorgu.BeforeReportType(this.NRPReportInit);
 		}
 
 		protected void NRPReportInit()
 		{
-            bool TEMP = true;
-            
             if (String.IsNullOrEmpty(this.Request["__EVENTARGUMENT"]))
 			{
 				this.Page.RegisterStartupScript("PageTarget", "<script language=javascript>document.all(\"ReportForm\").target=\"_blank\"</script>");
 			}
 
-			RaporKolonlar.TRapor TempRapor = new RaporKolonlar.TRapor();
+			RaporKolonlar.TRapor NrpRapor = new RaporKolonlar.TRapor();
 			int K;
 			String CariKod;
 			if (String.CompareOrdinal(this.NetWebStruc.AdminMi + "", "E") == 0)
@@ -94,55 +92,55 @@ namespace NetNRPRapor
 				NRPD = (NrpDataLib.NRPData) ((NetOpenX.ISirket) this.Srkt).NRPRaporGetir(RaporDosya, CariKod);
 			}
 			DataTable DT = new DataTable("NRPTablo");
-			DataRow NewCol;
-			Borland.Vcl.TStrings temp_S1;
-			Borland.Vcl.TStrings temp_S2;
-			Borland.Vcl.TStrings temp_S3;
+			DataRow YeniSatir;
+			Borland.Vcl.TStrings SahaListesi;
+			Borland.Vcl.TStrings SiralamaListesi;
+			Borland.Vcl.TStrings ToplamSahaListesi;
 
 			if (!((NRPD==null)))
 			{
-				temp_S1 = new Borland.Vcl.TStringList();
-			    temp_S1.Text = NRPD.SelSahaList;
+				SahaListesi = new Borland.Vcl.TStringList();
+			    SahaListesi.Text = NRPD.SelSahaList;
 
-				temp_S2 = new Borland.Vcl.TStringList();
-			    temp_S2.Text = NRPD.SiralamaList;
+				SiralamaListesi = new Borland.Vcl.TStringList();
+			    SiralamaListesi.Text = NRPD.SiralamaList;
 
-				temp_S3 = new Borland.Vcl.TStringList();
-			    temp_S3.Text = NRPD.TopSahaList;
+				ToplamSahaListesi = new Borland.Vcl.TStringList();
+			    ToplamSahaListesi.Text = NRPD.TopSahaList;
 
-                if (temp_S3.Count > 0)
+                if (ToplamSahaListesi.Count > 0)
                 {
-                    string[] temp_Arr = TempRapor.ToplanacakKolonIsimleri;
-                    string[] temp_Result = new string[Math.Max(temp_S3.Count,0)];
-                    if (temp_S3.Count > 0 && temp_Arr != null)
+                    string[] temp_Arr = NrpRapor.ToplanacakKolonIsimleri;
+                    string[] temp_Result = new string[Math.Max(ToplamSahaListesi.Count,0)];
+                    if (ToplamSahaListesi.Count > 0 && temp_Arr != null)
                     {
                         int temp_Len;
-                        if ((temp_Len = temp_Arr.Length) > temp_S3.Count)
-                            temp_Len = temp_S3.Count;
+                        if ((temp_Len = temp_Arr.Length) > ToplamSahaListesi.Count)
+                            temp_Len = ToplamSahaListesi.Count;
                         if (temp_Len > 0)
                             Array.Copy(temp_Arr, temp_Result, temp_Len);
                     }
-                    TempRapor.ToplanacakKolonIsimleri = temp_Result;
+                    NrpRapor.ToplanacakKolonIsimleri = temp_Result;
 
-                    int[] temp_Int_Arr = TempRapor.ToplanacakKolonFormati;
-                    int[] temp_Int_Result = new int[Math.Max(temp_S3.Count,0)];
-                    if (temp_S3.Count > 0 && temp_Int_Arr != null)
+                    int[] temp_Int_Arr = NrpRapor.ToplanacakKolonFormati;
+                    int[] temp_Int_Result = new int[Math.Max(ToplamSahaListesi.Count,0)];
+                    if (ToplamSahaListesi.Count > 0 && temp_Int_Arr != null)
                     {
                         int temp_Len;
-                        if ((temp_Len = temp_Int_Arr.Length) > temp_S3.Count)
-                            temp_Len = temp_S3.Count;
+                        if ((temp_Len = temp_Int_Arr.Length) > ToplamSahaListesi.Count)
+                            temp_Len = ToplamSahaListesi.Count;
                         if (temp_Len > 0)
                             Array.Copy(temp_Int_Arr, temp_Int_Result, temp_Len);
                     }
-                    TempRapor.ToplanacakKolonFormati = temp_Int_Result;
+                    NrpRapor.ToplanacakKolonFormati = temp_Int_Result;
 
-                    for (int J = 0; J <= (temp_S3.Count - 1); J++)
-                        TempRapor.ToplanacakKolonIsimleri[J] = temp_S3.get_Strings(J);
+                    for (int J = 0; J <= (ToplamSahaListesi.Count - 1); J++)
+                        NrpRapor.ToplanacakKolonIsimleri[J] = ToplamSahaListesi.get_Strings(J);
                 }
 
-				TempRapor.RaporBaslik = NRPD.RapBaslik;
+				NrpRapor.RaporBaslik = NRPD.RapBaslik;
 
-                string[] temp_Arr2 = TempRapor.RaporKolonIsimleri;
+                string[] temp_Arr2 = NrpRapor.RaporKolonIsimleri;
                 string[] temp_Result2 = new string[Math.Max(NRPD.BoundX,0)];
                 if (NRPD.BoundX > 0 && temp_Arr2 != null)
                 {
@@ -152,9 +150,9 @@ namespace NetNRPRapor
                     if (temp_Len > 0)
                         Array.Copy(temp_Arr2, temp_Result2, temp_Len);
                 }
-                TempRapor.RaporKolonIsimleri = temp_Result2;
+                NrpRapor.RaporKolonIsimleri = temp_Result2;
 
-                int[] temp_Int_Arr2 = TempRapor.RaporKolonFormati;
+                int[] temp_Int_Arr2 = NrpRapor.RaporKolonFormati;
                 int[] temp_Int_Result2 = new int[Math.Max(NRPD.BoundX,0)];
                 if (NRPD.BoundX > 0 && temp_Int_Arr2 != null)
                 {
@@ -164,28 +162,28 @@ namespace NetNRPRapor
                     if (temp_Len > 0)
                         Array.Copy(temp_Int_Arr2, temp_Int_Result2, temp_Len);
                 }
-                TempRapor.RaporKolonFormati = temp_Int_Result2;
+                NrpRapor.RaporKolonFormati = temp_Int_Result2;
 
 				for (int J = 0; J <= (NRPD.BoundX - 1); J++)
 				{
-					DT.Columns.Add(temp_S1.get_Strings(J), SahaTipi((Borland.Vcl.TFieldType)((byte)NRPD.get_ColDataType(J))));
+					DT.Columns.Add(SahaListesi.get_Strings(J), SahaTipi((Borland.Vcl.TFieldType)((byte)NRPD.get_ColDataType(J))));
 
-					TempRapor.RaporKolonIsimleri[J] = temp_S1.get_Strings(J);
+					NrpRapor.RaporKolonIsimleri[J] = SahaListesi.get_Strings(J);
 
-					if (((byte)NRPD.get_ColDataType(J)==24||(byte)NRPD.get_ColDataType(J)==1))
+					if ((Borland.Vcl.TFieldType)(byte)NRPD.get_ColDataType(J) == Borland.Vcl.TFieldType.ftWideString || (Borland.Vcl.TFieldType)(byte)NRPD.get_ColDataType(J) == Borland.Vcl.TFieldType.ftString)
 					{
-						TempRapor.RaporKolonFormati[J] = -1;
+						NrpRapor.RaporKolonFormati[J] = -1;
 					}
 					else
 					{
-						TempRapor.RaporKolonFormati[J] = NRPD.get_KolonOndalik(J);
+						NrpRapor.RaporKolonFormati[J] = NRPD.get_KolonOndalik(J);
 					}
 
-					for (int K_ = 0; K_ <= (temp_S3.Count - 1); K_++)
+					for (int K_ = 0; K_ <= (ToplamSahaListesi.Count - 1); K_++)
 					{
-						if (String.CompareOrdinal(temp_S1.get_Strings(J)+"",temp_S3.get_Strings(K_)+"")==0)
+						if (String.CompareOrdinal(SahaListesi.get_Strings(J)+"",ToplamSahaListesi.get_Strings(K_)+"")==0)
 						{
-							TempRapor.ToplanacakKolonFormati[K_] = NRPD.get_KolonOndalik(J);
+							NrpRapor.ToplanacakKolonFormati[K_] = NRPD.get_KolonOndalik(J);
 						}
 					}
 
@@ -194,9 +192,9 @@ namespace NetNRPRapor
 				K = 0;
 				for (int I_ = 0; I_ <= (3 - 1); I_++)
 				{
-					if (NRPD.get_OrderSum(I_)==TEMP)
+					if (NRPD.get_OrderSum(I_))
 					{
-                        {string[] temp_Arr=TempRapor.GruplanacakKolonIsimleri;
+                        {string[] temp_Arr=NrpRapor.GruplanacakKolonIsimleri;
                         string[] temp_Result=new string[Math.Max(K+1,0)];
                         if ((K+1)>0 && temp_Arr != null)
                         {
@@ -206,30 +204,30 @@ namespace NetNRPRapor
                           if (temp_Len>0)
                             Array.Copy(temp_Arr,temp_Result,temp_Len);
                         }
-                        TempRapor.GruplanacakKolonIsimleri=temp_Result;}
+                        NrpRapor.GruplanacakKolonIsimleri=temp_Result;}
 
-						TempRapor.GruplanacakKolonIsimleri[K] = temp_S2.get_Strings(I_);
+						NrpRapor.GruplanacakKolonIsimleri[K] = SiralamaListesi.get_Strings(I_);
 						K++;
 					}
 
 				}
 				for (int J = 0; J <= (NRPD.BoundY - 1); J++)
 				{
-					NewCol = DT.NewRow();
+					YeniSatir = DT.NewRow();
 					for (int I_ = 0; I_ <= (NRPD.BoundX - 1); I_++)
 					{
-						NewCol[I_] = NRPD.get_CellValue(I_, J);
+						YeniSatir[I_] = NRPD.get_CellValue(I_, J);
 					}
-					DT.Rows.Add(NewCol);
+					DT.Rows.Add(YeniSatir);
 				}
 
 				if (DT.Rows.Count>0)
 				{
-					TempRapor.KayitVarMi=true;
+					NrpRapor.KayitVarMi=true;
 				}
 			}
 		    this.nroNRP.DataSource = DT;
-			this.nroNRP.ReportFormat = TempRapor;
+			this.nroNRP.ReportFormat = NrpRapor;
 		}
 
 		private bool RaporDizinindeMi(String Dosya)
