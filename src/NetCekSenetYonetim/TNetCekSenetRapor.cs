@@ -58,7 +58,7 @@ namespace NetCekSenetYonetim
 		{
 			this.InitializeComponent();
 			base.OnInit(e);
-			if (DalraRoLib.Units.DalraRoLib.FormKontrol(Application["Users"] as System.Collections.Hashtable, Session.SessionID, NetWebStruc.KullaniciAdi) && ((System.Web.UI.Control)Menu).Visible && ((ISirket)(Session["KulSirket"] as NetOpenX.Sirket)).HakKontrol((int)DalraRoLib.Units.DalraRoLib.DALRARO_MODULNO, 9, TNXHakTipi.haKararli) && NetWebStruc.AdminMi == "E")
+			if (DalraRoLib.Units.DalraRoLib.FormKontrol(Application["Users"] as System.Collections.Hashtable, Session.SessionID, NetWebStruc.KullaniciAdi) && Menu.Visible && (Session["KulSirket"] as NetOpenX.Sirket).HakKontrol(DalraRoLib.Units.DalraRoLib.DALRARO_MODULNO, 9, TNXHakTipi.haKararli) && NetWebStruc.AdminMi == "E")
 			{      
 				WorkAreaCell.Controls.Add(this.FindControl("NetForm"));
 				InternetLib.Units.InternetLib.createTable(ref this.tblStokOnSorgu, 100, 0, HorizontalAlign.Center, 1, 1);
@@ -78,51 +78,51 @@ namespace NetCekSenetYonetim
 		}
 		protected void CekSenetReportInit()
 		{
-			string Kategori,Fld=cmbTipi.SelectedValue, KisitCumle, TarihCumle;
-				SortedList Dgrl;
-				KisitCumle = DalraRoLib.Units.DalraRoLib.KulKisitCumle(Fld, "SC_VERENK", 1, Session["StokCariKisit"] as Hashtable);
-				TarihCumle = " AND SC_ODETRH" + " >= " + DalraRoLib.Units.DalraRoLib.Trnk(((ISirket)(Application["Sirket"] as Sirket)).DateToDBStr(xdeBasTar.SelectedDate)) 
-					+ " AND SC_ODETRH" + " <= " + DalraRoLib.Units.DalraRoLib.Trnk(((ISirket)(Application["Sirket"] as Sirket)).DateToDBStr(xdeBitTar.SelectedDate));
-				rsReport = ((IKernel)Krnl).yeniNetRS(Srkt);
-				Kategori = "SELECT " + DalraRoLib.Units.DalraRoLib.Month("SC_ODETRH") + " AY"+", SUM(TUTAR) TUTAR"
-					+ " FROM " + Fld +" "+ "WHERE SC_SONDUR=" + DalraRoLib.Units.DalraRoLib.Trnk("B")+TarihCumle+" "+KisitCumle
+			string SorguCumlesi,TabloAdi=cmbTipi.SelectedValue, KisitCumle, TarihCumle;
+				SortedList YerDegerleri;
+				KisitCumle = DalraRoLib.Units.DalraRoLib.KulKisitCumle(TabloAdi, "SC_VERENK", 1, Session["StokCariKisit"] as Hashtable);
+				TarihCumle = " AND SC_ODETRH" + " >= " + DalraRoLib.Units.DalraRoLib.Trnk((Application["Sirket"] as Sirket).DateToDBStr(xdeBasTar.SelectedDate)) 
+					+ " AND SC_ODETRH" + " <= " + DalraRoLib.Units.DalraRoLib.Trnk((Application["Sirket"] as Sirket).DateToDBStr(xdeBitTar.SelectedDate));
+				rsReport = Krnl.yeniNetRS(Srkt);
+				SorguCumlesi = "SELECT " + DalraRoLib.Units.DalraRoLib.Month("SC_ODETRH") + " AY"+", SUM(TUTAR) TUTAR"
+					+ " FROM " + TabloAdi +" "+ "WHERE SC_SONDUR=" + DalraRoLib.Units.DalraRoLib.Trnk("B")+TarihCumle+" "+KisitCumle
 					+ " "+"GROUP BY " + DalraRoLib.Units.DalraRoLib.Month("SC_ODETRH")+" ORDER BY " + DalraRoLib.Units.DalraRoLib.Month("SC_ODETRH");
-				Session.Add("TutarBarDegerler",DalraRoLib.Units.DalraRoLib.GrafikDegerDoldur(rsReport, Kategori, "AY", "TUTAR", "Aylık Tutar", true));
-				Kategori = "SELECT SC_YERI"
+				Session.Add("TutarBarDegerler",DalraRoLib.Units.DalraRoLib.GrafikDegerDoldur(rsReport, SorguCumlesi, "AY", "TUTAR", "Aylık Tutar", true));
+				SorguCumlesi = "SELECT SC_YERI"
 					+ ", SUM(TUTAR) TUTAR"
-					+ " FROM " + Fld +" "+ "WHERE SC_SONDUR=" + DalraRoLib.Units.DalraRoLib.Trnk("B")+TarihCumle+" " + KisitCumle+" "+"GROUP BY SC_YERI" + " ORDER BY SC_YERI";
-				Dgrl = DalraRoLib.Units.DalraRoLib.GrafikDegerDoldur(rsReport, Kategori, "SC_YERI", "TUTAR", "Yerine Göre Tutar", false);
-				YerKodlariniCevir(ref Dgrl);
-				Session.Add("TutarPieDegerler",Dgrl);
-				Kategori = "SELECT " + DalraRoLib.Units.DalraRoLib.Month("SC_ODETRH") + " AY"+", COUNT(*) MIKTAR"
-					+ " FROM " + Fld +" "+ "WHERE SC_SONDUR=" + DalraRoLib.Units.DalraRoLib.Trnk("B")+TarihCumle+" "+KisitCumle+" "
+					+ " FROM " + TabloAdi +" "+ "WHERE SC_SONDUR=" + DalraRoLib.Units.DalraRoLib.Trnk("B")+TarihCumle+" " + KisitCumle+" "+"GROUP BY SC_YERI" + " ORDER BY SC_YERI";
+				YerDegerleri = DalraRoLib.Units.DalraRoLib.GrafikDegerDoldur(rsReport, SorguCumlesi, "SC_YERI", "TUTAR", "Yerine Göre Tutar", false);
+				YerKodlariniCevir(ref YerDegerleri);
+				Session.Add("TutarPieDegerler",YerDegerleri);
+				SorguCumlesi = "SELECT " + DalraRoLib.Units.DalraRoLib.Month("SC_ODETRH") + " AY"+", COUNT(*) MIKTAR"
+					+ " FROM " + TabloAdi +" "+ "WHERE SC_SONDUR=" + DalraRoLib.Units.DalraRoLib.Trnk("B")+TarihCumle+" "+KisitCumle+" "
 					+"GROUP BY " + DalraRoLib.Units.DalraRoLib.Month("SC_ODETRH")
 					+ " ORDER BY " + DalraRoLib.Units.DalraRoLib.Month("SC_ODETRH");
-				Session.Add("MiktarBarDegerler",DalraRoLib.Units.DalraRoLib.GrafikDegerDoldur(rsReport, Kategori, "AY", "MIKTAR", "Aylık Çek/Senet Sayısı", true));
-				Kategori = "SELECT SC_YERI"
+				Session.Add("MiktarBarDegerler",DalraRoLib.Units.DalraRoLib.GrafikDegerDoldur(rsReport, SorguCumlesi, "AY", "MIKTAR", "Aylık Çek/Senet Sayısı", true));
+				SorguCumlesi = "SELECT SC_YERI"
 					+ ", COUNT(*) MIKTAR"
-					+ " FROM " + Fld +" "+ "WHERE SC_SONDUR=" + DalraRoLib.Units.DalraRoLib.Trnk("B")+TarihCumle+" "+KisitCumle+" " 
+					+ " FROM " + TabloAdi +" "+ "WHERE SC_SONDUR=" + DalraRoLib.Units.DalraRoLib.Trnk("B")+TarihCumle+" "+KisitCumle+" " 
 					+ "GROUP BY SC_YERI"
 					+ " ORDER BY SC_YERI";
-				Dgrl = DalraRoLib.Units.DalraRoLib.GrafikDegerDoldur(rsReport, Kategori, "SC_YERI", "MIKTAR", "Yerine Göre Çek/Senet Sayısı", false);
-				YerKodlariniCevir(ref Dgrl);
-				Session.Add("MiktarPieDegerler",Dgrl);
+				YerDegerleri = DalraRoLib.Units.DalraRoLib.GrafikDegerDoldur(rsReport, SorguCumlesi, "SC_YERI", "MIKTAR", "Yerine Göre Çek/Senet Sayısı", false);
+				YerKodlariniCevir(ref YerDegerleri);
+				Session.Add("MiktarPieDegerler",YerDegerleri);
 				nroCekSenet.TargetPage = "NetGrafikGoster.aspx";
 		}
-		private static void YerKodlariniCevir(ref SortedList e)
+		private static void YerKodlariniCevir(ref SortedList Degerler)
 		{
 			        int i;
-			string Kod, Ad = (string)null;
+			string Kod, Ad = null;
 			System.Collections.SortedList YeniListe = null;
 			try
 			{
 				YeniListe = new System.Collections.SortedList();
-				for (i = 0; i <= e.Count - 1; i++)			
+				for (i = 0; i <= Degerler.Count - 1; i++)			
 				{
-					Kod = e.GetKey((int)(i)).ToString().Trim();
+					Kod = Degerler.GetKey(i).ToString().Trim();
 					if (Kod == DalraRoLib.Units.DalraRoLib.GRAFIK_BASLIK_DEGER)
 					{
-						YeniListe.Add(Kod, e[Kod]);
+						YeniListe.Add(Kod, Degerler[Kod]);
 					}
 					else
 					{
@@ -150,10 +150,10 @@ namespace NetCekSenetYonetim
 						{
 							Ad = Kod;
 						}
-						YeniListe.Add(Ad, e[Kod]);
+						YeniListe.Add(Ad, Degerler[Kod]);
 					}
 				}
-				e = YeniListe;
+				Degerler = YeniListe;
 			}
 			finally
 			{
