@@ -112,50 +112,50 @@ namespace NetAcikHesapYonetim
             InitializeComponent();
             base.OnInit(e);
             if (DalraRoLib.Units.DalraRoLib.FormKontrol(Application["Users"] as Hashtable, this.Session.SessionID,  NetWebStruc.KullaniciAdi)
-                && (((NetMainForm.TNetMainForm)this).Menu).Visible
-                && (((ISirket)(Session["KulSirket"] as Sirket))).HakKontrol((int)DalraRoLib.Units.DalraRoLib.DALRARO_MODULNO, 12, TNXHakTipi.haKararli))
+                && Menu.Visible
+                && (Session["KulSirket"] as Sirket).HakKontrol(DalraRoLib.Units.DalraRoLib.DALRARO_MODULNO, 12, TNXHakTipi.haKararli))
             {
 
-                ((Control)(((NetMainForm.TNetMainForm)this).WorkAreaCell)).Controls.Add(FindControl("NetForm"));
+                WorkAreaCell.Controls.Add(FindControl("NetForm"));
 
                 InternetLib.Units.InternetLib.createTable(ref tblCariOnSorgu, 100, 0, HorizontalAlign.Center, 1, 1);
                 InternetLib.Units.InternetLib.addTableRowWithComponents(tblCariOnSorgu, lblTarih, xdeBasTar, xdeBitTar,
                                                                        null, null, null, null);
-                TableRow tr2;
-                tr2 = InternetLib.Units.InternetLib.addTableRowWithComponents(tblCariOnSorgu, lblCariKodu, txtBasCariKodu, txtBitCariKodu,
+                TableRow kriterSatiri;
+                kriterSatiri = InternetLib.Units.InternetLib.addTableRowWithComponents(tblCariOnSorgu, lblCariKodu, txtBasCariKodu, txtBitCariKodu,
                                                                        null, null, null, null);
-                tr2.Cells[1].Controls.Add(nrBasCari);
-                tr2.Cells[2].Controls.Add(nrBitCari);
+                kriterSatiri.Cells[1].Controls.Add(nrBasCari);
+                kriterSatiri.Cells[2].Controls.Add(nrBitCari);
 
-                tr2 = InternetLib.Units.InternetLib.addTableRowWithComponents(tblCariOnSorgu, lblCariGrup, txtBasCariGrup, txtBitCariGrup,
+                kriterSatiri = InternetLib.Units.InternetLib.addTableRowWithComponents(tblCariOnSorgu, lblCariGrup, txtBasCariGrup, txtBitCariGrup,
                                                                        null, null, null, null);
-                tr2.Cells[1].Controls.Add(nrBasGrupKodu);
-                tr2.Cells[2].Controls.Add(nrBitGrupKodu);
+                kriterSatiri.Cells[1].Controls.Add(nrBasGrupKodu);
+                kriterSatiri.Cells[2].Controls.Add(nrBitGrupKodu);
 
-                tr2 = InternetLib.Units.InternetLib.addTableRowWithComponents(tblCariOnSorgu, lblKod1, txtBasKod1, txtBitKod1,
+                kriterSatiri = InternetLib.Units.InternetLib.addTableRowWithComponents(tblCariOnSorgu, lblKod1, txtBasKod1, txtBitKod1,
                                                                        null, null, null, null);
-                tr2.Cells[1].Controls.Add(nrBasKod1);
-                tr2.Cells[2].Controls.Add(nrBitKod1);
+                kriterSatiri.Cells[1].Controls.Add(nrBasKod1);
+                kriterSatiri.Cells[2].Controls.Add(nrBitKod1);
 
-                tr2 = InternetLib.Units.InternetLib.addTableRowWithComponents(tblCariOnSorgu, lblKod2, txtBasKod2, txtBitKod2,
+                kriterSatiri = InternetLib.Units.InternetLib.addTableRowWithComponents(tblCariOnSorgu, lblKod2, txtBasKod2, txtBitKod2,
                                                                        null, null, null, null);
-                tr2.Cells[1].Controls.Add(nrBasKod2);
-                tr2.Cells[2].Controls.Add(nrBitKod2);
+                kriterSatiri.Cells[1].Controls.Add(nrBasKod2);
+                kriterSatiri.Cells[2].Controls.Add(nrBitKod2);
 
-                tr2 = InternetLib.Units.InternetLib.addTableRowWithComponents(tblCariOnSorgu, lblKod3, txtBasKod3, txtBitKod3,
+                kriterSatiri = InternetLib.Units.InternetLib.addTableRowWithComponents(tblCariOnSorgu, lblKod3, txtBasKod3, txtBitKod3,
                                                                        null, null, null, null);
-                tr2.Cells[1].Controls.Add(nrBasKod3);
-                tr2.Cells[2].Controls.Add(nrBitKod3);
+                kriterSatiri.Cells[1].Controls.Add(nrBasKod3);
+                kriterSatiri.Cells[2].Controls.Add(nrBitKod3);
 
-                tr2 = InternetLib.Units.InternetLib.addTableRowWithComponents(tblCariOnSorgu, lblKod4, txtBasKod4, txtBitKod4,
+                kriterSatiri = InternetLib.Units.InternetLib.addTableRowWithComponents(tblCariOnSorgu, lblKod4, txtBasKod4, txtBitKod4,
                                                                        null, null, null, null);
-                tr2.Cells[1].Controls.Add(nrBasKod4);
-                tr2.Cells[2].Controls.Add(nrBitKod4);
+                kriterSatiri.Cells[1].Controls.Add(nrBasKod4);
+                kriterSatiri.Cells[2].Controls.Add(nrBitKod4);
 
-                tr2 = InternetLib.Units.InternetLib.addTableRowWithComponents(tblCariOnSorgu, lblKod5, txtBasKod5, txtBitKod5,
+                kriterSatiri = InternetLib.Units.InternetLib.addTableRowWithComponents(tblCariOnSorgu, lblKod5, txtBasKod5, txtBitKod5,
                                                                        null, null, null, null);
-                tr2.Cells[1].Controls.Add(nrBasKod5);
-                tr2.Cells[2].Controls.Add(nrBitKod5);
+                kriterSatiri.Cells[1].Controls.Add(nrBasKod5);
+                kriterSatiri.Cells[2].Controls.Add(nrBitKod5);
 
                 InternetLib.Units.InternetLib.addTableRowWithComponents(tblCariOnSorgu, lblGosterimKriter, cmbGosterimKriter, null,
                                                                                       null, null, null, null);
@@ -235,7 +235,7 @@ namespace NetAcikHesapYonetim
             kriter += AralikKriter(txtBasKod3.Text, txtBitKod3.Text, "CASABIT.RAPOR_KODU3");
             kriter += AralikKriter(txtBasKod4.Text, txtBitKod4.Text, "CASABIT.RAPOR_KODU4");
             kriter += AralikKriter(txtBasKod5.Text, txtBitKod5.Text, "CASABIT.RAPOR_KODU5");
-            kriter += DalraRoLib.Units.DalraRoLib.KulKisitCumle("CAHAR", "CARI_KOD", (byte)1, Session["StokCariKisit"] as Hashtable);
+            kriter += DalraRoLib.Units.DalraRoLib.KulKisitCumle("CAHAR", "CARI_KOD", 1, Session["StokCariKisit"] as Hashtable);
             return kriter;
         }
 	}
