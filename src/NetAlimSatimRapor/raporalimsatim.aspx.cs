@@ -140,13 +140,13 @@ namespace NetAlimSatimRapor
         protected void AlimSatimReportInit()
         {
             RaporKolonlar.TRapor aRapor = new RaporKolonlar.TRapor();
-            string sCAriIsim = "";
+            string cariIsim = "";
             string cariKodu = txtCariKodu.Text;
             string oKomut = "SELECT CARI_ISIM FROM CASABIT WHERE CARI_KOD = " + DalraRoLib.Units.DalraRoLib.Trnk(cariKodu);
             NetOpenX.NetRS oRS = Krnl.yeniNetRS(Srkt);
             oRS.Ac(oKomut);
             if(!oRS.EOF) 
-                sCAriIsim = oRS.FieldByName("CARI_ISIM").AsString;
+                cariIsim = oRS.FieldByName("CARI_ISIM").AsString;
             oRS.Kapat();
             oKomut = " SELECT STHAR_TARIH, STHAR_GCKOD, STHAR.STOK_KODU, STHAR_GCMIK, STHAR_BF, STHAR_NF, STOK_ADI" +
                      " , STHAR.YAPKOD YAPKOD, YAPACIK " +
@@ -193,46 +193,46 @@ namespace NetAlimSatimRapor
             oKomut += " ORDER BY STHAR_TARIH, STHAR.STOK_KODU";
             short iTutarondalik = NetWebStruc.TutarOndalik;
             short iMiktarondalik = NetWebStruc.MiktarOndalik;
-            DataTable tblInsert = new DataTable();
+            DataTable raporTablosu = new DataTable();
             oRS.ReportQuery = true; // Report querysini true et
             oRS.OpenByUniDirectional(oKomut);
-            tblInsert.Columns.Add("CariAciklama", System.Type.GetType("System.String"));
-            tblInsert.Columns.Add("Tarih", System.Type.GetType("System.String"));
-            tblInsert.Columns.Add("StokKodu", System.Type.GetType("System.String"));
-            tblInsert.Columns.Add("StokAdi", System.Type.GetType("System.String"));
-            tblInsert.Columns.Add("AlSat", System.Type.GetType("System.String"));
-            tblInsert.Columns.Add("Miktar", System.Type.GetType("System.Double"));
-            tblInsert.Columns.Add("BrutFiyat", System.Type.GetType("System.Double"));
-            tblInsert.Columns.Add("NetFiyat", System.Type.GetType("System.Double"));
+            raporTablosu.Columns.Add("CariAciklama", System.Type.GetType("System.String"));
+            raporTablosu.Columns.Add("Tarih", System.Type.GetType("System.String"));
+            raporTablosu.Columns.Add("StokKodu", System.Type.GetType("System.String"));
+            raporTablosu.Columns.Add("StokAdi", System.Type.GetType("System.String"));
+            raporTablosu.Columns.Add("AlSat", System.Type.GetType("System.String"));
+            raporTablosu.Columns.Add("Miktar", System.Type.GetType("System.Double"));
+            raporTablosu.Columns.Add("BrutFiyat", System.Type.GetType("System.Double"));
+            raporTablosu.Columns.Add("NetFiyat", System.Type.GetType("System.Double"));
             if ((Application["SirketParams"] as SirketParametreler).EsnekYapilandirma)
             {
-                tblInsert.Columns.Add("YapKod", System.Type.GetType("System.String"));
-                tblInsert.Columns.Add("YapAcik", System.Type.GetType("System.String"));
+                raporTablosu.Columns.Add("YapKod", System.Type.GetType("System.String"));
+                raporTablosu.Columns.Add("YapAcik", System.Type.GetType("System.String"));
             }
             while (!oRS.EOF)
             {
-                DataRow tblRow = tblInsert.NewRow();
-                tblRow[0] = cariKodu + " - " + sCAriIsim;
-                tblRow[1] = oRS.FieldByName("STHAR_TARIH").AsString;
-                tblRow[2] = oRS.FieldByName("STOK_KODU").AsString;
-                tblRow[3] = oRS.FieldByName("STOK_ADI").AsString;
+                DataRow raporSatiri = raporTablosu.NewRow();
+                raporSatiri[0] = cariKodu + " - " + cariIsim;
+                raporSatiri[1] = oRS.FieldByName("STHAR_TARIH").AsString;
+                raporSatiri[2] = oRS.FieldByName("STOK_KODU").AsString;
+                raporSatiri[3] = oRS.FieldByName("STOK_ADI").AsString;
                 if (oRS.FieldByName("STHAR_GCKOD").AsString.CompareTo("G") == 0)
-                    tblRow[4] = 'A';
+                    raporSatiri[4] = 'A';
                 else
-                    tblRow[4] = 'S';
-                tblRow[5] = oRS.FieldByName("STHAR_GCMIK").AsFloat;
-                tblRow[6] = oRS.FieldByName("STHAR_BF").AsFloat;
-                tblRow[7] = oRS.FieldByName("STHAR_NF").AsFloat;
+                    raporSatiri[4] = 'S';
+                raporSatiri[5] = oRS.FieldByName("STHAR_GCMIK").AsFloat;
+                raporSatiri[6] = oRS.FieldByName("STHAR_BF").AsFloat;
+                raporSatiri[7] = oRS.FieldByName("STHAR_NF").AsFloat;
                 if ((Application["SirketParams"] as SirketParametreler).EsnekYapilandirma)
                 {
-                    tblRow[8] = oRS.FieldByName("YAPKOD").AsString;
-                    tblRow[9] = oRS.FieldByName("YAPACIK").AsString;
+                    raporSatiri[8] = oRS.FieldByName("YAPKOD").AsString;
+                    raporSatiri[9] = oRS.FieldByName("YAPACIK").AsString;
                 }
-                tblInsert.Rows.Add(tblRow);
+                raporTablosu.Rows.Add(raporSatiri);
                 oRS.SonrakiK();
             }
             oRS.Kapat();
-            nroAlimSatim.DataSource = tblInsert;
+            nroAlimSatim.DataSource = raporTablosu;
 
             aRapor.RaporKolonIsimleri = combineArray(aRapor.RaporKolonIsimleri, new string[8]);
             if ((Application["SirketParams"] as SirketParametreler).EsnekYapilandirma)
@@ -279,7 +279,7 @@ namespace NetAlimSatimRapor
             aRapor.GruplanacakKolonIsimleri = combineArray(aRapor.GruplanacakKolonIsimleri, new string[1]);
             aRapor.GruplanacakKolonIsimleri[0] = "CariAciklama";
             aRapor.RaporBaslik = "Alım Satım Raporu";
-            if (tblInsert.Rows.Count > 0)
+            if (raporTablosu.Rows.Count > 0)
                 aRapor.KayitVarMi = true;
             nroAlimSatim.ReportFormat = aRapor;
         }
