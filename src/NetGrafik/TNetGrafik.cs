@@ -31,7 +31,7 @@ namespace NetGrafik
 
 		private void Page_Load(System.Object sender, System.EventArgs e)
 		{
-			        int Kok,Taban;
+			        int Genislik,Yukseklik;
 			if (Request["VK"]=="TutarPieDegerler" || Request["VK"]=="TutarBarDegerler" || Request["VK"]=="MiktarPieDegerler" || Request["VK"]=="MiktarBarDegerler" || Request["VK"]=="TutarPieDegerlerOut" || Request["VK"]=="MiktarPieDegerlerOut"||Request["VK"]=="FirmaDovTutPieDegerler" || Request["VK"]=="FirmaDovTutPieDegerlerOut" || Request["VK"]=="SkyPieDegerler")
 			{
 				Response.ClearContent();
@@ -42,7 +42,7 @@ namespace NetGrafik
 					NetChart = new NetTeeChartClass();
 					NetChart.BackColor = 16777215u;
 					NetChart.ClearAll();
-					((INetChartAxis)NetChart.BottomAxis).Automatic=true;
+					NetChart.BottomAxis.Automatic=true;
 					if (Borland.Delphi.Units.System.Pos("Pie", Request["VK"])>0)
 					{
 						ChartType = ENetChartSeries.ncCircle;
@@ -67,16 +67,16 @@ namespace NetGrafik
 			}
 			try 
 			{
-				Kok = Borland.Vcl.Units.SysUtils.StrToInt(Request["P_Width"]);
-				Taban = Borland.Vcl.Units.SysUtils.StrToInt(Request["P_Height"]);
+				Genislik = Borland.Vcl.Units.SysUtils.StrToInt(Request["P_Width"]);
+				Yukseklik = Borland.Vcl.Units.SysUtils.StrToInt(Request["P_Height"]);
 			} 
 			catch (System.Exception) 
 			{
-				Kok = 400;
-				Taban = 300;
+				Genislik = 400;
+				Yukseklik = 300;
 			}
 			if (NetChart != null)
-				Response.BinaryWrite(NetChart.GetBitmap(Kok, Taban) as byte[]);
+				Response.BinaryWrite(NetChart.GetBitmap(Genislik, Yukseklik) as byte[]);
 		}
 
 		protected override void OnInit(System.EventArgs e)
