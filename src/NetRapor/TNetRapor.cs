@@ -22,7 +22,7 @@ namespace NetRapor
 
 		private RaporKolonlar.TRapor FRapor;
 
-		private ArrayList SI;
+		private ArrayList ToplamOgeleri;
 
 		[Browsable(false)]
 		public object RaporDataSource
@@ -143,14 +143,14 @@ namespace NetRapor
 
 		internal void toplamlariYaz()
 		{
-			this.SI = new ArrayList();
+			this.ToplamOgeleri = new ArrayList();
 			string[] kolonlar = this.FRapor.ToplanacakKolonIsimleri;
 			int adet = (kolonlar == null) ? 0 : kolonlar.Length;
 			for (int i = 0; i < adet; i++)
 			{
-				this.SI.Insert(i, new DevExpress.Web.ASPxGrid.SummaryItem());
-				this.SI[i] = (this.xgNetRapor.Columns.ColumnByFieldName(this.FRapor.ToplanacakKolonIsimleri[i]) as DevExpress.Web.ASPxGrid.BoundColumn).SummaryItem;
-				DevExpress.Web.ASPxGrid.SummaryItem summaryItem = this.SI[i] as DevExpress.Web.ASPxGrid.SummaryItem;
+				this.ToplamOgeleri.Insert(i, new DevExpress.Web.ASPxGrid.SummaryItem());
+				this.ToplamOgeleri[i] = (this.xgNetRapor.Columns.ColumnByFieldName(this.FRapor.ToplanacakKolonIsimleri[i]) as DevExpress.Web.ASPxGrid.BoundColumn).SummaryItem;
+				DevExpress.Web.ASPxGrid.SummaryItem summaryItem = this.ToplamOgeleri[i] as DevExpress.Web.ASPxGrid.SummaryItem;
 				summaryItem.SummaryType = DevExpress.Web.ASPxGrid.SummaryItemType.Sum;
 				summaryItem.DisplayFormat = "{0:#,##0." + this.ondalikBul('0', (short)this.FRapor.ToplanacakKolonFormati[i]) + "}";
 				string fieldName = this.FRapor.ToplanacakKolonIsimleri[i];

@@ -151,12 +151,12 @@ namespace NetRaporOnsorgu
 				this.pageName = "NetRapor.aspx";
 			}
 			this.FReportFormat.ExcelMi = this.cbExcel.Checked;
-			string value = DalraRoLib.Units.DalraRoLib.SaveObjectToViewState(this.FDataSource);
-			string value2 = DalraRoLib.Units.DalraRoLib.SaveObjectToViewState(this.FReportFormat);
+			string kayitliVeri = DalraRoLib.Units.DalraRoLib.SaveObjectToViewState(this.FDataSource);
+			string kayitliFormat = DalraRoLib.Units.DalraRoLib.SaveObjectToViewState(this.FReportFormat);
 			this.data = (this.Page.FindControl("data") as HtmlInputHidden);
 			this.format = (this.Page.FindControl("format") as HtmlInputHidden);
-			this.data.Value = value;
-			this.format.Value = value2;
+			this.data.Value = kayitliVeri;
+			this.format.Value = kayitliFormat;
 			string script = "<SCRIPT>ReportForm.action=" + DalraRoLib.Units.DalraRoLib.Trnk(this.pageName) + ";ReportForm.submit();ReportForm.data.value='';ReportForm.format.value='';pnlWait.style.display=" + DalraRoLib.Units.DalraRoLib.Trnk("none") + ";" + "pnlGenel.style.display=" + DalraRoLib.Units.DalraRoLib.Trnk("block") + ";</SCRIPT>";
 			this.Page.RegisterStartupScript("OpenChild", script);
 		}
