@@ -20,9 +20,9 @@ namespace NetHaritaGoster
 			base.OnInit(e);
 			Response.ClearContent();
 			Response.ContentType = "image/bmp";
-			TRHarita _Harita = Session["Harita"] as TRHarita;
-			if (_Harita != null)
-				Response.BinaryWrite(((ITRHarita)_Harita).GetBitMap() as byte[]);
+			TRHarita harita = Session["Harita"] as TRHarita;
+			if (harita != null)
+				Response.BinaryWrite(harita.GetBitMap() as byte[]);
 		}
 	}
 }
