@@ -115,7 +115,7 @@ namespace DovizToXML
                 if (Bilgi.VT == NetOpenX.TVTTipi.vtMSSQL) {
                     Veri.FSQL = (Veri.FSQL + " TOP " + RekKaySay + " ");
                 }
-                Veri.FSQL = (Veri.FSQL + " ISIM DOVIZ_TIPI, TARIH, DOV_ALIS, DOV_SATIS, EFF_ALIS, EFF_SATIS" + " FROM " + sbTabloAdiDondur(ref Bilgi, "DOVIZ", "") + ", " + sbTabloAdiDondur(ref Bilgi, "KUR", "KUR") + " WHERE DOVIZ.SIRA = KUR.SIRA");
+                Veri.FSQL = (Veri.FSQL + " ISIM DOVIZ_TIPI, TARIH, DOV_ALIS, DOV_SATIS, EFF_ALIS, EFF_SATIS" + " FROM " + TabloAdiDondur(ref Bilgi, "DOVIZ", "") + ", " + TabloAdiDondur(ref Bilgi, "KUR", "KUR") + " WHERE DOVIZ.SIRA = KUR.SIRA");
                 if (String.Compare(Self.trhBasTar.DisplayText, "") > 0) {
                     Veri.FSQL = (Veri.FSQL + " AND TARIH >= " + DalraRoLib.Units.DalraRoLib.Trnk(Veri.NetLib.NetLibDB().DBDateStr(Self.trhBasTar.SelectedDate)));
                 }
@@ -123,7 +123,7 @@ namespace DovizToXML
                     Veri.FSQL = (Veri.FSQL + " AND TARIH <= " + DalraRoLib.Units.DalraRoLib.Trnk(Veri.NetLib.NetLibDB().DBDateStr(Self.trhBitTar.SelectedDate)));
                 }
                 if ((((System.Collections.Hashtable)Self.Application["DalraRoParams"])["DOVIZKISIT"] != null) && !Convert.ToString(((System.Collections.Hashtable)Self.Application["DalraRoParams"])["DOVIZKISIT"]).StartsWith("--", StringComparison.Ordinal)) {
-                    Veri.FSQL = (Veri.FSQL + " AND " + Convert.ToString(Convert.ToString(((System.Collections.Hashtable)Self.Application["DalraRoParams"])["DOVIZKISIT"])));
+                    Veri.FSQL = (Veri.FSQL + " AND " + Convert.ToString(((System.Collections.Hashtable)Self.Application["DalraRoParams"])["DOVIZKISIT"]));
                 }
                 if (Bilgi.VT == NetOpenX.TVTTipi.vtOracle) {
                     Veri.FSQL = (Veri.FSQL + " AND ROWNUM <= " + RekKaySay);
@@ -148,7 +148,7 @@ namespace DovizToXML
             }
         }
 		
-        private static string sbTabloAdiDondur(ref TVTBilgi Bilgi, string Gelen, string Alias) {
+        private static string TabloAdiDondur(ref TVTBilgi Bilgi, string Gelen, string Alias) {
             string Result;
             if (Bilgi.VT == NetOpenX.TVTTipi.vtMSSQL) {
                 Result = "NETSIS..";
