@@ -32,10 +32,8 @@ namespace UntBscRapor
         #region standart-methodu
         private void Page_Load(object sender, System.EventArgs e)
         {
-            global::NetOpenX.NetRS Netrs;
             string StrHTML = "";
-            Netrs = Krnl.yeniNetRS(Srkt);
-            var Kayit = Netrs;
+            var Kayit = Krnl.yeniNetRS(Srkt);
             Kayit.Ac("SELECT MODELKOD,ISPORTLET,ISGRAFIK FROM BSCMODELMAS");
             while (!Kayit.EOF)
             {
@@ -66,21 +64,17 @@ namespace UntBscRapor
         }
         internal string GrafikCiz(string Kod)
         {
-            string funcresult;
             NetOpenX.IBscGrafikRapor Rapor;
             Rapor = Krnl.yeniBscGrafik(Srkt, Kod, false);
             Rapor.ModelCiz();
-            funcresult = Rapor.HTML;
-            return funcresult;
+            return Rapor.HTML;
         }
         internal string TabloCiz(string Kod)
         {
-            string funcresult;
             NetOpenX.IBscTabloRapor  Rapor;
             Rapor = Krnl.yeniBscTablo(Srkt, Kod, true);
             Rapor.RaporHazirla();
-            funcresult = Rapor.HTML;
-            return funcresult;
+            return Rapor.HTML;
         }
     }
 }
