@@ -33,7 +33,7 @@ namespace NetCariKosulRapor {
         internal NetRaporOnsorgu.TNetRaporOnSorgu nroCariHareket;
         internal NetOpenX.NetRS rsReport;
         internal string FSQL;
-        internal RaporKolonlar.TRapor FCariHareketRapor;
+        internal RaporKolonlar.TRapor FCariKosulRapor;
         internal short FTutarOndalik;
         internal System.Data.DataTable DT;
         internal System.Data.DataRow DR;
@@ -44,7 +44,7 @@ namespace NetCariKosulRapor {
             this.InitializeComponent();
             base.OnInit(e);
             if (this.Menu.Visible) {
-                if (DalraRoLib.Units.DalraRoLib.FormKontrol(this.Application["Users"] as System.Collections.Hashtable, this.Session.SessionID, NetWebStruc.KullaniciAdi) && (this.Session["KulSirket"] as NetOpenX.Sirket).HakKontrol((Int32)DalraRoLib.Units.DalraRoLib.DALRARO_MODULNO, 4, NetOpenX.TNXHakTipi.haKararli))
+                if (DalraRoLib.Units.DalraRoLib.FormKontrol(this.Application["Users"] as System.Collections.Hashtable, this.Session.SessionID, NetWebStruc.KullaniciAdi) && (this.Session["KulSirket"] as NetOpenX.Sirket).HakKontrol(DalraRoLib.Units.DalraRoLib.DALRARO_MODULNO, 4, NetOpenX.TNXHakTipi.haKararli))
                 {
                     this.WorkAreaCell.Controls.Add(this.FindControl("NetForm"));
                     InternetLib.Units.InternetLib.createTable(ref this.tblCariKosulOnSorgu, 100, 0, System.Web.UI.WebControls.HorizontalAlign.Center, 1, 1);
@@ -71,7 +71,7 @@ namespace NetCariKosulRapor {
                     nroCariHareket.ShowExcelOpt = true;
                     pnlCariKosulOnSorgu.Controls.Add(nroCariHareket);
                     nroCariHareket.WorkAreaPanel.Controls.Add(tblCariKosulOnSorgu);
-                    nroCariHareket.set_BeforeReportInit(new NetRaporOnsorgu.BeforeReportType(this.CariHareketReportInit));
+                    nroCariHareket.set_BeforeReportInit(new NetRaporOnsorgu.BeforeReportType(this.CariKosulReportInit));
                     NetWebStruc.AdminKontrol(ref this.txtBasCariKodu);
                     if (!this.txtBasCariKodu.Enabled)
                     {
@@ -87,7 +87,7 @@ namespace NetCariKosulRapor {
             }
         }
 
-        protected void CariHareketReportInit() {
+        protected void CariKosulReportInit() {
             bool Icmal = cmbRaporTipi.SelectedValue == "Icmal";
             rsReport = Krnl.yeniNetRS(Srkt);
             FTutarOndalik = NetWebStruc.TutarOndalik;
@@ -96,7 +96,7 @@ namespace NetCariKosulRapor {
                 this.Icmal();
             else
                 this.Ekstre();
-            nroCariHareket.ReportFormat = FCariHareketRapor;
+            nroCariHareket.ReportFormat = FCariKosulRapor;
         }
         internal void Icmal()
         {
@@ -113,7 +113,7 @@ namespace NetCariKosulRapor {
                 "BELSALOR_CARIICMAL.ALACAKTOPLAM, BELSALOR_CARIICMAL.ALACAKVADE, " +
                 "BELSALOR_CARIICMAL.BAKIYE, BELSALOR_CARIICMAL.BAKIYEVADE,CASABIT.CARI_ISIM";
 
-            NetOpenX.NetRS RS = (NetOpenX.NetRS)rsReport;
+            NetOpenX.NetRS RS = rsReport;
             RS.ReportQuery = true;
             RS.OpenByUniDirectional(FSQL);
             DT.Columns.Add("Cari Açıklama", System.Type.GetType("System.String"));
@@ -145,47 +145,47 @@ namespace NetCariKosulRapor {
             }
             RS.Kapat();
             nroCariHareket.DataSource = DT;
-            FCariHareketRapor.RaporKolonIsimleri = new string[9];
-            FCariHareketRapor.RaporKolonIsimleri[0] = "Cari Açıklama";
-            FCariHareketRapor.RaporKolonIsimleri[1] = "Koşul Kodu";
-            FCariHareketRapor.RaporKolonIsimleri[2] = "Borç Toplam";
-            FCariHareketRapor.RaporKolonIsimleri[3] = "Borç Vade";
-            FCariHareketRapor.RaporKolonIsimleri[4] = "Alacak Toplam";
-            FCariHareketRapor.RaporKolonIsimleri[5] = "Alacak Vade";
-            FCariHareketRapor.RaporKolonIsimleri[6] = "Bakiye";
-            FCariHareketRapor.RaporKolonIsimleri[7] = "Bakiye Vade";
-            FCariHareketRapor.RaporKolonIsimleri[8] = "Durumu";
-            FCariHareketRapor.RaporKolonFormati = new Int32[10];
-            FCariHareketRapor.RaporKolonFormati[0] = -1;
-            FCariHareketRapor.RaporKolonFormati[1] = -1;
-            FCariHareketRapor.RaporKolonFormati[2] = FTutarOndalik;
-            FCariHareketRapor.RaporKolonFormati[3] = -1;
-            FCariHareketRapor.RaporKolonFormati[4] = FTutarOndalik;
-            FCariHareketRapor.RaporKolonFormati[5] = -1;
-            FCariHareketRapor.RaporKolonFormati[6] = FTutarOndalik;
-            FCariHareketRapor.RaporKolonFormati[7] = -1;
-            FCariHareketRapor.RaporKolonFormati[8] = -1;
-            FCariHareketRapor.GruplanacakKolonIsimleri = new string[1];
-            FCariHareketRapor.GruplanacakKolonIsimleri[0] = "Cari Açıklama";
-            FCariHareketRapor.KirilimdaGosterilecekKolonIsimleri = new string[2];
-            FCariHareketRapor.KirilimdaGosterilecekKolonIsimleri[0] = "Bakiye";
-            FCariHareketRapor.KirilimdaGosterilecekKolonIsimleri[1] = "Durumu";
-            FCariHareketRapor.KirilimdaGosterilecekKolonFormati = new Int32[2];
-            FCariHareketRapor.KirilimdaGosterilecekKolonFormati[0] = FTutarOndalik;
-            FCariHareketRapor.KirilimdaGosterilecekKolonFormati[1] = -1;
-            FCariHareketRapor.SiralanacakKolonIsimleri = new string[2];
-            FCariHareketRapor.SiralanacakKolonIsimleri[0] = "Cari Açıklama";
-            FCariHareketRapor.SiralanacakKolonIsimleri[1] = "Koşul Kodu";
-            FCariHareketRapor.ToplanacakKolonIsimleri = new string[2];
-            FCariHareketRapor.ToplanacakKolonIsimleri[0] = "Borç Toplam";
-            FCariHareketRapor.ToplanacakKolonIsimleri[1] = "Alacak Toplam";
-            FCariHareketRapor.ToplanacakKolonFormati = new Int32[2];
-            FCariHareketRapor.ToplanacakKolonFormati[0] = FTutarOndalik;
-            FCariHareketRapor.ToplanacakKolonFormati[1] = FTutarOndalik;
-            FCariHareketRapor.RaporBaslik = "Cari İcmali";
-            FCariHareketRapor.SiralamaYapilmasin = true;
+            FCariKosulRapor.RaporKolonIsimleri = new string[9];
+            FCariKosulRapor.RaporKolonIsimleri[0] = "Cari Açıklama";
+            FCariKosulRapor.RaporKolonIsimleri[1] = "Koşul Kodu";
+            FCariKosulRapor.RaporKolonIsimleri[2] = "Borç Toplam";
+            FCariKosulRapor.RaporKolonIsimleri[3] = "Borç Vade";
+            FCariKosulRapor.RaporKolonIsimleri[4] = "Alacak Toplam";
+            FCariKosulRapor.RaporKolonIsimleri[5] = "Alacak Vade";
+            FCariKosulRapor.RaporKolonIsimleri[6] = "Bakiye";
+            FCariKosulRapor.RaporKolonIsimleri[7] = "Bakiye Vade";
+            FCariKosulRapor.RaporKolonIsimleri[8] = "Durumu";
+            FCariKosulRapor.RaporKolonFormati = new Int32[10];
+            FCariKosulRapor.RaporKolonFormati[0] = -1;
+            FCariKosulRapor.RaporKolonFormati[1] = -1;
+            FCariKosulRapor.RaporKolonFormati[2] = FTutarOndalik;
+            FCariKosulRapor.RaporKolonFormati[3] = -1;
+            FCariKosulRapor.RaporKolonFormati[4] = FTutarOndalik;
+            FCariKosulRapor.RaporKolonFormati[5] = -1;
+            FCariKosulRapor.RaporKolonFormati[6] = FTutarOndalik;
+            FCariKosulRapor.RaporKolonFormati[7] = -1;
+            FCariKosulRapor.RaporKolonFormati[8] = -1;
+            FCariKosulRapor.GruplanacakKolonIsimleri = new string[1];
+            FCariKosulRapor.GruplanacakKolonIsimleri[0] = "Cari Açıklama";
+            FCariKosulRapor.KirilimdaGosterilecekKolonIsimleri = new string[2];
+            FCariKosulRapor.KirilimdaGosterilecekKolonIsimleri[0] = "Bakiye";
+            FCariKosulRapor.KirilimdaGosterilecekKolonIsimleri[1] = "Durumu";
+            FCariKosulRapor.KirilimdaGosterilecekKolonFormati = new Int32[2];
+            FCariKosulRapor.KirilimdaGosterilecekKolonFormati[0] = FTutarOndalik;
+            FCariKosulRapor.KirilimdaGosterilecekKolonFormati[1] = -1;
+            FCariKosulRapor.SiralanacakKolonIsimleri = new string[2];
+            FCariKosulRapor.SiralanacakKolonIsimleri[0] = "Cari Açıklama";
+            FCariKosulRapor.SiralanacakKolonIsimleri[1] = "Koşul Kodu";
+            FCariKosulRapor.ToplanacakKolonIsimleri = new string[2];
+            FCariKosulRapor.ToplanacakKolonIsimleri[0] = "Borç Toplam";
+            FCariKosulRapor.ToplanacakKolonIsimleri[1] = "Alacak Toplam";
+            FCariKosulRapor.ToplanacakKolonFormati = new Int32[2];
+            FCariKosulRapor.ToplanacakKolonFormati[0] = FTutarOndalik;
+            FCariKosulRapor.ToplanacakKolonFormati[1] = FTutarOndalik;
+            FCariKosulRapor.RaporBaslik = "Cari İcmali";
+            FCariKosulRapor.SiralamaYapilmasin = true;
             if (DT.Rows.Count > 0)
-                FCariHareketRapor.KayitVarMi = true;
+                FCariKosulRapor.KayitVarMi = true;
         }
         internal void Ekstre()
         {
@@ -262,49 +262,49 @@ namespace NetCariKosulRapor {
             }
             rsReport.Kapat();
             nroCariHareket.DataSource = DT;
-            FCariHareketRapor.RaporKolonIsimleri = new string[13];
-            FCariHareketRapor.RaporKolonIsimleri[0] = "Cari Açıklama";
-            FCariHareketRapor.RaporKolonIsimleri[1] = "Koşul Kodu";
-            FCariHareketRapor.RaporKolonIsimleri[2] = "Tarih";
-            FCariHareketRapor.RaporKolonIsimleri[3] = "Belge No";
-            FCariHareketRapor.RaporKolonIsimleri[4] = "Açıklama";
-            FCariHareketRapor.RaporKolonIsimleri[5] = "Vade Tarihi";
-            FCariHareketRapor.RaporKolonIsimleri[6] = "B/A";
-            FCariHareketRapor.RaporKolonIsimleri[7] = "Borç";
-            FCariHareketRapor.RaporKolonIsimleri[8] = "Alacak";
-            FCariHareketRapor.RaporKolonIsimleri[9] = "Bakiye";
-            FCariHareketRapor.RaporKolonIsimleri[10] = "Durumu";
-            FCariHareketRapor.RaporKolonIsimleri[11] = "Kayıt No";
-            FCariHareketRapor.RaporKolonIsimleri[12] = "Sıra No";
-            FCariHareketRapor.RaporKolonFormati = new Int32[13];
+            FCariKosulRapor.RaporKolonIsimleri = new string[13];
+            FCariKosulRapor.RaporKolonIsimleri[0] = "Cari Açıklama";
+            FCariKosulRapor.RaporKolonIsimleri[1] = "Koşul Kodu";
+            FCariKosulRapor.RaporKolonIsimleri[2] = "Tarih";
+            FCariKosulRapor.RaporKolonIsimleri[3] = "Belge No";
+            FCariKosulRapor.RaporKolonIsimleri[4] = "Açıklama";
+            FCariKosulRapor.RaporKolonIsimleri[5] = "Vade Tarihi";
+            FCariKosulRapor.RaporKolonIsimleri[6] = "B/A";
+            FCariKosulRapor.RaporKolonIsimleri[7] = "Borç";
+            FCariKosulRapor.RaporKolonIsimleri[8] = "Alacak";
+            FCariKosulRapor.RaporKolonIsimleri[9] = "Bakiye";
+            FCariKosulRapor.RaporKolonIsimleri[10] = "Durumu";
+            FCariKosulRapor.RaporKolonIsimleri[11] = "Kayıt No";
+            FCariKosulRapor.RaporKolonIsimleri[12] = "Sıra No";
+            FCariKosulRapor.RaporKolonFormati = new Int32[13];
             for (int i = 0; i < 13; i++)
-                FCariHareketRapor.RaporKolonFormati[i] = -1;
-            FCariHareketRapor.RaporKolonFormati[7] = FTutarOndalik;
-            FCariHareketRapor.RaporKolonFormati[8] = FTutarOndalik;
-            FCariHareketRapor.RaporKolonFormati[9] = FTutarOndalik;
-            FCariHareketRapor.GruplanacakKolonIsimleri = new string[1];
-            FCariHareketRapor.GruplanacakKolonIsimleri[0] = "Cari Açıklama";
-            FCariHareketRapor.KirilimdaGosterilecekKolonIsimleri = new string[2];
-            FCariHareketRapor.KirilimdaGosterilecekKolonIsimleri[0] = "Bakiye";
-            FCariHareketRapor.KirilimdaGosterilecekKolonIsimleri[1] = "Durumu";
-            FCariHareketRapor.KirilimdaGosterilecekKolonFormati = new Int32[2];
-            FCariHareketRapor.KirilimdaGosterilecekKolonFormati[0] = FTutarOndalik;
-            FCariHareketRapor.KirilimdaGosterilecekKolonFormati[1] = -1;
-            FCariHareketRapor.GosterilmeyecekKolonIsimleri = new string[2];
-            FCariHareketRapor.GosterilmeyecekKolonIsimleri[0] = "Kayıt No";
-            FCariHareketRapor.GosterilmeyecekKolonIsimleri[1] = "Sıra No";
-            FCariHareketRapor.SiralanacakKolonIsimleri = new string[1];
-            FCariHareketRapor.SiralanacakKolonIsimleri[0] = "Sıra No";
-            FCariHareketRapor.ToplanacakKolonIsimleri = new string[2];
-            FCariHareketRapor.ToplanacakKolonIsimleri[0] = "Borç";
-            FCariHareketRapor.ToplanacakKolonIsimleri[1] = "Alacak";
-            FCariHareketRapor.ToplanacakKolonFormati = new Int32[2];
-            FCariHareketRapor.ToplanacakKolonFormati[0] = FTutarOndalik;
-            FCariHareketRapor.ToplanacakKolonFormati[1] = FTutarOndalik;
-            FCariHareketRapor.RaporBaslik = "Cari Ekstresi";
-            FCariHareketRapor.SiralamaYapilmasin = true;
+                FCariKosulRapor.RaporKolonFormati[i] = -1;
+            FCariKosulRapor.RaporKolonFormati[7] = FTutarOndalik;
+            FCariKosulRapor.RaporKolonFormati[8] = FTutarOndalik;
+            FCariKosulRapor.RaporKolonFormati[9] = FTutarOndalik;
+            FCariKosulRapor.GruplanacakKolonIsimleri = new string[1];
+            FCariKosulRapor.GruplanacakKolonIsimleri[0] = "Cari Açıklama";
+            FCariKosulRapor.KirilimdaGosterilecekKolonIsimleri = new string[2];
+            FCariKosulRapor.KirilimdaGosterilecekKolonIsimleri[0] = "Bakiye";
+            FCariKosulRapor.KirilimdaGosterilecekKolonIsimleri[1] = "Durumu";
+            FCariKosulRapor.KirilimdaGosterilecekKolonFormati = new Int32[2];
+            FCariKosulRapor.KirilimdaGosterilecekKolonFormati[0] = FTutarOndalik;
+            FCariKosulRapor.KirilimdaGosterilecekKolonFormati[1] = -1;
+            FCariKosulRapor.GosterilmeyecekKolonIsimleri = new string[2];
+            FCariKosulRapor.GosterilmeyecekKolonIsimleri[0] = "Kayıt No";
+            FCariKosulRapor.GosterilmeyecekKolonIsimleri[1] = "Sıra No";
+            FCariKosulRapor.SiralanacakKolonIsimleri = new string[1];
+            FCariKosulRapor.SiralanacakKolonIsimleri[0] = "Sıra No";
+            FCariKosulRapor.ToplanacakKolonIsimleri = new string[2];
+            FCariKosulRapor.ToplanacakKolonIsimleri[0] = "Borç";
+            FCariKosulRapor.ToplanacakKolonIsimleri[1] = "Alacak";
+            FCariKosulRapor.ToplanacakKolonFormati = new Int32[2];
+            FCariKosulRapor.ToplanacakKolonFormati[0] = FTutarOndalik;
+            FCariKosulRapor.ToplanacakKolonFormati[1] = FTutarOndalik;
+            FCariKosulRapor.RaporBaslik = "Cari Ekstresi";
+            FCariKosulRapor.SiralamaYapilmasin = true;
             if (DT.Rows.Count > 0)
-                FCariHareketRapor.KayitVarMi = true;
+                FCariKosulRapor.KayitVarMi = true;
         }
         internal string Kisitlar() {
             string Result = " WHERE 1=1 ";
