@@ -27,7 +27,7 @@ namespace NetHaritaRapor {
     }
 
     public partial class TNetHaritaRapor {
-        private static string FieldList(int SahaTip, string GC) {
+        private static string DegerAlani(int SahaTip, string GC) {
             string Result = "1";
             switch (SahaTip) {
                 case 0:
@@ -197,9 +197,9 @@ namespace NetHaritaRapor {
             return Result;
         }
         private static void SehirleriDoldur([In] ref THaritaVerisi iller, [In] TNetHaritaRapor Self) {
-            var haritarsSQL = TDalraRoLib.DBTableName("NETSIS", "SEHIRSABIT") + " WHERE (ULKEKODU=" + TDalraRoLib.Trnk("TR") + ") AND (SEHIRKODU BETWEEN 1 AND 81) ORDER BY CAST(SEHIRKODU AS INT)";
+            var sehirTablosu = TDalraRoLib.DBTableName("NETSIS", "SEHIRSABIT") + " WHERE (ULKEKODU=" + TDalraRoLib.Trnk("TR") + ") AND (SEHIRKODU BETWEEN 1 AND 81) ORDER BY CAST(SEHIRKODU AS INT)";
             NetOpenX.NetRS rs = Self.Krnl.yeniNetRS(Self.Srkt);
-            rs.Ac("SELECT SEHIRADI, SEHIRKODU FROM " + haritarsSQL);
+            rs.Ac("SELECT SEHIRADI, SEHIRKODU FROM " + sehirTablosu);
             rs.IlkK();
             iller.Count = 0;
             while (!rs.EOF) {

@@ -108,7 +108,7 @@ namespace NetHaritaRapor {
             string cariKosulu = CariWhereCon(this);
             string hareketKosulu = HareketWhereCon(this);
             string SQL = "SELECT SEHIRADI,SEHIRKODU ";
-            SQL += "," + TDalraRoLib.NetDBNull() + "(SUM(" + FieldList(cmbTip.SelectedIndex, cmbAlimSatim.SelectedValue) + "),0) DEGER";
+            SQL += "," + TDalraRoLib.NetDBNull() + "(SUM(" + DegerAlani(cmbTip.SelectedIndex, cmbAlimSatim.SelectedValue) + "),0) DEGER";
             SQL += " FROM " + TDalraRoLib.DBTableName("NETSIS", "SEHIRSABIT");
             SQL += " INNER JOIN STOKCARIANALIZ ON (SEHIRADI = CARI_IL)";
             SQL += " INNER JOIN CASABIT CS ON (CS.CARI_KOD = STHAR_ACIKLAMA AND CS.ULKE_KODU = " + TDalraRoLib.Trnk("TR");
