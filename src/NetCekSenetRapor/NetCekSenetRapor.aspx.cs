@@ -70,7 +70,7 @@ public class TNetCekSenetRapor : NetMainForm.TNetMainForm
 	protected void CekSenetReportInit()
 	{
 		RaporKolonlar.TCekSenetKolonlar[] cekSenet = null;
-		string lstTipi = cmbTipi.SelectedValue;
+		string tabloAdi = cmbTipi.SelectedValue;
 		string CariKodu = txtCariKodu.Text;
 		string sql = "SELECT CARI_ISIM FROM CASABIT WHERE CARI_KOD = " + DalraRoLib.Units.DalraRoLib.Trnk(CariKodu);
 		NetOpenX.NetRS rs = Krnl.yeniNetRS(Srkt);
@@ -82,10 +82,10 @@ public class TNetCekSenetRapor : NetMainForm.TNetMainForm
 			CariAdi = rs.FieldByName("CARI_ISIM").AsString;
 		}
 		rs.Kapat();
-		sql = "SELECT * FROM " + lstTipi + " WHERE SC_NO > " + DalraRoLib.Units.DalraRoLib.Trnk("0");
+		sql = "SELECT * FROM " + tabloAdi + " WHERE SC_NO > " + DalraRoLib.Units.DalraRoLib.Trnk("0");
 		if (CariKodu.CompareTo("") > 0)
 		{
-			if (lstTipi.CompareTo("MCEK") == 0 || lstTipi.CompareTo("MSEN") == 0)
+			if (tabloAdi.CompareTo("MCEK") == 0 || tabloAdi.CompareTo("MSEN") == 0)
 			{
 				sql = sql + " AND SC_VERENK = " + DalraRoLib.Units.DalraRoLib.Trnk(CariKodu);
 				sql += DalraRoLib.Units.DalraRoLib.KulKisitCumle("", "SC_VERENK", 1, Session["StokCariKisit"] as System.Collections.Hashtable);
