@@ -81,7 +81,7 @@ namespace NetAlimSatimRapor
 
             if (Menu.Visible)
             {
-                if (DalraRoLib.Units.DalraRoLib.FormKontrol(Application["Users"] as System.Collections.Hashtable, Session.SessionID, NetWebStruc.KullaniciAdi) && (Session["KulSirket"] as Sirket).HakKontrol((int)DalraRoLib.Units.DalraRoLib.DALRARO_MODULNO, 5, TNXHakTipi.haKararli))
+                if (DalraRoLib.Units.DalraRoLib.FormKontrol(Application["Users"] as System.Collections.Hashtable, Session.SessionID, NetWebStruc.KullaniciAdi) && (Session["KulSirket"] as Sirket).HakKontrol(DalraRoLib.Units.DalraRoLib.DALRARO_MODULNO, 5, TNXHakTipi.haKararli))
                 {
                     WorkAreaCell.Controls.Add(FindControl("NetForm"));
                     InternetLib.Units.InternetLib.createTable(ref tblAlimSatimOnSorgu, 100, 0, System.Web.UI.WebControls.HorizontalAlign.Center, 1, 1);

@@ -99,9 +99,9 @@ namespace NetCariSatisYonetim
 		{
 			InitializeComponent();
 			base.OnInit(e);
-			if (DalraRoLib.Units.DalraRoLib.FormKontrol(Application["Users"] as Hashtable, Session.SessionID, NetWebStruc.KullaniciAdi) && Menu.Visible == true && ((NetOpenX.ISirket) ( Session["KulSirket"]  as NetOpenX.Sirket)).HakKontrol((int) DalraRoLib.Units.DalraRoLib.DALRARO_MODULNO, 11, NetOpenX.TNXHakTipi.haKararli) == true)
+			if (DalraRoLib.Units.DalraRoLib.FormKontrol(Application["Users"] as Hashtable, Session.SessionID, NetWebStruc.KullaniciAdi) && Menu.Visible && (Session["KulSirket"] as NetOpenX.Sirket).HakKontrol(DalraRoLib.Units.DalraRoLib.DALRARO_MODULNO, 11, NetOpenX.TNXHakTipi.haKararli))
 			{
-				WorkAreaCell.Controls.Add((System.Web.UI.Control) FindControl("NetForm"));
+				WorkAreaCell.Controls.Add(FindControl("NetForm"));
 				InternetLib.Units.InternetLib.createTable(ref tblCariOnSorgu, 100, 0, HorizontalAlign.Center, 1, 1);
 				InternetLib.Units.InternetLib.addTableRowWithComponents(tblCariOnSorgu, lblTarih, xdeBasTar, xdeBitTar, null, null, null, null);
 				TableRow satir = InternetLib.Units.InternetLib.addTableRowWithComponents(tblCariOnSorgu, lblCariKodu, txtBasCariKodu, txtBitCariKodu, null, null, null, null);

@@ -39,7 +39,7 @@ public class TNetCekSenetRapor : NetMainForm.TNetMainForm
 		base.OnInit(e);
 		if (Menu.Visible)
 		{
-			if (DalraRoLib.Units.DalraRoLib.FormKontrol(Application["Users"] as System.Collections.Hashtable, Session.SessionID, NetWebStruc.KullaniciAdi) && (Session["KulSirket"] as NetOpenX.Sirket).HakKontrol((int)DalraRoLib.Units.DalraRoLib.DALRARO_MODULNO, 7, NetOpenX.TNXHakTipi.haKararli))
+			if (DalraRoLib.Units.DalraRoLib.FormKontrol(Application["Users"] as System.Collections.Hashtable, Session.SessionID, NetWebStruc.KullaniciAdi) && (Session["KulSirket"] as NetOpenX.Sirket).HakKontrol(DalraRoLib.Units.DalraRoLib.DALRARO_MODULNO, 7, NetOpenX.TNXHakTipi.haKararli))
 			{
 				WorkAreaCell.Controls.Add(FindControl("NetForm"));
 				InternetLib.Units.InternetLib.createTable(ref tblStokOnSorgu, 100, 0, System.Web.UI.WebControls.HorizontalAlign.Center, 1, 1);
