@@ -15,9 +15,9 @@ namespace UntBscRapor
     public class FrmBscRapor : NetBaseForm.TNetBaseForm
     {
 
-        #region web-deðiþken
+        #region web-değişken
         protected global::System.Web.UI.HtmlControls.HtmlGenericControl NetBscBody;
-        #endregion web-deðiþken
+        #endregion web-değişken
 
 
         /// <summary>
