@@ -89,7 +89,7 @@ namespace NetNRPRapor
 			NrpDataLib.NRPData NRPD = null;
 			if (RaporDizinindeMi(RaporDosya))
 			{
-				NRPD = (NrpDataLib.NRPData) ((NetOpenX.ISirket) this.Srkt).NRPRaporGetir(RaporDosya, CariKod);
+				NRPD = (NrpDataLib.NRPData) this.Srkt.NRPRaporGetir(RaporDosya, CariKod);
 			}
 			DataTable DT = new DataTable("NRPTablo");
 			DataRow YeniSatir;
