@@ -29,8 +29,7 @@ namespace NetRapor
 		{
 			get
 			{
-				object result = this.FRaporDataSource;
-				return result;
+				return this.FRaporDataSource;
 			}
 			set
 			{
@@ -265,8 +264,7 @@ namespace NetRapor
 
 		internal string ondalikBul(char Karakter, short Ond)
 		{
-			string result = Borland.Vcl.Units.StrUtils.DupeString(Karakter.ToString(), (int)Ond);
-			return result;
+			return Borland.Vcl.Units.StrUtils.DupeString(Karakter.ToString(), Ond);
 		}
 	}
 }

@@ -43,8 +43,7 @@ namespace NetRaporOnsorgu
 		[MethodImpl(MethodImplOptions.Synchronized)]
 		public BeforeReportType get_BeforeReportInit()
 		{
-			BeforeReportType result = this.FBeforeReportInit;
-			return result;
+			return this.FBeforeReportInit;
 		}
 
 		[MethodImpl(MethodImplOptions.Synchronized)]
@@ -58,8 +57,7 @@ namespace NetRaporOnsorgu
 		{
 			get
 			{
-				object result = this.FDataSource;
-				return result;
+				return this.FDataSource;
 			}
 			set
 			{
@@ -72,8 +70,7 @@ namespace NetRaporOnsorgu
 		{
 			get
 			{
-				RaporKolonlar.TRapor result = this.FReportFormat;
-				return result;
+				return this.FReportFormat;
 			}
 			set
 			{
@@ -86,8 +83,7 @@ namespace NetRaporOnsorgu
 		{
 			get
 			{
-				System.Web.UI.WebControls.Panel result = this.pnlOnSorgu;
-				return result;
+				return this.pnlOnSorgu;
 			}
 		}
 
@@ -96,8 +92,7 @@ namespace NetRaporOnsorgu
 		{
 			get
 			{
-				string result = this.pageName;
-				return result;
+				return this.pageName;
 			}
 			set
 			{
@@ -110,8 +105,7 @@ namespace NetRaporOnsorgu
 		{
 			get
 			{
-				System.Web.UI.WebControls.Label result = this.lblBaslik;
-				return result;
+				return this.lblBaslik;
 			}
 			set
 			{
