@@ -22,15 +22,14 @@ namespace NetRapor
 
 		private RaporKolonlar.TRapor FRapor;
 
-		private ArrayList SI;
+		private ArrayList ToplamOgeleri;
 
 		[Browsable(false)]
 		public object RaporDataSource
 		{
 			get
 			{
-				object result = this.FRaporDataSource;
-				return result;
+				return this.FRaporDataSource;
 			}
 			set
 			{
@@ -143,14 +142,14 @@ namespace NetRapor
 
 		internal void toplamlariYaz()
 		{
-			this.SI = new ArrayList();
+			this.ToplamOgeleri = new ArrayList();
 			string[] kolonlar = this.FRapor.ToplanacakKolonIsimleri;
 			int adet = (kolonlar == null) ? 0 : kolonlar.Length;
 			for (int i = 0; i < adet; i++)
 			{
-				this.SI.Insert(i, new DevExpress.Web.ASPxGrid.SummaryItem());
-				this.SI[i] = (this.xgNetRapor.Columns.ColumnByFieldName(this.FRapor.ToplanacakKolonIsimleri[i]) as DevExpress.Web.ASPxGrid.BoundColumn).SummaryItem;
-				DevExpress.Web.ASPxGrid.SummaryItem summaryItem = this.SI[i] as DevExpress.Web.ASPxGrid.SummaryItem;
+				this.ToplamOgeleri.Insert(i, new DevExpress.Web.ASPxGrid.SummaryItem());
+				this.ToplamOgeleri[i] = (this.xgNetRapor.Columns.ColumnByFieldName(this.FRapor.ToplanacakKolonIsimleri[i]) as DevExpress.Web.ASPxGrid.BoundColumn).SummaryItem;
+				DevExpress.Web.ASPxGrid.SummaryItem summaryItem = this.ToplamOgeleri[i] as DevExpress.Web.ASPxGrid.SummaryItem;
 				summaryItem.SummaryType = DevExpress.Web.ASPxGrid.SummaryItemType.Sum;
 				summaryItem.DisplayFormat = "{0:#,##0." + this.ondalikBul('0', (short)this.FRapor.ToplanacakKolonFormati[i]) + "}";
 				string fieldName = this.FRapor.ToplanacakKolonIsimleri[i];
@@ -265,8 +264,7 @@ namespace NetRapor
 
 		internal string ondalikBul(char Karakter, short Ond)
 		{
-			string result = Borland.Vcl.Units.StrUtils.DupeString(Karakter.ToString(), (int)Ond);
-			return result;
+			return Borland.Vcl.Units.StrUtils.DupeString(Karakter.ToString(), Ond);
 		}
 	}
 }
